@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A MonoBehaviour with no members.
+/// </summary>
+public class ICharacterPersuaded : MonoBehaviour
+{
+	public ICharacterPersuaded ()
+	{
+	}
+}

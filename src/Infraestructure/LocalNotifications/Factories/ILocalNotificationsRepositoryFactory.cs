@@ -1,0 +1,13 @@
+using BridaFen.Infraestructure.LocalNotifications.Repositories;
+using BridaFen.Pulse.App.Resources;
+
+namespace BridaFen.Infraestructure.LocalNotifications.Factories
+{
+	public interface ILocalNotificationsRepositoryFactory
+	{
+		/// <summary>
+		/// Picks the platform notification backend.
+		/// </summary>
+		ILocalNotificationsRepository GetNotificationsRepository();
+	}
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using Newtonsoft.Json.Utilities;
+using System.Linq;
+
+namespace BridaFen.Infrastructure.Serialization
+{
+    /// <summary>
+    /// Selects members much like DefaultContractResolver. The difference is that a [JsonProperty]
+    /// property with another declaring type can be excluded through
+    /// IsInheritedJsonPropertyAttribute.
+    /// </summary>
+    public class CheckInheritancePropertiesContractResolver : DefaultContractResolver
+    {
+        protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+        {
+            // DataMember attributes only count when the type itself has a DataContract.
+            var dataContractAttribute = JsonTypeReflector.GetDataContractAttribute(objectType);
+            // source1 holds what the default search flags select. source2, searched with
+            // DeclaredOnly and both visibilities, is the candidate list. Indexers are excluded
+            // from both.
+            List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)ReflectionUtils.GetFieldsAndProperties(objectType, DefaultMembersSearchFlags), (Func<MemberInfo, bool>)(m => !ReflectionUtils.IsIndexedProperty(m))));
+            List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)ReflectionUtils.GetFieldsAndProperties(objectType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), (Func<MemberInfo, bool>)(m => !ReflectionUtils.IsIndexedProperty(m))));
+            var list = new List<MemberInfo>();
+
+            foreach (var memberInfo in source2)
+            {
+                // Skips compiler-generated members, such as auto-property backing fields, unless
+                // SerializeCompilerGeneratedMembers is set.
+                if (!SerializeCompilerGeneratedMembers && memberInfo.IsDefined(typeof (CompilerGeneratedAttribute), true))
+                    continue;
+
+                // Members the default flags select are kept unconditionally. The inheritance check
+                // applies only to the extra [JsonProperty] members.
+                if (source1.Contains(memberInfo))
+                {
+                    list.Add(memberInfo);
+                }
+                else if (JsonTypeReflector.GetAttribute<JsonPropertyAttribute>(memberInfo) != null)
+                {
+                    var checkInheritance = true;
+                    // Fields with [JsonProperty] are always kept; only properties go through the
+                    // inheritance check.
+                    if (memberInfo.MemberType == MemberTypes.Property)
+                    {
+                        checkInheritance = IsInheritedMemberWithType(memberInfo, objectType);
+                    }
+
+                    if (checkInheritance)
+                    {
+                        list.Add(memberInfo);
+                    }                    
+                }
+                else if (dataContractAttribute != null && JsonTypeReflector.GetAttribute<DataMemberAttribute>(memberInfo) != null)
+                    list.Add(memberInfo);
+            }
+
+            Type type;
+            // The type is matched by name, so no System.Data reference is needed. Entity types
+            // lose their EntityReference`1 properties.
+            if (ReflectionUtils.AssignableToTypeName(objectType, "System.Data.Objects.DataClasses.EntityObject", out type))
+                list = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)list, new Func<MemberInfo, bool>(this.ShouldSerializeEntityMember)));
+
+            return list;
+        }
+
+        private bool IsInheritedMemberWithType(MemberInfo member, Type objectType)
+        {
+            // A member declared on objectType itself is always kept. Others are kept unless the
+            // attribute sets IsInherited to false, and they are also kept when the attribute is
+            // absent.
+            var memberHasTypeObject = member.DeclaringType == objectType;
+
+            var isInheritedByAttribute = true;
+
+            if (!memberHasTypeObject)
+            {
+                var attribute = JsonTypeReflector.GetAttribute<IsInheritedJsonPropertyAttribute>(member);
+                if (attribute != null)
+                {
+                    isInheritedByAttribute = attribute.IsInherited;   
+                }
+            }
+            
+            return isInheritedByAttribute;
+        }
+
+        private bool ShouldSerializeEntityMember(MemberInfo memberInfo)
+        {
+            var propertyInfo = memberInfo as PropertyInfo;
+            if (propertyInfo != null && propertyInfo.PropertyType.IsGenericType &&
+                (propertyInfo.PropertyType.GetGenericTypeDefinition().FullName ==
+                 "System.Data.Objects.DataClasses.EntityReference`1"))
+                return false;
+            return true;
+        }
+    }
+}

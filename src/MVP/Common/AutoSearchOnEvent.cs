@@ -1,0 +1,12 @@
+namespace BridaFen.MVP.Common
+{
+    /// <summary>
+    /// Unity lifecycle point when search runs.
+    /// </summary>
+    public enum AutoSearchOnEvent
+    {
+        OnAwake,
+        OnStart,
+        OnEnable
+    }
+}

@@ -1,0 +1,8 @@
+namespace BridaFen.MVP.Common {
+    public interface IEventView {
+        /// <summary>
+        /// Redraws from the current model.
+        /// </summary>
+        void UpdateView();
+    }
+}

@@ -1,0 +1,10 @@
+namespace BridaFen.PerfLib
+{
+    /// <summary>
+    /// Decides from running statistics whether an anomaly exists.
+    /// </summary>
+    public interface IAnomalyRules
+    {
+        bool HasAnomaly(RunningStat stats);
+    }
+}

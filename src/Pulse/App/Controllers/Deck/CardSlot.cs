@@ -1,0 +1,140 @@
+using System;
+using BridaFen.Pulse.App.Controllers.Card;
+using BridaFen.Pulse.App.Controllers.Common;
+using BridaFen.Pulse.App.Controllers.PopupControllers;
+using BridaFen.Pulse.App.DragAndDropFramework.GeneralController;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.GamerModule;
+using UnityEngine;
+
+namespace BridaFen.Pulse.App.Controllers.Deck
+{
+    /// <summary>
+    /// One deck slot: shows the assigned card and its level label, and forwards drops and clicks to
+    /// the owner through callbacks.
+    /// </summary>
+    public class CardSlot : MonoBehaviour
+    {
+        [SerializeField]
+        private RectTransform cardSlot;
+
+        [SerializeField]
+        private DeckListCardController cardComponent;
+
+        [SerializeField] private ExtendedTextController levelLabel;
+
+        private ICharacterProfileStats character;
+        private int slotIndex;
+
+        private DragGeneralController dragManager;
+        private Action<ICharacterProfileStats, int> onCharacterDropped;
+        private Action onCardSlotClicked;
+
+        public void Initialize(DragGeneralController dragManager, int slotIndex, Action<ICharacterProfileStats, int> onCharacterDropped, Action onCardSlotClicked, IClassBoost classBoost,
+                               ICharacterProfileStats character = null, IGamerDeckSlot deckSlot = null)
+        {
+            this.slotIndex = slotIndex;
+            this.onCharacterDropped = onCharacterDropped;
+            this.onCardSlotClicked = onCardSlotClicked;
+            this.dragManager = dragManager;
+
+            SetupCharacter(character, deckSlot, classBoost);
+        }
+
+        /// <summary>
+        /// The card is shown only when both a character and a deck slot are given; either one null
+        /// hides the card and the level label.
+        /// </summary>
+        public void SetupCharacter(ICharacterProfileStats character, IGamerDeckSlot deckSlot, IClassBoost classBoost)
+        {
+            this.character = character;
+            if (character != null && deckSlot != null)
+            {
+                var characterScrollData = new CharacterScrollData
+                {
+                    Character = character,
+                    ItemType = "Card",
+                    Size = cardComponent.gameObject.GetComponent<RectTransform>().rect.size,
+                    ClassBoost = classBoost,
+                };
+
+                cardComponent.GamerDeckSlot = deckSlot;
+                cardComponent.gameObject.SetActive(true);
+                cardComponent.SetData(characterScrollData);
+                // Drag is set up again on each setup so the card can be dragged back out of the
+                // slot.
+                cardComponent.DragActor.Initialize(dragManager);
+                if (levelLabel != null)
+                {
+                    levelLabel.gameObject.SetActive(true);
+                    if (!character.IsMaxLevel)
+                    {
+                        // Arguments are set before the key, since the value text needs the level
+                        // argument.
+                        levelLabel._arguments = new []{character.Level.ToString()};
+                        levelLabel.LocalizationKey = "loc_ui_level_value";
+                    }
+                    else
+                    {
+                        levelLabel.LocalizationKey = "loc_ui_level_max";
+                    }
+                }
+
+            }
+            else
+            {
+                cardComponent.gameObject.SetActive(false);
+                HidePowerLevel();
+            }
+        }
+
+        public void OnCardHoverEnter(DeckListCardController hoveringCard)
+        {
+            // Every slot except the one holding the hovered card is dimmed.
+            if (cardComponent != null && cardComponent != hoveringCard)
+            {
+                cardComponent.ShowOpacity(true);
+            }
+        }
+
+        public void OnCardHoverExit(DeckListCardController hoveringCard)
+        {
+            if (cardComponent != null)
+            {
+                cardComponent.ShowOpacity(false);
+            }
+        }
+
+        public void OnClick()
+        {
+            if (onCardSlotClicked != null) onCardSlotClicked();
+        }
+
+        public void OnCardDropped(DeckListCardController cardDropped)
+        {
+            var droppedCardCharacter = cardDropped.CharacterCellData.Character;
+            if (onCharacterDropped != null)
+            {
+                // Dropping the same character onto its own slot does nothing; an empty slot
+                // accepts any drop.
+                if (character == null || droppedCardCharacter.Id != character.Id)
+                {
+                    onCharacterDropped(cardDropped.CharacterCellData.Character, slotIndex);
+                }
+            }
+        }
+
+        public void HidePowerLevel()
+        {
+            if (levelLabel != null)
+            {
+                levelLabel.gameObject.SetActive(false);
+            }
+        }
+
+        public void Clear()
+        {
+            cardComponent.Clear();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using BridaFen.Pulse.App.Gamer.Controllers.LevelUpModal;
+using BridaFen.Pulse.App.Tools.Factories;
+using BridaFen.Pulse.Presentation.Views.CardDetails;
+using BridaFen.Pulse.Presentation.Views.Controllers.LevelUpModal;
+using Zenject;
+
+namespace BridaFen.Pulse.App.Factories
+{
+    /// <summary>
+    /// Factory for the vessel stat increase views used by the level-up modal. The override only
+    /// calls the base class.
+    /// </summary>
+    public class VesselStatsIncreaseViewFactory : GameObjectFactory<VesselStatsIncreaseView>
+    {
+        public override VesselStatsIncreaseView Create()
+        {
+            return base.Create();
+        }
+    }
+}

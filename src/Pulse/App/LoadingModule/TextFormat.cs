@@ -1,0 +1,12 @@
+namespace BridaFen.Pulse.App.LoadingModule
+{
+    /// <summary>
+    /// Case change applied to loading text before it is shown.
+    /// </summary>
+    public enum TextFormat
+    {
+        AsIs,
+        ToUpper,
+        ToLower
+    }
+}

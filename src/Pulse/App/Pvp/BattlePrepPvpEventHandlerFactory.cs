@@ -1,0 +1,18 @@
+using BridaFen.Pulse.App.Battle;
+using BridaFen.Pulse.Domain.PvpModule.Repositories;
+
+namespace BridaFen.Pulse.App.Pvp
+{
+    /// <summary>
+    /// Builds a handler for battle-prep events and binds it to the given controller object.
+    /// </summary>
+    public class BattlePrepPvpEventHandlerFactory : IPvpEventHandlerFactory
+    {
+        public IPvpEventHandler CreatePvpEventHandler(object controller)
+        {
+            var eventHandler = new BattlePrepScenePvpEventHandler();
+            eventHandler.SetPvpEventHandlerController(controller);
+            return eventHandler;
+        }
+    }
+}

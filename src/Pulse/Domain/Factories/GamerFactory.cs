@@ -1,0 +1,21 @@
+using BridaFen.Pulse.Domain.GamerModule;
+using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.GuildConnectionsModule.Models;
+using BridaFen.Pulse.Domain.ItemModule.Models;
+using BridaFen.Pulse.Domain.LevelModule.Models;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.PVPModule.Enums;
+using PlayerFriendship = BridaFen.Pulse.Domain.GamerModule.ResponseObservers.PlayerFriendship;
+
+namespace BridaFen.Pulse.Domain.Factories
+{
+    /// <summary>
+    /// Holds no members yet; it exists only to satisfy IGamerFactory.
+    /// </summary>
+    public class GamerFactory : IGamerFactory
+    {
+        public GamerFactory()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using Newtonsoft.Json;
+using BridaFen.Pulse.Common;
+
+namespace BridaFen.Pulse.Domain.GamerModule
+{
+    /// <summary>
+    /// Current win and loss streaks.
+    /// </summary>
+    public interface IGamerPvpStreak
+    {
+        int Win { get; set; }
+
+        int Lose { get; set; }
+
+        int Live { get; set; }
+    }
+}

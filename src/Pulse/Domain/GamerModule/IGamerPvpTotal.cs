@@ -1,0 +1,15 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace BridaFen.Pulse.Domain.GamerModule
+{
+    /// <summary>
+    /// Total matches and wins.
+    /// </summary>
+    public interface IGamerPvpTotal
+    {
+        int Match { get; set; }
+
+        int Win { get; set; }
+    }
+}

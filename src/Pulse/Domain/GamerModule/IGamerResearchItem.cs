@@ -1,0 +1,24 @@
+using System;
+using Newtonsoft.Json;
+using UnityEngine;
+using BridaFen.Pulse.Common;
+
+namespace BridaFen.Pulse.Domain.GamerModule
+{
+    /// <summary>
+    /// One research item in progress.
+    /// </summary>
+    public interface IGamerResearchItem
+    {
+        /// <summary>
+        /// Progress saved at Timestamp; CompleteTime is derived from them.
+        /// </summary>
+        float SavedProgression { get; set; }
+
+        int Timestamp { get; set; }
+
+        long AssignedCharacter { get; set; }
+
+        DateTime CompleteTime { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace BridaFen.Pulse.Domain.Networking.Responses
+{
+	public class SaveDecksResponse : BaseResponse
+	{
+	}
+}

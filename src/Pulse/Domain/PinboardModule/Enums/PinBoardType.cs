@@ -1,0 +1,8 @@
+namespace BridaFen.Pulse.Domain.PinboardModule.Enums
+{
+    public enum PinBoardType
+    {
+        TUTORIAL,
+        EVENT
+    }
+}

@@ -1,0 +1,8 @@
+namespace BridaFen.Pulse.Domain.RewardsModule
+{
+    public interface IGearContents
+    {
+        int Uuid { get; set; }
+        int GearId { get; set; }
+    }
+}

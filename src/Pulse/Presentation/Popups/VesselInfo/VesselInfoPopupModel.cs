@@ -1,0 +1,6 @@
+namespace BridaFen.Pulse.Presentation.Popups.VesselInfo
+{
+    public class VesselInfoPopupModel : BasePopupModel<VesselInfoPopupRequestData>
+    {
+    }
+}

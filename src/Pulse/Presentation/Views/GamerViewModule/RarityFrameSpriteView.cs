@@ -1,0 +1,8 @@
+using BridaFen.Pulse.Presentation.Views.Common;
+
+namespace BridaFen.Pulse.Presentation.Views.GamerViewModule
+{
+    public class RarityFrameSpriteView : DynamicSpriteView
+    {
+    }
+}

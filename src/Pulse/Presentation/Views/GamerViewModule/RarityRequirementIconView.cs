@@ -1,0 +1,9 @@
+using BridaFen.Pulse.Presentation.Views.Common;
+
+namespace BridaFen.Pulse.Presentation.Views.GamerViewModule
+{
+    public class RarityRequirementIconView : DynamicSpriteViewWithDefault
+    {
+   
+    }
+}

@@ -1,0 +1,26 @@
+using BridaFen.Common.Tasks;
+using BridaFen.Pulse.App.Services.EssenceServices;
+using BridaFen.Pulse.Presentation.Services;
+using System;
+
+/// <summary>
+/// Relays an animation-end event to the callback given in Initialize; does nothing if none was set.
+/// </summary>
+public class SkillTrainEssenceAnimationController : UnityEngine.MonoBehaviour
+{
+    private Action onAnimationComplete;
+
+    public void Initialize(Action onAnimationComplete)
+    {
+
+        this.onAnimationComplete = onAnimationComplete;
+    }
+
+    public void OnAnimationComplete()
+    {
+        if (onAnimationComplete != null)
+        {
+            onAnimationComplete();
+        }
+    }
+}
