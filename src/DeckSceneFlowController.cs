@@ -23,7 +23,6 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.XR.WSA;
 using Zenject;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;

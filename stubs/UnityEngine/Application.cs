@@ -303,6 +303,31 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
+	public class Display
+	{
+		public static Display main { get; } = new Display();
+
+		public int renderingWidth
+		{
+			get { return Screen.width; }
+		}
+
+		public int renderingHeight
+		{
+			get { return Screen.height; }
+		}
+
+		public int systemWidth
+		{
+			get { return Screen.width; }
+		}
+
+		public int systemHeight
+		{
+			get { return Screen.height; }
+		}
+	}
+
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;

@@ -277,6 +277,11 @@ namespace UnityEngine
 			set { properties["_Color"] = value; }
 		}
 
+		public bool HasProperty(string name)
+		{
+			return name == "_Color" || properties.ContainsKey(name);
+		}
+
 		public void SetInt(string name, int value)
 		{
 			properties[name] = value;

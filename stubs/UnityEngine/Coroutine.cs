@@ -124,6 +124,7 @@ namespace UnityEngine
 		internal readonly IEnumerator Root;
 		internal string methodName;
 		internal bool done;
+		readonly List<Coroutine> waiters = new List<Coroutine>();
 		object waitingOn;
 		int yieldFrame;
 		float resumeAt;
@@ -141,6 +142,14 @@ namespace UnityEngine
 			done = true;
 			stack.Clear();
 			owner.coroutines.Remove(this);
+			foreach (Coroutine waiter in waiters.ToArray())
+			{
+				if (!waiter.done && waiter.waitingOn == this)
+				{
+					waiter.Advance();
+				}
+			}
+			waiters.Clear();
 		}
 
 		internal bool AtEndOfFrame
@@ -234,6 +243,7 @@ namespace UnityEngine
 					{
 						continue;
 					}
+					(yielded as Coroutine)?.waiters.Add(this);
 				}
 				return;
 			}

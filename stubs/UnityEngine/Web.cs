@@ -32,6 +32,7 @@ namespace UnityEngine
 
 		public void Start()
 		{
+			EngineLoop.BeginWork();
 			Task.Run(Run);
 		}
 
@@ -90,7 +91,7 @@ namespace UnityEngine
 			{
 				error = e is FileNotFoundException || e is DirectoryNotFoundException ? "Couldn't open file " + Url : e.Message;
 			}
-			EngineLoop.Post(() =>
+			EngineLoop.PostWorkDone(() =>
 			{
 				Data = data ?? new byte[0];
 				Error = error;

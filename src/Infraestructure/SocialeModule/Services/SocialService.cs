@@ -1,5 +1,4 @@
 #if UNITY_IOS
-using UnityEngine.SocialPlatforms.GameCenter;
 #endif
 
 #if UNITY_ANDROID

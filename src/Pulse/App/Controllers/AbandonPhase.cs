@@ -1,6 +1,5 @@
 using BridaFen.Pulse.Domain.BattleModule;
 using UnityEngine;
-using UnityEngine.Analytics;
 using BridaFen.Pulse.App.Battle;
 
 namespace BridaFen.Pulse.App.Controllers

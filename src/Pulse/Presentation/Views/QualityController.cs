@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
- using UnityEngine.Experimental.Director;
 
 namespace BridaFen.Pulse.Presentation.Views
 {

@@ -12,7 +12,6 @@ using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.UI;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
-using UnityEngine.Assertions;
 using BridaFen.Pulse.App.ChallengeService;
 
 namespace BridaFen.Pulse.App.Controllers.Collection

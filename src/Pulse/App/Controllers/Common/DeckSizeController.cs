@@ -1,7 +1,6 @@
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.XR.WSA;
 using Zenject;
 
 namespace BridaFen.Pulse.App.Controllers.Common
