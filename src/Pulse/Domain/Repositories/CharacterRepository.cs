@@ -16,7 +16,6 @@ using BridaFen.Pulse.Domain.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.UI.Extensions;
 
 namespace BridaFen.Pulse.Domain.Repositories
 {

@@ -11,7 +11,6 @@ using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace BridaFen.Pulse.Presentation.Views.ShopModule
 {

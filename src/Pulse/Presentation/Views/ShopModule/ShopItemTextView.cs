@@ -2,7 +2,6 @@ using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
 using Zenject;
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Common;
-using UnityEngine.UI.Extensions;
 
 namespace BridaFen.Pulse.Presentation.Views.SkillTrain
 {
