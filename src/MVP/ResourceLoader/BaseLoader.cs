@@ -194,7 +194,7 @@ namespace BridaFen.MVP.ResourceLoader
             if (request == null)
                 return new LoadResponse(LoadState.NullRequest, "The Request is null");
 
-            if (request.ResourceType == ResourceType.None)
+            if (request.ResourceType == ResourceType.Unknown)
                 return new LoadResponse(LoadState.UnsupportedType, "Resource Type is not supported");
 
             if (!CheckRequestType(request))
@@ -211,7 +211,7 @@ namespace BridaFen.MVP.ResourceLoader
             if (request == null)
                 return new UnloadResponse(UnloadState.NullRequest, "Null Request");
 
-            if (request.ResourceType == ResourceType.None)
+            if (request.ResourceType == ResourceType.Unknown)
                 return new UnloadResponse(UnloadState.UnsupportedType, "Unsupported Resource Type");
 
             if (!CheckRequestType(request))

@@ -1,0 +1,84 @@
+using System.Collections;
+using UnityEngine;
+using BridaFen.MVP.ResourceLoader.Messages;
+
+namespace BridaFen.MVP.ResourceLoader
+{
+	/// <summary>
+	/// Loads prefabs by name. A prefab is loaded the way a scene is, and its root is kept under an
+	/// inactive holder, so it stays a template: only its clones come alive.
+	/// </summary>
+	public class PrefabLoader : BaseLoader<GameObject>
+	{
+		private GameObject _holder;
+
+		private Transform Holder
+		{
+			get
+			{
+				if (_holder == null)
+				{
+					_holder = new GameObject("Prefabs");
+					_holder.SetActive(false);
+					_holder.transform.SetParent(transform);
+				}
+
+				return _holder.transform;
+			}
+		}
+
+		protected override bool CheckRequestType(ProcessRequest request)
+		{
+			return request.ResourceType == ResourceType.Prefab;
+		}
+
+		protected override IEnumerator ProcessLoad(ProcessRequest request, LoadResponse response)
+		{
+			response.Update(LoadState.Loading);
+			yield return null;
+
+			ProcessLoadNow(request, response);
+		}
+
+		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
+		{
+			Transform holder = Holder;
+			GameObject prefab = SceneLoader.LoadSceneRoot(request.ResourceName);
+
+			if (prefab == null)
+			{
+				response.Update(LoadState.UnknownResource, "Prefab not found [" + request.ResourceName + "]");
+				FinalizeLoadRequest(request.ResourceName);
+				return;
+			}
+
+			prefab.transform.SetParent(holder);
+			AddToResourceLoaded(request.ResourceName, prefab);
+			response.Update(LoadState.Loaded, prefab);
+		}
+
+		protected override IEnumerator ProcessUnload(ProcessRequest request, UnloadResponse response)
+		{
+			response.Update(UnloadState.Unloading);
+			yield return null;
+
+			ProcessUnloadNow(request, response);
+		}
+
+		protected override void ProcessUnloadNow(ProcessRequest request, UnloadResponse response)
+		{
+			GameObject prefab = GetResource(request.ResourceName) as GameObject;
+
+			if (prefab == null)
+			{
+				RemoveFromResourceLoaded(request.ResourceName);
+				response.Update(UnloadState.AlreadyUnloaded);
+				return;
+			}
+
+			Destroy(prefab);
+			RemoveFromResourceLoaded(request.ResourceName);
+			response.Update(UnloadState.Unloaded);
+		}
+	}
+}
