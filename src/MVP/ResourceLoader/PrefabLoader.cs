@@ -35,26 +35,28 @@ namespace BridaFen.MVP.ResourceLoader
 		protected override IEnumerator ProcessLoad(ProcessRequest request, LoadResponse response)
 		{
 			response.Update(LoadState.Loading);
-			yield return null;
 
-			ProcessLoadNow(request, response);
-		}
-
-		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
-		{
-			Transform holder = Holder;
-			GameObject prefab = SceneLoader.LoadSceneRoot(request.ResourceName);
+			GameObject prefab = null;
+			yield return StartCoroutine(SceneLoader.LoadSceneRoot(request.ResourceName, loaded => prefab = loaded));
 
 			if (prefab == null)
 			{
 				response.Update(LoadState.UnknownResource, "Prefab not found [" + request.ResourceName + "]");
 				FinalizeLoadRequest(request.ResourceName);
-				return;
+				yield break;
 			}
 
-			prefab.transform.SetParent(holder);
+			prefab.transform.SetParent(Holder);
 			AddToResourceLoaded(request.ResourceName, prefab);
 			response.Update(LoadState.Loaded, prefab);
+		}
+
+		/// <summary>
+		/// Prefabs load over frames, so the load starts now and finishes later.
+		/// </summary>
+		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
+		{
+			StartCoroutine(ProcessLoad(request, response));
 		}
 
 		protected override IEnumerator ProcessUnload(ProcessRequest request, UnloadResponse response)
@@ -76,7 +78,7 @@ namespace BridaFen.MVP.ResourceLoader
 				return;
 			}
 
-			Destroy(prefab);
+			SceneLoader.UnloadSceneRoot(request.ResourceName, prefab);
 			RemoveFromResourceLoaded(request.ResourceName);
 			response.Update(UnloadState.Unloaded);
 		}

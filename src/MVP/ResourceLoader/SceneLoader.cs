@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,24 +20,27 @@ namespace BridaFen.MVP.ResourceLoader
 		protected override IEnumerator ProcessLoad(ProcessRequest request, LoadResponse response)
 		{
 			response.Update(LoadState.Loading);
-			yield return null;
 
-			ProcessLoadNow(request, response);
-		}
-
-		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
-		{
-			GameObject root = LoadSceneRoot(request.ResourceName);
+			GameObject root = null;
+			yield return StartCoroutine(LoadSceneRoot(request.ResourceName, loaded => root = loaded));
 
 			if (root == null)
 			{
 				response.Update(LoadState.UnknownResource, "Scene not found [" + request.ResourceName + "]");
 				FinalizeLoadRequest(request.ResourceName);
-				return;
+				yield break;
 			}
 
 			AddToResourceLoaded(request.ResourceName, root);
 			response.Update(LoadState.Loaded, root);
+		}
+
+		/// <summary>
+		/// Scenes load over frames, so the load starts now and finishes later.
+		/// </summary>
+		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
+		{
+			StartCoroutine(ProcessLoad(request, response));
 		}
 
 		protected override IEnumerator ProcessUnload(ProcessRequest request, UnloadResponse response)
@@ -58,19 +62,32 @@ namespace BridaFen.MVP.ResourceLoader
 				return;
 			}
 
-			Destroy(root);
+			UnloadSceneRoot(request.ResourceName, root);
 			RemoveFromResourceLoaded(request.ResourceName);
 			response.Update(UnloadState.Unloaded);
 		}
 
 		/// <summary>
-		/// The scene's root object carries the scene's name.
+		/// Loads the scene additively and hands over its root object, which carries the scene's
+		/// name; null when there is none.
 		/// </summary>
-		public static GameObject LoadSceneRoot(string sceneName)
+		public static IEnumerator LoadSceneRoot(string sceneName, Action<GameObject> onLoaded)
 		{
-			SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
+			AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
 
-			return GameObject.Find(sceneName);
+			while (!operation.isDone)
+				yield return null;
+
+			onLoaded(GameObject.Find(sceneName));
+		}
+
+		/// <summary>
+		/// The root is hidden at once and destroyed with its scene.
+		/// </summary>
+		public static void UnloadSceneRoot(string sceneName, GameObject root)
+		{
+			root.SetActive(false);
+			SceneManager.UnloadSceneAsync(sceneName);
 		}
 	}
 }
