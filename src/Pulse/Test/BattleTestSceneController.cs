@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenject;
-using BridaFen.MVP.Controllers.Scenes;
 using BridaFen.MVP.Popups;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.Pulse.App.Battle;

@@ -8,7 +8,6 @@ using BridaFen.Infrastructure.ErrorReporter.Services;
 using BridaFen.Infrastructure.LocalStorage.Services;
 using BridaFen.Infrastructure.SessionStorage.Services;
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Lifecycle;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;

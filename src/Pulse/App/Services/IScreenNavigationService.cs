@@ -1,7 +1,5 @@
 using System;
-using BridaFen.MVP.BootStrap;
 using BridaFen.MVP.Scenes.Base;
-using BridaFen.MVP.Scenes.Constants;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.BaseModule;

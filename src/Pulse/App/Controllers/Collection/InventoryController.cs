@@ -1,5 +1,4 @@
 using System;
-using BridaFen.MVP.Services;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ErrorController;

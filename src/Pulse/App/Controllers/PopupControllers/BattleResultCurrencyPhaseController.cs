@@ -1,4 +1,3 @@
-using BridaFen.MVP.Popups.Managers;
 using BridaFen.Pulse.Domain.EventModule.Constants;
 using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule;

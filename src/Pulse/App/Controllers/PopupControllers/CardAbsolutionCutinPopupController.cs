@@ -1,5 +1,4 @@
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Managers;
 
 using UnityEngine;
 using BridaFen.Pulse.Domain.CharacterModule;

@@ -41,7 +41,6 @@ using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.DownloadGatewayModule.Services;
 using BridaFen.Pulse.Domain.SchedulerModule.Services;
 using BridaFen.Pulse.Domain.MiniModule.Services;
-using BridaFen.MVP.Utils.Contexts;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {

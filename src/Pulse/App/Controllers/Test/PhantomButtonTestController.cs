@@ -28,7 +28,6 @@ using BridaFen.Pulse.App.StageModule.Controllers;
 using BridaFen.Pulse.App.StageReadyModule.Controllers;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Presentation.Loading.Controllers;
-using BridaFen.MVP.Popups.Managers;
 using BridaFen.Pulse.App.MainMenuModule.Controllers;
 using BridaFen.Pulse.App.StageInfoModule.Controllers;
 using BridaFen.Pulse.App.CurrencyPurchaseModule.Controllers;
@@ -53,7 +52,6 @@ using BridaFen.Pulse.Presentation.Popups.BattleResult;
 using BridaFen.Pulse.Presentation.Popups.Purchase;
 using BridaFen.Pulse.Presentation.Popups.CutIn;
 using BridaFen.MVP.Popups.Messages;
-using BridaFen.MVP.Popups.Navigation;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 
 namespace BridaFen.Pulse.App.Controllers.Test

@@ -4,7 +4,6 @@ using UnityEngine;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine.UI;
 using BridaFen.Pulse.App.Controllers.Quest;
-using BridaFen.MVP.Modals;
 using BridaFen.Pulse.App.Widgets;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
