@@ -260,20 +260,6 @@ namespace UnityEngine
 			return value != null && float.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float result) ? result : defaultValue;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Get(key) != null;
-		}
-
-		public static void DeleteKey(string key)
-		{
-			lock (typeof(PlayerPrefs))
-			{
-				Store.Remove(key);
-				Save();
-			}
-		}
-
 		public static void DeleteAll()
 		{
 			lock (typeof(PlayerPrefs))

@@ -117,11 +117,6 @@ namespace UnityEngine
 		{
 			get { return System.Text.Encoding.UTF8.GetString(data); }
 		}
-
-		public byte[] bytes
-		{
-			get { return data; }
-		}
 	}
 
 	public sealed class Shader : Object
@@ -218,11 +213,6 @@ namespace UnityEngine
 		static int BigEndian(byte[] data, int offset)
 		{
 			return (data[offset] << 24) | (data[offset + 1] << 16) | (data[offset + 2] << 8) | data[offset + 3];
-		}
-
-		public byte[] EncodeToPNG()
-		{
-			return encoded;
 		}
 
 		public void ReadPixels(Rect source, int destX, int destY)

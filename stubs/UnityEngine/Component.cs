@@ -48,22 +48,12 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public bool CompareTag(string value)
-		{
-			return owner.tag == value;
-		}
-
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();
 		}
 
 		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
-		public Component GetComponent(string type)
 		{
 			return owner.GetComponent(type);
 		}
@@ -141,6 +131,11 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName)
 		{
 			owner.BroadcastMessage(methodName);
+		}
+
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
+		{
+			owner.BroadcastMessage(methodName, options);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
@@ -414,6 +409,7 @@ namespace UnityEngine
 			}
 			Coroutine coroutine = new Coroutine(this, routine, null);
 			coroutines.Add(coroutine);
+			EngineLoop.Track(this);
 			coroutine.Advance();
 			return coroutine;
 		}
@@ -509,21 +505,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			invokes.RemoveAll(i => i.Method.Name == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return invokes.Any(i => i.Method.Name == methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return invokes.Count > 0;
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

@@ -82,7 +82,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+				return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 			}
 		}
 

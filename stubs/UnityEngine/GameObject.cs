@@ -75,11 +75,6 @@ namespace UnityEngine
 			get { return active && !isAsset && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
-		public bool CompareTag(string value)
-		{
-			return tag == value;
-		}
-
 		public void SetActive(bool value)
 		{
 			if (active == value)
@@ -188,11 +183,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			return ComponentList.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
 		}
 
 		public T[] GetComponents<T>()
@@ -386,11 +376,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return EngineLoop.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return EngineLoop.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 
 		internal override void DestroyNow()

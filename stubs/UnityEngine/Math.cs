@@ -53,7 +53,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static float Dot(Vector2 a, Vector2 b)
+		internal static float Dot(Vector2 a, Vector2 b)
 		{
 			return a.x * b.x + a.y * b.y;
 		}
@@ -219,7 +219,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static float Dot(Vector3 a, Vector3 b)
+		internal static float Dot(Vector3 a, Vector3 b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
@@ -557,11 +557,6 @@ namespace UnityEngine
 			get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
 		}
 
-		public static Color clear
-		{
-			get { return new Color(0f, 0f, 0f, 0f); }
-		}
-
 		public static Color Lerp(Color a, Color b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -679,27 +674,27 @@ namespace UnityEngine
 			get { return new Vector2(xMax, yMax); }
 		}
 
-		public float xMin
+		internal float xMin
 		{
 			get { return Math.Min(x, x + width); }
 		}
 
-		public float yMin
+		internal float yMin
 		{
 			get { return Math.Min(y, y + height); }
 		}
 
-		public float xMax
+		internal float xMax
 		{
 			get { return Math.Max(x, x + width); }
 		}
 
-		public float yMax
+		internal float yMax
 		{
 			get { return Math.Max(y, y + height); }
 		}
 
-		public bool Contains(Vector2 point)
+		internal bool Contains(Vector2 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}
@@ -715,7 +710,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Sin(float f)
 		{

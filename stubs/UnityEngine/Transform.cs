@@ -235,18 +235,6 @@ namespace UnityEngine
 			return Find(n);
 		}
 
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-			{
-				if (t == other)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
 		public int GetSiblingIndex()
 		{
 			return parentTransform == null ? 0 : parentTransform.Children.IndexOf(this);

@@ -286,11 +286,6 @@ namespace UnityEngine
 			return names.Where(n => n.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray();
 		}
 
-		public string[] GetAllAssetNames()
-		{
-			return names.Where(n => !n.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray();
-		}
-
 		public Object LoadAsset(string name, Type type)
 		{
 			return Resources.Placeholder(type, Path.GetFileNameWithoutExtension(name));
