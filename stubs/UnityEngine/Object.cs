@@ -211,6 +211,10 @@ namespace UnityEngine
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.SetActiveSilently(source.activeSelf);
+			if (source.transform is RectTransform)
+			{
+				copy.transform.MakeRect();
+			}
 			copy.transform.CopyLocalFrom(source.transform);
 			map[source.transform] = copy.transform;
 			foreach (Component c in source.ComponentList)
