@@ -201,8 +201,8 @@ namespace Zenject
 			return null;
 		}
 
-		// Builds through the constructor (the one marked [Inject], else the only public one, else the one with
-		// the fewest parameters), then injects the fields.
+		// Builds through the constructor (the only public one, else the one with the fewest parameters), then
+		// injects the fields.
 		object Instantiate(Type concrete, List<TypeValuePair> args, InjectContext context, Action<object> made)
 		{
 			object instance = Construct(concrete, args, context);
@@ -215,8 +215,7 @@ namespace Zenject
 		{
 			ConstructorInfo[] constructors = concrete.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			ConstructorInfo[] publicOnes = constructors.Where(c => c.IsPublic).ToArray();
-			ConstructorInfo constructor = constructors.FirstOrDefault(c => c.IsDefined(typeof(InjectAttribute), false))
-				?? (publicOnes.Length == 1 ? publicOnes[0] : constructors.OrderBy(c => c.GetParameters().Length).FirstOrDefault());
+			ConstructorInfo constructor = publicOnes.Length == 1 ? publicOnes[0] : constructors.OrderBy(c => c.GetParameters().Length).FirstOrDefault();
 			if (constructor == null)
 			{
 				throw new ZenjectResolveException("Type " + concrete.FullName + " has no constructor to build it for " + (context == null ? "the caller" : context.Describe()));
