@@ -19,7 +19,6 @@ using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Presentation.Views;
 using DG.Tweening;
-using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain.Models;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 

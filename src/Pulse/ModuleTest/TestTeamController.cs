@@ -2,7 +2,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.KeyObjects;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using LCD.Internal.Web;
-using LCD.Internal.Core;
 
 namespace LCD.Internal.Interface
 {

@@ -8,7 +8,6 @@ using BridaFen.Pulse.Domain.GamerModule.Constants;
 using UnityEngine;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Battle.Popups.Popup_VFXPopup;
-using LCDSDK;
 using BridaFen.MVP.Popups;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.Models;

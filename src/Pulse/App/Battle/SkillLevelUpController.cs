@@ -6,8 +6,6 @@ using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using Zenject;

@@ -1,8 +1,6 @@
 using System;
 using BridaFen.Pulse.App.Controllers.Summary;
 using DG.Tweening;
-using Spine;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 

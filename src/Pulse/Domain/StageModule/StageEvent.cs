@@ -1,7 +1,6 @@
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;
-using LCD.MajinQuiz;
 using BridaFen.Pulse.Domain.QuizModule.Constants;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 

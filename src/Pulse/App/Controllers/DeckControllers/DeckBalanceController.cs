@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenject;
-using TMPro;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;

@@ -11,7 +11,6 @@ using BridaFen.Pulse.Presentation.Popups.CardInformation;
 using BridaFen.Pulse.App.Popup.PopupControllers;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using UniRx.Async;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;
 

@@ -9,15 +9,9 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Utility;
 using BridaFen.Pulse.Infrastructure.Services.Analytics;
 using DG.Tweening;
-using LCDSDK.Constants;
-using LCDSDK.Services.LCD;
 using UnityEngine;
 using Zenject;
 using UnityEngine.UI;
-using LCDSDK.Response;
-using LCDSDK.Services.Util;
-using LCDSDK.Services.Persistence;
-using LCDSDK.Response.Storage.Loader;
 using BridaFen.Pulse.App.AudioModule;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers

@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using Zenject;
 using BridaFen.Pulse.Domain.Common.Exceptions;
-using UniRx;
 using BridaFen.Pulse.Domain.Common.Models;
 
 namespace BridaFen.Pulse.App.Controllers.StageInfo

@@ -7,7 +7,6 @@ using BridaFen.Pulse.Domain.LCDModule.Services;
 using BridaFen.Pulse.Domain.ServerModule;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using LCD.Services;
 using LCD;
 using LCD.Bank;
 using BridaFen.Pulse.Domain.Security.Marshalling;

@@ -8,7 +8,6 @@ namespace BridaFen.Pulse.Domain.ShopModule.Repositories {
 
   using LCD;
   using LCD.Bank;
-  using LCD.Store;
 
   /// <summary>
   /// Every result arrives through callbacks, except GetGoldShopItems, which returns directly.

@@ -9,7 +9,6 @@ namespace BridaFen.Pulse.Domain.ShopModule.Services {
 
   using LCD;
   using LCD.Bank;
-  using LCD.Store;
 
   /// <summary>
   /// Mirrors IShopRepository member for member, adding defaults: GetShopItems may omit onError, and

@@ -6,7 +6,6 @@ namespace BridaFen.Pulse.Domain.StageModule.Repositories {
   using BridaFen.Pulse.Domain.Networking.Responses;
   using BridaFen.Pulse.Domain.RewardsModule;
   using BridaFen.Supernova.Client;
-  using SmartLocalization;
   using BridaFen.Pulse.Domain.StageModule.Constants;
 
   /// <summary>

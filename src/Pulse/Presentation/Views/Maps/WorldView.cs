@@ -1,7 +1,6 @@
 using System;
 using BridaFen.Pulse.App.Coordinators;
 using UnityEngine;
-using SimpleJSON;
 using DG.Tweening;
 using BridaFen.Pulse.Presentation.Views.Common;
 using Camera = UnityEngine.Camera;

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using BridaFen.Pulse.Domain.ResearchModule.Constants;
-using DG.Tweening.Plugins.Options;
 
 namespace BridaFen.Pulse.Presentation.Views.Mastery
 {

@@ -5,8 +5,6 @@ using BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.Models;
 using DG.Tweening;
-using Loxodon.Framework.Views;
-using Loxodon.Framework.Views.Animations;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

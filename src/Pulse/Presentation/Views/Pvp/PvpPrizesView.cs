@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

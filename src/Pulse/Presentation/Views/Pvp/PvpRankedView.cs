@@ -13,7 +13,6 @@ using BridaFen.Pulse.Presentation.Model.Pvp;
 using BridaFen.Pulse.Presentation.Views.Prize;
 using BridaFen.Pulse.Presentation.Views.Quest;
 using BridaFen.Pulse.Presentation.Views.Utils;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

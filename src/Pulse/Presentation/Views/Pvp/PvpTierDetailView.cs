@@ -1,4 +1,3 @@
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 

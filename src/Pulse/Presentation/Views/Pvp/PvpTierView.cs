@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain.Models;
-using Loxodon.Framework.Views;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.Pvp

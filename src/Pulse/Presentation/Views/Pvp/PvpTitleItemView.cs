@@ -1,8 +1,6 @@
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.Prize;
 using EnhancedUI.EnhancedScroller;
-using Loxodon.Framework.Observables;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -11,8 +11,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using DG.Tweening;
-using Loxodon.Framework.Observables;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = BridaFen.Utils.TraceLog.Debug;

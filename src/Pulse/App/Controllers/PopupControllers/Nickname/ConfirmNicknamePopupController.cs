@@ -13,7 +13,6 @@ using BridaFen.Pulse.Presentation.Popups.Nickname;
 using BridaFen.Pulse.App.Controllers.Nickname;
 using UnityEngine;
 using Zenject;
-using LCD.Layer1.SDK;
 
 namespace BridaFen.Pulse.App.Controllers.PopupControllers.Nickname
 {
