@@ -1,6 +1,5 @@
 using BridaFen.Common;
 using BridaFen.Common.Language;
-using BridaFen.LCDSDK;
 using BridaFen.PerfLib;
 using BridaFen.Pulse.App.Repositories;
 using System;

@@ -18,7 +18,6 @@ using BridaFen.Pulse.Domain.Services.New;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using BridaFen.Pulse.App.Services;
 using DG.Tweening;
-using LCD.Game.Animation.Adapter;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {
