@@ -3,7 +3,6 @@ using Zenject;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
-using BridaFen.Pulse.Domain.BattleModule.Handlers.BattleHandlers;
 using BridaFen.Pulse.Domain.GamerModule;
 
 /// <summary>

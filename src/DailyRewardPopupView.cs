@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Models.Economy.Prices;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Presentation.Views.Utils;
-using BridaFen.Pulse.SharedDataTypes;
 using DG.Tweening;
 using UnityEngine;
 

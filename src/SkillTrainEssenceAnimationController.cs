@@ -1,6 +1,3 @@
-using BridaFen.Common.Tasks;
-using BridaFen.Pulse.App.Services.EssenceServices;
-using BridaFen.Pulse.Presentation.Services;
 using System;
 
 /// <summary>

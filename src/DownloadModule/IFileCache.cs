@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Tools.CDNVendor;
 
 namespace BridaFen.DownloadModule {
     /// <summary>

@@ -7,7 +7,6 @@ using Thrift.Protocol;
 using Thrift.Transport;
 
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Utility;
 
 namespace ThriftMasterData
 {

@@ -6,7 +6,6 @@ using Thrift.Protocol;
 using Thrift.Transport;
 
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Utility;
 
 namespace ThriftMasterData
 {

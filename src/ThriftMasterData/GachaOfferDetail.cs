@@ -6,7 +6,6 @@ using Thrift.Protocol;
 using Thrift.Transport;
 
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Utils.Extensions;
 using BridaFen.Pulse.Domain.GachaModule.Constants;
 
 namespace ThriftMasterData

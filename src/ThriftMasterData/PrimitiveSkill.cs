@@ -4,8 +4,6 @@ using System.Text;
 using Thrift;
 using Thrift.Collections;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Constants;
-using BridaFen.Pulse.DataAccess;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using Thrift.Protocol;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.DiagnosticModule;
 
 namespace BridaFen.CacheModule.Internal {
 // If you want to add event handling on caching and returning,

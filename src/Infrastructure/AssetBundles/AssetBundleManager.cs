@@ -5,7 +5,6 @@ using System.Linq;
 using BridaFen.ABLib;
 using BridaFen.CacheModule;
 using BridaFen.Common.Singleton;
-using BridaFen.DebugManager;
 using BridaFen.DownloadModule.WWW;
 using BridaFen.TimeModule;
 using UnityEngine;

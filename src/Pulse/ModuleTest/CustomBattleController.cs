@@ -1,7 +1,6 @@
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.MasterDataModule.KeyObjects;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using System.Collections.Generic;

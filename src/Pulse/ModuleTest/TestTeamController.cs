@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.MasterDataModule.KeyObjects;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using System.Collections.Generic;

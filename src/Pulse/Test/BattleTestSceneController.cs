@@ -1,10 +1,8 @@
 using UnityEngine;
 using Zenject;
-using BridaFen.MVP.Controllers.Scenes;
 using BridaFen.MVP.Popups;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.Pulse.App.Battle;
-using BridaFen.Pulse.App.Common.Messages;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers;
@@ -19,9 +17,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 using BridaFen.Pulse.Domain.BattleTestModule.Services;
-using BridaFen.Pulse.Presentation.Views.Bootstrap.Installers;
-using BridaFen.Pulse.Presentation.Controllers.Dialogs;
-using BridaFen.Pulse.AssetManagment.Services;
 using BridaFen.MVP.Scenes.Messages;
 using System.Collections;
 

@@ -1,5 +1,4 @@
 using BridaFen.MVP.Scenes.Base;
-using BridaFen.MVP.Scenes.DataModel;
 
 namespace Pulse.Test
 {

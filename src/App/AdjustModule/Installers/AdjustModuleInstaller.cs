@@ -1,9 +1,6 @@
-using BridaFen.App.AdjustModule.Contexts;
 using BridaFen.Infrastructure.AdjustModule.Factories;
-using BridaFen.Infrastructure.AdjustModule.Providers;
 using BridaFen.Infrastructure.AdjustModule.Services;
 using BridaFen.Pulse.App.AdjustPulse.Repositories;
-using BridaFen.Pulse.App.AdjustPulse.Services;
 using Zenject;
 
 namespace BridaFen.App.AdjustModule.Installers {

@@ -1,5 +1,4 @@
 using BridaFen.Infraestructure.LocalNotifications.Repositories;
-using BridaFen.Pulse.App.Resources;
 
 namespace BridaFen.Infraestructure.LocalNotifications.Factories
 {

@@ -1,7 +1,5 @@
 using DG.Tweening;
 using T =  BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants;
-using BridaFen.Pulse.App.Battle.BattleUI;
-using BridaFen.Pulse.App.UI.BattleModule.Unit;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Battle

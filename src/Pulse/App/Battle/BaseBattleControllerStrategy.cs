@@ -3,7 +3,6 @@ using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Controllers.PopupControllers;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
-using BridaFen.Pulse.Domain.Constants;
 using BridaFen.Pulse.Domain.HintModule.Constants;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.Pulse.App.Battle.BattleAnimations;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Aggregates;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using UnityEngine;
 using BridaFen.Pulse.App.AudioModule;
-using BridaFen.Pulse.App.Battle.Popups.Popup_VFXPopup;
 using LCDSDK;
 using BridaFen.MVP.Popups;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
@@ -60,13 +58,6 @@ namespace BridaFen.Pulse.App.Battle
         IEnumerator PlayAnimationSequence(IBattleUnit actor, List<IEffectAnimationData> effectAnimationData);
 
         IEnumerator PlayIndividualAnimation(IBattleUnit actor, IEffectAnimationData effectAnimationData);
-
-        IEnumerator ProcessPostBattleEffects(IBattlePostBattleEffect[] postBattleEffects);
-
-        /// <summary>
-        /// Callback given for when this single effect finishes.
-        /// </summary>
-        IEnumerator ProcessSinglePostBattleEffect(IBattlePostBattleEffect postEffect, Action callback);
 
         GameObject GetVFXWithName(string vfxName);
     }

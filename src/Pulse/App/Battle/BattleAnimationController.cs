@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BridaFen.Pulse.App.Battle.BoardData;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Aggregates;

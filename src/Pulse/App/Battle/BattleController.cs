@@ -1,20 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.Chat.Domain.Constants;
 using BridaFen.Chat.Domain.Models;
 using BridaFen.Chat.Domain.Services;
 using BridaFen.Infrastructure.ErrorReporter.Services;
 using BridaFen.Infrastructure.LocalStorage.Services;
 using BridaFen.Infrastructure.SessionStorage.Services;
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Lifecycle;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Services;
-using BridaFen.Pulse.Domain.EndGameModule.Models;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.HintModule.Constants;
@@ -45,7 +42,6 @@ using BridaFen.Pulse.App.Pvp;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.App.UIControllers;
-using BridaFen.Pulse.App.Widget.VFX;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.ClassBoostModule.Services;
 using BridaFen.Pulse.Domain.DeckModule.Services;
@@ -54,7 +50,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.PvpModule;
 using BridaFen.Pulse.Domain.PvpModule.Services;
-using BridaFen.Pulse.Presentation.Views.BattleModule.CaptureMode;
 
 namespace BridaFen.Pulse.App.Battle
 {

@@ -3,7 +3,6 @@ using BridaFen.Pulse.Domain.KeyValueModule.Services;
 
 namespace BridaFen.Pulse.App.Battle
 {
-    using BridaFen.Common.ObjectPool.Async;
     using BridaFen.Pulse.App.Common.Services;
     using BridaFen.Pulse.App.Services;
     using BridaFen.Pulse.Domain.BattleModule;

@@ -2,7 +2,6 @@ using UnityEngine;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using BridaFen.Pulse.App.UIControllers;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.App.Battle.Animations;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 
 namespace BridaFen.Pulse.App.Battle

@@ -13,7 +13,6 @@ using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Presentation.UtilityModule;
 using BridaFen.Pulse.Presentation.Views.GamerViewModule;
 using DG.Tweening;
 using UnityEngine;

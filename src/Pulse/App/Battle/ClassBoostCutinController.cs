@@ -4,7 +4,6 @@ using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ClassBoost;
-using BridaFen.Pulse.App.GUI.Battle;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.Models;
 using DG.Tweening;

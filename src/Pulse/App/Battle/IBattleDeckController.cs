@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.App.Utils;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Constants;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using BridaFen.Pulse.Domain.MainContext.Services;
-using BridaFen.Pulse.Domain.BattleModule.Vos;
-using BridaFen.Pulse.Domain.BattleModule.Entities;
 using BridaFen.Pulse.Domain.BattleModule.Aggregates;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 

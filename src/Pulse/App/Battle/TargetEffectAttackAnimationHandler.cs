@@ -1,10 +1,8 @@
 using System.Collections;
 using UnityEngine;
-using BridaFen.Pulse.Domain.MainContext.Services;
 using BridaFen.Pulse.Domain.BattleModule.Aggregates;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
-using BridaFen.Pulse.CrossCutting.Logging.Operations;
 
 namespace BridaFen.Pulse.App.Battle
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
-using BridaFen.Pulse.Const;
 
 namespace BridaFen.Pulse.App.BattlePrep
 {

@@ -1,7 +1,6 @@
 namespace BridaFen.Pulse.App.BattlePrep
 {
 	using System.Collections;
-	using BridaFen.Pulse.Const;
 	using BridaFen.Pulse.Domain.BattleModule.Constants;
 	using BridaFen.Pulse.Domain.GamerModule;
 	using BridaFen.Pulse.Domain.Models;

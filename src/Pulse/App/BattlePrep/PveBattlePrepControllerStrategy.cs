@@ -3,7 +3,6 @@ using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.Const;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;

@@ -1,6 +1,5 @@
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
-using BridaFen.Pulse.Domain.NavigationModule.Services;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 namespace BridaFen.Pulse.App.BattlePrep
 {

@@ -9,7 +9,7 @@ namespace BridaFen.Pulse.App.Controllers
     {
         bool FirstTimeUser { get; }
 
-        void Initialize(bool firstTime, Action onInit);
+        void Initialize(bool firstTime, Action onInit = null);
 
         void SetDataObject(object dataObject);
 

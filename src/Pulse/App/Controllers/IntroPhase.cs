@@ -5,7 +5,6 @@ using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Services.DTO;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
 using UnityEngine;

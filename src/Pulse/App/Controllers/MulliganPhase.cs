@@ -11,7 +11,6 @@ using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.DataObject;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
-using BridaFen.Pulse.UI.Battle;
 
 using DG.Tweening;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using BridaFen.Pulse.App.Controllers.MapControllers;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Domain.StageModule.Models;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using Zenject;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
@@ -13,11 +12,8 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.App.LoadingModule;
 using UnityEngine;
 using BridaFen.Pulse.App.Common.Services;
-using BridaFen.Pulse.App.Common.Models.ControllerInput;
-using BridaFen.Pulse.App.Models.ControllerInput;
 using BridaFen.Pulse.App.Services;
 using System.Linq;
-using BridaFen.Pulse.App.Behaviours.Scene;
 using UnityEngine.UI;
 
 namespace BridaFen.Pulse.App.Controllers

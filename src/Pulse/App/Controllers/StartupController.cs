@@ -31,13 +31,11 @@ using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.App.ChatModule.Services;
-using BridaFen.Pulse.App.GuildModule.Controllers;
 using BridaFen.UnityTraceLogger;
 using BridaFen.ThreadExecutionModule;
 using BridaFen.HelpShiftWrapper;
 using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.GuildModule;
-using BridaFen.Pulse.App.AppConfig;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 

@@ -7,7 +7,6 @@ using BridaFen.Pulse.Domain.BattleModule;
 using BattleConstants = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.App.Tutorial;
 
 namespace BridaFen.Pulse.App.Controllers
 {

@@ -13,7 +13,6 @@ using BridaFen.Pulse.Domain.RuneModule;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.ShopModule.Models;
-using BridaFen.Pulse.App.Tools.Loader;
 using BridaFen.Pulse.Domain.GiftsModule.Interfaces;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.RuneModule.Services;

@@ -1,7 +1,4 @@
-using BridaFen.Pulse.App.Gamer.Controllers.LevelUpModal;
-using BridaFen.Pulse.App.Tools.Factories;
 using BridaFen.Pulse.Presentation.Views.CardDetails;
-using BridaFen.Pulse.Presentation.Views.Controllers.LevelUpModal;
 using Zenject;
 
 namespace BridaFen.Pulse.App.Factories

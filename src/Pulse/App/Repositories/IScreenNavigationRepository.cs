@@ -1,6 +1,4 @@
-using BridaFen.MVP.BootStrap;
 using BridaFen.MVP.Scenes.Base;
-using BridaFen.MVP.Scenes.Constants;
 using BridaFen.MVP.Scenes.Messages;
 
 namespace BridaFen.Pulse.App.Repositories

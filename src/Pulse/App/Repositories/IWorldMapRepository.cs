@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using BridaFen.Anjin.Utilities;
-using BridaFen.Pulse.App.Helpers.LCDModule.TutorialModule;
-using BridaFen.Pulse.App.Helpers.LCDModule.WorldMapModule;
-using BridaFen.Pulse.App.Helpers.LCDModule.StageModule;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.Domain.Enums;
 using UnityEngine;
 using BridaFen.Pulse.Domain.GamerModule;
 

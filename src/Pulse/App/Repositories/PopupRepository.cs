@@ -6,7 +6,6 @@ using BridaFen.MVP.Popups.Base;
 using BridaFen.MVP.Popups.Messages;
 using System.Collections.Generic;
 using BridaFen.MVP.Scenes;
-using BridaFen.PulseTracker.Enums;
 using BridaFen.MVP.Popups;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
@@ -16,7 +15,6 @@ using System.Linq;
 using BridaFen.MVP.ResourceLoader;
 using BridaFen.MVP.ResourceLoader.Messages;
 using BridaFen.Pulse.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Animations;
 using DefaultPopupController = BridaFen.Pulse.MVP.Popups.Base.DefaultPopupController;
 
 namespace BridaFen.Pulse.App.Repositories

@@ -2,7 +2,6 @@
 using System;
 using BridaFen.Common.Singleton;
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Handlers;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;

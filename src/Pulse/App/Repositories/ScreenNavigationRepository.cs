@@ -7,7 +7,6 @@ using BridaFen.Pulse.App.Controllers.SceneControllers;
 using BridaFen.Pulse.App.Factories;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.Infrastructure.Constants;
 using BridaFen.Pulse.Infrastructure.Services.Analytics;
 using BridaFen.MVP.Popups;
 using BridaFen.MVP.Scenes;

@@ -1,8 +1,6 @@
 using System;
 using BridaFen.Common.Singleton;
-using BridaFen.Common.Utility;
 using BridaFen.MVP.Popups;
-using BridaFen.MVP.Popups.Enums;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.MVP.ResourceLoader;
 using BridaFen.Pulse.App.Common.Services;

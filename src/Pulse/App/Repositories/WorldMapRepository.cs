@@ -7,7 +7,6 @@ using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.RegionModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
-using BridaFen.Pulse.Domain.WorldModule.APIResponses;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Repositories

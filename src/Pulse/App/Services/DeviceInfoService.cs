@@ -1,5 +1,4 @@
 using BridaFen.Common;
-using BridaFen.Common.Language;
 using BridaFen.LCDSDK;
 using BridaFen.PerfLib;
 using BridaFen.Pulse.App.Repositories;

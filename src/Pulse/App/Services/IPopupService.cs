@@ -1,6 +1,5 @@
 using System;
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Constants;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.LoadingModule;
 

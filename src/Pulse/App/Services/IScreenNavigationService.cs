@@ -1,10 +1,7 @@
 using System;
-using BridaFen.MVP.BootStrap;
 using BridaFen.MVP.Scenes.Base;
-using BridaFen.MVP.Scenes.Constants;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.Domain.BaseModule;
 using BridaFen.Pulse.Domain.GamerModule;
 
 namespace BridaFen.Pulse.App.Services

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Repositories;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.WorldMapModule;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Services

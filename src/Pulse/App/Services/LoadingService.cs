@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BridaFen.Common.Logging;
 using BridaFen.Common.Singleton;
 using BridaFen.PerfLib;
 using BridaFen.Pulse.App.Factories;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Common.Logging;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Repositories;
 using UnityEngine;

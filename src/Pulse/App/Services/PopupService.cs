@@ -1,5 +1,4 @@
 using System;
-using BridaFen.Common.Logging;
 using BridaFen.MVP.Popups.Base;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.LoadingModule;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.Domain.Api.Models;
-using BridaFen.Pulse.Domain.GamerCharacters;
 using UnityEngine;
 using UnityEngine.UI;
 

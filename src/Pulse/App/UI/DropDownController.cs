@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.Anette;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System;
-using BridaFen.Pulse.App.Controllers.Summary;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;

@@ -6,11 +6,9 @@ using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.Common.SceneButtons;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
-using BridaFen.Pulse.App.Health;
 using BridaFen.Pulse.App.Services;
 
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.Signals.Player;
 
 using UnityEngine;
 using Zenject;

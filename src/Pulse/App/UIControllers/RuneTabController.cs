@@ -7,7 +7,6 @@ using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Factories;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.AudioModule.Controllers;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
@@ -17,13 +16,11 @@ using BridaFen.Pulse.Domain.RuneModule;
 using BridaFen.Pulse.Domain.RuneModule.Constants;
 using BridaFen.Pulse.Domain.RuneModule.Services;
 using BridaFen.Pulse.Presentation.Views.CardDetails;
-using BridaFen.Pulse.Presentation.Views.SupportTextModule;
 using BridaFen.Infrastructure.LocalStorage.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using Logger = BridaFen.Anju.Logger;
-using BridaFen.Pulse.App.Controllers.Popups;
 using BridaFen.Pulse.App.Controllers.Common;
 
 namespace BridaFen.Pulse.App.UIControllers

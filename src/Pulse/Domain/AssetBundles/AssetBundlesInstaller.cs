@@ -2,10 +2,7 @@ using System;
 using BridaFen.ABLib;
 using BridaFen.Common.Singleton;
 using BridaFen.Infrastructure.AssetBundles;
-using BridaFen.Pulse.Infrastructure.Services.Log;
-using BridaFen.Pulse.Infrastructure.Services.FileStorage;
 using Zenject;
-using BridaFen.Pulse.Domain.Logging;
 
 namespace BridaFen.Pulse.Domain.AssetBundles
 {

@@ -5,7 +5,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using System.Collections.Generic;
-using BridaFen.Pulse.Domain.BattleModule.Models.Strings;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

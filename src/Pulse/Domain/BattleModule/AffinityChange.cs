@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.OfferingModule.Models;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

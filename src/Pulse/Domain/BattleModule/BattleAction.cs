@@ -1,10 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.BattleModule.Models.Characters;
-using BridaFen.Pulse.Domain.BattleModule.Models.Strings;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models.Strings;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Networking.Responses;
-using BridaFen.Pulse.Domain.SupernovaModule.Services;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using Newtonsoft.Json;
 using BridaFen.Infrastructure.Serialization;
-using BridaFen.Infrastructure.Data;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

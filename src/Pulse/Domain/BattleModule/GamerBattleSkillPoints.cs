@@ -1,9 +1,6 @@
 using System;
-using BridaFen.Pulse.Domain.Common.Constants.ModelCloneUpConstants;
 using BridaFen.Pulse.Domain.GamerModule;
 using Newtonsoft.Json;
-using BridaFen.Pulse.Domain.Common.Utility.CloneUp;
-using BridaFen.Pulse.Domain.Common.Utility;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

@@ -1,6 +1,4 @@
 using Newtonsoft.Json;
-using BridaFen.Pulse.Domain.Common.Constants.ModelCloneUpConstants;
-using BridaFen.Pulse.Domain.Common.Utility.CloneUp;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

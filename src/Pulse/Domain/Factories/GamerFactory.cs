@@ -1,10 +1,6 @@
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GuildConnectionsModule.Models;
-using BridaFen.Pulse.Domain.ItemModule.Models;
-using BridaFen.Pulse.Domain.LevelModule.Models;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.PVPModule.Enums;
 using PlayerFriendship = BridaFen.Pulse.Domain.GamerModule.ResponseObservers.PlayerFriendship;
 
 namespace BridaFen.Pulse.Domain.Factories

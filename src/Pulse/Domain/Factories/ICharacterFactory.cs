@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.App.ViewModels;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;

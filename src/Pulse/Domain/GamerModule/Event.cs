@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 
 using BridaFen.Pulse.Domain.EventModule.Constants;
 
-using BridaFen.Pulse.App.Tools.UI;
 using BridaFen.Pulse.App.Tools.AssetBundleLoadInfo;
 using BridaFen.Supernova.Client;
 using BridaFen.Pulse.Domain.Models;

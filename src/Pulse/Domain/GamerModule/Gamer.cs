@@ -3,7 +3,6 @@ using BridaFen.GuildModule.Models.Gamer;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
-using BridaFen.Pulse.Util;
 using BridaFen.Supernova.Client;
 using Newtonsoft.Json;
 using System;

@@ -1,6 +1,5 @@
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Util;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -2,10 +2,8 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
-using BridaFen.Pulse.Domain.SpatialModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse;
-using BridaFen.Pulse.Domain.Resources.Constants;
 
 namespace BridaFen.Pulse.Domain.GamerModule
 {

@@ -5,7 +5,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Pulse.Domain.RuneModule;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Domain.Services.Definitions;
 
 namespace BridaFen.Pulse.Domain.GamerModule
 {

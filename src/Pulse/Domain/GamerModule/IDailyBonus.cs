@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;
 using UnityEngine;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using BridaFen.Common.Logger;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.PuzzleModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using Newtonsoft.Json;
 using UnityEngine;

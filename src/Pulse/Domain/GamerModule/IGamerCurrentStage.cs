@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;

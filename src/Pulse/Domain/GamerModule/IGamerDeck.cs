@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Common.Logger;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;

@@ -1,6 +1,4 @@
 using System;
-using BridaFen.Pulse.Common;
-using BridaFen.Pulse.Domain.BankModule.Views;
 using Newtonsoft.Json;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.StageModule.Constants;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json;
-using BridaFen.Pulse.Common;
 
 namespace BridaFen.Pulse.Domain.GamerModule
 {

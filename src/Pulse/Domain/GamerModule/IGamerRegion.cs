@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
 

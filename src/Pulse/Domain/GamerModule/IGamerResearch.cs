@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
-using BridaFen.Pulse.Common;
 
 namespace BridaFen.Pulse.Domain.GamerModule
 {

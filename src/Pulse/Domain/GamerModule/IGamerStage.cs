@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 using UnityEngine;

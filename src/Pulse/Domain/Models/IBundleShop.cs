@@ -1,16 +1,9 @@
-using BridaFen.GameProducer.Util;
 using BridaFen.GuildBlitz.Util;
-using BridaFen.Payment;
-using BridaFen.Pulse.BannerID;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.ShopModule.Constants;
-using BridaFen.Pulse.Domain.ShopModule.Enums;
-using BridaFen.Pulse.LocalizationID;
-using BridaFen.Pulse.StringUtil;
-using BridaFen.Pulse.Util;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Domain.Models {

@@ -1,7 +1,6 @@
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.CharacterModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using Component = BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.Component;

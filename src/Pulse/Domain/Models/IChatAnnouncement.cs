@@ -1,7 +1,6 @@
 using System;
 using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.ChatModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

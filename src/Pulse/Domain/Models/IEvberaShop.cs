@@ -1,16 +1,10 @@
-using BridaFen.Pulse.Util;
-using BridaFen.Pulse.Domain.CharacterModule.Constants;
 using BridaFen.Pulse.Domain.ShopModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using LCD.Bank;
-using BridaFen.Pulse.LocalizationID;
 using BridaFen.GuildBlitz.Util;
-using BridaFen.Pulse.StringUtil;
 
 using UnityEngine;
-using BridaFen.Pulse.BannerID;
-using BridaFen.Pulse.GamerModule;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

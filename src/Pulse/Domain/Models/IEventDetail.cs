@@ -5,7 +5,6 @@ using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.EventModule.Constants;
-using BridaFen.Pulse.StringUtil;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

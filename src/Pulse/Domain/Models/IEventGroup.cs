@@ -1,5 +1,4 @@
 using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
-using BridaFen.Pulse.StringUtil;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.GachaModule.Constants;
-using BridaFen.Pulse.Domain.GachaModule.Enums;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
-using BridaFen.Pulse.LocalizationID;
-using BridaFen.Pulse.StringUtil;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>
   /// Gacha offer. It sets payment, spin count and claim limits, and chains to NextOfferId.

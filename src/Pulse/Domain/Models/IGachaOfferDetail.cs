@@ -1,9 +1,6 @@
 using BridaFen.Pulse.Domain.GachaModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.LocalizationID;
-using BridaFen.Pulse.StringUtil;
-using BridaFen.Pulse.Domain.GachaModule.Enums;
 using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 

@@ -1,10 +1,7 @@
 using BridaFen.GuildBlitz.Util;
-using BridaFen.Pulse.Domain.GearModule.Constants;
-using BridaFen.Pulse.Domain.GearModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.LocalizationID;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

@@ -1,15 +1,11 @@
-using BridaFen.Pulse.Domain.CharacterModule.Constants;
 using BridaFen.Pulse.Domain.ShopModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using LCD.Bank;
-using BridaFen.Pulse.LocalizationID;
 using BridaFen.GuildBlitz.Util;
-using BridaFen.Pulse.StringUtil;
 
 using UnityEngine;
 using BridaFen.Pulse.Domain.BannerModule.Constants;
-using BridaFen.Pulse.Domain.BannerModule.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain;
-using BridaFen.Pulse.Domain.HelpScreenModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 

@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain.RewardsModule.Constants;
-using BridaFen.Pulse.Utils;
 
 namespace BridaFen.Pulse.Domain.RewardsModule
 {

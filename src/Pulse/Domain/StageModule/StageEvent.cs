@@ -2,7 +2,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;
 using LCD.MajinQuiz;
-using BridaFen.Pulse.Domain.QuizModule.Constants;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 
 namespace BridaFen.Pulse.Domain.StageModule

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using BridaFen.Pulse.App.Tools.AssetBundleLoadInfo;
-using BridaFen.Pulse.App.Tools.AssetLoading;
 
 namespace BridaFen.Pulse.Presentation.BattlePrep
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.App.Controllers.Deck;
-using BridaFen.Pulse.Framework.DebugMenu.MessageListComponent;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views

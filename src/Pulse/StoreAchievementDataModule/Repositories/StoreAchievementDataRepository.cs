@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 using BridaFen.Infraestructure.SocialeModule.Services;
 using BridaFen.Infrastructure.LocalStorage.Services;
-using BridaFen.Pulse.Const;
 
 namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
 {

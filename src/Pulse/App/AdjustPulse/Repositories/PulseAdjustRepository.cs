@@ -1,9 +1,7 @@
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Infrastructure.AdjustModule.Factories;
-using BridaFen.Infrastructure.AdjustModule.Providers;
 using BridaFen.Infrastructure.AdjustModule.Services;
-using BridaFen.Pulse.App.AdjustPulse.Services;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.AdjustPulse.Repositories {

@@ -1,12 +1,9 @@
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.App.Factories;
-using BridaFen.Pulse.Domain.DataModule.DTO.RewardsModule;
-using BridaFen.Pulse.Domain.StageModule.DTO;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.AssetBundleDownloadModule.Repositories
 {
-    using BridaFen.Engine.Network.Maintenance.AssetBundle;
     using System.Collections;
 
     /// <summary>

@@ -1,8 +1,6 @@
 using BridaFen.Chat.Domain;
 using BridaFen.Chat.Domain.Services;
-using BridaFen.Pulse.App.Common.ChatUtils;
 using BridaFen.Pulse.App.Common.Constants;
-using BridaFen.Pulse.Domain.ChatModule.Models;
 using BridaFen.Pulse.Domain.ChatModule.Services;
 using BridaFen.Pulse.Domain.GuildModule.Services;
 using BridaFen.Pulse.Domain.Services;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.App.Battle;
-using BridaFen.GuildModule.Presentation.Popups.GuildInfo;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.App.Controllers.FusionTrainModule;
 using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Common.Factories;
-using BridaFen.Pulse.App.Common.ValueObjects;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
@@ -28,7 +25,6 @@ using BridaFen.Pulse.Presentation.Popups.Reward;
 using BridaFen.Pulse.Presentation.Popups.Shop;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.GuildModule.Models;
-using BridaFen.Pulse.Domain.MapModule.Services;
 using BridaFen.BridaFenLocalization;
 
 namespace BridaFen.Pulse.App.Common.Repository

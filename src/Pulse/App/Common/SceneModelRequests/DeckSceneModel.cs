@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
-using BridaFen.Pulse.Domain.Enums;
 using BridaFen.Pulse.Domain.Models;
 
 namespace BridaFen.Pulse.App.Common.SceneModelRequests

@@ -1,6 +1,5 @@
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
-using BridaFen.Pulse.App.UIModule.UIData;
 using BridaFen.Pulse.Domain.GachaModule.Models;
 using UnityEngine;
 

@@ -1,10 +1,8 @@
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.GuildModule.Models;
-using BridaFen.Common.Language;
 using LC.JsonParser;
 using BridaFen.Common;
-using BridaFen.Common.Logging;
 using BridaFen.GuildModule;
 using UnityEngine;
 using BridaFen.Pulse.App;

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Common.Models;
 using BridaFen.MVP.Scenes.Messages;
 
 namespace BridaFen.Pulse.App.Common.SceneModelRequests {

@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.Domain.AssetBundles.Services;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using Zenject;
 

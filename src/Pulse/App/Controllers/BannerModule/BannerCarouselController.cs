@@ -16,10 +16,8 @@ using BridaFen.Pulse.Domain.RegionModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 using BridaFen.Pulse.Domain.StageModule.Services;
-using BridaFen.Pulse.Domain.StoryModule.Constants;
 using BridaFen.Pulse.Presentation.Popups;
 using BridaFen.Pulse.Presentation.Views.BannerModule;
-using BridaFen.Pulse.Presentation.Views.InitScene;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using LCD;
 using System;
@@ -29,11 +27,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using BridaFen.Pulse.App.Tools.Web;
-using BridaFen.Pulse.Presentation.Views.BannerModule.Constants;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.MVP.Popups.Messages;
-using BridaFen.Pulse.Presentation.Popups.Constants;
 using BridaFen.Pulse.App.Controllers.Common;
 
 namespace BridaFen.Pulse.App.Controllers.BannerModule

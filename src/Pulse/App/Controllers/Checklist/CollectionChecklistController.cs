@@ -9,7 +9,6 @@ using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.App.Controllers.Collection;
-using BridaFen.TouchCursor;
 using EnhancedUI.EnhancedScroller;
 using System;
 using System.Collections.Generic;

@@ -6,14 +6,12 @@ using System.Collections.Generic;
 using BridaFen.Infrastructure.AssetBundles;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.GameModule.ChallengeService.Views;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.UI;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using UnityEngine.Assertions;
-using BridaFen.Pulse.App.ChallengeService;
 
 namespace BridaFen.Pulse.App.Controllers.Collection
 {

@@ -1,5 +1,4 @@
 using System;
-using BridaFen.MVP.Services;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ErrorController;
@@ -14,7 +13,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.PurchaseModule.Constants;
-using BridaFen.Pulse.Domain.PurchaseModule.Models;
 using BridaFen.Pulse.Domain.RuneModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Presentation.Views.CollectionModule;
@@ -25,7 +23,6 @@ using Zenject;
 using System.Linq;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.Utilities;
 
 namespace BridaFen.Pulse.App.Controllers.Collection
 {

@@ -12,7 +12,6 @@ using BridaFen.Pulse.Presentation.Views.CollectionModule;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using Zenject;
-using BridaFen.Pulse.Domain.Utilities;
 
 namespace BridaFen.Pulse.App.Controllers.Collection
 {

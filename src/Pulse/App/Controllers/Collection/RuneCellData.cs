@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain.RuneModule;
-using BridaFen.Pulse.Domain.RuneModule.Types;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Controllers.Collection

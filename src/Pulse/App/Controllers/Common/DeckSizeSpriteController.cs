@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.Controllers.Card;
-using BridaFen.Pulse.Presentation.Views.Common.DynamicSprites;
 using BridaFen.Pulse.Presentation.Views.Common;
 using BridaFen.Pulse.Presentation.Views;
 using UnityEngine;

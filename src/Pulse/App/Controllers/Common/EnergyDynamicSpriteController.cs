@@ -1,5 +1,3 @@
-using BridaFen.Pulse.Common.Constants;
-using BridaFen.Pulse.Domain.ConstModule;
 using BridaFen.Pulse.Presentation.Views.Common;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.ConstModule;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Controllers.Common

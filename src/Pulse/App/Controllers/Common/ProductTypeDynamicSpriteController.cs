@@ -1,6 +1,5 @@
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Presentation.Views.Common;
-using BridaFen.Pulse.Presentation.Views.CurrencyModule;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Controllers.Common

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.ValueObject;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Controllers.Common

@@ -1,6 +1,5 @@
 using System.Collections;
 using BridaFen.Pulse.App.Controllers.Common.UI;
-using BridaFen.Pulse.App.Controllers.Utils;
 using DG.Tweening;
 using UnityEngine;
 

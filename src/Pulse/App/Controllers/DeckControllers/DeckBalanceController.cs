@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.DeckModule.Models;
 using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Services;

@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.Domain.Error;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;

@@ -19,9 +19,6 @@ using BridaFen.Pulse.Domain.TutorialModule.Services;
 using UnityEngine;
 using Zenject;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
-using BridaFen.Pulse.Presentation.Views.PopupViews.Base;
-using BridaFen.Pulse.Presentation.Views.PopupViews;
-using BridaFen.Pulse.Presentation.Views.GenericViewModule.Mediators;
 
 namespace BridaFen.Pulse.App.Controllers.ErrorController
 {

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Zenject;
 using BridaFen.Pulse.Domain.RewardsModule;
-using BridaFen.Pulse.Domain.ItemModule.Constants;
 
 namespace BridaFen.Pulse.App.Controllers.Gacha
 {

@@ -1,16 +1,13 @@
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.AudioModule;
-using BridaFen.Pulse.App.Common.Models;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.App.Models;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.UIControllers;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using BridaFen.Pulse.Domain.Common.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;

@@ -6,7 +6,6 @@ using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.App.Extensions;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Zenject;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.App.Controllers.Common.HorizontalTabs;
 using BridaFen.Pulse.Domain.GuildModule.Services;
 using BridaFen.GuildModule.Models;
 using BridaFen.Pulse.Domain.Models;

@@ -1,11 +1,9 @@
 using System;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.App.TransitionModule;
 using BridaFen.Pulse.Domain.GuildModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.Guild;
-using BridaFen.Pulse.Presentation.Views.Guild.Common;
 using UnityEngine;
 using Zenject;
 using GuildErrors = BridaFen.GuildModule.Constants.GuildErrors;

@@ -1,13 +1,10 @@
-using BridaFen.AtmAuth.Common.Services;
 using BridaFen.GuildModule.Models;
 using BridaFen.Pulse.App.Controllers.GuildWar;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.App.Services.ScriptableObjects;
 using BridaFen.Pulse.Domain.EventModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GuildWarModule.Aggregates;
 using BridaFen.Pulse.Domain.GuildWarModule.Constants;
-using BridaFen.Utils.Extensions;
 using EnhancedUI.EnhancedScroller;
 using System;
 using UnityEngine;

@@ -16,8 +16,6 @@ using BridaFen.Pulse.Presentation.Popups;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
-using BridaFen.Pulse.Domain.Logging.Services;
-using BridaFen.Pulse.Domain.Logging.Constants;
 
 namespace BridaFen.Pulse.App.Controllers.News
 {

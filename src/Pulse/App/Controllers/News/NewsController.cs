@@ -12,7 +12,6 @@ using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.NewsModule.Services;
-using BridaFen.Pulse.Domain.RankingModule;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Responses;

@@ -1,6 +1,5 @@
 using System;
 using BridaFen.Pulse.Domain.GachaModule.Models;
-using BridaFen.Pulse.App.Controllers.Common.NotificationBadges;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.CurrencyModule.Factories;
 using Zenject;

@@ -1,6 +1,5 @@
 using BridaFen.Pulse.App.Constants;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.App.LoadingModule.Providers;
 using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using System;

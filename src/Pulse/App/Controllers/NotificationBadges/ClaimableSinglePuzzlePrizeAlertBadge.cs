@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.App.LoadingModule.Providers;
 using BridaFen.Pulse.Domain.GamerModule;
 using System;
 using Zenject;

@@ -3,7 +3,6 @@ using BridaFen.GuildModule.Models;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.GuildModule.Services;
-using BridaFen.Util;
 using UnityEngine;
 using Zenject;
 

@@ -7,8 +7,6 @@ using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.App.LoadingModule.PinBoard;
 
 using BridaFen.PresentationStates.Controllers;
-using BridaFen.PresentationStates.StackedResource;
-using BridaFen.PresentationStates.StackedResource.Args;
 
 namespace BridaFen.Pulse.App.Controllers.PinBoard {
   /// <summary>

@@ -1,13 +1,10 @@
 using BridaFen.GuildModule.Enums;
 using BridaFen.GuildModule.Models;
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Enums;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Presentation.Popups.PlayerSelect;
-using BridaFen.Pulse.Utils;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using Zenject;

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Extensions;
 using System;
 using System.Collections.Generic;
 using EnhancedUI.EnhancedScroller;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using BridaFen.MVP.Popups.Managers;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Pulse.Domain.StageModule;
 using BridaFen.Pulse.Domain.StageModule.Constants;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule;

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule;

@@ -1,6 +1,4 @@
 using BridaFen.MVP.Popups.Messages;
-using BridaFen.MVP.Popups.Managers;
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule;

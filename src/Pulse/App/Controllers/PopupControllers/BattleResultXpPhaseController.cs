@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 
-using BridaFen.Pulse.App.Controllers.Character;
 using BridaFen.Pulse.Domain.StageModule;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.CharacterModule;
 using BridaFen.Pulse.Domain.StageModule.Constants;
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.App.BattlePrep;
 using BridaFen.Pulse.Presentation.Popups.BattleResult;
 

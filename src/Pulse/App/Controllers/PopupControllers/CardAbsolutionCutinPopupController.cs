@@ -1,15 +1,10 @@
 using BridaFen.MVP.Popups.Base;
-using BridaFen.MVP.Popups.Managers;
 
 using UnityEngine;
-using BridaFen.Pulse.Domain.CharacterModule;
-using BridaFen.Pulse.Domain.Exceptions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Presentation.Popups.CardAbsolution;
 using BridaFen.Pulse.Presentation.Views.CardAbsolution;
 using BridaFen.Pulse.Domain.EventModule.Services;
-using BridaFen.Pulse.Presentation.Popups.CardInformation;
-using BridaFen.Pulse.App.Popup.PopupControllers;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using UniRx.Async;

@@ -1,6 +1,4 @@
-using BridaFen.Pulse.Extensions;
 using UnityEngine;
-using BridaFen.Pulse.Domain.Persistence;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.StageModule;

@@ -18,7 +18,6 @@ using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Popups.MessagePopup;
-using BridaFen.Pulse.Domain.CurrencyModule;
 using BridaFen.Pulse.Domain.Services;
 
 namespace BridaFen.Pulse.App.Controllers.PopupControllers

@@ -1,6 +1,4 @@
 using BridaFen.MVP.Popups.Base;
-using BridaFen.Pulse.Application;
-using BridaFen.Pulse.App.Controllers.MainControllers;
 using BridaFen.Pulse.App.Controllers.StageInfo;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
@@ -8,9 +6,7 @@ using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
-using BridaFen.Pulse.Persistence;
 using BridaFen.Pulse.Presentation.Popups.PauseMenu;
-using BridaFen.Pulse.Domain.CurrencyModule;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.Domain.Models;

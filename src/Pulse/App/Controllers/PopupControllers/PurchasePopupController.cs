@@ -7,14 +7,12 @@ using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Controllers.GamerControllers;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.Domain.CurrencyModule;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.PurchaseModule;
 using BridaFen.Pulse.Domain.PurchaseModule.Services;
 using BridaFen.Pulse.Presentation.Popups.Purchase;
-using BridaFen.Pulse.Presentation.Popups.ReturnedPopups;
 using UnityEngine;
 using Zenject;
 

@@ -1,6 +1,5 @@
 using BridaFen.MVP.Popups.Base;
 using BridaFen.Pulse.App.Controllers.Rewards;
-using BridaFen.Pulse.App.Loc;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Popups.Reward;
 using UnityEngine;

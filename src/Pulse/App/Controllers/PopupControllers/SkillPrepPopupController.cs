@@ -10,14 +10,8 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
     using BridaFen.Pulse.App.Controllers.ScreenViewModule;
     using BridaFen.Pulse.App.Controllers.UIExtensions;
     using BridaFen.Pulse.App.LoadingModule;
-    using BridaFen.Pulse.App.Scene;
-    using BridaFen.Pulse.App.Scene.ScreenViewModule;
     using BridaFen.Pulse.App.Services;
     using BridaFen.Pulse.App.UIControllers;
-    using BridaFen.Pulse.Common;
-    using BridaFen.Pulse.Common.Constants;
-    using BridaFen.Pulse.Common.Core;
-    using BridaFen.Pulse.Common.Logger.Facade;
     using BridaFen.Pulse.Domain.AudioModule;
     using BridaFen.Pulse.Domain.DeckModule.Services;
     using BridaFen.Pulse.Domain.ErrorModule.Constants;

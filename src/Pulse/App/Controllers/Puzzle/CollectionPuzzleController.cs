@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Presentation.Views.PuzzleModule;
-using BridaFen.Pulse.Presentation.Scenes.PuzzleModule;
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
 using Zenject;

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.Common.Audio;
 using BridaFen.Common.Singleton;
-using BridaFen.Common.TimelineAnimations;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.MVP.Popups.Base;
@@ -16,7 +14,6 @@ using BridaFen.Pulse.App.Controllers.ClassBoost;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.Common.PopupButtons;
 using BridaFen.Pulse.App.Controllers.ErrorController;
-using BridaFen.Pulse.App.Controllers.EventModule;
 using BridaFen.Pulse.App.Controllers.Localizaton;
 using BridaFen.Pulse.App.Controllers.StageMapControllers;
 using BridaFen.Pulse.App.LoadingModule;

@@ -15,7 +15,6 @@ using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.DeckModule.Models;
 using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;

@@ -3,8 +3,6 @@ using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.Gacha;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.Presentation.Enums;
-using BridaFen.Pulse.Presentation.Models.GachaModule;
 using BridaFen.Pulse.Presentation.Views.ShopModule;
 using UnityEngine;
 using Zenject;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.BridaFenLogger;
 using BridaFen.GuildModule;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.Guild;

@@ -1,5 +1,4 @@
 using System.Collections;
-using BridaFen.BridaFenLogger;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Controllers.GuildWar;

@@ -14,34 +14,15 @@ using BridaFen.Pulse.App.Controllers.BannerModule;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.Presentation.Views;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.App.Controllers.EnemyStateGraph;
 using BridaFen.Pulse.App.Controllers.GamerControllers;
 using BridaFen.Pulse.App.Controllers.Mastery;
-using BridaFen.Pulse.App.Controllers.PlayerPartyGraph;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Controllers.ShopModule;
-using BridaFen.Pulse.App.Controllers.SkillGraph;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.App.Services.MarketingDecoration;
-using BridaFen.Pulse.Domain.Services.MarketingDecoration;
 using BridaFen.MVP.Common;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Common.Singleton;
-using BridaFen.Pulse.Domain.TrackingModule.Enums;
-using BridaFen.Pulse.Infrastructure.Services.TimeModule.Services;
-using BridaFen.Pulse.Domain.TickerModule;
-using BridaFen.Pulse.Domain.MessageModule.DailyRewardModule.Services;
-using BridaFen.Pulse.App.Common.DynamicButtonQueueModule;
-using BridaFen.Pulse.App.Controllers.Common.DynamicButtonQueueModule;
-using BridaFen.Pulse.Domain.UtilModule.Services;
-using BridaFen.Pulse.Domain.UtilModule.Constants;
-using BridaFen.Pulse.Domain.Services.Showcase;
-using BridaFen.Pulse.Presentation.Views.DynamicLayout;
 using BridaFen.Pulse.Domain.LoginModule.Services;
-using BridaFen.Pulse.Domain.DownloadGatewayModule.Services;
-using BridaFen.Pulse.Domain.SchedulerModule.Services;
-using BridaFen.Pulse.Domain.MiniModule.Services;
-using BridaFen.MVP.Utils.Contexts;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {

@@ -21,13 +21,10 @@ using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.Infrastructure.Services.Analytics;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Infrastructure.LocalStorage.Services;
-using BridaFen.Pulse.Domain.SystemModule.Services;
-using BridaFen.Pulse.App.AudioKnob.Services;
 using ThriftMasterData;
 using BridaFen.MVP.Common;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
-using BridaFen.Pulse.Domain.Services.Configuration;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {

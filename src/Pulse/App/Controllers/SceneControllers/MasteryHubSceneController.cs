@@ -3,7 +3,6 @@ using BridaFen.Pulse.App.Common;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.App.Services.Theme;
 using BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.ResearchModule.Constants;

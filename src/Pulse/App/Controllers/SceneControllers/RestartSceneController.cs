@@ -4,7 +4,6 @@ using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.MVP.Scenes.Messages;
-using BridaFen.Pulse.App.Scenes;
 using Zenject;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers

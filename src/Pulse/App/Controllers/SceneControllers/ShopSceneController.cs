@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BridaFen.Pulse.App.Controllers.Base;
 using BridaFen.Pulse.App.Controllers.GamerControllers;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.Domain.Services;
@@ -12,9 +11,6 @@ using BridaFen.Pulse.App.Enums;
 using BridaFen.Pulse.App.Controllers.ControllerModels;
 using BridaFen.Pulse.App.Common;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.App.AssetLoaders;
-using BridaFen.Pulse.Presentation.Animations.Adapters;
-using BridaFen.Pulse.Domain.Services.New;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using BridaFen.Pulse.App.Services;
 using DG.Tweening;

@@ -1,6 +1,5 @@
 using System.Collections;
 using BridaFen.Pulse.App.AudioModule;
-using BridaFen.Pulse.App.Common.Misc;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Controllers.MapControllers;
 using BridaFen.Pulse.App.Controllers.StageMapControllers;
@@ -8,7 +7,6 @@ using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.UIControllers;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.EventModule.Enum;
 using BridaFen.Pulse.Domain.EventModule.Services;
 using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.Models;

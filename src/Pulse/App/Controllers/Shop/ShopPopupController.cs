@@ -4,15 +4,12 @@ using BridaFen.Pulse.App.Controllers.MainMenu;
 using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.Presentation.Popups.Shop;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.Common;
 using Zenject;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.App.Controllers.ControllerModels;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Presentation.Popups.Exception;
-using BridaFen.Pulse.App.Loc;
 using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
 

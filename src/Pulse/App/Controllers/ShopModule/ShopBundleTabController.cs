@@ -1,13 +1,8 @@
 using BridaFen.Infrastructure.AssetBundles;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.Domain.ShopModule.Rules;
 using BridaFen.Pulse.Domain.ShopModule.Models;
 using BridaFen.Pulse.Domain.ShopModule.Services;
-using BridaFen.Pulse.Domain.AppRequestModule.Services;
-using BridaFen.Pulse.Domain.AppRequestModule.Constants;
-using BridaFen.Base.UI;
-using BridaFen.Base.Application.GamerInfoModule.InfoProviders;
 using BridaFen.Pulse.Presentation.Views.ShopModule;
 using EnhancedUI.EnhancedScroller;
 using System;

@@ -1,5 +1,4 @@
 using BridaFen.Infrastructure.AssetBundles;
-using BridaFen.Pulse.App.Controllers.ShopModule.PurchaseModule;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.App.LCDControllers;
 using BridaFen.Pulse.Domain.Models;

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Zenject;
-using BridaFen.Pulse.Domain.Common.Exceptions;
 using UniRx;
-using BridaFen.Pulse.Domain.Common.Models;
 
 namespace BridaFen.Pulse.App.Controllers.StageInfo
 {

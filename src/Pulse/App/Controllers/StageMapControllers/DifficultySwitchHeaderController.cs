@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.Controllers.Localizaton;
-using BridaFen.Pulse.App.Common.Models.ViewModels;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.Common;
 using UnityEngine;

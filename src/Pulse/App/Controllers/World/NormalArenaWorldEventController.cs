@@ -4,7 +4,6 @@ using BridaFen.Pulse.Domain.EventModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Presentation.Prefabs.Common;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using UnityEngine;
 using Zenject;

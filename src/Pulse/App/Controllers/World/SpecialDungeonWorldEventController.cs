@@ -3,7 +3,6 @@ using BridaFen.Pulse.App.Tools.AssetBundleLoadInfo;
 using BridaFen.Pulse.Domain.EventModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Presentation.Prefabs.Common;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using BridaFen.Pulse.Domain.EventModule.Constants;
 using BridaFen.Pulse.Domain.EventModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Presentation.Prefabs.Common;
 using BridaFen.Pulse.Presentation.Views.Event;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
-using BridaFen.Pulse.App.GaiaModule.PopupModule;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.EventModule.Services;
@@ -11,7 +10,6 @@ using BridaFen.Pulse.Domain.RegionModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Presentation.Popups;
-using BridaFen.Pulse.Presentation.Prefabs.Menus.SceneMenus.WorldMap;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using BridaFen.Pulse.Presentation.Views.World;
 using System.Linq;

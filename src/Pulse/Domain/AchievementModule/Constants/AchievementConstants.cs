@@ -1,6 +1,4 @@
 using BridaFen.Supernova.Client;
-using BridaFen.Pulse.Domain.Common;
-using BridaFen.Pulse.Domain.Common.Interfaces;
 
 namespace BridaFen.Pulse.Domain.AchievementModule.Constants
 {

@@ -1,5 +1,3 @@
-using BridaFen.Pulse.Domain.Common;
-using BridaFen.Pulse.Domain.Networking.Data;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 

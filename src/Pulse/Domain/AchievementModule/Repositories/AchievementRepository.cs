@@ -1,6 +1,4 @@
 using System;
-using BridaFen.Pulse.Domain.Common;
-using BridaFen.Pulse.Domain.Common.Interfaces;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking;
 using BridaFen.Pulse.Domain.Networking.Requests;

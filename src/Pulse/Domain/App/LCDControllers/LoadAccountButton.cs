@@ -1,7 +1,6 @@
 using System;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.Common.Services;
-using BridaFen.Pulse.App.Common.ViewModels;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.LoadingModule;

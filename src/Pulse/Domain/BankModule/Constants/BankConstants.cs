@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.Domain.MasterDataModule.Constants.Tables;
 
 namespace BridaFen.Pulse.Domain.BankModule.Constants
 {

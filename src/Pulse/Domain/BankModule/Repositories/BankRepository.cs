@@ -4,13 +4,11 @@ using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.LCDModule.Services;
-using BridaFen.Pulse.Domain.ServerModule;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using LCD.Services;
 using LCD;
 using LCD.Bank;
-using BridaFen.Pulse.Domain.Security.Marshalling;
 
 namespace BridaFen.Pulse.Domain.BankModule.Repositories
 {

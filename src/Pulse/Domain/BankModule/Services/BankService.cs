@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Pulse.Domain.Common;
 using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.BankModule.Repositories;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.Domain.ClientModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Factories;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Supernova.Client;
-using BridaFen.Pulse.Domain.Tutorial.Enum;
-using BridaFen.Pulse.Domain.Common;
 using BridaFen.Pulse.Domain.PinboardModule.Constants;
 using BridaFen.Pulse.Domain.PinboardModule.Services;
 using System;

@@ -3,7 +3,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Network.Services;
-using BridaFen.Pulse.Domain.BattleModule.Helpers;
 #endregion
 
 namespace BridaFen.Pulse.Domain.BattleModule.ModuleTest

@@ -4,7 +4,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Network.Services;
-using BridaFen.Pulse.Domain.BattleModule.Helpers;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 #endregion
 

@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.EventModule.Aggregates;
 
 namespace BridaFen.Pulse.Domain.EventModule.Repositories
 {

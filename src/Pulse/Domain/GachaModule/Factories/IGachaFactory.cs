@@ -3,7 +3,6 @@ using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.RewardsModule;
-using BridaFen.Pulse.Domain.ServerTimeModule;
 
 namespace BridaFen.Pulse.Domain.GachaModule.Factories {
     /// <summary>

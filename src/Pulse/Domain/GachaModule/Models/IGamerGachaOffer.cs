@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;

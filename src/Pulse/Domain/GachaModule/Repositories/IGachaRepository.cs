@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Pulse.App.ViewModels.GachaManager;
 using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;

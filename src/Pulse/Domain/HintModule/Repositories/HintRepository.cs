@@ -6,7 +6,6 @@ using System.Linq;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Util.Extensions;
 
 namespace BridaFen.Pulse.Domain.HintModule.Repositories
 {

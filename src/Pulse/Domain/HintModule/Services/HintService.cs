@@ -1,6 +1,5 @@
 using System;
 
-using BridaFen.Pulse.Domain.Configuration;
 using BridaFen.Pulse.Domain.HintModule.Repositories;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;

@@ -1,6 +1,5 @@
 using System;
 
-using BridaFen.Pulse.Domain.Util.Extensions;
 using BridaFen.Pulse.Domain.KeyValueModule.Repositories;
 
 namespace BridaFen.Pulse.Domain.KeyValueModule.Services

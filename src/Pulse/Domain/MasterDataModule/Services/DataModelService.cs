@@ -1,19 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BridaFen.Pulse.Scripts.Util;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.Models;
 using ThriftMasterData;
-using BridaFen.Pulse.Domain.Account;
 using BridaFen.Common;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using BridaFen.Pulse.Domain.MasterDataModule.Models;
-using BridaFen.Pulse.Domain.ChatModule.Constants;
-using BridaFen.Pulse.Scripts.Pvp;
 using BridaFen.Pulse.Scripts;
-using BridaFen.Pulse.Domain.MasterDataModule.Utils;
-using BridaFen.Pulse.Domain.EventModule.Types;
 using BridaFen.GuildModule.Models.MasterData;
 
 namespace BridaFen.Pulse.Domain.MasterDataModule.Services

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.PersuadeModule.Enums;
 
 namespace BridaFen.Pulse.Domain.Networking.Responses
 {

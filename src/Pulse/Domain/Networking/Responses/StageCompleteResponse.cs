@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.QuestModule;
 using Newtonsoft.Json;
 
 namespace BridaFen.Pulse.Domain.Networking.Responses

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PvpModule;
-using BridaFen.Pulse.Repositories.Masters.Database.Tables;
 
 namespace BridaFen.Pulse.Domain.PvpModule.Factories
 {

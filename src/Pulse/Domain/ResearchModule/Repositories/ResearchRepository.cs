@@ -10,7 +10,6 @@ using BridaFen.Pulse.Domain.Networking.Responses.ResearchOperations;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Supernova.Client;
 using BridaFen.Pulse.Domain.Networking.Requests;
-using BridaFen.Pulse.Domain.Networking.Requests.ResearchOperations;
 
 namespace BridaFen.Pulse.Domain.ResearchModule.Repositories
 {

@@ -3,7 +3,6 @@ using BridaFen.MVP.Scenes.Messages;
 using BridaFen.PerfLib;
 using BridaFen.PerfLib.Profiling;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
-using BridaFen.Pulse.Domain.App.AnalyticsClasses;
 using BridaFen.Pulse.Domain.App.LCDControllers;
 using Newtonsoft.Json;
 using System;

@@ -9,7 +9,6 @@ using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Domain.SkillModule.Constants;
 using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.Presentation.Popups.CardBattleDetailsPopup;
 using System;

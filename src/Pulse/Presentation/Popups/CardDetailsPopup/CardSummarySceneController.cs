@@ -18,8 +18,6 @@ using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ControllerModels;
-using BridaFen.Pulse.App.Controllers.EssenceModule;
-using BridaFen.Pulse.App.Controllers.EssenceModule.Utils;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
 using BridaFen.Pulse.App.Factories;
@@ -30,14 +28,10 @@ using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
-using BridaFen.Pulse.Domain.SkillModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.App.Controllers.PopupControllers;
-using BridaFen.Pulse.Domain.gamer;
 using BridaFen.Pulse.Presentation.Popups.CardFusion;
-using BridaFen.Pulse.Presentation.Popups.PlayerCollection;
-using BridaFen.Pulse.Presentation.Popups.SkillTrainCutin;
 using UnityEngine.UI;
 
 namespace BridaFen.Pulse.Presentation.Popups.CardDetailsPopup

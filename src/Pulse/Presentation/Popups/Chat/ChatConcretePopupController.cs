@@ -13,8 +13,6 @@ using BridaFen.MVP.Popups.Messages;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using System;
-using BridaFen.Pulse.Presentation.Common;
-using BridaFen.Pulse.Presentation.PopupData.Chat;
 
 namespace BridaFen.Pulse.Presentation.Popups.Chat
 {

@@ -2,7 +2,6 @@ using BridaFen.Chat.App;
 using BridaFen.Chat.Domain;
 using BridaFen.Chat.Infrastructure;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
-using BridaFen.Pulse.Presentation.Common;
 using System;
 using Zenject;
 

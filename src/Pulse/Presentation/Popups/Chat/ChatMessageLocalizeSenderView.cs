@@ -1,7 +1,6 @@
 using BridaFen.Chat.App;
 using BridaFen.Chat.Infrastructure;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
-using BridaFen.Pulse.Presentation.Common;
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Popups.Chat

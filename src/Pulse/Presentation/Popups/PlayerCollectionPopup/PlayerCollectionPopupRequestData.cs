@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Pulse.Domain.BattleModule.GachaModule;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 

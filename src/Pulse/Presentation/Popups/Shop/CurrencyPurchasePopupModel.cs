@@ -1,6 +1,5 @@
 using System;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using BridaFen.Pulse.Domain.BankModule.Models;
 using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.MVP.Common;
 

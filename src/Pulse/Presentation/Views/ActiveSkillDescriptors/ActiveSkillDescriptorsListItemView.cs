@@ -1,6 +1,5 @@
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.PopupControllers.ActiveSkillDescriptors;
-using BridaFen.Pulse.Domain.AvatarModule.Constants;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using EnhancedUI.EnhancedScroller ;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.App.Tools.Logging;
 
 namespace BridaFen.Pulse.Presentation.Views.BattleModule
 {

@@ -1,7 +1,6 @@
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Models.Characters;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

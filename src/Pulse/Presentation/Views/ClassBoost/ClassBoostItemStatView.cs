@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.Domain;
-using BridaFen.Pulse.Domain.Data;
-using BridaFen.Pulse.Library.Localization.Keys;
-using BridaFen.Pulse.Presentation.Models.Localization;
 using BridaFen.Pulse.Presentation.Views.CardDetails;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using BridaFen.Pulse.Domain;
-using BridaFen.Pulse.Domain.Data;
 using BridaFen.Pulse.Presentation.Views.CardDetails;
 using UnityEngine;
 using UnityEngine.UI;

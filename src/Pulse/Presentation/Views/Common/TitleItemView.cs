@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Framework.DebugMenu.MessageListComponent;
 using BridaFen.Pulse.Presentation.Views.Prize;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

@@ -11,11 +11,9 @@ using BridaFen.Pulse.App.DragAndDropFramework.GeneralController;
 using BridaFen.Pulse.App.DragAndDropFramework.Targets.Controllers;
 using BridaFen.Pulse.App.DragAndDropFramework.Targets.Views;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.Domain.Adba;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Models.VO;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.Deck;
-using BridaFen.Pulse.Framework.DebugMenu.MessageListComponent;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.DeckSceneModule

@@ -4,7 +4,6 @@ using BridaFen.Pulse.Domain.EventModule.Constants;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Presentation.Views.BaseSceneModule;
 using BridaFen.Pulse.Presentation.Views.Common;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using BridaFen.Supernova.Client;

@@ -1,10 +1,8 @@
 using System;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
-using BridaFen.Pulse.Domain.Debug.LogModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Presentation.Common;
 using BridaFen.Pulse.Presentation.Views.CardDetails;
 using UnityEngine;
 using UnityEngine.UI;

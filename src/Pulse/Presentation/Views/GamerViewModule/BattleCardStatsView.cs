@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.WebGL.SAL;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.GamerViewModule

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Presentation.UIModule;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Presentation.Views.NewGamerGift;
 using UnityEngine;
 using Zenject;
 

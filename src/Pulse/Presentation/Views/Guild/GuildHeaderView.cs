@@ -3,8 +3,6 @@ using UI = UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.Events;
 
-using BridaFen.Pulse.Domain.GuildModule.DataResponseTypes;
-using BridaFen.Pulse.Domain.GuildModule.Entities;
 using BridaFen.Pulse.App.Tools.AssetBundleLoadInfo;
 using BridaFen.Utils;
 using GuildController = BridaFen.Pulse.App.Controllers.Guild.GuildController;

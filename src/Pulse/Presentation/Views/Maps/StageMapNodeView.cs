@@ -4,13 +4,7 @@ using EnhancedUI.EnhancedScroller;
 using DG.Tweening;
 using Zenject;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Events;
-using BridaFen.Pulse.Domain.MissionModule;
-using BridaFen.Pulse.Domain.MissionModule.Constants;
-using BridaFen.Pulse.Domain.VisitModule.Constants;
-using BridaFen.Pulse.Domain.ConfigurationsModule.Services;
 using BridaFen.Pulse.Presentation.Views.Common;
-using BridaFen.Pulse.App.Maps;
 using Domain = BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 

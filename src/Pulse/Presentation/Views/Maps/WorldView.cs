@@ -1,11 +1,9 @@
 using System;
-using BridaFen.Pulse.App.Coordinators;
 using UnityEngine;
 using SimpleJSON;
 using DG.Tweening;
 using BridaFen.Pulse.Presentation.Views.Common;
 using Camera = UnityEngine.Camera;
-using BridaFen.Pulse.App.Harness;
 using BridaFen.Pulse.Presentation.Views.WorldMap;
 
 namespace BridaFen.Pulse.Presentation.Views.Maps

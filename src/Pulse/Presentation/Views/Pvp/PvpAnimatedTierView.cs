@@ -1,4 +1,3 @@
-using BridaFen.Common.Interfaces;
 using BridaFen.Common.Singleton;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain;

@@ -1,24 +1,15 @@
-using BridaFen.Common.Models;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.App.Controllers.Npc;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.NpcModule.Constants;
-using BridaFen.Pulse.Domain.QuestModule.Constants;
-using BridaFen.Pulse.Presentation.Command;
-using BridaFen.Pulse.Presentation.Model.Convert;
-using BridaFen.Pulse.Presentation.Model.Pvp;
 using BridaFen.Pulse.Presentation.Views.Prize;
-using BridaFen.Pulse.Presentation.Views.Quest;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using Debug = BridaFen.Utils.TraceLog.Debug;
-using BridaFen.Pulse.Domain.ClientModule.Models;
 
 namespace BridaFen.Pulse.Presentation.Views.Pvp
 {

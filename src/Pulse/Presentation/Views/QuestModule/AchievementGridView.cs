@@ -4,8 +4,6 @@ using UnityEngine;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine.UI;
 using BridaFen.Pulse.App.Controllers.Quest;
-using BridaFen.MVP.Modals;
-using BridaFen.Pulse.App.Widgets;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
@@ -13,7 +11,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.App.Factories;
 using Zenject;
-using BridaFen.Pulse.App.Tools.Logging;
 
 namespace BridaFen.Pulse.Presentation.Views.QuestModule
 {

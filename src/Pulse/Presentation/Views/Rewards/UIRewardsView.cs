@@ -1,7 +1,5 @@
 using System.Collections;
 using System;
-using BridaFen.Common.Interfaces;
-using BridaFen.Common.Models;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain;
@@ -16,7 +14,6 @@ using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = BridaFen.Utils.TraceLog.Debug;
-using BridaFen.Common.Explorers.Observers;
 
 namespace BridaFen.Pulse.Presentation.Views.Rewards
 {

@@ -1,4 +1,3 @@
-using BridaFen.MVP.Views;
 using BridaFen.Pulse.App;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.Controllers.Common;

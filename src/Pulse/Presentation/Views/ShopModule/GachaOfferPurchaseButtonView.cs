@@ -1,4 +1,3 @@
-using BridaFen.MVP.Views;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.Gacha;

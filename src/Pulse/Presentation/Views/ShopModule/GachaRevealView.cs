@@ -13,8 +13,6 @@ using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Factories;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.App.Services.Vibrate;
-using BridaFen.Pulse.App.Services.Vibrate.VibrateAction;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.App.Controllers.Common.PopupButtons;
 using BridaFen.Pulse.App.Controllers.Gacha;

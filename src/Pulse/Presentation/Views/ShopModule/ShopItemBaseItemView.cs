@@ -5,7 +5,6 @@ using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.Common;
-using BridaFen.Pulse.Presentation.Views.Shop;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Common;
 using UnityEngine.UI.Extensions;
 
 namespace BridaFen.Pulse.Presentation.Views.SkillTrain

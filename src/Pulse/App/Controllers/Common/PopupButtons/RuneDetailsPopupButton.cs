@@ -1,7 +1,4 @@
 using BridaFen.MVP.Popups.Messages;
-using BridaFen.Pulse.Domain.Events;
-using BridaFen.Pulse.Domain.ItemModule;
-using BridaFen.Pulse.Domain.ItemModule.Services;
 using BridaFen.Pulse.Domain.RuneModule;
 using System;
 using Zenject;

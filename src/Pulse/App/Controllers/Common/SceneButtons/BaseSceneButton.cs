@@ -1,7 +1,6 @@
 using System.Collections;
 using BridaFen.Pulse.App.Factories;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.App.Utility.Logging;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using UnityEngine;

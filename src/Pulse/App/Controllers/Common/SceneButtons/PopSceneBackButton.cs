@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Utility.Debug;
 using BridaFen.Pulse.App.LoadingModule;
 using Zenject;
 

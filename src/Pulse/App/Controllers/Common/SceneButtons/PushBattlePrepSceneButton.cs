@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Common.Services;
 using BridaFen.Infrastructure.AssetBundles;
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.Domain.DeckModule.Services;

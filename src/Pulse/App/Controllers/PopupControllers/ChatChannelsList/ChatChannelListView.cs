@@ -4,7 +4,6 @@ using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using BridaFen.Pulse.Presentation.Views.ChatChannelList;
 using BridaFen.MVP.Common;
-using BridaFen.MVP.Models;
 
 
 namespace BridaFen.Pulse.App.Controllers.PopupControllers.ChatChannelsList

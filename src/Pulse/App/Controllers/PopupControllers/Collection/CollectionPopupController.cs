@@ -1,16 +1,12 @@
-using BridaFen.Anjin.UI;
 using BridaFen.MVP.Popups.Base;
 using BridaFen.Pulse.App.Controllers.CardBack;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.GamerControllers;
 using BridaFen.Pulse.App.Controllers.Rune;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.App.Scripts.Controllers.Common;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.RuneModule;
-using BridaFen.Pulse.Presentation.Popups.CardBackInventory;
 using BridaFen.Pulse.Presentation.Popups.Collection;
-using BridaFen.Pulse.Presentation.Popups.RuneInventory;
 using UnityEngine;
 using Zenject;
 

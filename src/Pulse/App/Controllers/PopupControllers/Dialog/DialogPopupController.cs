@@ -1,5 +1,4 @@
 using System.Collections;
-using BridaFen.Anjin.UI;
 using BridaFen.MVP.Popups.Base;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.Pulse.App.Controllers.Common;
@@ -11,7 +10,6 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.DialogModule.Enums;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Popups.Dialog;
-using BridaFen.Tracing;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

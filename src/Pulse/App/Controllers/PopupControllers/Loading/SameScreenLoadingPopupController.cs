@@ -1,5 +1,4 @@
 using System.Collections;
-using BridaFen.Anjin.UI;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

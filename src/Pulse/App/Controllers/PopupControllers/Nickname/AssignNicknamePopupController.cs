@@ -1,9 +1,6 @@
-using BridaFen.Pulse.Application;
 using BridaFen.Pulse.Domain.Extensions;
-using BridaFen.Pulse.Domain.ProfileModule;
 using BridaFen.Pulse.Domain.Services;
 using UnityEngine;
-using BridaFen.Pulse.Persistence;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.Nickname;
 using BridaFen.Pulse.App.Services;

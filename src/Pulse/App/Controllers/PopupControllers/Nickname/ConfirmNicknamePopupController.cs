@@ -1,14 +1,10 @@
-using BridaFen.Pulse.App.Controllers.ClientEventController;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.ErrorModule;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
-using BridaFen.Pulse.Domain.ErrorModule.Errors;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Persistence;
-using BridaFen.Pulse.Persistence.Constants;
 using BridaFen.Pulse.Presentation.Popups.Nickname;
 using BridaFen.Pulse.App.Controllers.Nickname;
 using UnityEngine;

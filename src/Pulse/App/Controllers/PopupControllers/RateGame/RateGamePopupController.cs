@@ -1,9 +1,7 @@
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ControllerModels;
-using BridaFen.Pulse.App.Scene;
 using BridaFen.Pulse.App.Services;
-using BridaFen.Pulse.Common;
 using BridaFen.Pulse.Presentation.Popups.RateGame;
 using Zenject;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
-using BridaFen.Pulse.Domain.TutorialModule.Behaviours;
 
 namespace BridaFen.Pulse.App.Controllers.Tutorial.Actions
 {

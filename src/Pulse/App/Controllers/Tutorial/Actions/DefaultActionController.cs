@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
-using BridaFen.Pulse.Domain.TutorialModule.Behaviours;
 
 namespace BridaFen.Pulse.App.Controllers.Tutorial.Actions
 {

@@ -29,7 +29,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial.Actions.WaitActions
 
 		public override IEnumerator PerformAction()
 		{
-			if (phase == TutorialBattlePhase.None)
+			if (phase == TutorialBattlePhase.NONE)
 			{
 				yield break;
 			}
