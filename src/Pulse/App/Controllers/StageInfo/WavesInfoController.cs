@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Zenject;
-using BridaFen.Pulse.Domain.Common.Exceptions;
-using BridaFen.Pulse.Domain.Common.Models;
 
 namespace BridaFen.Pulse.App.Controllers.StageInfo
 {
