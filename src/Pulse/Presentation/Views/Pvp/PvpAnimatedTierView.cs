@@ -1,12 +1,9 @@
-using BridaFen.Common.Interfaces;
 using BridaFen.Common.Singleton;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.Models;
 using DG.Tweening;
-using Loxodon.Framework.Views;
-using Loxodon.Framework.Views.Animations;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,7 +1,5 @@
 using System.Collections;
 using System;
-using BridaFen.Common.Interfaces;
-using BridaFen.Common.Models;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain;
@@ -11,12 +9,9 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.EventRewardModule;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using DG.Tweening;
-using Loxodon.Framework.Observables;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = BridaFen.Utils.TraceLog.Debug;
-using BridaFen.Common.Explorers.Observers;
 
 namespace BridaFen.Pulse.Presentation.Views.Rewards
 {
