@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Threading;
 using System.Collections.Generic;
 using BridaFen.TimeModule;
 

@@ -1,5 +1,4 @@
 using System;
-using LcdLogger;
 using System.Collections.Generic;
 
 namespace BridaFen.Supernova.Client {

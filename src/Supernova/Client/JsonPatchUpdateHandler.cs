@@ -420,7 +420,7 @@ namespace BridaFen.Supernova.Client {
     PropertyInfo GetProperty(object model, string jsonName) {
       var properties = model.GetType().GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
       foreach (PropertyInfo pi in properties) {
-        var attribute = JsonTypeReflector.GetAttribute<JsonPropertyAttribute>(pi);
+        var attribute = pi.GetCustomAttribute<JsonPropertyAttribute>();
         if (attribute != null && attribute.PropertyName == jsonName) {
           return pi;
         }

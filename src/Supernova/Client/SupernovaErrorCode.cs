@@ -4,6 +4,8 @@ namespace BridaFen.Supernova.Client {
     /// three digits number each code within its group.
     /// </summary>
     public enum SupernovaErrorCode {
+        None = 0,
+
         // GENERAL
         SessionExpired = 1001001,
         /// <summary>

@@ -92,7 +92,7 @@ namespace BridaFen.Supernova.Client
             {
                 if (pi.Name == "Id")
                 {
-                    JsonPropertyAttribute attr = JsonTypeReflector.GetAttribute<JsonPropertyAttribute>(pi);
+                    JsonPropertyAttribute attr = pi.GetCustomAttribute<JsonPropertyAttribute>();
                     if ( attr != null && attr.PropertyName != null )
                     {
                         string key = attr.PropertyName;
@@ -278,7 +278,7 @@ namespace BridaFen.Supernova.Client
             PropertyInfo[] propertyInfos = model.GetType().GetProperties(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance);
             foreach (PropertyInfo pi in propertyInfos)
             {
-                JsonPropertyAttribute attr = JsonTypeReflector.GetAttribute<JsonPropertyAttribute>(pi);
+                JsonPropertyAttribute attr = pi.GetCustomAttribute<JsonPropertyAttribute>();
                 if (attr != null && attr.PropertyName == jsonName)
                 {
                     return pi;

@@ -195,7 +195,7 @@ namespace BridaFen.Pulse.App.Controllers
             // With local assets, version 0 is used. A missing or non-numeric stored value also
             // gives 0, because TryParse fails.
             int assetVersion = 0;
-            if (!AppConfig.AppConfig.UseLocalAssets)
+            if (!AppConfig.UseLocalAssets)
             {
                 int.TryParse(_keyValueService.GetStringValue(ASSET_VERSION_KEY), out assetVersion);
             }

@@ -1,5 +1,3 @@
-using BridaFen.Pulse.Domain.MasterDataModule.Models.HTTP.Requests;
-
 namespace BridaFen.Pulse.Domain.MasterDataModule.Factories
 {
     /// <summary>

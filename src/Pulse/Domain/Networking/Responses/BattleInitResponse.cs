@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.BattleModule;
 using Newtonsoft.Json;
-using UnityTraceLogger;
 
 namespace BridaFen.Pulse.Domain.Networking.Responses
 {

@@ -1,4 +1,3 @@
-using UnityTraceLogger;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Infrastructure;
 using Newtonsoft.Json;

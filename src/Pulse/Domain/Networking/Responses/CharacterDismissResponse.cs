@@ -1,4 +1,3 @@
-using UnityTraceLogger;
 using BridaFen.Pulse.Domain.BattleModule;
 using Newtonsoft.Json;
 using BridaFen.Pulse.Domain.CollectionModule.Model;

@@ -15,6 +15,7 @@ using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.SupernovaModule.Constants;
 using BridaFen.Infrastructure.NetworkModule;
 using BridaFen.Pulse.Domain.ThreadExecutionModule.Services;
+using BridaFen.ThreadExecutionModule;
 using BridaFen.Supernova.Client;
 using LCD;
 

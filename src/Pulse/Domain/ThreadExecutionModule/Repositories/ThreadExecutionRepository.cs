@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using BridaFen.TimeModule;
 
 namespace BridaFen.Pulse.Domain.ThreadExecutionModule.Repositories

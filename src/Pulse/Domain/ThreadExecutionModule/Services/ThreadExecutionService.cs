@@ -1,5 +1,6 @@
 using System;
 using BridaFen.Pulse.Domain.ThreadExecutionModule.Repositories;
+using BridaFen.ThreadExecutionModule;
 
 namespace BridaFen.Pulse.Domain.ThreadExecutionModule.Services
 {

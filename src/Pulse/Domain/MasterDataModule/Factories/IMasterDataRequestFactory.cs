@@ -1,0 +1,6 @@
+namespace BridaFen.Pulse.Domain.MasterDataModule.Factories
+{
+	public interface IMasterDataRequestFactory
+	{
+	}
+}

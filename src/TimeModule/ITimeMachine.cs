@@ -1,0 +1,5 @@
+namespace BridaFen.TimeModule {
+	public interface ITimeMachine {
+		void Register(ITickable tickable);
+	}
+}

@@ -1,0 +1,8 @@
+namespace BridaFen.TimeModule {
+	public interface ITimeProvider {
+		/// <summary>
+		/// Current time in seconds.
+		/// </summary>
+		float Time { get; }
+	}
+}

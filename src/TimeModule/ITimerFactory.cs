@@ -1,0 +1,5 @@
+namespace BridaFen.TimeModule {
+	public interface ITimerFactory {
+		ITimer Create();
+	}
+}
