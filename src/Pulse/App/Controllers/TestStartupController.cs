@@ -18,22 +18,12 @@ using UnityEngine;
 using System.Collections;
 using BridaFen.Pulse.Domain.App.LCDControllers;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
-using BridaFen.Pulse.Domain.Gacha.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.GuildModule.Services;
-using BridaFen.Pulse.Domain.DataModule.Services;
-using BridaFen.Pulse.App.RankModule.Controllers;
-using BridaFen.Pulse.App.GachaModule.Controllers;
-using BridaFen.Pulse.App.MissionModule.Controllers;
-using BridaFen.Pulse.Presentation.StageModule.Controllers;
-using BridaFen.Pulse.Domain.MissionModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Services;
-using BridaFen.Pulse.Domain.RankingModule.Services;
-using BridaFen.Pulse.Domain.ShardModule.Services;
-using BridaFen.Pulse.Domain.DailyDungeonModule.Services;
 
 namespace BridaFen.Pulse.App.Controllers
 {
@@ -195,7 +185,7 @@ namespace BridaFen.Pulse.App.Controllers
             // With local assets, version 0 is used. A missing or non-numeric stored value also
             // gives 0, because TryParse fails.
             int assetVersion = 0;
-            if (!AppConfig.AppConfig.UseLocalAssets)
+            if (!AppConfig.UseLocalAssets)
             {
                 int.TryParse(_keyValueService.GetStringValue(ASSET_VERSION_KEY), out assetVersion);
             }

@@ -1,6 +1,5 @@
 using System;
 using BridaFen.Common.Singleton;
-using BridaFen.Common.Utility;
 using BridaFen.MVP.Popups;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.MVP.ResourceLoader;
