@@ -317,6 +317,25 @@ namespace UnityEngine
 			}
 		}
 
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
+		{
+			bool received = false;
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				foreach (Component c in t.gameObject.ComponentList.ToArray())
+				{
+					if (c is MonoBehaviour mb)
+					{
+						received |= mb.ReceiveMessage(methodName, null);
+					}
+				}
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+			}
+		}
+
 		public void BroadcastMessage(string methodName)
 		{
 			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
