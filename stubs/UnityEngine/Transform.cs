@@ -351,6 +351,10 @@ namespace UnityEngine
 			{
 				Rect pr = ParentRect;
 				Vector2 size = Vector2.Scale(pr.size, maxAnchor - minAnchor) + delta;
+				if (!(parent is RectTransform) && gameObject.GetComponent<Canvas>() != null)
+				{
+					size = new Vector2(Screen.width, Screen.height);
+				}
 				return new Rect(-Vector2.Scale(pivotPoint, size), size);
 			}
 		}
