@@ -15,8 +15,7 @@ namespace UnityEngine
 		WindowsWebPlayer = 5,
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
 	public enum NetworkReachability
@@ -91,7 +90,7 @@ namespace UnityEngine
 			return path;
 		}
 
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
