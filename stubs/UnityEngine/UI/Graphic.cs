@@ -18,6 +18,8 @@ namespace UnityEngine.UI
 
 		private UnityAction m_OnDirtyMaterialCallback;
 
+		private static Material s_DefaultUI;
+
 		public virtual Color color
 		{
 			get { return m_Color; }
@@ -26,7 +28,18 @@ namespace UnityEngine.UI
 
 		public virtual Material material
 		{
-			get { return m_Material; }
+			get
+			{
+				if (m_Material != null)
+				{
+					return m_Material;
+				}
+				if (s_DefaultUI == null)
+				{
+					s_DefaultUI = new Material(Shader.Find("UI/Default"));
+				}
+				return s_DefaultUI;
+			}
 			set
 			{
 				if (m_Material == value)
