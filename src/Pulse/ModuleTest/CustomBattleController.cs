@@ -1,12 +1,10 @@
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.Domain.AudioModule;
-using BridaFen.Pulse.Domain.MasterDataModule.KeyObjects;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using System.Collections.Generic;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

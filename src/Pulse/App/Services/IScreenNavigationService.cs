@@ -2,7 +2,6 @@ using System;
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Pulse.Domain.BaseModule;
 using BridaFen.Pulse.Domain.GamerModule;
 
 namespace BridaFen.Pulse.App.Services
