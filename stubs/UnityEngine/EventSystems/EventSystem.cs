@@ -5,7 +5,7 @@ namespace UnityEngine.EventSystems
 	{
 		private GameObject m_CurrentSelected;
 
-		public static EventSystem current { get; set; }
+		public static EventSystem current { get; private set; }
 
 		public int pixelDragThreshold { get; set; } = 10;
 
