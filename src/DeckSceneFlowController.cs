@@ -19,7 +19,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.XR.WSA;
 using Zenject;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;

@@ -11,7 +11,6 @@ using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.UI;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace BridaFen.Pulse.App.Controllers.Collection
 {

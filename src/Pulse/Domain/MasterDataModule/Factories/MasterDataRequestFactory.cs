@@ -1,4 +1,3 @@
-
 namespace BridaFen.Pulse.Domain.MasterDataModule.Factories
 {
     /// <summary>
