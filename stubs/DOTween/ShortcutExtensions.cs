@@ -25,9 +25,10 @@ namespace DG.Tweening
 			return Vector(target, () => target.position, v => target.position = v, endValue, duration);
 		}
 
-		public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+		/// With snapping the position moves in whole units.
+		public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			return Vector(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
+			return Vector(target, () => target.localPosition, v => target.localPosition = snapping ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v, endValue, duration);
 		}
 
 		public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)

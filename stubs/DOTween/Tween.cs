@@ -50,6 +50,7 @@ namespace DG.Tweening
 		internal bool completed;
 		internal bool inSequence;
 		internal float position;
+		int zeroLengthLoops;
 
 		internal float FullDuration
 		{
@@ -69,7 +70,7 @@ namespace DG.Tweening
 			if (duration <= 0f)
 			{
 				within = 0f;
-				loop = 0;
+				loop = loops < 0 ? zeroLengthLoops++ : 0;
 			}
 			else if (loops >= 0 && time >= FullDuration)
 			{
