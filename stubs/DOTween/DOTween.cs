@@ -92,7 +92,17 @@ namespace DG.Tweening
 					continue;
 				}
 				t.position += t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
-				t.Goto(t.position, true);
+				try
+				{
+					t.Goto(t.position, true);
+				}
+				catch (Exception e)
+				{
+					// A tween whose target fails (e.g. was destroyed) is dropped, as the library's safe mode does.
+					Debug.LogException(e);
+					t.Kill();
+					continue;
+				}
 				if (t.completed)
 				{
 					t.Kill();
