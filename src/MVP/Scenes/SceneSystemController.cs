@@ -247,7 +247,7 @@ namespace BridaFen.MVP.Scenes
 			EventController.RaiseOnSceneLoaded(root);
 			EventController.RaiseOnLoad(controller);
 
-			ApplyActionOnCurrentScenes(request);
+			ApplyActionOnCurrentScenes(request, controller);
 
 			root.SetActive(true);
 			pair.Controller = controller;
@@ -268,14 +268,18 @@ namespace BridaFen.MVP.Scenes
 		/// PushAndStay leaves the open scenes alone. Otherwise the request's action is applied;
 		/// the "All" actions reach the whole history, and only ForceDestroyAll also applies when
 		/// the stack is being cleared. PushAndClearStack then destroys and forgets every scene.
+		/// An open scene that is the one being pushed again is left alone.
 		/// </summary>
-		private void ApplyActionOnCurrentScenes(ISceneRequestModel request)
+		private void ApplyActionOnCurrentScenes(ISceneRequestModel request, ISceneController pushed)
 		{
 			if (request.RequestType == SceneRequestType.PushAndStay)
 				return;
 
-			List<RequestPair> scenes = Model.GetAsList();
+			List<RequestPair> scenes = Model.GetAsList().FindAll(scene => scene.Controller != pushed);
 			RequestPair current = Model.Peek();
+
+			if (current != null && current.Controller == pushed)
+				current = null;
 			bool regular = request.RequestType == SceneRequestType.Push;
 
 			switch (request.ForCurrentScene)
