@@ -41,6 +41,15 @@ namespace BridaFen.MVP.Common
 		}
 
 		/// <summary>
+		/// Puts the child under this object the way UI elements are parented: the child keeps its
+		/// local position, rotation and scale.
+		/// </summary>
+		public static void SetParentUI(this GameObject parent, Transform child)
+		{
+			child.SetParent(parent.transform, false);
+		}
+
+		/// <summary>
 		/// Resets the local position, rotation and scale, so the object sits exactly on its
 		/// parent.
 		/// </summary>
