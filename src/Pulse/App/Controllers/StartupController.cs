@@ -31,7 +31,6 @@ using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.App.ChatModule.Services;
-using BridaFen.Pulse.App.GuildModule.Controllers;
 using BridaFen.UnityTraceLogger;
 using BridaFen.ThreadExecutionModule;
 using BridaFen.HelpShiftWrapper;

@@ -18,22 +18,12 @@ using UnityEngine;
 using System.Collections;
 using BridaFen.Pulse.Domain.App.LCDControllers;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
-using BridaFen.Pulse.Domain.Gacha.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.GuildModule.Services;
-using BridaFen.Pulse.Domain.DataModule.Services;
-using BridaFen.Pulse.App.RankModule.Controllers;
-using BridaFen.Pulse.App.GachaModule.Controllers;
-using BridaFen.Pulse.App.MissionModule.Controllers;
-using BridaFen.Pulse.Presentation.StageModule.Controllers;
-using BridaFen.Pulse.Domain.MissionModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Services;
-using BridaFen.Pulse.Domain.RankingModule.Services;
-using BridaFen.Pulse.Domain.ShardModule.Services;
-using BridaFen.Pulse.Domain.DailyDungeonModule.Services;
 
 namespace BridaFen.Pulse.App.Controllers
 {

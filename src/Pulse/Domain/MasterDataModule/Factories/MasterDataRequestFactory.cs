@@ -1,3 +1,4 @@
+
 namespace BridaFen.Pulse.Domain.MasterDataModule.Factories
 {
     /// <summary>
