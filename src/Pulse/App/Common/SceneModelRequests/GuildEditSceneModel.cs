@@ -1,9 +1,7 @@
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.GuildModule.Models;
-using BridaFen.Common.Language;
 using BridaFen.Common;
-using BridaFen.Common.Logging;
 using BridaFen.GuildModule;
 using UnityEngine;
 using BridaFen.Pulse.App;
