@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;

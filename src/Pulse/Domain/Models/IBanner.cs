@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.BannerModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;

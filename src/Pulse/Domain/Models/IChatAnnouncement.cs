@@ -1,5 +1,4 @@
 using System;
-using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 namespace BridaFen.Pulse.Domain.Models {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
