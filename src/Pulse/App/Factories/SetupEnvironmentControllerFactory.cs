@@ -1,5 +1,4 @@
 using BridaFen.Pulse.App.Controllers;
-using BridaFen.Pulse.App.Tools.Pools;
 using Zenject;
 using UnityEngine;
 
