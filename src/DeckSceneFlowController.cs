@@ -30,6 +30,7 @@ using BridaFen.MVP.Popups;
 using BridaFen.Pulse.App.Constants;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.Enums;
+using BridaFen.Pulse.App.LoadingModule;
 
 /// <summary>
 /// Class that handles much of the logical and scene flow of the deck scene.

@@ -23,15 +23,15 @@ namespace BridaFen.BridaFenPubnub
         {
         }
 
-        public void OnUser<T>(T result)
+        public void OnUser(string result)
         {
         }
 
-        public void OnConnect<T>(T result)
+        public void OnConnect(string result)
         {
         }
 
-        public void OnDisconnect<T>(T result)
+        public void OnDisconnect(string result)
         {
         }
 

@@ -1131,8 +1131,6 @@ namespace ThriftMasterData
 				return GetStatValueForLevel (MinMagicAttack, MaxMagicAttack, level);
 			case CharacterConstants.StatsType.SPEED:       
 				return GetStatValueForLevel (MinSpeed, MaxSpeed, level);
-			case CharacterConstants.StatsType.LUCK:       
-				return GetStatValueForLevel (MinSpeed, MaxSpeed, level);
 			default:
 				return 0;
 			}

@@ -10,6 +10,7 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.EventModule.Constants;
 using BridaFen.Pulse.App.Tools;
 using BridaFen.Supernova.Client;
+using AssetBundleLoadInfo = BridaFen.Pulse.App.Tools.AssetBundleLoadInfo;
 
 
 namespace ThriftMasterData

@@ -229,17 +229,17 @@ namespace ThriftMasterData
     /// </summary>
     public long GetAffinityRequirement(BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType stats) {
       switch(stats) {
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Hp:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.HP:
           return HpAffinityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Attack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.ATTACK:
           return AttackAffinityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Defense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.DEFENSE:
           return DefenseAffinityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicAttack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_ATTACK:
           return MagicAttackAffinityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicDefense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_DEFENSE:
           return MagicDefenseAffinityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Speed:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.SPEED:
           return SpeedAffinityReq;
         default:
           return 0;
@@ -268,17 +268,17 @@ namespace ThriftMasterData
     /// </summary>
     public long GetClassRequirement(BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType stats) {
       switch(stats) {
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Hp:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.HP:
           return HpClassReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Attack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.ATTACK:
           return AttackClassReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Defense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.DEFENSE:
           return DefenseClassReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicAttack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_ATTACK:
           return MagicAttackClassReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicDefense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_DEFENSE:
           return MagicDefenseClassReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Speed:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.SPEED:
           return SpeedClassReq;
         default:
           return 0;
@@ -291,17 +291,17 @@ namespace ThriftMasterData
     /// </summary>
     public long GetRarityRequirement(BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType stats) {
       switch(stats) {
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Hp:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.HP:
           return HpRarityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Attack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.ATTACK:
           return AttackRarityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Defense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.DEFENSE:
           return DefenseRarityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicAttack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_ATTACK:
           return MagicAttackRarityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicDefense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_DEFENSE:
           return MagicDefenseRarityReq;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Speed:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.SPEED:
           return SpeedRarityReq;
         default:
           return 0;
@@ -324,17 +324,17 @@ namespace ThriftMasterData
     /// </summary>
     public double GetSlotBonusValue(BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType stats) {
       switch(stats) {
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Hp:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.HP:
           return HpIncrement;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Attack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.ATTACK:
           return AttackIncrement;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Defense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.DEFENSE:
           return DefenseIncrement;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicAttack:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_ATTACK:
           return MagicAttackIncrement;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MagicDefense:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.MAGIC_DEFENSE:
           return MagicDefenseIncrement;
-        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.Speed:
+        case BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType.SPEED:
           return SpeedIncrement;
         default:
           return 0;

@@ -19,6 +19,7 @@ using BridaFen.Pulse.Domain.PvpModule.Constants;
 using BridaFen.Pulse.Domain.BattleTestModule.Services;
 using BridaFen.MVP.Scenes.Messages;
 using System.Collections;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace Pulse.Test
 {

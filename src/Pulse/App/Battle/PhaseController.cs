@@ -25,8 +25,8 @@ namespace BridaFen.Pulse.App.Battle
             _phaseService.RegisterPhase((int) Phase.INTRO, new IntroPhase(), controller);
             _phaseService.RegisterPhase((int) Phase.MULLIGAN, new MulliganPhase(), controller);
             _phaseService.RegisterPhase((int) Phase.ROUND_START, new RoundStartPhase(), controller);
-            _phaseService.RegisterPhase((int) Phase.PLAYER_SELECTION, new PlayerSelectionPhase(), controller);
-            _phaseService.RegisterPhase((int) Phase.WAIT_FOR_OPPONENT, new WaitForOpponentPhase(), controller);
+            _phaseService.RegisterPhase((int) Phase.PLAYER_DECISION, new PlayerSelectionPhase(), controller);
+            _phaseService.RegisterPhase((int) Phase.WAIT_FOR_OPPONENT_ACTIONS, new WaitForOpponentPhase(), controller);
             _phaseService.RegisterPhase((int) Phase.CARDS_PLACEMENT, new CardsPlacementPhase(), controller);
             _phaseService.RegisterPhase((int) Phase.RESOLUTION, new ResolutionPhase(), controller);
             _phaseService.RegisterPhase((int) Phase.ROUND_END, new RoundEndPhase(), controller);
@@ -40,9 +40,9 @@ namespace BridaFen.Pulse.App.Battle
 
             _phaseService.RegisterPhaseTransition((int) Phase.INTRO, () => (int) Phase.MULLIGAN);
             _phaseService.RegisterPhaseTransition((int) Phase.MULLIGAN, () => (int) Phase.ROUND_START);
-            _phaseService.RegisterPhaseTransition((int) Phase.ROUND_START, () => (int) Phase.PLAYER_SELECTION);
-            _phaseService.RegisterPhaseTransition((int) Phase.PLAYER_SELECTION, () => (int) Phase.WAIT_FOR_OPPONENT);
-            _phaseService.RegisterPhaseTransition((int) Phase.WAIT_FOR_OPPONENT, () => (int) Phase.CARDS_PLACEMENT);
+            _phaseService.RegisterPhaseTransition((int) Phase.ROUND_START, () => (int) Phase.PLAYER_DECISION);
+            _phaseService.RegisterPhaseTransition((int) Phase.PLAYER_DECISION, () => (int) Phase.WAIT_FOR_OPPONENT_ACTIONS);
+            _phaseService.RegisterPhaseTransition((int) Phase.WAIT_FOR_OPPONENT_ACTIONS, () => (int) Phase.CARDS_PLACEMENT);
             // Branching successors are evaluated when the phase finishes, so they read the battle
             // state at that moment.
             _phaseService.RegisterPhaseTransition((int) Phase.CARDS_PLACEMENT, GetPhaseFromCardsPlacement);
@@ -87,7 +87,7 @@ namespace BridaFen.Pulse.App.Battle
                 return (int) Phase.RESOLUTION;
             }
 
-            return (int) Phase.PLAYER_SELECTION;
+            return (int) Phase.PLAYER_DECISION;
         }
 
         public int GetPhaseFromRoundEndResult()

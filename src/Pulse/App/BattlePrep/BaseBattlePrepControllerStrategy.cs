@@ -16,7 +16,7 @@ namespace BridaFen.Pulse.App.BattlePrep
             this.battlePrepController = battlePrepController;
         }
 
-        public abstract DeckSize GetDeckSize();
+        public abstract Const.DeckSize GetDeckSize();
         public abstract void Initialize();
 
         public abstract void OnBattleClicked();

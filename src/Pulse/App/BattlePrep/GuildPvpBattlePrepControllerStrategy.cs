@@ -55,9 +55,9 @@ namespace BridaFen.Pulse.App.BattlePrep
 		
 		protected override void SetEnergy()
 		{
-			battlePrepController.EnergyBalance.ConfigureFaction( EnergyType.Battle, battlePrepController.GamerService.GetGamerCurrentBattleEnergy (), battlePrepController.GamerService.GetGamerMaxBattleEnergy ());
+			battlePrepController.EnergyBalance.ConfigureFaction( Const.EnergyType.Battle, battlePrepController.GamerService.GetGamerCurrentBattleEnergy (), battlePrepController.GamerService.GetGamerMaxBattleEnergy ());
 			// Reads eventGuildWar, so it only works after Initialize has found an active event.
-			battlePrepController.BattleButton.SetEnergyPrice(EnergyType.Battle, eventGuildWar.GuildWarContents.BattleEnergyCost);
+			battlePrepController.BattleButton.SetEnergyPrice(Const.EnergyType.Battle, eventGuildWar.GuildWarContents.BattleEnergyCost);
 		}
 
 		protected override string HeaderTitleLocKey => "guild_wars_battle_prep_title";

@@ -14,10 +14,10 @@ namespace BridaFen.Pulse.App.BattlePrep
 {
     public class PveBattlePrepControllerStrategy : BaseBattlePrepControllerStrategy
     {
-        public override DeckSize GetDeckSize()
+        public override Const.DeckSize GetDeckSize()
         {
             // StageInfo is set in Initialize, so this must not be called before it.
-            return (DeckSize) battlePrepController.StageInfo.DeckSize;
+            return (Const.DeckSize) battlePrepController.StageInfo.DeckSize;
         }
         
         public override IEnumerator Load()
@@ -27,7 +27,7 @@ namespace BridaFen.Pulse.App.BattlePrep
         
         public override void Initialize()
         {
-            battlePrepController.EnergyBalance.ConfigureFaction (EnergyType.Stamina, battlePrepController.GamerService.GetGamerCurrentEnergy (), battlePrepController.GamerService.GetGamerMaxEnergy ());
+            battlePrepController.EnergyBalance.ConfigureFaction (Const.EnergyType.Stamina, battlePrepController.GamerService.GetGamerCurrentEnergy (), battlePrepController.GamerService.GetGamerMaxEnergy ());
             
             var stage = battlePrepController.StageService.GetStageModelById(battlePrepController.ModelData.GamerStageId);
             battlePrepController.StageTitle.LocalizeText(stage.NameLK);
@@ -41,7 +41,7 @@ namespace BridaFen.Pulse.App.BattlePrep
             // base cost.
             var energyPrice = battlePrepController.EventService.GetEnergyCost(battlePrepController.WorldMapService.CurrentWorld, battlePrepController.StageInfo.EnergyCost);
             
-			battlePrepController.BattleButton.SetEnergyPrice( EnergyType.Stamina, energyPrice );
+			battlePrepController.BattleButton.SetEnergyPrice( Const.EnergyType.Stamina, energyPrice );
 
             var battleButtonRefTag = battlePrepController.BattleButton.gameObject.GetOrAddComponent<ReferenceTag>();
             battleButtonRefTag.Tag = "battle_prep_fight_button";

@@ -777,7 +777,7 @@ namespace BridaFen.Pulse.App.Controllers
 
         private void PlayInitiativeResultAudio(bool didPlayerWinInitiative)
         {
-            AudioTrigger trigger = didPlayerWinInitiative ? AudioTrigger.Stage_won : AudioTrigger.Stage_lost;
+            AudioTrigger trigger = didPlayerWinInitiative ? AudioTrigger.Initiative_won : AudioTrigger.Initiative_lost;
             trigger.PlaySfx();
         }
 

@@ -185,8 +185,8 @@ namespace BridaFen.Pulse.App.Controllers
         private bool ShouldShowCardClassRestriction(CharacterConstants.CardClass restrictionCardClass,
             CharacterConstants.CardClass defenderCardClass)
         {
-            // Unknown is excluded the same way for card classes.
-            return restrictionCardClass != CharacterConstants.CardClass.Unknown &&
+            // None is excluded the same way for card classes.
+            return restrictionCardClass != CharacterConstants.CardClass.None &&
                    restrictionCardClass.Equals(defenderCardClass);
         }
     }

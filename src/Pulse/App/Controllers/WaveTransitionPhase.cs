@@ -3,6 +3,7 @@ using UnityEngine;
 using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.App.Battle.AnimationTimes;
 using DG.Tweening;
+using BridaFen.Pulse.Domain.BattleModule;
 
 namespace BridaFen.Pulse.App.Controllers
 {

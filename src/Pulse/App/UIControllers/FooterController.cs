@@ -23,7 +23,7 @@ namespace BridaFen.Pulse.App.UIControllers
     {
         [SerializeField] private RectTransform content = null;
         [SerializeField] private RadioButtons radioButtons = null;
-        [SerializeField] private AudioTrigger buttonSfx = AudioTrigger.None;
+        [SerializeField] private AudioTrigger buttonSfx = AudioTrigger.NONE;
 
         [Inject] private IScreenNavigationService _screenNavigationService;
         
@@ -96,7 +96,7 @@ namespace BridaFen.Pulse.App.UIControllers
 
         private void OnFooterButtonPressed(BasePushSceneButton pushSceneButton)
         {
-            if (this.buttonSfx != AudioTrigger.None)
+            if (this.buttonSfx != AudioTrigger.NONE)
             {
                 this.buttonSfx.PlaySfx();
             }
@@ -110,7 +110,7 @@ namespace BridaFen.Pulse.App.UIControllers
         /// </summary>
         private void OnFooterButtonInactivePressed(BasePushSceneButton pushSceneButton)
         {
-            if (this.buttonSfx != AudioTrigger.None)
+            if (this.buttonSfx != AudioTrigger.NONE)
             {
                 this.buttonSfx.PlaySfx();
             }

@@ -1,5 +1,6 @@
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.GamerModule;
 
 namespace BridaFen.Pulse.Domain.EssenceModule
 {

@@ -105,19 +105,19 @@ namespace BridaFen.Pulse.Domain.GamerModule
 			case CharacterConstants.StatsType.HP:
 				key = "hp";
 				break;
-			case CharacterConstants.StatsType.ATK:
+			case CharacterConstants.StatsType.ATTACK:
 				key = "atk";
 				break;
-			case CharacterConstants.StatsType.DEF:
+			case CharacterConstants.StatsType.DEFENSE:
 				key = "def";
 				break;
-			case CharacterConstants.StatsType.MAG_ATK:
+			case CharacterConstants.StatsType.MAGIC_ATTACK:
 				key = "mag_atk";
 				break;
-			case CharacterConstants.StatsType.MAG_DEF:
+			case CharacterConstants.StatsType.MAGIC_DEFENSE:
 				key = "mag_def";
 				break;
-			case CharacterConstants.StatsType.AGI:
+			case CharacterConstants.StatsType.SPEED:
 				key = "agi";
 				break;
 			}

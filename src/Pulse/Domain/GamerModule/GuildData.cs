@@ -1,5 +1,6 @@
 using BridaFen.Pulse.Domain.Models;
 using Newtonsoft.Json;
+using BridaFen.GuildModule.Models.Gamer;
 
 namespace BridaFen.Pulse.Domain.GamerModule
 {

@@ -53,8 +53,8 @@ namespace BridaFen.Pulse.Presentation.BattlePrep
 
                     cardPortrait.ChangeAsset(AssetPath.GetCharacterAssetBundleName(cardID, CharacterConstants.CardResolution.High_Res),
                                              "high_res_ab",
-                                             AssetPath.GetCharacterAssetName(isPlayer ? CharacterConstants.CharacterAssetType.PLAYER_PORTRAIT :
-                                                                                        CharacterConstants.CharacterAssetType.ENEMY_PORTRAIT));
+                                             AssetPath.GetCharacterAssetName(isPlayer ? CharacterConstants.CharacterAssetType.Battle_Prep_Player :
+                                                                                        CharacterConstants.CharacterAssetType.Battle_Prep_Enemy));
                     this.CardPortraitReady = false;
                     StartCoroutine(WaitForSprite(cardPortrait));
                 }

@@ -14,11 +14,11 @@ namespace BridaFen.Pulse.App.Controllers.Audio
         }
 
         /// <summary>
-        /// AudioTrigger.None means no music is set, so nothing plays.
+        /// AudioTrigger.NONE means no music is set, so nothing plays.
         /// </summary>
         public void Play()
         {
-            if (musicTrigger == AudioTrigger.None)
+            if (musicTrigger == AudioTrigger.NONE)
             {
                 return;
             }

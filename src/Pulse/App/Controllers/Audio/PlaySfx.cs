@@ -22,11 +22,11 @@ namespace BridaFen.Pulse.App.Controllers.Audio
         }
 
         /// <summary>
-        /// With AudioTrigger.None the method returns early and callback is never invoked.
+        /// With AudioTrigger.NONE the method returns early and callback is never invoked.
         /// </summary>
         public void Play(Action callback = null)
         {
-            if (sfxAudioTrigger == AudioTrigger.None)
+            if (sfxAudioTrigger == AudioTrigger.NONE)
             {
                 return;
             }

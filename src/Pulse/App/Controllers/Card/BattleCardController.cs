@@ -88,7 +88,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
             // Stored setting 1 (also the default when unset) selects Hi_Res, and any other value
             // selects Low_Res.
             CharacterConstants.CardResolution assetResolution = _localStorageService.GetInt("AUTO_BEST_QUALITY_LEVEL",1) == 1 ? 
-                CharacterConstants.CardResolution.Hi_Res : CharacterConstants.CardResolution.Low_Res;
+                CharacterConstants.CardResolution.High_Res : CharacterConstants.CardResolution.Low_Res;
             this.baseCardController.AssetResolution = assetResolution;
             // Low resolution turns the face off, but high resolution never turns it back on here.
             if(assetResolution == CharacterConstants.CardResolution.Low_Res)

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
+using BridaFen.Pulse.App.Controllers.Deck;
 
 namespace BridaFen.Pulse.App.Controllers.Card
 {

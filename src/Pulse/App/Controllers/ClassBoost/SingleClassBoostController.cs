@@ -35,7 +35,7 @@ namespace BridaFen.Pulse.App.Controllers.ClassBoost {
             string cardClassStr = cardClass.ToString();
             // The class header is updated only for a real class; for NONE it keeps what it showed
             // before.
-            if(!string.IsNullOrEmpty(cardClassStr) && cardClass != CharacterConstants.CardClass.NONE) {              
+            if(!string.IsNullOrEmpty(cardClassStr) && cardClass != CharacterConstants.CardClass.None) {              
                 classBoostView.UpdateView(classBoostCount, cardClassStr);
             }
 

@@ -85,7 +85,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
         public void PlayAudio(AudioTrigger triggerToPlay)
         {
             // None means no sound is played.
-            if(triggerToPlay != AudioTrigger.None)
+            if(triggerToPlay != AudioTrigger.NONE)
             {
                 triggerToPlay.PlaySfx();
             }

@@ -133,7 +133,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
                 m_OnSwipe.Invoke(swipeData);
                 
                 // None means no sound is configured.
-                if (m_SwipeSoundTrigger != AudioTrigger.None)
+                if (m_SwipeSoundTrigger != AudioTrigger.NONE)
                 {
                     m_SwipeSoundTrigger.PlaySfx();
                 }

@@ -14,7 +14,7 @@ using BridaFen.Pulse.Presentation.Views.ShopModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.App.Common.Services;
-using Extensions;
+using static Extensions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.StoreAchievementDataModule.Services;
 using BridaFen.MVP.Popups.Messages;

@@ -5,7 +5,7 @@ using EnhancedUI.EnhancedScroller;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.App.Common.Services;
-using Extensions;
+using static Extensions;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;

@@ -3,6 +3,7 @@ using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
 using Zenject;
+using BridaFen.Pulse.Domain.LCDModule.Models;
 
 namespace BridaFen.Pulse.App.Controllers.GamerControllers
 {

@@ -13,6 +13,7 @@ using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using System.Linq;
 using BridaFen.Pulse.App.Factories;
 using Zenject;
+using BridaFen.Pulse.Domain.DeckModule.Services;
 
 namespace BridaFen.Pulse.App.Controllers.GamerControllers
 {

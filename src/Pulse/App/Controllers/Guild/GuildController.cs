@@ -4,6 +4,7 @@ using BridaFen.Pulse.Domain.GuildModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Presentation.Views.Guild;
+using BridaFen.GuildModule.Models.MasterData;
 
 namespace BridaFen.Pulse.App.Controllers.Guild
 {

@@ -250,7 +250,7 @@ namespace BridaFen.Pulse.App.Controllers.GuildWar
                 switch (winner)
                 {
                     
-                    case GuildWarConstants.GuildIndex.PLAYER:
+                    case GuildWarConstants.GuildIndex.GAMER:
                         warResultStateController.EnterState(GuildWarConstants.GuildWarHeaderResultStates.PLAYER_GUILD_WINS, false);
                         return;
                     case GuildWarConstants.GuildIndex.OPPONENT:

@@ -61,7 +61,7 @@ namespace BridaFen.Pulse.App.Controllers.GuildWar
             initialized = true;
             GuildWarConstants.GuildIndex winner = guildWar.GetWinner;
             // A draw (NONE) uses the win rewards.
-            bool guildNotLosing = winner == GuildWarConstants.GuildIndex.PLAYER || winner == GuildWarConstants.GuildIndex.NONE;
+            bool guildNotLosing = winner == GuildWarConstants.GuildIndex.GAMER || winner == GuildWarConstants.GuildIndex.NONE;
             long gamerId = _gamerService.GetCurrentGamer().Id;
             // The reward is picked by this player's own event points in the guild.
             long playerEP = this.guildWar.GamerGuildWarGuild.GetMemberEventPoints(gamerId);

@@ -336,7 +336,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
                 yield return 0;
 
             bool win = GetPvpEndResult().GetGamerWinResult(GamerService.GetCurrentGamer().Id);
-            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.BATTLE_PVP_RANKED_WIN : StageConstants.StageEventType.BATTLE_PVP_RANKED_LOSS, animated));
+            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.PVP_WIN : StageConstants.StageEventType.PVP_FAIL, animated));
         }
 
         private void PreloadTierIcons(System.Action doneCb)
@@ -364,13 +364,13 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
         public IEnumerator InitPvpUnrankedPhase(bool animated = true)
         {
             bool win = GetPvpEndResult().GetGamerWinResult(GamerService.GetCurrentGamer().Id);
-            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.BATTLE_PVP_UNRANKED_WIN : StageConstants.StageEventType.BATTLE_PVP_UNRANKED_LOSS, animated));
+            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.PVP_UNRANKED_WIN : StageConstants.StageEventType.PVP_UNRANKED_FAIL, animated));
         }
 
         public IEnumerator InitPvpWarPhase(bool animated = true)
         {
             bool win = GetPvpEndResult().GetGamerWinResult(GamerService.GetCurrentGamer().Id);
-            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.BATTLE_PVP_WAR_WIN : StageConstants.StageEventType.BATTLE_PVP_WAR_LOSS, animated));
+            yield return StartCoroutine(InitStageEventPhaseByType(win ? StageConstants.StageEventType.PVP_WAR_WIN : StageConstants.StageEventType.PVP_WAR_FAIL, animated));
         }
 
         public IEnumerator InitStageCompletePhase(IStageCompleteResponse stageCompleteResponse, bool animated = true)

@@ -20,6 +20,7 @@ using BridaFen.Pulse.App.Enums;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.App.Controllers.ErrorController;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.App.Controllers.PopupControllers
 {

@@ -245,7 +245,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         {
             // Checks the model's current type rather than the argument; with UNDEFINED no button
             // is clicked.
-            if (_modelData.CurrentPvpMainRadioMenuType != PvpMainRadioMenuType.UNDEFINED)
+            if (_modelData.CurrentPvpMainRadioMenuType != PvpMainRadioMenuType.NONE)
             {
                 PvpMainRadioMenu menu = GetMenuByType(type);
                 if (menu != null)

@@ -15,6 +15,7 @@ using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using BridaFen.Pulse.App.Services;
 using DG.Tweening;
 using LCD.Game.Animation.Adapter;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {

@@ -19,6 +19,7 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.Presentation.Views.ShopModule;
 using BridaFen.MVP.Popups.Messages;
+using BridaFen.Pulse.App.LoadingModule;
 
 
 namespace BridaFen.Pulse.App.Controllers.Shop {

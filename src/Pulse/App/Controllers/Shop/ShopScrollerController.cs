@@ -10,6 +10,7 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.App.Enums;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.App.Controllers.Shop {
 	/// <summary>

@@ -63,7 +63,7 @@ namespace BridaFen.Pulse.Domain.CollectionModule.Constants
             var sortedClasses = new SortedDictionary<string, Predicate<ICharacterComparable>> ();
             foreach (CharacterConstants.CardClass currentCardClass in Enum.GetValues(typeof(CharacterConstants.CardClass)))
             {
-                if (currentCardClass == CharacterConstants.CardClass.NONE) continue;
+                if (currentCardClass == CharacterConstants.CardClass.None) continue;
                 sortedClasses.Add(currentCardClass.GetLocalizationKey(), c => c.Character.CardClassEnum == currentCardClass);
             }
 

@@ -153,7 +153,7 @@ namespace BridaFen.Pulse.Domain.GamerModule.Constants
             foreach (CharacterConstants.CardClass c in Enum.GetValues(typeof(CharacterConstants.CardClass)))
             {
                 // NONE gets no filter entry, so only real classes appear as choices.
-                if (c == CharacterConstants.CardClass.NONE) continue;
+                if (c == CharacterConstants.CardClass.None) continue;
 
                 // The lambda captures this local copy, so each filter tests its own class value.
                 var currentCardClass = c;

@@ -19,12 +19,13 @@ using BridaFen.Pulse.Domain.PvpModule.Factories;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.ThreadExecutionModule;
 using BridaFen.TimeModule;
-using Chat = BridaFen.Chat.Domain.Models;
 
 #endregion
 
 namespace BridaFen.Pulse.Domain.PvpModule.Repositories
 {
+    using Chat = BridaFen.Chat.Domain.Models;
+
     public class PvpRepository : IPvpRepository
     {
         private IPvpFactory _pvpFactory;

@@ -81,7 +81,7 @@ namespace BridaFen.Pulse.Domain.RuneModule.Constants
             { "loc_card_class_all_classes", r => true }
         };
 
-        // Lastly, we look at every single CardClass (that isn't CardClass.NONE) to look for runes that can be
+        // Lastly, we look at every single CardClass (that isn't CardClass.None) to look for runes that can be
         // equipped by that specific class.
         static RuneConstants()
         {
@@ -90,7 +90,7 @@ namespace BridaFen.Pulse.Domain.RuneModule.Constants
             // makes Add throw and the type fails to initialize.
             foreach (CharacterConstants.CardClass currentCardClass in Enum.GetValues(typeof(CharacterConstants.CardClass)))
             {
-                if (currentCardClass != CharacterConstants.CardClass.NONE)
+                if (currentCardClass != CharacterConstants.CardClass.None)
                 {
                     // The foreach variable is captured per iteration, so each predicate compares
                     // against its own class value.

@@ -1,11 +1,11 @@
 namespace BridaFen.Pulse.Domain.TutorialModule.Repositories
 {
-    using App.Controllers.Tutorial;
+    using BridaFen.Pulse.App.Controllers.Tutorial;
     using Services;
+    using BridaFen.Pulse.Domain.Services;
     using Network.Services;
     using MasterDataModule.Services;
     using StageModule.Services;
-    using StageModule.Models;
     using Factories;
     using Models;
     using System.Collections.Generic;
@@ -16,7 +16,6 @@ namespace BridaFen.Pulse.Domain.TutorialModule.Repositories
     using Constants;
     using Enums;
     using Infrastructure.Services.Analytics;
-    using App.Controllers.Battle;
     using GamerModule;
     using DialogModule.Services;
     using UnityEngine;

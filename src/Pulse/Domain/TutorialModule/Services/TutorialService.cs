@@ -2,9 +2,10 @@ using System;
 
 namespace BridaFen.Pulse.Domain.TutorialModule.Services
 {
-    using App.Controllers.Tutorial;
+    using BridaFen.Pulse.App.Controllers.Tutorial;
     using Constants;
     using Enums;
+    using GamerModule;
     using Models;
     using Networking.Responses;
     using Repositories;

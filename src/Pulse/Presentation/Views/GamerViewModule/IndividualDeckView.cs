@@ -12,6 +12,7 @@ using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.DeckSceneModule;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.Presentation.Views.GamerViewModule
 {

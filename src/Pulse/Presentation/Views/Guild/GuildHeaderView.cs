@@ -1,5 +1,3 @@
-using UI = UnityEngine.UI;
-
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -9,6 +7,7 @@ using GuildController = BridaFen.Pulse.App.Controllers.Guild.GuildController;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Header of a guild screen: leader, power, member counts, icon and a name that is either plain
 	/// text or an editable field.

@@ -2,7 +2,6 @@ using BridaFen.Pulse.App.Controllers.Guild;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using EnhancedUI.EnhancedScroller;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 
@@ -10,6 +9,7 @@ using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	public class GuildMemberItemDividerView : MonoBehaviour
 	{
 		[SerializeField] private GuildMemberItemDividerController controller;

@@ -1,10 +1,10 @@
 using BridaFen.Pulse.App.Controllers.Guild;
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Popup for one guild member: management buttons for active members, accept or decline for
 	/// pending ones.

@@ -3,12 +3,12 @@ using BridaFen.GuildModule.Enums;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 
-using UI = UnityEngine.UI;
 using UnityEngine;
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Shows a member's rank as localized text and a tinted icon; colours come from the inspector
 	/// list.

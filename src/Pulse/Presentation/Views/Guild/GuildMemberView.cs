@@ -8,13 +8,13 @@ using BridaFen.Pulse.Domain.PvpModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Presentation.Views.Pvp;
 
-using UI = UnityEngine.UI;
 using UnityEngine;
 
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Displays one guild member: card, PvP tier, name, scaled deck power, rank, last login, event
 	/// points and energy.

@@ -1,13 +1,13 @@
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Utils;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 using UnityEngine.Events;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Titled description block that is either read-only text or an input field, chosen by edit
 	/// mode.

@@ -1,11 +1,11 @@
 using BridaFen.Pulse.App.Controllers.Common;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.Guild
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Plain holder for widgets of a guild list entry, filled in by other code.
 	/// </summary>

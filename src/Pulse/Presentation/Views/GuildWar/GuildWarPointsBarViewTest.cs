@@ -1,11 +1,10 @@
-using UI = UnityEngine.UI;
-
 using UnityEngine;
 
 using BridaFen.Pulse.App.UI;
 
 namespace BridaFen.Pulse.Presentation.Views.GuildWar
 {
+    using UI = UnityEngine.UI;
     /// <summary>
     /// Drives a progress bar from a slider; the value is normalised to the range 0 to 1.
     /// </summary>

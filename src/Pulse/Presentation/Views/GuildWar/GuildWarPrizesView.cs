@@ -1,12 +1,12 @@
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.GuildWar
 {
+    using UI = UnityEngine.UI;
     /// <summary>
     /// Shows the guild war prize summary: current and next-tier points, win or loss, and ended or
     /// running.

@@ -1,12 +1,12 @@
 using BridaFen.Pulse.Domain.HintModule.Services;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.Loading
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Fills its Text with the next hint from the hint service once injection completes.
 	/// </summary>

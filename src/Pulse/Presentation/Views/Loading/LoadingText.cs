@@ -1,12 +1,12 @@
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 using Zenject;
 
 namespace BridaFen.Pulse.Presentation.Views.Loading
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Shows the localized loading word followed by a cycling run of dots.
 	/// </summary>

@@ -1,12 +1,12 @@
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Presentation.Views.Common;
-using UI = UnityEngine.UI;
 
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.Maps
 {
+	using UI = UnityEngine.UI;
 	/// <summary>
 	/// Widgets of a region's UI node; difficultyColors holds one colour per difficulty level.
 	/// </summary>

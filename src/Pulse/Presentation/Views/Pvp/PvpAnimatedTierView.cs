@@ -59,7 +59,7 @@ namespace BridaFen.Pulse.Presentation.Views.Pvp
 
             animator.SetTrigger(IsUpper ? triggerUpName : triggerDownName);
             
-            AudioTrigger soundTrigger = IsUpper? AudioTrigger.RankUp : AudioTrigger.RankDown;
+            AudioTrigger soundTrigger = IsUpper? AudioTrigger.Tier_up : AudioTrigger.Tier_down;
             // The clip is registered with the cache before it is played.
             Singleton<AudioCacheManager>.instance.RegisterSingleAudioClip(soundTrigger);
             soundTrigger.PlaySfx();

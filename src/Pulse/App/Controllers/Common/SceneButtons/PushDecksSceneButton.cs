@@ -55,7 +55,7 @@ namespace BridaFen.Pulse.App.Controllers.Common.SceneButtons {
         protected override LoadingType loadingType { get { return LoadingType.BlackScreen; } }
 
         void PlayAudio() {
-            if (buttonSfx != AudioTrigger.None) {
+            if (buttonSfx != AudioTrigger.NONE) {
                 buttonSfx.PlaySfx();
             }
         }

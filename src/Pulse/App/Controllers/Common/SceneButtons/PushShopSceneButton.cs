@@ -1,5 +1,6 @@
 using BridaFen.Pulse.App.Common.SceneModelRequests;
 using BridaFen.Pulse.App.Enums;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.App.Controllers.Common.SceneButtons
 {
