@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.BattleModule.Aggregates;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using UnityEngine;
 using BridaFen.Pulse.App.AudioModule;
-using LCDSDK;
 using BridaFen.MVP.Popups;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.Models;

@@ -250,10 +250,10 @@ namespace BridaFen.Pulse.App.Controllers
 		private void InternalSetupErrorReporter()
 		{
 			currentRetries = 0;
-			var buildHash = AppConfig.AppConfig.buildShortHash;
-			var buildDate = AppConfig.AppConfig.buildDate;
-			var clientToken = AppConfig.AppConfig.ErrorReporterToken;
-			var clientVersion = AppConfig.AppConfig.clientVersion;
+			var buildHash = AppConfig.buildShortHash;
+			var buildDate = AppConfig.buildDate;
+			var clientToken = AppConfig.ErrorReporterToken;
+			var clientVersion = AppConfig.clientVersion;
 
 			this._errorReporterService.Init (clientToken, clientVersion, buildHash, buildDate);
 		}

@@ -1,5 +1,4 @@
 using BridaFen.Common;
-using BridaFen.LCDSDK;
 using BridaFen.PerfLib;
 using BridaFen.Pulse.App.Repositories;
 using System;

@@ -1,7 +1,6 @@
 using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using BridaFen.GuildModule.Models;
-using LC.JsonParser;
 using BridaFen.Common;
 using BridaFen.GuildModule;
 using UnityEngine;

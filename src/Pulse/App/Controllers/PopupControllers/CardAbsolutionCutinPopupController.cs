@@ -7,7 +7,6 @@ using BridaFen.Pulse.Presentation.Views.CardAbsolution;
 using BridaFen.Pulse.Domain.EventModule.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using UniRx.Async;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Zenject;
-using UniRx;
 
 namespace BridaFen.Pulse.App.Controllers.StageInfo
 {

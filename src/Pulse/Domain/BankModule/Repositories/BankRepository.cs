@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.LCDModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using LCD.Services;
 using LCD;
 using LCD.Bank;
 

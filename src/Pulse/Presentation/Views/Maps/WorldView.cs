@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SimpleJSON;
 using DG.Tweening;
 using BridaFen.Pulse.Presentation.Views.Common;
 using Camera = UnityEngine.Camera;

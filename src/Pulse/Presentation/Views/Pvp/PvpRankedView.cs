@@ -5,7 +5,6 @@ using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Presentation.Views.Prize;
 using BridaFen.Pulse.Presentation.Views.Utils;
-using Loxodon.Framework.Views;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

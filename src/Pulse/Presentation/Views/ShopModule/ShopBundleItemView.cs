@@ -3,13 +3,10 @@ using UnityEngine;
 using System;
 using BridaFen.Pulse.Domain.ShopModule.Models;
 using BridaFen.Pulse.Domain.ShopModule.Constants;
-using Enhance.Game.Model;
-using Enhance.Game.View;
 using EnhancedUI.EnhancedScroller;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using Zenject;
 using BridaFen.Pulse.App.Controllers;
-using Enhance.Game.SceneControllers;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Anju;
 
