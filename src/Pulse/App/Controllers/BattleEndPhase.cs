@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 using UnityEngine;
+using AnimationTimes = BridaFen.Pulse.App.Battle.AnimationTimes;
 
 namespace BridaFen.Pulse.App.Controllers
 {

@@ -15,6 +15,7 @@ using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using DG.Tweening;
 
 using UnityEngine;
+using AnimationTimes = BridaFen.Pulse.App.Battle.AnimationTimes;
 
 namespace BridaFen.Pulse.App.Controllers
 {

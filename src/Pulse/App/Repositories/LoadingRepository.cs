@@ -8,11 +8,11 @@ using BridaFen.MVP.ResourceLoader;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Controllers.PopupControllers.Loading;
 using BridaFen.Pulse.App.LoadingModule;
-using BridaFen.Utils;
 using UnityEngine;
 
 namespace BridaFen.Pulse.App.Repositories
 {
+	using BridaFen.Utils;
 	/// <summary>
 	/// Tracks stacked loading requests. Requests of one popup type share a single popup, which
 	/// closes only when that type's count returns to zero.

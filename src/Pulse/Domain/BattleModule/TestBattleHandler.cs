@@ -3,6 +3,7 @@ using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.SupernovaModule.Services;
 
 namespace BridaFen.Pulse.Domain.BattleModule
 {

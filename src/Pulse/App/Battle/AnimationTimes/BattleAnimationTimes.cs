@@ -851,7 +851,6 @@ namespace BridaFen.Pulse.App.Battle.AnimationTimes
 
         #endregion CaptureLegendary End
 
-        [SerializeField]
         private float GetFloatValue(float value)
         {
             // Every public duration passes through here, so a larger multiplier shortens the

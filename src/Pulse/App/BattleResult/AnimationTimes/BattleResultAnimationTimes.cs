@@ -226,7 +226,6 @@ namespace BridaFen.Pulse.App.BattleResult.AnimationTimes
         /// Scales a stored time by the speed multiplier; for example, 0.6 s at a multiplier of 2
         /// gives 0.3 s.
         /// </summary>
-        [SerializeField]
         private float GetFloatValue(float value)
         {
             return value / SpeedMultiplier;

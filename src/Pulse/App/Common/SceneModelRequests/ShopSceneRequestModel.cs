@@ -2,12 +2,12 @@ using BridaFen.MVP.Scenes.Messages;
 
 namespace BridaFen.Pulse.App.Common.SceneModelRequests {
 	/// <summary>
-	/// Scene request for the shop. By default it is a standard request with a back button.
+	/// Scene request for the shop. By default it is a push request with a back button and the root menu defaults.
 	/// </summary>
 	public class ShopSceneRequestModel : BaseVariableRootNavigationSceneRequestModel {
 	
-		public ShopSceneRequestModel (string name = SceneName.ShOP, SceneRequestType type = SceneRequestType.Standard, bool showBackButton = true) 
-			: base (name, type, showBackButton) {
+		public ShopSceneRequestModel (string name = "ShopScene", SceneRequestType type = SceneRequestType.Push, bool showBackButton = true) 
+			: base (name, type, showBackButton, false, true) {
 
 		}
 	}

@@ -9,7 +9,7 @@ namespace BridaFen.Pulse.Domain.DataStreamModule.Services
     /// the error.
     /// Use this object to inspect the details of an error received. This is passed to any delegate set for PubnubError handling.
     /// </summary>
-    public class DataStreamClientError : IDataStreamClientError
+    public class DataStreamClientError
     {
         private PubnubClientError pubnubError;
 

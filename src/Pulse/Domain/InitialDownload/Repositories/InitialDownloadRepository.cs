@@ -21,10 +21,10 @@ using UnityEngine;
 
 using ABLib = BridaFen.ABLib;
 
-using BridaFen.Utils;
 
 namespace BridaFen.Pulse.Domain.InitialDownload.Repositories
 {
+	using BridaFen.Utils;
 	/// <summary>
 	/// Collects card, world and map asset descriptors for the first download and preloads them in
 	/// chunks, reporting overall progress from 0 to 1.

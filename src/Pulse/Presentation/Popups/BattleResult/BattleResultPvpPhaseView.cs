@@ -10,6 +10,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
+using AnimationTimes = BridaFen.Pulse.App.BattleResult.AnimationTimes;
 
 namespace BridaFen.Pulse.Presentation.Popups.BattleResult
 {

@@ -7,6 +7,7 @@ using BridaFen.Pulse.Presentation.Views.Pvp;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using AnimationTimes = BridaFen.Pulse.App.BattleResult.AnimationTimes;
 
 namespace BridaFen.Pulse.Presentation.Popups.BattleResult
 {

@@ -8,6 +8,7 @@ using BridaFen.Pulse.Domain.StageModule;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using AnimationTimes = BridaFen.Pulse.App.BattleResult.AnimationTimes;
 
 namespace BridaFen.Pulse.Presentation.Popups.BattleResult
 {
