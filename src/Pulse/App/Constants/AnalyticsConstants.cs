@@ -20,5 +20,24 @@ namespace BridaFen.Pulse.App.Constants
 
             public const string perfProfile = "PERFPROFILE";
         }
+
+        public static class TimerName
+        {
+            public const string LOADGAME = "LOADGAME";
+        }
+
+        /// <summary>
+        /// The flow a game load belongs to; it is sent as the event category.
+        /// </summary>
+        public static class LoadGameFlow
+        {
+            public const string OTHER = "OTHER";
+        }
+
+        public static class LoadGameStep
+        {
+            public const string LOADGAMESTART = "LOADGAMESTART";
+            public const string LOADGAMEEND = "LOADGAMEEND";
+        }
     }
 }

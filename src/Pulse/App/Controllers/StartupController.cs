@@ -335,7 +335,7 @@ namespace BridaFen.Pulse.App.Controllers
 			onPreLoginCallback = callback;
 			// The embedded data model is loaded before pre-login. If it fails, the application
 			// quits.
-			_dmUpdateService.LoadEmbeddedDataModel (onSuccess: OnLoadLocalDataModelSuccess, onError: OnLoadLocalDataModelError);
+			_dmUpdateService.LoadEmbeddedDataModel (onSuccessCallback: OnLoadLocalDataModelSuccess, onErrorCallback: OnLoadLocalDataModelError);
 		}
 
 		private void OnLoadLocalDataModelSuccess()
@@ -353,13 +353,13 @@ namespace BridaFen.Pulse.App.Controllers
 		{
 			// A failed remote data load shows an error whose callback repeats this same step with
 			// the same response, as often as the user retries.
-			_dmUpdateService.LoadDataModel (dataVersion: result.DataVersion, dataURL: result.DataURL, onSuccess: () => { 
+			_dmUpdateService.LoadDataModel (dataVersion: result.DataVersion, url: result.DataURL, onSuccessCallback: () => { 
 				OnMasterDataLoadSuccess();
 				// dataModelReady is set before the caller is notified, so PostLogin can proceed as
 				// soon as the assets are ready.
 				if (onPreLoginCallback != null)
 					onPreLoginCallback (result.ActiveUser);
-			}, onError: () => {
+			}, onErrorCallback: () => {
 				OnMasterDataLoadError(() => { OnPreLogin(result); });
 			});
 		}

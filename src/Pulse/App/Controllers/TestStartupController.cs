@@ -127,7 +127,7 @@ namespace BridaFen.Pulse.App.Controllers
         {
             // Loads data from local storage with an empty URL. On success it starts the asset
             // bundle and localization loads.
-            _dataModelService.LoadMasterDataWithVersion (result.DataVersion, String.Empty, IsLocal: true, onSuccess: OnMasterDataLoadSuccess, onError: OnMasterDataLoadError);
+            _dataModelService.LoadMasterDataWithVersion (result.DataVersion, String.Empty, useLocal: true, OnSuccess: OnMasterDataLoadSuccess, OnError: OnMasterDataLoadError);
         }
 
         public void OnMasterDataLoadSuccess()

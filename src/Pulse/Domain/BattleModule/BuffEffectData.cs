@@ -135,11 +135,11 @@ namespace BridaFen.Pulse.Domain.BattleModule
 		}
 
 		/// <summary>
-		/// CONDITIONAL decides by sign, with null and zero going to the negative side; other
+		/// AUTOMATIC decides by sign, with null and zero going to the negative side; other
 		/// outcome types ignore the value entirely.
 		/// </summary>
 		public bool IsPositiveOutcomeWithValue(float? value) {
-			if (BattleConstants.BattleBuffEffectOutcomeType.CONDITIONAL == BuffOutcomeType) {
+			if (BattleConstants.BattleBuffEffectOutcomeType.AUTOMATIC == BuffOutcomeType) {
 				return null != value && value.Value > 0;
 			}
 

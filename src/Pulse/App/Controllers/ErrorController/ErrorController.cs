@@ -66,7 +66,7 @@ namespace BridaFen.Pulse.App.Controllers.ErrorController
 		public void Restart()
 		{
 			// Forcefully remove any loading state before re-starting the application.
-			_loadingService.LockLoading(unlock: false);
+			_loadingService.LockLoading(locked: false);
 			_loadingService.CloseAll();
 			_popupService.ClearStack();
 			_tutorialService.ResetController();

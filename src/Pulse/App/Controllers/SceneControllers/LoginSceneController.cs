@@ -25,6 +25,7 @@ using ThriftMasterData;
 using BridaFen.MVP.Common;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
+using BridaFen.Pulse.App.Constants;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {

@@ -11,6 +11,7 @@ using UnityEngine;
 using Zenject;
 using UnityEngine.UI;
 using BridaFen.Pulse.App.AudioModule;
+using BridaFen.Pulse.App.Constants;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {
@@ -57,7 +58,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 
             _analyticsService.SwitchPerfLibContext("Splash");
             _analyticsService.StartPerfLibTimer("LOADGAME", ANALYTICS_EVENT_CATEGORY_CONST.BILLING, "OTHER");
-            _analyticsService.SendAnalyticsLoadGameStarts();
+            _analyticsService.SendAnalyticsLoadGameStarts(AnalyticsConstants.LoadGameFlow.OTHER, AnalyticsConstants.LoadGameStep.LOADGAMESTART);
         }
 
 		/// <summary>

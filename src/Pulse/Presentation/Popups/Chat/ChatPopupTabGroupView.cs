@@ -31,13 +31,13 @@ namespace BridaFen.Pulse.Presentation.Popups.Chat
         }
 
         /// <summary>
-        /// Guild chat shows the guild list tab when guild elements are shown and the current guild
-        /// tab otherwise; otherwise the general list is shown.
+        /// Guild chat shows the guild tab when guild elements are shown and the unavailable guild
+        /// tab otherwise; otherwise the public tab is shown.
         /// </summary>
         private ChatPopupTabType DetermineTab(ChatPopupModel model)
         {
-            return model.Data.isGuildChatActive ? (model.Data.showGuildChatElements ? ChatPopupTabType.GUILD_LIST : ChatPopupTabType.GUILD_CURRENT) :
-                ChatPopupTabType.GENERAL_LIST;
+            return model.Data.isGuildChatActive ? (model.Data.showGuildChatElements ? ChatPopupTabType.Guild : ChatPopupTabType.GuildUnavailable) :
+                ChatPopupTabType.Public;
         }
     }
 }
