@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using BridaFen.Common.Singleton;
-using BridaFen.Pulse.App.BattleModule;
+using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.App.Controllers.Audio;

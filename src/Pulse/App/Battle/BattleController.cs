@@ -13,7 +13,6 @@ using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.HintModule.Constants;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BridaFen.Anju;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Factories;
@@ -20,7 +19,6 @@ using BridaFen.Infrastructure.LocalStorage.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using Logger = BridaFen.Anju.Logger;
 using BridaFen.Pulse.App.Controllers.Common;
 
 namespace BridaFen.Pulse.App.UIControllers

@@ -3,7 +3,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
-using BridaFen.GuildBlitz.Util;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

@@ -6,7 +6,6 @@ namespace BridaFen.Pulse.App.Controllers.Card
     using Domain.GamerModule.Constants;
     using Domain.Models;
     using Presentation.Views.GamerViewModule;
-    using Presentation.Views.Controls;
     using Presentation.Views.CardDetails;
     using Presentation.Views.Utils;
     using UnityEngine;

@@ -14,7 +14,6 @@ namespace BridaFen.Pulse.App.Controllers.Card
 	using Domain.Models;
 	using Domain.TutorialModule.Constants;
 	using Domain.TutorialModule.Services;
-	using Presentation.Views.Card;
 	using Presentation.Views.CardDetails;
 	using Presentation.Views.Common;
 	using Presentation.Views.GamerViewModule;

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Controllers.Shared;
 using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
 

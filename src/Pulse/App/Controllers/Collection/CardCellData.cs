@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Controllers.Shared;
 using BridaFen.Pulse.Domain.GamerModule;
 using System.Collections.Generic;
 using UnityEngine;

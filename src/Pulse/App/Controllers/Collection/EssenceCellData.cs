@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Controllers.Shared;
 using UnityEngine;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.EssenceModule.Interfaces;

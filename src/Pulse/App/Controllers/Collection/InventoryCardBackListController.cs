@@ -1,4 +1,3 @@
-using BridaFen.Pulse.App.Controllers.Shared;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Presentation.Views.CollectionModule;
 using System;

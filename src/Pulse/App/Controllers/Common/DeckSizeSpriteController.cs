@@ -3,7 +3,6 @@ using BridaFen.Pulse.Presentation.Views.Common;
 using BridaFen.Pulse.Presentation.Views;
 using UnityEngine;
 using UnityEngine.UI;
-using BridaFen.Pulse.Domain.GameSettingsModule;
 
 
 namespace BridaFen.Pulse.App.Controllers.Common
@@ -18,7 +17,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
             Sprite sprite = null;
             // The icon is looked up by name in the deck atlas from the size value. Each size needs
             // a matching sprite there.
-            sprite = _spriteCacheRepository.GetSpriteInAtlasByName(Domain.GameSettingsModule.AssetPath.GetSpriteAtlasTagStringName(Domain.GameSettingsModule.SpriteAtlasTag.Deck), Domain.GameSettingsModule.AssetPath.GetDeckSizeIconName(spriteType));
+            sprite = _spriteCacheRepository.GetSpriteInAtlasByName(AssetPath.GetSpriteAtlasTagStringName(SpriteAtlasTag.Deck), AssetPath.GetDeckSizeIconName(spriteType));
             
             return sprite;
         }

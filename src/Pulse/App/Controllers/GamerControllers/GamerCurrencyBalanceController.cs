@@ -3,7 +3,6 @@ using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Presentation.Views.GamerViewModule;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Services;
 using BridaFen.MVP.Popups.Messages;

@@ -1,7 +1,6 @@
 using BridaFen.GuildModule.Enums;
 using BridaFen.GuildModule.Models;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Presentation.Popups.PlayerSelect;

@@ -3,7 +3,6 @@ using BridaFen.Pulse.App.Controllers.StageInfo;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Presentation.Popups.PauseMenu;

@@ -5,7 +5,6 @@ using System.Linq;
 using EnhancedUI.EnhancedScroller;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.UI;
-using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Infrastructure.LocalStorage.Services;
 using BridaFen.Pulse.Presentation.Popups.PlayerCollectionPopup;

@@ -18,7 +18,6 @@ using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;

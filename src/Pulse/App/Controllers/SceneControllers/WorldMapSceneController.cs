@@ -8,7 +8,6 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.UIControllers;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.EventModule.Services;
-using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.RegionModule.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;

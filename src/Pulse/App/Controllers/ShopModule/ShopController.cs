@@ -21,7 +21,6 @@ using LCD.Bank;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Infrastructure.ErrorReporter.Services;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.GamerModule.Factories;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Supernova.Client;
 using BridaFen.Pulse.Domain.PinboardModule.Constants;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.BannerModule.Constants;

@@ -1,6 +1,5 @@
 namespace BridaFen.Pulse.Presentation.Models.SpecialCampaigns
 {
-    using Enums;
     using Domain.Models;
     using Domain.GamerModule;
 

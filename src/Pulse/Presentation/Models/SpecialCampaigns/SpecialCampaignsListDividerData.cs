@@ -1,6 +1,5 @@
 namespace BridaFen.Pulse.Presentation.Models.SpecialCampaigns
 {
-    using Enums;
 
     /// <summary>
     /// Special Campaigns List 의 디바이더(Divider) 섹션 데이터

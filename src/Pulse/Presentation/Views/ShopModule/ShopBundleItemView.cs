@@ -8,7 +8,6 @@ using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using Zenject;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Anju;
 
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.Domain.ShopModule.Services;

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.Extensions;
 using BridaFen.Pulse.Domain.Services;
 using UnityEngine;
 using BridaFen.Pulse.App.Common.Services;

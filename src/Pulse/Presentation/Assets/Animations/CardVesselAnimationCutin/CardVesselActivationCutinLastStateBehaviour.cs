@@ -1,7 +1,7 @@
 namespace BridaFen.Pulse.Presentation.Assets.Animations.CardVesselAnimationCutin
 {
     using UnityEngine;
-    using App.Controllers.PopupControllers;
+    using BridaFen.Pulse.App.Controllers.PopupControllers;
 
     /// <summary>
     /// 카드 보유 컷인 애니메이션의 Last State Behaviour.

@@ -1,7 +1,7 @@
 namespace BridaFen.Pulse.Presentation.Assets.Animations.SkillTrainEssenceAnimation
 {
     using UnityEngine;
-    using App.Controllers;
+    using BridaFen.Pulse.App.Controllers;
 
     /// <summary>
     /// Behaviour called when the last SkillTrainEssenceAnimation state has finished executing.
