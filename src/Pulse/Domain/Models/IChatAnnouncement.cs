@@ -1,6 +1,5 @@
 using System;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>
   /// Scheduled chat announcement with text and localization keys.

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.EventModule.Constants;
 
