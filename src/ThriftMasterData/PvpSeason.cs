@@ -595,8 +595,8 @@ namespace ThriftMasterData
     /// This is null when OverworldButtonAsset is null or empty, so callers must check for null
     /// before loading.
     /// </summary>
-    public AssetBundleLoadInfo.AssetBundleLoadInfo OverworldBannerAssetBundleLoadInfo =>
-      string.IsNullOrEmpty(OverworldButtonAsset) ? null : (new AssetBundleLoadInfo.AssetBundleLoadInfo(
+    public BridaFen.Pulse.App.Tools.AssetBundleLoadInfo.AssetBundleLoadInfo OverworldBannerAssetBundleLoadInfo =>
+      string.IsNullOrEmpty(OverworldButtonAsset) ? null : (new BridaFen.Pulse.App.Tools.AssetBundleLoadInfo.AssetBundleLoadInfo(
         "world~buttonbanners",
         AssetPath.GetSpecialArenaButtonAssetName(OverworldButtonAsset),
         "full"));

@@ -1,4 +1,4 @@
-using BridaFen.Pulse.Domain.Models.Attribute;
+using BridaFen.Pulse.Domain.LCDModule.Models;
 using Newtonsoft.Json;
 
 namespace BridaFen.Pulse.Domain.Models 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 

@@ -2,9 +2,7 @@ using System;
 
 using UnityEngine;
 
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.BannerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 

@@ -1,4 +1,3 @@
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 

@@ -1,4 +1,3 @@
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.Models;

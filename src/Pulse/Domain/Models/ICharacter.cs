@@ -3,8 +3,6 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
-using Component = BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.Component;
-using BridaFen.GuildBlitz.Util;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

@@ -1,7 +1,5 @@
 using System;
-using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>
   /// Scheduled chat announcement with text and localization keys.

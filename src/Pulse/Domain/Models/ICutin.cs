@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.DialogModule.Services;
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

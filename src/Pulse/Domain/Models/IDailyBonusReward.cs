@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 namespace BridaFen.Pulse.Domain.Models {

@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.Models;
 

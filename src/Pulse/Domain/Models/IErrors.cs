@@ -1,4 +1,3 @@
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Models;
 using System.Net;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.GamerModule;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.EventModule.Constants;
 

@@ -1,7 +1,6 @@
 using BridaFen.Pulse.Domain.GachaModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using Deserializer = BridaFen.GuildBlitz.Util.Deserializer;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 
 namespace BridaFen.Pulse.Domain.Models {

@@ -2,7 +2,6 @@ using BridaFen.Pulse.Domain.ShopModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using LCD.Bank;
-using BridaFen.GuildBlitz.Util;
 
 using UnityEngine;
 using BridaFen.Pulse.Domain.BannerModule.Constants;

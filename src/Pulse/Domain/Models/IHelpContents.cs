@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.GuildBlitz.Util;
 using BridaFen.Pulse.Domain;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Thrift.Protocol;
+
+using BridaFen.Pulse.Domain.Models;
+
+namespace ThriftMasterData
+{
+	/// <summary>
+	/// One row of the PvpEmotion table, serialized as a Thrift struct with field IDs 1 to 5. Fields with an Isset flag are optional on the wire; all others must be present or Read throws.
+	/// </summary>
+	[Serializable]
+	public partial class PvpEmotion : BridaFen.Pulse.Domain.Models.LocalizedDataModel, IPvpEmotion, TBase
+	{
+		public Isset __isset;
+
+		public long Id { get; set; }
+
+		private string _name;
+
+		public string Name
+		{
+			get
+			{
+				return _name;
+			}
+			set
+			{
+				__isset.name = true;
+				this._name = value;
+			}
+		}
+
+		private string _nameLK;
+
+		public string NameLK
+		{
+			get
+			{
+				return _nameLK;
+			}
+			set
+			{
+				__isset.nameLK = true;
+				this._nameLK = value;
+			}
+		}
+
+		private string _assetBundleName;
+
+		public string AssetBundleName
+		{
+			get
+			{
+				return _assetBundleName;
+			}
+			set
+			{
+				__isset.assetBundleName = true;
+				this._assetBundleName = value;
+			}
+		}
+
+		private string _assetName;
+
+		public string AssetName
+		{
+			get
+			{
+				return _assetName;
+			}
+			set
+			{
+				__isset.assetName = true;
+				this._assetName = value;
+			}
+		}
+
+		[Serializable]
+		public struct Isset
+		{
+			public bool name;
+			public bool nameLK;
+			public bool assetBundleName;
+			public bool assetName;
+		}
+
+		public PvpEmotion()
+		{
+		}
+
+		public PvpEmotion(long id) : this()
+		{
+			this.Id = id;
+		}
+
+		public void Read(TProtocol iprot)
+		{
+			bool isset_id1 = false;
+			TField field;
+			iprot.ReadStructBegin();
+			while (true)
+			{
+				field = iprot.ReadFieldBegin();
+				if (field.Type == TType.Stop)
+				{
+					break;
+				}
+				switch (field.ID)
+				{
+					case 1:
+						if (field.Type == TType.I64)
+						{
+							Id = iprot.ReadI64();
+							isset_id1 = true;
+						}
+						else
+						{
+							TProtocolUtil.Skip(iprot, field.Type);
+						}
+						break;
+					case 2:
+						if (field.Type == TType.String)
+						{
+							Name = iprot.ReadString();
+						}
+						else
+						{
+							TProtocolUtil.Skip(iprot, field.Type);
+						}
+						break;
+					case 3:
+						if (field.Type == TType.String)
+						{
+							NameLK = iprot.ReadString();
+						}
+						else
+						{
+							TProtocolUtil.Skip(iprot, field.Type);
+						}
+						break;
+					case 4:
+						if (field.Type == TType.String)
+						{
+							AssetBundleName = iprot.ReadString();
+						}
+						else
+						{
+							TProtocolUtil.Skip(iprot, field.Type);
+						}
+						break;
+					case 5:
+						if (field.Type == TType.String)
+						{
+							AssetName = iprot.ReadString();
+						}
+						else
+						{
+							TProtocolUtil.Skip(iprot, field.Type);
+						}
+						break;
+					default:
+						TProtocolUtil.Skip(iprot, field.Type);
+						break;
+				}
+				iprot.ReadFieldEnd();
+			}
+			iprot.ReadStructEnd();
+			if (!isset_id1)
+			{
+				throw new TProtocolException(TProtocolException.INVALID_DATA);
+			}
+		}
+
+		public void Write(TProtocol oprot)
+		{
+			TStruct struc = new TStruct("PvpEmotion");
+			oprot.WriteStructBegin(struc);
+			TField field = new TField();
+			field.Name = "id";
+			field.Type = TType.I64;
+			field.ID = 1;
+			oprot.WriteFieldBegin(field);
+			oprot.WriteI64(Id);
+			oprot.WriteFieldEnd();
+			if (Name != null && __isset.name)
+			{
+				field.Name = "name";
+				field.Type = TType.String;
+				field.ID = 2;
+				oprot.WriteFieldBegin(field);
+				oprot.WriteString(Name);
+				oprot.WriteFieldEnd();
+			}
+			if (NameLK != null && __isset.nameLK)
+			{
+				field.Name = "nameLK";
+				field.Type = TType.String;
+				field.ID = 3;
+				oprot.WriteFieldBegin(field);
+				oprot.WriteString(NameLK);
+				oprot.WriteFieldEnd();
+			}
+			if (AssetBundleName != null && __isset.assetBundleName)
+			{
+				field.Name = "assetBundleName";
+				field.Type = TType.String;
+				field.ID = 4;
+				oprot.WriteFieldBegin(field);
+				oprot.WriteString(AssetBundleName);
+				oprot.WriteFieldEnd();
+			}
+			if (AssetName != null && __isset.assetName)
+			{
+				field.Name = "assetName";
+				field.Type = TType.String;
+				field.ID = 5;
+				oprot.WriteFieldBegin(field);
+				oprot.WriteString(AssetName);
+				oprot.WriteFieldEnd();
+			}
+			oprot.WriteFieldStop();
+			oprot.WriteStructEnd();
+		}
+
+		public override string ToString()
+		{
+			StringBuilder __sb = new StringBuilder("PvpEmotion(");
+			__sb.Append("Id: ");
+			__sb.Append(Id);
+			__sb.Append(",Name: ");
+			__sb.Append(Name);
+			__sb.Append(",NameLK: ");
+			__sb.Append(NameLK);
+			__sb.Append(",AssetBundleName: ");
+			__sb.Append(AssetBundleName);
+			__sb.Append(",AssetName: ");
+			__sb.Append(AssetName);
+			__sb.Append(")");
+			return __sb.ToString();
+		}
+
+	}
+
+}
