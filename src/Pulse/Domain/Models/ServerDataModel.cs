@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Scripts;
 
 namespace BridaFen.Pulse.Domain.Models
