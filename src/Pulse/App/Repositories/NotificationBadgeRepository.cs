@@ -4,7 +4,6 @@ using BridaFen.Infrastructure.LocalStorage.Services;
 using BridaFen.Pulse.App.Controllers.NotificationBadges;
 using BridaFen.Pulse.App.LoadingModule;
 using UnityEngine;
-using CollectionExtensions = BridaFen.Common.CollectionExtensions;
 
 namespace BridaFen.Pulse.App.Repositories
 {

@@ -20,7 +20,6 @@ using BridaFen.Infrastructure.LocalStorage.Services;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using Logger = BridaFen.Anju.Logger;
 using BridaFen.Pulse.App.Controllers.Common;
 
 namespace BridaFen.Pulse.App.UIControllers

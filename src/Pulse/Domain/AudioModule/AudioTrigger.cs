@@ -116,6 +116,15 @@ namespace BridaFen.Pulse.Domain.AudioModule
         Spell_train_effect,
         Spell_surge_cut_in,
         Tier_up,
-        Tier_down
+        Tier_down,
+        RankUp,
+        RankDown,
+        Stage_won,
+        Stage_lost,
+        Capture_fail,
+        Wave_count_1_2,
+        Wave_count_2_2,
+        Card_move_cards_to_discard_pile,
+        None = NONE
     }
 }

@@ -16,7 +16,6 @@ using BridaFen.Pulse.Presentation.Views.ShopModule;
 using BridaFen.Pulse.StoreAchievementDataModule.Services;
 using UnityEngine;
 using Zenject;
-using Logger = BridaFen.Pulse.App.Logging.Logger;
 using LCD.Bank;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Models;

@@ -8,7 +8,6 @@ using BridaFen.Pulse.Presentation.Views.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using Debug = BridaFen.Utils.TraceLog.Debug;
 
 namespace BridaFen.Pulse.Presentation.Views.Pvp
 {

@@ -11,7 +11,6 @@ using BridaFen.Pulse.Presentation.Views.Utils;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Debug = BridaFen.Utils.TraceLog.Debug;
 
 namespace BridaFen.Pulse.Presentation.Views.Rewards
 {
