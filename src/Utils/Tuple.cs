@@ -1,7 +1,7 @@
 namespace BridaFen.Utils
 {
 	/// <summary>
-	/// A pair whose items can be changed in place.
+	/// A pair whose two values can be read and changed in place.
 	/// </summary>
 	public class Tuple<T1, T2>
 	{
