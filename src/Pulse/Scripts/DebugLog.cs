@@ -1,13 +1,15 @@
+using UnityUtils;
+
 namespace BridaFen.Pulse.Scripts
 {
 	/// <summary>
-	/// Game-side log calls, written to the engine's log.
+	/// Error log of the domain models, written through the game's log.
 	/// </summary>
 	public static class DebugLog
 	{
 		public static void LogError(string message)
 		{
-			UnityEngine.Debug.LogError(message);
+			UnityLogger.LogError(message);
 		}
 	}
 }
