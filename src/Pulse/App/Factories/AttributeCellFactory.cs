@@ -1,0 +1,9 @@
+using BridaFen.Pulse.Presentation.Views.CardDetails;
+using Zenject;
+
+namespace BridaFen.Pulse.App.Factories
+{
+	public class AttributeCellFactory : GameObjectFactory<BaseCardAttributeController>
+	{
+	}
+}

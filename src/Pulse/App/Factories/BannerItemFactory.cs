@@ -1,0 +1,9 @@
+using BridaFen.Pulse.Presentation.Views.BannerModule;
+using Zenject;
+
+namespace BridaFen.Pulse.App.Factories
+{
+	public class BannerItemFactory : GameObjectFactory<BannerItemView>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using BridaFen.Pulse.App.Controllers.Card;
+using Zenject;
+
+namespace BridaFen.Pulse.App.Factories
+{
+	public class BaseCardFactory : GameObjectFactory<BaseCardController>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using BridaFen.Pulse.App.Controllers.GamerControllers;
+using Zenject;
+
+namespace BridaFen.Pulse.App.Factories
+{
+	public class EssenceCellFactory : GameObjectFactory<EssenceCellController>
+	{
+	}
+}
