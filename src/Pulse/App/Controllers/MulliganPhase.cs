@@ -15,6 +15,7 @@ using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using DG.Tweening;
 
 using UnityEngine;
+using AnimationTimes = BridaFen.Pulse.App.Battle.AnimationTimes;
 
 namespace BridaFen.Pulse.App.Controllers
 {
@@ -777,7 +778,7 @@ namespace BridaFen.Pulse.App.Controllers
 
         private void PlayInitiativeResultAudio(bool didPlayerWinInitiative)
         {
-            AudioTrigger trigger = didPlayerWinInitiative ? AudioTrigger.Stage_won : AudioTrigger.Stage_lost;
+            AudioTrigger trigger = didPlayerWinInitiative ? AudioTrigger.Initiative_won : AudioTrigger.Initiative_lost;
             trigger.PlaySfx();
         }
 

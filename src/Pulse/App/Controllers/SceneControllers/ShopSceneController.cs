@@ -14,6 +14,7 @@ using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using BridaFen.Pulse.App.Services;
 using DG.Tweening;
+using BridaFen.Pulse.App.LoadingModule;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {
