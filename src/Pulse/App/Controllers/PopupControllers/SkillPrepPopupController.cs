@@ -7,8 +7,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
     using BridaFen.Pulse.App.Controllers.Deck;
     using BridaFen.Pulse.App.Controllers.ErrorController;
     using BridaFen.Pulse.App.Controllers.MainMenu;
-    using BridaFen.Pulse.App.Controllers.ScreenViewModule;
-    using BridaFen.Pulse.App.Controllers.UIExtensions;
+    using BridaFen.Pulse.App.Common.Services;
     using BridaFen.Pulse.App.LoadingModule;
     using BridaFen.Pulse.App.Services;
     using BridaFen.Pulse.App.UIControllers;

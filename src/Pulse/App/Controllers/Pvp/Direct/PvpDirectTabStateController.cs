@@ -1,7 +1,6 @@
 using BridaFen.Pulse.App.Enums.Pvp;
 using BridaFen.Pulse.App.Controllers.Common.StateControllers;
 using BridaFen.PresentationStates.Controllers;
-using BridaFen.PresentationStates.Controllers.States;
 
 namespace BridaFen.Pulse.App.Controllers.Pvp.Direct
 {
