@@ -49,6 +49,18 @@ namespace UnityEngine
 			{
 				asset = GameObject.CreateAsset(name).AddComponent(type);
 			}
+			else if (type == typeof(Texture2D))
+			{
+				asset = new Texture2D(2, 2);
+			}
+			else if (type == typeof(Material))
+			{
+				asset = new Material((Shader)null);
+			}
+			else if (type == typeof(Sprite))
+			{
+				asset = Sprite.Create(new Texture2D(2, 2), new Rect(0f, 0f, 2f, 2f), new Vector2(0.5f, 0.5f));
+			}
 			else if (typeof(ScriptableObject).IsAssignableFrom(type))
 			{
 				asset = ScriptableObject.CreateInstance(type);
