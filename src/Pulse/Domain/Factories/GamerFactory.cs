@@ -1,7 +1,6 @@
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Models;
-using PlayerFriendship = BridaFen.Pulse.Domain.GamerModule.ResponseObservers.PlayerFriendship;
 
 namespace BridaFen.Pulse.Domain.Factories
 {

@@ -1,0 +1,6 @@
+namespace BridaFen.Pulse.Domain.Factories
+{
+	public interface IGamerFactory
+	{
+	}
+}

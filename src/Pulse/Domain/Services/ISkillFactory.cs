@@ -1,0 +1,6 @@
+namespace BridaFen.Pulse.Domain.Services
+{
+	public interface ISkillFactory
+	{
+	}
+}
