@@ -113,36 +113,41 @@ namespace BridaFen.EvreRix {
 		/// </summary>
 		void Send(string method, Action<object, object> callback) {
 			Exception failure = null;
-			for (int attempt = _attempt; attempt <= Math.Max(_attempt, _retries); attempt++) {
+			HttpResponseMessage response = null;
+			for (int attempt = _attempt; attempt <= Math.Max(_attempt, _retries) && response == null; attempt++) {
 				if (_cancellation.IsCancellationRequested) {
 					return;
 				}
 				try {
 					using (var timeout = CancellationTokenSource.CreateLinkedTokenSource(_cancellation.Token)) {
 						timeout.CancelAfter(_timeout);
-						HttpResponseMessage response = _client.Send(CreateMessage(method), HttpCompletionOption.ResponseContentRead, timeout.Token);
-						if (failure != null && RecoveredNetworkConnectionCallback != null) {
-							RecoveredNetworkConnectionCallback();
-						}
-						if (!_cancellation.IsCancellationRequested) {
-							callback(response, null);
-						}
-						return;
+						response = _client.Send(CreateMessage(method), HttpCompletionOption.ResponseContentRead, timeout.Token);
 					}
 				} catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException || e is TimeoutException) {
 					failure = e is OperationCanceledException && !_cancellation.IsCancellationRequested
 						? new TimeoutException("Request timed out: " + Url(), e)
 						: e;
+				} catch (Exception e) {
+					// A request that cannot be made, such as a malformed URL, is not tried again.
+					callback(null, e);
+					return;
 				}
 			}
 			if (_cancellation.IsCancellationRequested) {
 				return;
 			}
-			_threadPoolManager.NetworkNotAvailable();
-			if (LostNetworkConnectionCallback != null) {
-				LostNetworkConnectionCallback();
+			if (response == null) {
+				_threadPoolManager.NetworkNotAvailable();
+				if (LostNetworkConnectionCallback != null) {
+					LostNetworkConnectionCallback();
+				}
+				callback(null, failure);
+				return;
 			}
-			callback(null, failure);
+			if (failure != null && RecoveredNetworkConnectionCallback != null) {
+				RecoveredNetworkConnectionCallback();
+			}
+			callback(response, null);
 		}
 
 		HttpRequestMessage CreateMessage(string method) {
