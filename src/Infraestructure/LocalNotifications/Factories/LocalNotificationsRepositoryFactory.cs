@@ -3,13 +3,19 @@ using BridaFen.Infraestructure.LocalNotifications.Repositories;
 namespace BridaFen.Infraestructure.LocalNotifications.Factories
 {
 	/// <summary>
-	/// The Android backend is the only one the game has.
+	/// Hands out one repository for the life of the factory.
 	/// </summary>
 	public class LocalNotificationsRepositoryFactory : ILocalNotificationsRepositoryFactory
 	{
+		private ILocalNotificationsRepository _repository;
+
 		public ILocalNotificationsRepository GetNotificationsRepository()
 		{
-			return new AndroidLocalNotificationsRepository();
+			if (_repository == null)
+			{
+				_repository = new AndroidLocalNotificationsRepository();
+			}
+			return _repository;
 		}
 	}
 }

@@ -1,5 +1,8 @@
 namespace BridaFen.Pulse.Domain.Factories
 {
+	/// <summary>
+	/// Gamer factory bound by GamerModuleInstaller.
+	/// </summary>
 	public interface IGamerFactory
 	{
 	}

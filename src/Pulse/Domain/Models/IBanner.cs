@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 
 using BridaFen.Pulse.Domain.BannerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace BridaFen.Pulse.Presentation.AudioModule
 {
 	/// <summary>
-	/// The app-wide audio cache object, made once from its prefab and shared by the scenes.
+	/// The app-wide audio object built once from its prefab and shared by the navigation scenes.
 	/// </summary>
 	public class GlobalAudioCacheModel : MonoBehaviour
 	{

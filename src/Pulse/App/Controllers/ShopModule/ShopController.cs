@@ -16,12 +16,10 @@ using BridaFen.Pulse.Presentation.Views.ShopModule;
 using BridaFen.Pulse.StoreAchievementDataModule.Services;
 using UnityEngine;
 using Zenject;
-using Logger = BridaFen.Pulse.App.Logging.Logger;
 using LCD.Bank;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Models;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Infrastructure.ErrorReporter.Services;
 
