@@ -19,7 +19,7 @@ namespace BridaFen.Pulse.App.Battle
         }
         public override IEnumerator InitBattleResultPhase(StageConstants.StageEventType eventType)
         {
-            return battleController.CurrentBattleResultPopupController.InitPvpWarPhase(isBattlePhase: true);
+            return battleController.CurrentBattleResultPopupController.InitPvpWarPhase(animated: true);
         }
     }
 }

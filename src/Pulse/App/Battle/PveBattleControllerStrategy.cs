@@ -304,7 +304,7 @@ namespace BridaFen.Pulse.App.Battle
         }
         public override IEnumerator InitBattleResultPhase(StageConstants.StageEventType eventType)
         {
-            return battleController.CurrentBattleResultPopupController.InitStageEventPhase(eventType, isBattlePhase: true);
+            return battleController.CurrentBattleResultPopupController.InitStageEventPhase(eventType, animated: true);
         }
     }
 }

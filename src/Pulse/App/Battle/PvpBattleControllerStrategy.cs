@@ -143,7 +143,7 @@ namespace BridaFen.Pulse.App.Battle
 
         public override void KickoutStage()
         {
-            battleController.ExitToHome();
+            battleController.ExitToHome(null);
         }
 
         public override void ExitBattle(ActionsAfterResultPopup finalAction, HintConstants.HintActionType hintActionType)

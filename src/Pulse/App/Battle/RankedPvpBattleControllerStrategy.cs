@@ -10,7 +10,7 @@ namespace BridaFen.Pulse.App.Battle
     {
         public override IEnumerator InitBattleResultPhase(StageConstants.StageEventType eventType)
         {
-            return battleController.CurrentBattleResultPopupController.InitPvpRankedPhase(isBattlePhase: true);
+            return battleController.CurrentBattleResultPopupController.InitPvpRankedPhase(animated: true);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace BridaFen.Pulse.App.Battle
     {
         public override IEnumerator InitBattleResultPhase(StageConstants.StageEventType eventType)
         {
-            return battleController.CurrentBattleResultPopupController.InitPvpUnrankedPhase(isBattlePhase: true);
+            return battleController.CurrentBattleResultPopupController.InitPvpUnrankedPhase(animated: true);
         }
     }
 }

@@ -127,13 +127,13 @@ namespace BridaFen.Pulse.App.Common.Factories
 
         private BaseNavigationSceneRequestModel BuildSimpleInitialSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            BaseNavigationSceneModel baseNavigationSceneModel = new BaseNavigationSceneModel(showPowerUp: false, showResourceBar: false, showGoToMap: false, showGoToWorld: true, showBonusCardIcons: false);
+            BaseNavigationSceneModel baseNavigationSceneModel = new BaseNavigationSceneModel(showHeader: false, showBackButton: false, showFooter: false, showMenuButton: false, showQuestButton: false);
             return new BaseNavigationSceneRequestModel(sceneName, type, baseNavigationSceneModel);
         }
 
         private HomeSceneRequestModel BuildHomeSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            return new HomeSceneRequestModel(sceneName, type, showPowerUp: false, showResourceBar: true, showBonusCardIcons: false);
+            return new HomeSceneRequestModel(sceneName, type, showBackButton: false, showMenuButton: true, showQuestButton: true);
         }
 
         private WorldSceneRequestModel BuildWorldSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
@@ -175,12 +175,12 @@ namespace BridaFen.Pulse.App.Common.Factories
 
         private GachaSceneRequestModel BuildGachaSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            return new GachaSceneRequestModel(sceneName, type, showPowerUp: false, showResourceBar: false, showGoToMap: true);
+            return new GachaSceneRequestModel(sceneName, type, showBackButton: true, showMenuButton: false, showQuestButton: true);
         }
 
         private SpecialCampaignsListSceneRequestModel BuildSpecialCampaignsListSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            return new SpecialCampaignsListSceneRequestModel(sceneName, type, new BaseNavigationSceneModel(showPowerUp: false, showResourceBar: false, showGoToMap: true, showGoToWorld: false, showBonusCardIcons: true));
+            return new SpecialCampaignsListSceneRequestModel(sceneName, type, new BaseNavigationSceneModel(showHeader: true, showBackButton: true, showFooter: true, showMenuButton: false, showQuestButton: true));
         }
         
         private GachaDetailSceneRequestModel BuildGachaDetailSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
@@ -193,11 +193,11 @@ namespace BridaFen.Pulse.App.Common.Factories
         private MasteryHubSceneRequestModel BuildMasteryHubRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
             MasteryHubSceneModel sceneModel = new MasteryHubSceneModel(
-                showPowerUp: true,
-                showResourceBar: true,
-                showGoToMap: true,
-                showGoToWorld: false,
-                showBonusCardIcons: true);
+                showHeader: true,
+                showBackButton: true,
+                showFooter: true,
+                showMenuButton: false,
+                showQuestButton: true);
 
             return new MasteryHubSceneRequestModel(sceneName, type, sceneModel);
         }
@@ -214,12 +214,12 @@ namespace BridaFen.Pulse.App.Common.Factories
             IResearchTree tree = (IResearchTree)args[0];
             
             MasteryTreeSceneModel sceneModel = new MasteryTreeSceneModel(
-                researchTree: tree,
-                showPowerUp: false,
-                showResourceBar: false,
-                showGoToMap: false,
-                showBonusCardIcons: false,
-                showGoToMasteryTree: true
+                research: tree,
+                showHeader: true,
+                showBackButton: true,
+                showFooter: false,
+                showMenuButton: false,
+                showQuestButton: false
             );
 
             return new MasteryTreeSceneRequestModel(sceneName, type, sceneModel);

@@ -293,7 +293,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
             };
             
             var essenceObtained = _popupRequestService
-                .GetRewardCutinPopup("RewardCutinPopup", rewardResults, onRewardControllerClosed: onRewardControllerClosed);
+                .GetRewardCutinPopup("RewardCutinPopup", rewardResults, onClose: onRewardControllerClosed);
             
             _popupService.Push(essenceObtained, LoadingModule.LoadingType.TimeBasedSpinnerOverlay);
         }
@@ -306,7 +306,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
         {
             waitForRequest = false;
             
-            _errorController.ProcessError(error, errorAction: ErrorConstants.ErrorAction.NONE);
+            _errorController.ProcessError(error, forcedAction: ErrorConstants.ErrorAction.NONE);
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace BridaFen.Pulse.App.Controllers.Gift
         {
             GoToLoadingPhase();
 
-            _giftsService.GetAll<GiftListResponse>(OnGiftsResponse);
+            _giftsService.GetAll<GiftListResponse>(OnGiftsResponse, null);
         }
 
         private void OnGiftsResponse(GiftListResponse response)

@@ -35,7 +35,7 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
             {
                 // The badge counts as visible until the key has been stored, because the default
                 // is overridden to true.
-                return _notificationBadgeService.IsBadgeVisible(NotificationBadgeKeys.GachaActiveFormat(gachaId), defaultStateOverride: true);
+                return _notificationBadgeService.IsBadgeVisible(NotificationBadgeKeys.GachaActiveFormat(gachaId), startingValue: true);
             }
         }
 

@@ -45,7 +45,7 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
         {
             // The gacha list arrives through a callback; base.Refresh runs right after the
             // request, so it may use the flags from the earlier result.
-            _gachaService.GetAvailableGachas(CheckGamerGachas);
+            _gachaService.GetAvailableGachas(CheckGamerGachas, null);
             base.Refresh();
         }
 
@@ -62,7 +62,7 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
             for (int i = 0; i < gamerGacha.Length; i++)
             {
                 isFreeGachaAvailable = isFreeGachaAvailable || gamerGacha[i].GetCheapestOffer().IsFree;
-                uncheckedGachaAvailable = uncheckedGachaAvailable || _notificationBadgeService.IsBadgeVisible(NotificationBadgeKeys.GachaActiveFormat(gamerGacha[i].Id), defaultStateOverride: true);
+                uncheckedGachaAvailable = uncheckedGachaAvailable || _notificationBadgeService.IsBadgeVisible(NotificationBadgeKeys.GachaActiveFormat(gamerGacha[i].Id), startingValue: true);
             }
             // The badge object is set directly here, since this result can come in after
             // base.Refresh has already run.

@@ -34,7 +34,7 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
 
         public override void Refresh()
         {
-            _gachaService.GetAvailableGachas(CheckGamerGachas);
+            _gachaService.GetAvailableGachas(CheckGamerGachas, null);
             base.Refresh();
         }
 

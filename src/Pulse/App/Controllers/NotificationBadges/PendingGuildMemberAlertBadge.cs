@@ -81,7 +81,7 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
             }
 
             // The result comes back in HandleGuildDetail, which sets the flag and refreshes.
-            _guildService.Detail<GuildResponseBase>(_guildService.GamerGuild.Id, HandleGuildDetail);
+            _guildService.Detail<GuildResponseBase>(_guildService.GamerGuild.Id, HandleGuildDetail, null);
         }
         
         void HandleGuildDetail(GuildResponseBase response)

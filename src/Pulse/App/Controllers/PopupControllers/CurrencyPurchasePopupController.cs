@@ -186,9 +186,9 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
             currencyPurchaseView.SetButtonsEnabled(false);
         }
 
-        protected void StopLoading()
+        protected void StopLoading(LoadingType loadingType = LoadingType.SpinnerOverlay)
         {
-            _loadingService.StopLoading();
+            _loadingService.StopLoading(loadingType);
             currencyPurchaseView.SetButtonsEnabled(true);
         }
         

@@ -372,7 +372,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
                     this.EnableStageDetails = false;
 
                     this.RetrieveFurthestStageId();
-                    yield return StartCoroutine(this.stageMapView.LoadStageMap(HandleStageNodeInit: HandleStageNodeInit, HandleStageNodeSelected: HandleStageNodeSelected));
+                    yield return StartCoroutine(this.stageMapView.LoadStageMap(onStageNodeInit: HandleStageNodeInit, onStageSelected: HandleStageNodeSelected));
 
                     if (this.snapToStageNodeInStageMap != null)
                     {
@@ -389,7 +389,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
                     this.EnableStageMap = false;
 
                     this.RetrieveFurthestStageId();
-                    yield return StartCoroutine(this.stageMapView.LoadStageMap(HandleStageNodeInit: HandleStageNodeInit, HandleStageNodeSelected: HandleStageNodeSelected));
+                    yield return StartCoroutine(this.stageMapView.LoadStageMap(onStageNodeInit: HandleStageNodeInit, onStageSelected: HandleStageNodeSelected));
 
                     if (this.snapToStageNodeInStageMap != null)
                     {
@@ -625,7 +625,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         private IEnumerator InitStageMapCoroutine()
         {
             _tutorialBattlePhaseDispatchService.EnterPhase(TutorialBattlePhase.LOADING_STAGE_MAP);
-            yield return StartCoroutine(this.stageMapView.LoadStageMap(HandleStageNodeInit: this.HandleStageNodeInit, HandleStageNodeSelected: this.HandleStageNodeSelected));
+            yield return StartCoroutine(this.stageMapView.LoadStageMap(onStageNodeInit: this.HandleStageNodeInit, onStageSelected: this.HandleStageNodeSelected));
             this.EnableStageMap = true;
             _tutorialBattlePhaseDispatchService.ExitPhase(TutorialBattlePhase.LOADING_STAGE_MAP);
         }

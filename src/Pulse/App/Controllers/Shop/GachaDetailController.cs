@@ -166,7 +166,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 		}
 
 		protected void StopLoading() {
-			_loadingService.StopLoading();
+			_loadingService.StopLoading(LoadingType.SpinnerOverlay);
 		}
 	}
 }

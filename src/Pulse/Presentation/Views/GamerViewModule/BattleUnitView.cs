@@ -216,7 +216,7 @@ namespace BridaFen.Pulse.Presentation.Views.GamerViewModule
 			// to the anchor.
 			contentTransform.SetParent(parentAnchor.AnchorTransform, worldPositionStays: false);
 			SetSortingOrderState(state: true, parentAnchor.OrderInLayer);
-			parentAnchor.SetAnchorState(active: true);
+			parentAnchor.SetAnchorState(state: true);
 		}
 
 		/// <summary>
@@ -240,11 +240,11 @@ namespace BridaFen.Pulse.Presentation.Views.GamerViewModule
 		{
 			if (blitzAnchor != null && !blitzAnchor.Equals(currentParentAnchor))
 			{
-				blitzAnchor.SetAnchorState(active: false);
+				blitzAnchor.SetAnchorState(state: false);
 			}
 			if (initiativeAnchor != null && !initiativeAnchor.Equals(currentParentAnchor))
 			{
-				initiativeAnchor.SetAnchorState(active: false);
+				initiativeAnchor.SetAnchorState(state: false);
 			}
 		}
 	}

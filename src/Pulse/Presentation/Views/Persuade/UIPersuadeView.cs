@@ -143,7 +143,7 @@ namespace BridaFen.Pulse.Presentation.Views.Persuade
 			characterWithChance.nextChances = nextChances;
 			characterWithChance.success = success;
 			obj.Add(characterWithChance);
-			cardController.ShowOpacity(active: false);
+			cardController.ShowOpacity(show: false);
 			cardController.transform.SetParent(secondaryCardsContainer, worldPositionStays: false);
 		}
 

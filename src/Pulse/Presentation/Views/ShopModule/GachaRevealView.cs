@@ -164,7 +164,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule {
             for (int i = 0; i < this.cardViews.Count; ++i) {
                 var cardView = this.cardViews[i];
                 var cardTransform = cardView.transform;
-                var slot = currentGachaRevealSlotView.UseNextAvailableSlot().SlotTransform;
+                var slot = currentGachaRevealSlotView.UseNextAvailableSlot(i).SlotTransform;
 
                 cardView.TurnOnRarityEffect();
 

@@ -171,7 +171,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers.Collection
 
 		private void UpdateEssenceDetailsState(ISouls essence)
 		{
-			essenceDetailsController.InitWithModel(essence, display: false);
+			essenceDetailsController.InitWithModel(essence, equipped: false);
 
 		}
 		#endregion
