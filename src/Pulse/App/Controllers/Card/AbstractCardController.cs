@@ -28,7 +28,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
         {
             get { return this.characterStats; }
 
-            protected set { this.characterStats = value; }
+            set { this.characterStats = value; }
         }
 
         public virtual void Initialize(T modelData)

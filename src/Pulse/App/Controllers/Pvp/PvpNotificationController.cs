@@ -80,7 +80,7 @@ namespace BridaFen.Pulse.App.Controllers.Pvp
             {
                 requesting = true;
                 // On error the flags reset, so the next loop retries after waitTime.
-                _pvpService.Refresh(OnStartRequestSuccess, (IErrors error) =>{
+                _pvpService.Refresh<PvpRefreshResponse>(OnStartRequestSuccess, (IErrors error) =>{
                     Ready = true;
                     requesting = false;
                 });

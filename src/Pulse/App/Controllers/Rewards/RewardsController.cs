@@ -182,8 +182,10 @@ namespace BridaFen.Pulse.App.Controllers.Rewards
         {
             if (IsDone)
             {
-                // OnRewardsDone is called without a null check here, unlike in GoToNextReward.
-                OnRewardsDone();
+                if (OnRewardsDone != null)
+                {
+                    OnRewardsDone();
+                }
             }
             else
             {

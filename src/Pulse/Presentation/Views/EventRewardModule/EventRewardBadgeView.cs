@@ -33,7 +33,7 @@ namespace BridaFen.Pulse.Presentation.Views.EventRewardModule
             Reset();
         }
 
-        public void Setup(IEventReward eventReward, Action<EventRewardBadgeView> timerFinishCallback)
+        public void Setup(IEventReward eventReward, Action<EventRewardBadgeView> timerFinishCallback = null)
         {
             if (pveEventRewardIcon != null)
             {
@@ -49,7 +49,7 @@ namespace BridaFen.Pulse.Presentation.Views.EventRewardModule
             this.timerFinishCallback = timerFinishCallback;
         }
         
-        public void Setup(IPvpSeason pvpSeason, Action<EventRewardBadgeView> timerFinishCallback)
+        public void Setup(IPvpSeason pvpSeason, Action<EventRewardBadgeView> timerFinishCallback = null)
         {
             if (pvpEventRewardIcon != null)
             {
