@@ -235,18 +235,6 @@ namespace UnityEngine
 			return Find(n);
 		}
 
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-			{
-				if (t == other)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
 		public int GetSiblingIndex()
 		{
 			return parentTransform == null ? 0 : parentTransform.Children.IndexOf(this);
@@ -363,6 +351,10 @@ namespace UnityEngine
 			{
 				Rect pr = ParentRect;
 				Vector2 size = Vector2.Scale(pr.size, maxAnchor - minAnchor) + delta;
+				if (!(parent is RectTransform) && gameObject.GetComponent<Canvas>() != null)
+				{
+					size = new Vector2(Screen.width, Screen.height);
+				}
 				return new Rect(-Vector2.Scale(pivotPoint, size), size);
 			}
 		}
