@@ -87,6 +87,23 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
             StartCoroutine(RefreshTokenCoroutine(onComplete));
         }
 
+        /// <summary>
+        /// Waits until the SDK holds an access token, hands it to OnTokenUpdated, then calls
+        /// onComplete.
+        /// </summary>
+        public IEnumerator RefreshTokenCoroutine(Action onComplete) {
+            string accessToken;
+            while ((accessToken = LCDSDK.GetAccessToken()) == null) {
+                yield return null;
+            }
+            if (OnTokenUpdated != null) {
+                OnTokenUpdated(accessToken);
+            }
+            if (onComplete != null) {
+                onComplete();
+            }
+        }
+
         public void LinkAccount(Action<bool> onComplete, Action<LCDError> onError) {
             // CURRENT_USER must be set by OnSessionUpdate before this is called; the callback
             // rechecks it because a session update may replace the user meanwhile.
