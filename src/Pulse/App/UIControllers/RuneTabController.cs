@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BridaFen.Anju;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Factories;
