@@ -1,4 +1,3 @@
-using BridaFen.Pulse.Domain.PlayerModule.DTO;
 using System.Collections.Generic;
 
 namespace BridaFen.Pulse.App

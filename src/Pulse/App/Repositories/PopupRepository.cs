@@ -14,8 +14,6 @@ using System.Collections;
 using System.Linq;
 using BridaFen.MVP.ResourceLoader;
 using BridaFen.MVP.ResourceLoader.Messages;
-using BridaFen.Pulse.MVP.Popups.Base;
-using DefaultPopupController = BridaFen.Pulse.MVP.Popups.Base.DefaultPopupController;
 
 namespace BridaFen.Pulse.App.Repositories
 {

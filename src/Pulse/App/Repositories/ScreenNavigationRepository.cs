@@ -14,7 +14,6 @@ using BridaFen.MVP.Scenes.Base;
 using BridaFen.MVP.Scenes.Messages;
 using UnityEngine;
 using BridaFen.Pulse.App.Common.Services;
-using BridaFen.Pulse.ComponentModules;
 
 
 namespace BridaFen.Pulse.App.Repositories {

@@ -4,7 +4,6 @@ using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.RewardsModule;
-using GachaDetail = BridaFen.Pulse.Domain.GachaModule.Models.GachaDetail;
 
 namespace BridaFen.Pulse.Domain.GachaModule.Repositories {
     /// <summary>
