@@ -46,7 +46,7 @@ public static class AssetPath
     public static string GetGachaExtraIconName(this BankConstants.ProductType productType, long itemId)
     {
         // Only Essence keeps a per-item icon; every other product type shares the icon for id 1.
-        if (productType != BankConstants.ProductType.Essence)
+        if (productType != BankConstants.ProductType.ESSENCE)
         {
             itemId = 1;
         }

@@ -3,6 +3,7 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.PurchaseModule.Constants;
 using BridaFen.Pulse.Domain.StageModule;
+using BridaFen.Pulse.Presentation.Views;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using UnityEngine;
 using Zenject;
