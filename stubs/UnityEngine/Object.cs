@@ -7,6 +7,13 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+	public class UnassignedReferenceException : Exception
+	{
+		public UnassignedReferenceException(string message) : base(message)
+		{
+		}
+	}
+
 	public class Object
 	{
 		static int nextId;
