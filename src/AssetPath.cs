@@ -45,13 +45,13 @@ public static class AssetPath
     // Gacha extra
     public static string GetGachaExtraIconName(this BankConstants.ProductType productType, long itemId)
     {
-        // Only Essence keeps a per-item icon; every other product type shares the icon for id 1.
-        if (productType != BankConstants.ProductType.Essence)
+        // Only ESSENCE keeps a per-item icon; every other product type shares the icon for id 1.
+        if (productType != BankConstants.ProductType.ESSENCE)
         {
             itemId = 1;
         }
 
-        // Gives names such as "ItemGachaBonusEssence_5", or "ItemGachaBonus" + type + "_1" for any
+        // Gives names such as "ItemGachaBonusESSENCE_5", or "ItemGachaBonus" + type + "_1" for any
         // other type.
         var assetFileName = GACHA_EXTRA_PREFIX + productType.ToString() + "_" + itemId;
         return assetFileName;

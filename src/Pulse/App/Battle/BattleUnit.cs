@@ -444,10 +444,10 @@ namespace BridaFen.Pulse.App.Battle
         {
             if (battleCharacter != null)
             {
-                // A ready skill shows as Skill_Ready, otherwise as Cooldown.
+                // A ready skill shows as Skill_Ready, otherwise as Neutral.
                 BattleConstants.BattleSkillStates state = battleCharacter.SkillReady ?
                     BattleConstants.BattleSkillStates.Skill_Ready :
-                    BattleConstants.BattleSkillStates.Cooldown;
+                    BattleConstants.BattleSkillStates.Neutral;
 
                 SetSkillState(state);
             }

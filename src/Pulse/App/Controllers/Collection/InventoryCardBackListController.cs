@@ -219,7 +219,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
 				proccessingClickedItem = true;
 				// A click opens the details popup while editing and toggles the sale selection
 				// while selling; in any other state the flag stays set.
-				if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.EDITING)
+				if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.SELLING)
 				{
 					OpenItemPopup(cardView.cardBackCellData.CardBack,
 						()=> { proccessingClickedItem = false; });

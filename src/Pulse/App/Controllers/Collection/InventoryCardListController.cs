@@ -392,7 +392,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
             {
                 proccessingClickedItem = true;
 
-                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.NORMAL)
+                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.LISTING)
                 {
                     // A card tap in normal mode opens the card popup.
                     OpenItemPopup(cardView.cardCellData.Character.Id, () =>

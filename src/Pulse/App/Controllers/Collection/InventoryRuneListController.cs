@@ -342,7 +342,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
             if (!proccessingClickedItem)
             {
                 proccessingClickedItem = true;
-                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.DEFAULT)
+                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.LISTING)
                 {
                     OpenItemPopup(runeView.runeCellData.RuneProfile, () => { proccessingClickedItem = false; });
                 }

@@ -46,7 +46,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
             {
                 OpenShopPopup(ShopPopupRequestData.RequestType.EVBERA);
             }
-            else if(currentItemPrice.ProductType == BankConstants.ProductType.Currency)
+            else if(currentItemPrice.ProductType == BankConstants.ProductType.EVBERA)
             {
                 // Currency item id 1 opens the gold shop; every other currency id opens its info
                 // popup instead.

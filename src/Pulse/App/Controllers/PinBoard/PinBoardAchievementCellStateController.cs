@@ -38,11 +38,11 @@ namespace BridaFen.Pulse.App.Controllers.PinBoard {
 
       switch(GamerAchievement.StatType) {
         case AchievementConstants.AchievementStatus.OPEN:
-          newState = selected ? PinBoardAchievementCellStateType.OpenSelected : PinBoardAchievementCellStateType.Open;
+          newState = selected ? PinBoardAchievementCellStateType.Selected : PinBoardAchievementCellStateType.Unselected;
           break;
 
         case AchievementConstants.AchievementStatus.COMPLETED:
-          newState = selected ? PinBoardAchievementCellStateType.CompletedSelected : PinBoardAchievementCellStateType.Completed;
+          newState = selected ? PinBoardAchievementCellStateType.SelectedClaimable : PinBoardAchievementCellStateType.UnselectedClaimable;
           break;
 
         // Any status other than open or completed shows as Claimed, and selection is not reflected

@@ -125,7 +125,7 @@ namespace BridaFen.Pulse.App.Controllers.Rewards
             {
                 ResearchConstants.EffectType effectType = reserachEffectsType[i];
                 int effectParam = researchEffectParams[i];
-                if (effectType != ResearchConstants.EffectType.UNINIT)
+                if (effectType != ResearchConstants.EffectType.NONE)
                 {
                     createRewardInfoFunctions.Add(() => _rewardInfoFactory.Create(effectType, effectParam));
                 }

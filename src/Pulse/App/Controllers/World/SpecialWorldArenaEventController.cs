@@ -81,7 +81,7 @@ namespace BridaFen.Pulse.App.Controllers.World {
 			}
 
 			EventConstants.EventState eventState = activeEvent.EventState;
-			if(eventState == EventConstants.EventState.PENDING) {
+			if(eventState == EventConstants.EventState.PRE_STARTED) {
 				CleanEvent();
 				return;
 		}

@@ -23,13 +23,13 @@ namespace BridaFen.Pulse.Presentation.Models.SpecialCampaigns
 
             if (isLarge)
             {
-                // A reward or a class boost switches the layout to the double banner. Only when
+                // A reward or a class boost switches the layout to the event reward banner. Only when
                 // both are null is it a single banner.
-                this.type = (eventReward == null && classBoost == null) ? SpecialCampaignsListElementType.BannerLarge : SpecialCampaignsListElementType.DoubleBannerLarge;
+                this.type = (eventReward == null && classBoost == null) ? SpecialCampaignsListElementType.LargeBanner : SpecialCampaignsListElementType.LargeEventRewardBanner;
             }
             else
             {
-                this.type = (eventReward == null && classBoost == null) ? SpecialCampaignsListElementType.BannerSmall : SpecialCampaignsListElementType.DoubleBannerSmall;
+                this.type = (eventReward == null && classBoost == null) ? SpecialCampaignsListElementType.SmallBanner : SpecialCampaignsListElementType.SmallEventRewardBanner;
             }
         }
 

@@ -83,7 +83,7 @@ namespace BridaFen.Pulse.Presentation.Views.CollectionModule
 			// reused for other items.
 			this.Selected = cardBackCellData.SelectedForSale;
 
-			if (cardBackCellData.InventoryState == InventoryController.InventoryState.NORMAL)
+			if (cardBackCellData.InventoryState == InventoryController.InventoryState.LISTING)
 			{
 				this.EnableItem(true);
 			}

@@ -103,7 +103,7 @@ namespace BridaFen.Pulse.Presentation.Views.CollectionModule
 
 			this.Selected = cardCellData.SelectedForSale;
 
-			if (cardCellData.InventoryState == InventoryController.InventoryState.NORMAL)
+			if (cardCellData.InventoryState == InventoryController.InventoryState.LISTING)
 			{
 				this.EnableItem(true);
 			}

@@ -81,7 +81,7 @@ namespace BridaFen.Pulse.Presentation.Views.CollectionModule
 			this.essenceController.Init(essenceCellData.GamerSoul, false, null);
 			this.Selected = essenceCellData.SelectedForSale;
 
-			if (essenceCellData.InventoryState == InventoryController.InventoryState.NORMAL)
+			if (essenceCellData.InventoryState == InventoryController.InventoryState.LISTING)
 			{
 				this.EnableItem(true);
 			}

@@ -82,7 +82,7 @@ namespace BridaFen.Pulse.Presentation.Views.CollectionModule
 
             // In sell mode only runes not in use keep full colour; other states leave the
             // saturation as it was.
-            if (runeCellData.InventoryState == InventoryController.InventoryState.NORMAL)
+            if (runeCellData.InventoryState == InventoryController.InventoryState.LISTING)
             {
                 this.EnableItem(true);
             }

@@ -25,7 +25,7 @@ namespace BridaFen.Pulse.App.Controllers.Common.PopupButtons
             {
                 // Shows the forced language when one is set, otherwise the device language.
                 BridaFenLocalizationDefinition.Language language = _localization.ForcedLanguage;
-                if (language == BridaFenLocalizationDefinition.Language.Invalid)
+                if (language == BridaFenLocalizationDefinition.Language.None)
                 {
                     language = BridaFenLocalizationUtility.GetSystemLanguage();
                 }
