@@ -59,8 +59,8 @@ namespace BridaFen.Pulse.Domain.BattleModule
 	    {
 	        // JSON object keys are strings, so the "chars" map is keyed by string on the wire and
 	        // converted to int ids for BattleCharacters.
-	        get { return BattleCharacters.CastToDictionary<int, IGamerBattleCharacter, string, GamerBattleCharacter>(); }
-	        set { BattleCharacters = value.CastToDictionary<string, GamerBattleCharacter, int, IGamerBattleCharacter>(); }
+	        get { return BattleCharacters.CastToDictionary<string, GamerBattleCharacter, int, IGamerBattleCharacter>(); }
+	        set { BattleCharacters = value.CastToDictionary<int, IGamerBattleCharacter, string, GamerBattleCharacter>(); }
 	    }
 
         public IClassBoostEvent StageClassBoosts { get; set; }

@@ -23,8 +23,8 @@ namespace BridaFen.Pulse.Domain.GamerModule
         [JsonProperty("events")]
         protected Event[] events
         {
-            get { return Events.CastToArray(); }
-            set { Events = value.CastToArray(); }
+            get { return Events.CastToArray<Event, IEvent>(); }
+            set { Events = value.CastToArray<IEvent, Event>(); }
         }
 
         /// <summary>

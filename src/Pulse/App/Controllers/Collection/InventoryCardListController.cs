@@ -479,7 +479,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
         {
             BattleSceneRequestModel battleSceneModel =
                 _sceneRequestService.BuildSceneRequestModel<BattleSceneRequestModel>("BattleBridgeScene", new object[] { BattleConstants.BattleType.PVE });
-            _screenNavigationService.Push(battleSceneModel, LoadingType.FullScreen, unloadUnusedAssets:true);
+            _screenNavigationService.Push(battleSceneModel, LoadingType.FullScreen, cleanResources:true);
         }
 
         private void OnCardSummarySceneLoaded(BridaFen.MVP.Scenes.Base.ISceneController controller)

@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.EventModule.Constants;
 
 namespace BridaFen.Pulse.Domain.EventModule.Repositories
 {

@@ -262,7 +262,7 @@ namespace BridaFen.Pulse.Domain.PvpModule.Repositories
             // stream message waits here for good.
             while (processingRequest)
             {
-                Thread.Sleep(PvpConstants.WAIT_FOR_REQUEST_TIME);
+                System.Threading.Thread.Sleep(PvpConstants.WAIT_FOR_REQUEST_TIME);
             }
 
             _threadExecutionService.ExecuteOnMainThread(() =>
