@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using BridaFen.Pulse.App.Battle;
+using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
