@@ -28,7 +28,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 		[Inject]
 		private ITutorialService _tutorialService;
 
-		private bool running;
+		private int running;
 		private bool listening;
 		private ITutorialSequence currentSequence;
 		private Coroutine stepsRoutine;
@@ -39,7 +39,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 		/// </summary>
 		public bool IsRunningSequence
 		{
-			get { return running; }
+			get { return running > 0; }
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 		public void Reset()
 		{
 			StopAllCoroutines();
-			running = false;
+			running = 0;
 			listening = false;
 			currentSequence = null;
 			stepsRoutine = null;
@@ -109,12 +109,12 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 
 		private IEnumerator PlaySequencesRoutine(List<ITutorialSequence> sequences, Action onFinished)
 		{
-			running = true;
+			running++;
 			foreach (ITutorialSequence sequence in sequences)
 			{
 				yield return StartCoroutine(PlaySequence(sequence));
 			}
-			running = false;
+			running--;
 			if (onFinished != null)
 			{
 				onFinished();
@@ -126,7 +126,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 			while (true)
 			{
 				yield return null;
-				if (running)
+				if (IsRunningSequence)
 				{
 					continue;
 				}
@@ -134,9 +134,9 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
 				ITutorialSequence sequence = _tutorialService.GetRemainingOnDemandSequencesForScene(scene).FirstOrDefault(CanStart);
 				if (sequence != null)
 				{
-					running = true;
+					running++;
 					yield return StartCoroutine(PlaySequence(sequence));
-					running = false;
+					running--;
 				}
 			}
 		}
