@@ -52,7 +52,7 @@ namespace BridaFen.Pulse.App.Installers.GachaModule
             {
                 // SingleReward pools are bound without an id, so consumers that inject them with
                 // no key get this set.
-                if (pool.rewardPrefabType == RewardPrefab.SingleReward)
+                if (pool.rewardPrefabType == InjectionConstants.RewardIconType.None)
                 {
                     Container.Bind<ImageViewPool>().ToSinglePrefab(pool.imageViewPool);
                     Container.Bind<RunePool>().ToSinglePrefab(pool.runeViewPool);

@@ -182,7 +182,7 @@ namespace BridaFen.Pulse.Domain.EventModule.Repositories
             IEvent @event = EventStatus.GetAnyActiveEventByType(eventType);
             if(@event != null)
             {
-                if(@event.EventState == GamerConstants.EventState.PREPARE)
+                if(@event.EventState == Constants.EventConstants.EventState.PRE_STARTED)
                 {
                     return null;
                 }
