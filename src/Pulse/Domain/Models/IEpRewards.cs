@@ -1,7 +1,7 @@
 namespace BridaFen.Pulse.Domain.Models
 {
 	/// <summary>
-	/// Event point reward row; rewards are ordered by their threshold.
+	/// Event-point reward row: the reward given once a gamer's points reach EpThreshold.
 	/// </summary>
 	public interface IEpRewards : IDataModel, IMasterDataModel
 	{
