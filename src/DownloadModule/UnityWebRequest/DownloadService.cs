@@ -5,7 +5,6 @@ using System.Linq;
 namespace BridaFen.DownloadModule.UnityWebRequest
 {
     using DownloadModule.Internal;
-    using DiagnosticModule;
 
     using UnityEngine;
 

@@ -196,7 +196,7 @@ namespace BridaFen.Infrastructure.AssetBundles
             // With no time limit the callback depends only on the wait limit.
             if ( timeLimit > 0f )
             {
-                yield return new WaitForSeconds( timeLimit );
+                yield return new UnityEngine.WaitForSeconds( timeLimit );
 
                 if ( !ready )
                 {

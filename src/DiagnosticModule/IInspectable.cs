@@ -1,0 +1,5 @@
+/// <summary>
+/// Marks a service whose state a diagnostics view may show.
+/// </summary>
+public interface IInspectable {
+}

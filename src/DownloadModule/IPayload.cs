@@ -1,0 +1,7 @@
+namespace BridaFen.DownloadModule {
+	/// <summary>
+	/// What a finished download hands over; the typed views extend it.
+	/// </summary>
+	public interface IPayload {
+	}
+}

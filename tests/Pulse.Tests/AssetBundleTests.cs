@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using BridaFen.ABLib;
+using BridaFen.ABLib.Internal;
+using BridaFen.CacheModule;
+using BridaFen.DownloadModule.WWW;
+using ICSharpCode.SharpZipLib.Checksum;
+using UnityEngine;
+using Xunit;
+
+// The engine's frame loop is one per process, so tests that step it run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pulse.Tests
+{
+	public class AssetBundleTests
+	{
+		static byte[] Write(Action<BinaryWriter> write)
+		{
+			using (var stream = new MemoryStream())
+			{
+				using (var writer = new BinaryWriter(stream))
+				{
+					write(writer);
+				}
+				return stream.ToArray();
+			}
+		}
+
+		static uint Crc(byte[] data)
+		{
+			var crc = new Crc32();
+			crc.Update(data);
+			return (uint)crc.Value;
+		}
+
+		static Exception Create(uint indexCrcOffset, out IAssetBundleService service)
+		{
+			var folder = Path.Combine(Path.GetTempPath(), "cdn-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(folder, "test"));
+			var entry = new AssetEntry("cards", "cards", "Assets/Cards/card_001.prefab", typeof(GameObject));
+			var index = new AssetEntryIndex();
+			index.Add(entry);
+			var indexBytes = Write(w =>
+			{
+				w.Write(1u);
+				w.Write(1);
+				entry.Serialize(w);
+				index.Serialize(new System.Collections.Generic.Dictionary<AssetEntry, int> { { entry, 0 } }, w);
+			});
+			var bundleBytes = Encoding.UTF8.GetBytes("assets/cards/card_001.prefab\n");
+			var manifestBytes = Write(w => new BridaFen.ABLib.AssetBundleManifest(new[] { new AssetBundleManifestEntry("cards", (uint)bundleBytes.Length, Crc(bundleBytes)) }).Serialize(w));
+			File.WriteAllBytes(Path.Combine(folder, "index"), indexBytes);
+			File.WriteAllBytes(Path.Combine(folder, "test", "manifest"), manifestBytes);
+			File.WriteAllBytes(Path.Combine(folder, "test", "cards"), bundleBytes);
+
+			EngineLoop.Reset();
+			var downloadService = DownloadService.Factory.Create(new GameObject("cdn"), 4);
+			Exception error = null;
+			IAssetBundleService created = null;
+			bool done = false;
+			AssetBundleServiceFactory.Create(downloadService, downloadService, "file://" + folder, "index", false, Crc(indexBytes) + indexCrcOffset, "manifest", false, Crc(manifestBytes), "test", null, new RefCountCache<string, IAssetBundleResource>(), 2, false, (e, s) =>
+			{
+				error = e;
+				created = s;
+				done = true;
+			});
+			Assert.True(EngineLoop.RunUntil(() => done, 300));
+			service = created;
+			return error;
+		}
+
+		[Fact]
+		public void TheServiceReportsTheBundlesAndResolvesAnAssetToItsBundle()
+		{
+			IAssetBundleService service;
+			Assert.Null(Create(0, out service));
+			Assert.Equal(new[] { "cards" }, service.AssetDefinitionRepository.DefinitionRepository.GetAllNames().ToArray());
+			Assert.Equal("cards", service.AssetDefinitionRepository.Get<GameObject>("cards", "card_001").bundleDefinition.name);
+
+			GameObject card = null;
+			bool loaded = false;
+			service.InstantiateAsset<GameObject>("cards", "card_001", false, AssetBundlePriorityType.High, null, (e, o) =>
+			{
+				Assert.Null(e);
+				card = o;
+				loaded = true;
+			});
+			Assert.True(EngineLoop.RunUntil(() => loaded, 300));
+			Assert.NotNull(card);
+		}
+
+		[Fact]
+		public void AnIndexWithTheWrongChecksumIsRefused()
+		{
+			IAssetBundleService service;
+			Assert.Contains("Checksum", Create(1, out service).Message);
+			Assert.Null(service);
+		}
+	}
+}
