@@ -26,7 +26,10 @@ namespace BridaFen.ABLib.Internal {
 			}
 			_disposed = true;
 			Resource.DecreasePriority (_loadPriority, _salience);
-			_cache.UnregisterResource (Resource);
+			IAssetBundleResource held;
+			if (_cache.GetResource (Resource.Name, out held) && held == Resource) {
+				_cache.UnregisterResource (Resource);
+			}
 		}
 	}
 }
