@@ -7,6 +7,9 @@ using Thrift.Transport;
 using ThriftMasterData;
 using Xunit;
 
+// The tests share the engine's static frame loop and its timing, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Pulse.Tests
 {
 	public class MasterDataTests
