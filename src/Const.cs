@@ -23,7 +23,8 @@ public static class Const
         Clear_Region,
         Collect_Cards,
         Win_Arena_Matches,
-        Evolve_Cards
+        Evolve_Cards,
+        Complete_Regions = Clear_Region
     }
 
     public enum ResearchUnlockType

@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Constants;
 using BridaFen.Infraestructure.SocialeModule.Services;
 using BridaFen.Infrastructure.LocalStorage.Services;
+using StoneAchievementEnum = Const.StoneAchievementEnum;
 
 namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
 {

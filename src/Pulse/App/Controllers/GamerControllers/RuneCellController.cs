@@ -31,7 +31,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
         {
 			if (icon)
 			{
-                icon.ChangeAsset(BridaFen.Pulse.App.AssetPath.GetRuneAssetBundleName(runeModel.IconID), BridaFen.Pulse.App.AssetPath.GetRuneIconAssetPath(), string.Empty);
+                icon.ChangeAsset(AssetPath.GetRuneAssetBundleName(runeModel.IconID), AssetPath.GetRuneIconAssetPath(), string.Empty);
 			}
         }
 
@@ -50,7 +50,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 
 			if (icon)
 			{
-                icon.ChangeAsset(BridaFen.Pulse.App.AssetPath.GetRuneAssetBundleName(runeProfile.IconID), BridaFen.Pulse.App.AssetPath.GetRuneIconAssetPath(), string.Empty);
+                icon.ChangeAsset(AssetPath.GetRuneAssetBundleName(runeProfile.IconID), AssetPath.GetRuneIconAssetPath(), string.Empty);
 			}
 
             // An equipped rune is highlighted whether or not it is selected.

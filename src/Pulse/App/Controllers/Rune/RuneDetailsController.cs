@@ -226,14 +226,14 @@ namespace BridaFen.Pulse.App.Controllers.Rune
         {
             get
             {
-                return BridaFen.Pulse.App.AssetPath.GetRuneAssetBundleName(runeModel.IconID);
+                return AssetPath.GetRuneAssetBundleName(runeModel.IconID);
             }
         }
         protected override string AssetName
         {
             get
             {
-                return BridaFen.Pulse.App.AssetPath.GetRuneIconAssetPath();
+                return AssetPath.GetRuneIconAssetPath();
             }
         }
     }
