@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.EventModule.Constants;
 
 namespace BridaFen.Pulse.Domain.EventModule.Repositories
 {
@@ -182,7 +183,7 @@ namespace BridaFen.Pulse.Domain.EventModule.Repositories
             IEvent @event = EventStatus.GetAnyActiveEventByType(eventType);
             if(@event != null)
             {
-                if(@event.EventState == Constants.EventConstants.EventState.PRE_STARTED)
+                if(@event.EventState == EventConstants.EventState.PRE_STARTED)
                 {
                     return null;
                 }
