@@ -1,0 +1,260 @@
+// Stand-in for the game server and CDN: an HttpListener on 127.0.0.1 answering the start chain's
+// endpoints in the Supernova envelope, the production-environment file, the master data and the CDN.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using BridaFen.GuildModule;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	public class GameServer : IDisposable
+	{
+		const string TokenHeader = "lcd-token";
+		const int UnauthorizedErrorCode = 1001002;
+
+		readonly HttpListener listener = new HttpListener();
+		readonly GamerStore gamers = new GamerStore();
+		readonly Dictionary<string, Func<string, GamerState, JObject, JObject>> endpoints;
+		readonly byte[] masterData;
+		readonly Cdn cdn;
+		Thread thread;
+
+		public string BaseUrl { get; private set; }
+
+		public GamerStore Gamers { get { return gamers; } }
+
+		public GameServer(string baseUrl)
+		{
+			BaseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
+			listener.Prefixes.Add(BaseUrl);
+			masterData = MasterDataBuilder.Build();
+			cdn = new Cdn(MasterDataBuilder.AssetVersion);
+			endpoints = new Dictionary<string, Func<string, GamerState, JObject, JObject>>
+			{
+				{ Route(new LoginRequest().Path), Login },
+				{ Route(new GamerRefreshRequest().Path), (token, gamer, body) => new JObject { ["Gamer"] = gamer.GamerJson(), ["GamerSub"] = gamer.SubJson() } },
+				{ Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["GamerCurrentStage"] = gamer.CurrentStageJson() } },
+				{ Route(new RefreshGuildRequest().Path), (token, gamer, body) => new JObject() },
+				{ Route(new CompleteTutorialStepRequest(0).Path), CompleteTutorialStep },
+				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone }
+			};
+		}
+
+		public void Start()
+		{
+			listener.Start();
+			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
+			thread.Start();
+		}
+
+		public void Dispose()
+		{
+			if (listener.IsListening)
+			{
+				listener.Stop();
+			}
+			listener.Close();
+		}
+
+		static string Route(string path)
+		{
+			return path.Trim('/');
+		}
+
+		static int Now()
+		{
+			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		string MasterDataUrl
+		{
+			get { return BaseUrl + "masterdata/client_master_" + MasterDataBuilder.Version + ".bin"; }
+		}
+
+		void Serve()
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = listener.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				ThreadPool.QueueUserWorkItem(_ => Answer(context));
+			}
+		}
+
+		void Answer(HttpListenerContext context)
+		{
+			try
+			{
+				string path = Route(context.Request.Url.AbsolutePath);
+				while (path.Contains("//"))
+				{
+					path = path.Replace("//", "/");
+				}
+				if (path == "client_url_config.json")
+				{
+					var entry = new JObject { [BridaFen.Infrastructure.ProductionEnvironmentModule.Models.ClientUrlConfig.DEFAULT] = BaseUrl };
+					Send(context, 200, "application/json", new JObject { ["android"] = entry, ["ios"] = entry.DeepClone() }.ToString(Formatting.None));
+				}
+				else if (path == Route(new Uri(MasterDataUrl).AbsolutePath))
+				{
+					Send(context, 200, "application/octet-stream", masterData);
+				}
+				else if (path.StartsWith("cdn/"))
+				{
+					byte[] file = cdn.Get(path.Substring("cdn/".Length));
+					Send(context, file == null ? 404 : 200, "application/octet-stream", file ?? new byte[0]);
+				}
+				else
+				{
+					AnswerSupernova(context, path);
+				}
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("[GameServer] " + e);
+				try
+				{
+					Send(context, 500, "application/json", Envelope(false, e.Message, 0, null).ToString(Formatting.None));
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+
+		void AnswerSupernova(HttpListenerContext context, string path)
+		{
+			var request = context.Request;
+			string token = request.Headers[TokenHeader] ?? request.QueryString["token"];
+			string masterVersion = request.QueryString["masterVersion"];
+			Console.WriteLine("[GameServer] " + request.HttpMethod + " /" + path);
+
+			if (path == Route(new PreLoginRequest().Path))
+			{
+				var result = new JObject { ["masterDataVersion"] = MasterDataBuilder.Version, ["activeUser"] = token != null && gamers.Has(token), ["masterDataURL"] = MasterDataUrl };
+				Send(context, 200, "application/json", Envelope(true, null, 0, result).ToString(Formatting.None));
+				return;
+			}
+			Func<string, GamerState, JObject, JObject> endpoint;
+			if (!endpoints.TryGetValue(path, out endpoint))
+			{
+				Send(context, 404, "application/json", Envelope(false, "no endpoint /" + path, 404, null).ToString(Formatting.None));
+				return;
+			}
+			if (string.IsNullOrEmpty(token))
+			{
+				Send(context, 401, "application/json", Envelope(false, "no account token", UnauthorizedErrorCode, null).ToString(Formatting.None));
+				return;
+			}
+			if (masterVersion != null && masterVersion != MasterDataBuilder.Version.ToString())
+			{
+				Send(context, 409, "application/json", Envelope(false, "master data version " + masterVersion + " is old", 409, null).ToString(Formatting.None));
+				return;
+			}
+			GamerState gamer = path == Route(new LoginRequest().Path) ? gamers.GetOrCreate(token, Now()) : gamers.Get(token);
+			if (gamer == null)
+			{
+				Send(context, 401, "application/json", Envelope(false, "not logged in", UnauthorizedErrorCode, null).ToString(Formatting.None));
+				return;
+			}
+			JObject body = null;
+			if (request.HasEntityBody)
+			{
+				string text = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
+			}
+			JObject answer;
+			lock (gamer)
+			{
+				answer = endpoint(token, gamer, body);
+			}
+			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
+		}
+
+		JObject Envelope(bool success, string reason, int errorCode, JObject result)
+		{
+			var envelope = new JObject
+			{
+				["success"] = success,
+				["timestamp"] = Now(),
+				["masterDataVersion"] = MasterDataBuilder.Version,
+				["masterDataURL"] = MasterDataUrl,
+				["assetDataVersion"] = MasterDataBuilder.AssetVersion
+			};
+			if (reason != null)
+			{
+				envelope["reason"] = reason;
+				envelope["errorCode"] = errorCode;
+			}
+			if (result != null)
+			{
+				envelope["result"] = result;
+			}
+			return envelope;
+		}
+
+		JObject Login(string token, GamerState gamer, JObject body)
+		{
+			return new JObject
+			{
+				["Gamer"] = gamer.GamerJson(),
+				["GamerSub"] = gamer.SubJson(),
+				["GamerProgress"] = gamer.ProgressJson(),
+				["GamerCurrentStage"] = gamer.CurrentStageJson(),
+				["GamerCollection"] = new JObject(),
+				["GamerPersuade"] = new JObject(),
+				["GamerSync"] = new JObject { ["giftCount"] = 0 },
+				["GamerChat"] = new JObject { ["_id"] = gamer.Id, ["url"] = string.Empty },
+				["EventStatus"] = new JObject()
+			};
+		}
+
+		JObject CompleteTutorialStep(string token, GamerState gamer, JObject body)
+		{
+			int step = body != null && body["step"] != null ? (int)body["step"] : 0;
+			if (step > 0 && !gamer.TutorialSteps.Contains(step))
+			{
+				gamer.TutorialSteps.Add(step);
+			}
+			return new JObject { ["GamerSub"] = gamer.SubJson() };
+		}
+
+		JObject BankTransactionDone(string token, GamerState gamer, JObject body)
+		{
+			string transaction = body != null && body["transactionId"] != null ? (string)body["transactionId"] : null;
+			if (transaction != null)
+			{
+				gamer.BankTransactions.Add(transaction);
+			}
+			return new JObject { ["Gamer"] = gamer.GamerJson() };
+		}
+
+		static void Send(HttpListenerContext context, int status, string contentType, string text)
+		{
+			Send(context, status, contentType, Encoding.UTF8.GetBytes(text));
+		}
+
+		static void Send(HttpListenerContext context, int status, string contentType, byte[] bytes)
+		{
+			var response = context.Response;
+			response.StatusCode = status;
+			response.ContentType = contentType;
+			response.ContentLength64 = bytes.Length;
+			response.OutputStream.Write(bytes, 0, bytes.Length);
+			response.Close();
+		}
+	}
+}

@@ -1,0 +1,138 @@
+// Stand-in for the game server and CDN: the gamers, one per account token, kept in memory and made
+// new on the account's first login.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	public class GamerState
+	{
+		public long Id;
+		public string Nickname = string.Empty;
+		public int CreatedAt;
+		public long Gold = 5000;
+		public long Gems = 50;
+		public int ExtraEnergy = 20;
+		public List<long> Characters = new List<long>();
+		public List<long> Deck = new List<long>();
+		public long CurrentStageId;
+		public List<int> TutorialSteps = new List<int>();
+		public List<long> ReadNews = new List<long>();
+		public HashSet<string> BankTransactions = new HashSet<string>();
+
+		public JObject GamerJson()
+		{
+			var chars = new JObject();
+			foreach (long id in Characters)
+			{
+				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = 0, ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
+			}
+			var slots = new JObject();
+			for (int i = 0; i < Deck.Count; i++)
+			{
+				slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
+			}
+			return new JObject
+			{
+				["_id"] = Id,
+				["gamerTag"] = Id.ToString("D9"),
+				["nickname"] = Nickname,
+				["storeType"] = "android",
+				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
+				["stats"] = new JObject { ["recoverAt"] = 0, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
+				["cardbacks"] = new JObject(),
+				["primaryBack"] = 0,
+				["chars"] = chars,
+				["decks"] = new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
+				["souls"] = new JObject(),
+				["gear"] = new JObject(),
+				["highestStage"] = 0,
+				["events"] = new JObject(),
+				["extraSlots"] = new JObject(),
+				["claimedTargetRewardIds"] = new JArray(),
+				["items"] = new JObject
+				{
+					[MasterDataBuilder.GoldItemId.ToString()] = new JObject { ["itemId"] = MasterDataBuilder.GoldItemId, ["quantity"] = Gold },
+					[MasterDataBuilder.GemItemId.ToString()] = new JObject { ["itemId"] = MasterDataBuilder.GemItemId, ["quantity"] = Gems }
+				},
+				["createdAt"] = CreatedAt,
+				["achievement"] = new JObject(),
+				["pvpSeason"] = new JObject(),
+				["pinBoard"] = new JObject()
+			};
+		}
+
+		public JObject SubJson()
+		{
+			return new JObject
+			{
+				["_id"] = Id,
+				["news"] = new JArray(ReadNews),
+				["tutorial"] = new JArray(TutorialSteps),
+				["processedIAP"] = new JArray(),
+				["createdAt"] = CreatedAt
+			};
+		}
+
+		public JObject ProgressJson()
+		{
+			return new JObject
+			{
+				["_id"] = Id,
+				["worlds"] = new JObject(),
+				["regions"] = new JObject(),
+				["stages"] = new JObject(),
+				["lastStartedStageId"] = 0,
+				["lastClearedStageId"] = 0
+			};
+		}
+
+		public JObject CurrentStageJson()
+		{
+			return new JObject { ["_id"] = CurrentStageId, ["state"] = 0, ["wave"] = 0 };
+		}
+	}
+
+	public class GamerStore
+	{
+		readonly Dictionary<string, GamerState> gamers = new Dictionary<string, GamerState>();
+		long nextId = 100000001;
+
+		public bool Has(string token)
+		{
+			lock (gamers)
+			{
+				return gamers.ContainsKey(token);
+			}
+		}
+
+		public GamerState Get(string token)
+		{
+			lock (gamers)
+			{
+				GamerState gamer;
+				return gamers.TryGetValue(token, out gamer) ? gamer : null;
+			}
+		}
+
+		/// The account's gamer, made new on its first login: starting currencies and energy, the
+		/// first starter characters of the master data in the deck, no stage progress.
+		public GamerState GetOrCreate(string token, int now)
+		{
+			lock (gamers)
+			{
+				GamerState gamer;
+				if (!gamers.TryGetValue(token, out gamer))
+				{
+					gamer = new GamerState { Id = nextId++, CreatedAt = now };
+					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds);
+					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
+					gamers[token] = gamer;
+				}
+				return gamer;
+			}
+		}
+	}
+}

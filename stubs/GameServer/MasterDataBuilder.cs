@@ -1,0 +1,149 @@
+// Stand-in for the game server and CDN: the master data it serves, a small MasterData made from the
+// game's own Thrift classes (what the start chain and the home screen read), written compact.
+using System.Collections.Generic;
+using System.Linq;
+using Thrift.Protocol;
+using Thrift.Transport;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static class MasterDataBuilder
+	{
+		public const int Version = 1;
+		public const int AssetVersion = 1;
+		public const long GoldItemId = 1;
+		public const long GemItemId = 2;
+		public const long FirstStageId = 101;
+		public const int StartTime = 1767225600;
+		public const int EndTime = 2082758400;
+
+		static readonly string[] CharacterNames =
+		{
+			"Ayla", "Borin", "Cassia", "Dorian", "Elke", "Fenn", "Galen", "Hesper", "Ilva", "Joren", "Kestra", "Lucan"
+		};
+
+		public static IEnumerable<long> StarterCharacterIds
+		{
+			get { return Enumerable.Range(1, 5).Select(i => CharacterId(i)); }
+		}
+
+		static long CharacterId(int index)
+		{
+			return 1000 + index;
+		}
+
+		public static byte[] Build()
+		{
+			var texts = new Dictionary<string, LocalizeText>();
+			var data = new MasterData();
+
+			data.KeyValue = new List<KeyValue>
+			{
+				new KeyValue { Key = "max_chars", Value = "100" },
+				new KeyValue { Key = "max_chars_extra_slots", Value = "50" },
+				new KeyValue { Key = "max_gear", Value = "100" },
+				new KeyValue { Key = "max_gear_extra_slots", Value = "50" },
+				new KeyValue { Key = "max_souls", Value = "100" },
+				new KeyValue { Key = "max_souls_extra_slots", Value = "50" },
+				new KeyValue { Key = "max_cardback", Value = "20" },
+				new KeyValue { Key = "max_cardback_extra_slots", Value = "10" },
+				new KeyValue { Key = "inventory_max_item_sell", Value = "99" },
+				new KeyValue { Key = "max_initial_download_asset_chunk", Value = "4" },
+				new KeyValue { Key = "filter_chat_profanity", Value = "1" },
+				new KeyValue { Key = "android_appstore_url", Value = "market://details?id=" + AppConfig.BundleId }
+			};
+
+			data.Currency = new Dictionary<long, Currency>
+			{
+				{ GoldItemId, new Currency(GoldItemId) { Name = "Gold", NameLK = Text(texts, "loc_currency_gold", "Gold"), Desc = "Gold", DescLK = Text(texts, "loc_currency_gold_desc", "Spent on training and shops.") } },
+				{ GemItemId, new Currency(GemItemId) { Name = "Gems", NameLK = Text(texts, "loc_currency_gems", "Gems"), Desc = "Gems", DescLK = Text(texts, "loc_currency_gems_desc", "Spent on summons.") } }
+			};
+
+			data.World = new Dictionary<long, World>
+			{
+				{ 1, new World(1, 0) { Name = "World 1", NameLK = Text(texts, "loc_world_1", "The Frontier"), UnlockedBy = new List<long>(), DefaultRegions = new List<long> { 11 } } }
+			};
+			data.Region = new Dictionary<long, Region>
+			{
+				{ 11, new Region(11, 1, 0, 0, 0) { Name = "Region 1", NameLK = Text(texts, "loc_region_11", "Border Hills"), UnlockedBy = new List<long>(), DefaultStages = new List<long> { FirstStageId } } }
+			};
+			data.Stage = new Dictionary<long, Stage>();
+			for (int i = 0; i < 3; i++)
+			{
+				long id = FirstStageId + i;
+				data.Stage[id] = new Stage(id, 1, 11, i + 1, i == 2 ? 1 : 0, true, i == 2)
+				{
+					Name = "Stage " + (i + 1),
+					NameLK = Text(texts, "loc_stage_" + id, "Stage " + (i + 1)),
+					UnlockedBy = i == 0 ? new List<long>() : new List<long> { id - 1 }
+				};
+			}
+
+			data.Rarity = new Dictionary<long, Rarity>
+			{
+				{ 1, new Rarity(1, "Common", 20, 30, 2, 5) },
+				{ 2, new Rarity(2, "Rare", 30, 40, 3, 5) },
+				{ 3, new Rarity(3, "Epic", 40, 50, 4, 5) }
+			};
+			data.CharacterLevel = Enumerable.Range(1, 50).Select(level => new CharacterLevel(level, (level - 1) * (level - 1) * 100)).ToList();
+			data.ActiveSkill = new Dictionary<long, ActiveSkill>();
+			data.Character = new Dictionary<long, Character>();
+			for (int i = 1; i <= CharacterNames.Length; i++)
+			{
+				long id = CharacterId(i);
+				long skillId = 2000 + i;
+				string name = CharacterNames[i - 1];
+				data.ActiveSkill[skillId] = new ActiveSkill(skillId, name + " Strike", Text(texts, "loc_skill_" + skillId, name + " Strike"), "Deals damage to one enemy.", Text(texts, "loc_skill_desc_" + skillId, "Deals damage to one enemy."), 3, 0, 0, 0, new List<string>());
+				int rarity = 1 + (i - 1) % 3;
+				int b = 100 + i * 5;
+				data.Character[id] = new Character(id, i, name, Text(texts, "loc_char_" + id, name), 0, 0, 0, 0, 3, rarity, 1, 0, 1 + (i - 1) % 5, 1 + (i - 1) % 4, 0, skillId,
+					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 10 + i, 30 + i, 5, 15, 100 * rarity, 0.0, 100.0, 1.0, 10.0);
+			}
+
+			data.TutorialStep = new Dictionary<long, TutorialStep>
+			{
+				{ 1, new TutorialStep(1, 1, 1) },
+				{ 2, new TutorialStep(2, 2, 2) },
+				{ 3, new TutorialStep(3, 3, 3) }
+			};
+			data.TutorialSequence = new List<TutorialSequence>
+			{
+				new TutorialSequence(1, 1, true, 1, 1) { SceneAt = "HomeScene" },
+				new TutorialSequence(1, 1, true, 2, 2) { SceneAt = "HomeScene" },
+				new TutorialSequence(1, 1, true, 3, 3) { SceneAt = "WorldMapScene" }
+			};
+
+			data.GachaOffer = new Dictionary<long, GachaOffer>
+			{
+				{ 1, new GachaOffer(1, new List<long> { 1 }, "Starter Summon", Text(texts, "loc_gacha_offer_1", "Starter Summon"), 1, 0, (int)GemItemId, 5, 1, 1, 0, 0, 0, 1, 1, StartTime, EndTime, EndTime, 0, 24, 0) }
+			};
+			data.ItemShop = new Dictionary<long, ItemShop>
+			{
+				{ 1, new ItemShop(1, Text(texts, "loc_shop_item_1", "Energy Refill")) }
+			};
+			data.News = new Dictionary<long, News>
+			{
+				{ 1, new News(1, "Welcome", Text(texts, "loc_news_1", "Welcome to the Frontier"), StartTime, EndTime) }
+			};
+			data.PulseChatChannel = new List<PulseChatChannel>
+			{
+				new PulseChatChannel(1) { Name = "Global", NameLK = Text(texts, "loc_chat_channel_1", "Global"), PubnubChannelName = "global_1" },
+				new PulseChatChannel(2) { Name = "Help", NameLK = Text(texts, "loc_chat_channel_2", "Help"), PubnubChannelName = "help_1" }
+			};
+
+			Text(texts, "loc_local_notification_title", "Energy is full");
+			data.LocalizeText = texts;
+
+			var buffer = new TMemoryBuffer();
+			data.Write(new TCompactProtocol(buffer));
+			return buffer.GetBuffer();
+		}
+
+		static string Text(Dictionary<string, LocalizeText> texts, string key, string english)
+		{
+			texts[key] = new LocalizeText(key, english, english, english, english, english, english);
+			return key;
+		}
+	}
+}
