@@ -1,5 +1,5 @@
 // Stand-in for the game server and CDN: an HttpListener on 127.0.0.1 answering the start chain's
-// endpoints in the Supernova envelope, the production-environment file, the master data and the CDN.
+// endpoints in the Supernova envelope, the production-environment file and the master data.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +22,6 @@ namespace Pulse.GameServer
 		readonly GamerStore gamers = new GamerStore();
 		readonly Dictionary<string, Func<string, GamerState, JObject, JObject>> endpoints;
 		readonly byte[] masterData;
-		readonly Cdn cdn;
 		Thread thread;
 
 		public string BaseUrl { get; private set; }
@@ -34,7 +33,6 @@ namespace Pulse.GameServer
 			BaseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
 			listener.Prefixes.Add(BaseUrl);
 			masterData = MasterDataBuilder.Build();
-			cdn = new Cdn(MasterDataBuilder.AssetVersion);
 			endpoints = new Dictionary<string, Func<string, GamerState, JObject, JObject>>
 			{
 				{ Route(new LoginRequest().Path), Login },
@@ -111,11 +109,6 @@ namespace Pulse.GameServer
 				else if (path == Route(new Uri(MasterDataUrl).AbsolutePath))
 				{
 					Send(context, 200, "application/octet-stream", masterData);
-				}
-				else if (path.StartsWith("cdn/"))
-				{
-					byte[] file = cdn.Get(path.Substring("cdn/".Length));
-					Send(context, file == null ? 404 : 200, "application/octet-stream", file ?? new byte[0]);
 				}
 				else
 				{
@@ -214,11 +207,11 @@ namespace Pulse.GameServer
 				["GamerSub"] = gamer.SubJson(),
 				["GamerProgress"] = gamer.ProgressJson(),
 				["GamerCurrentStage"] = gamer.CurrentStageJson(),
-				["GamerCollection"] = new JObject(),
-				["GamerPersuade"] = new JObject(),
+				["GamerCollection"] = new JObject { ["_id"] = gamer.Id, ["records"] = new JArray(), ["puzzle"] = new JObject() },
+				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
 				["GamerSync"] = new JObject { ["giftCount"] = 0 },
-				["GamerChat"] = new JObject { ["_id"] = gamer.Id, ["url"] = string.Empty },
-				["EventStatus"] = new JObject()
+				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
+				["EventStatus"] = new JObject { ["events"] = new JArray() }
 			};
 		}
 

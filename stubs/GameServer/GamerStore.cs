@@ -72,7 +72,9 @@ namespace Pulse.GameServer
 				["news"] = new JArray(ReadNews),
 				["tutorial"] = new JArray(TutorialSteps),
 				["processedIAP"] = new JArray(),
-				["createdAt"] = CreatedAt
+				["rewardClaim"] = new JObject(),
+				["createdAt"] = CreatedAt,
+				["dailyBonuses"] = new JObject()
 			};
 		}
 
@@ -91,7 +93,16 @@ namespace Pulse.GameServer
 
 		public JObject CurrentStageJson()
 		{
-			return new JObject { ["_id"] = CurrentStageId, ["state"] = 0, ["wave"] = 0 };
+			return new JObject
+			{
+				["_id"] = CurrentStageId,
+				["state"] = 0,
+				["wave"] = 0,
+				["captured"] = new JArray(),
+				["queue"] = new JArray(),
+				["eventRecords"] = new JArray(),
+				["chars"] = new JObject()
+			};
 		}
 	}
 
