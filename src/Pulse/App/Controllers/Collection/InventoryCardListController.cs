@@ -392,7 +392,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
             {
                 proccessingClickedItem = true;
 
-                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.NORMAL)
+                if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.LISTING)
                 {
                     // A card tap in normal mode opens the card popup.
                     OpenItemPopup(cardView.cardCellData.Character.Id, () =>
@@ -479,7 +479,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
         {
             BattleSceneRequestModel battleSceneModel =
                 _sceneRequestService.BuildSceneRequestModel<BattleSceneRequestModel>("BattleBridgeScene", new object[] { BattleConstants.BattleType.PVE });
-            _screenNavigationService.Push(battleSceneModel, LoadingType.FullScreen, unloadUnusedAssets:true);
+            _screenNavigationService.Push(battleSceneModel, LoadingType.FullScreen, cleanResources:true);
         }
 
         private void OnCardSummarySceneLoaded(BridaFen.MVP.Scenes.Base.ISceneController controller)
