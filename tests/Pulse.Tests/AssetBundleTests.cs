@@ -10,8 +10,6 @@ using ICSharpCode.SharpZipLib.Checksum;
 using UnityEngine;
 using Xunit;
 
-// The engine's frame loop is one per process, so tests that step it run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Pulse.Tests
 {
