@@ -1,3 +1,4 @@
+using BridaFen.Pulse.Domain.PlayerModule.DTO;
 using System.Collections.Generic;
 
 namespace BridaFen.Pulse.App
