@@ -21,6 +21,7 @@ using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
+using BridaFen.Pulse.App.Constants;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {
