@@ -1,5 +1,5 @@
 // Stand-in for the game server and CDN: an HttpListener on 127.0.0.1 answering the start chain's
-// endpoints in the Supernova envelope, the production-environment file and the master data.
+// endpoints in the Supernova envelope, the production-environment file, the master data and the asset bundles.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +22,7 @@ namespace Pulse.GameServer
 		readonly GamerStore gamers = new GamerStore();
 		readonly Dictionary<string, Func<string, GamerState, JObject, JObject>> endpoints;
 		readonly byte[] masterData;
+		readonly Dictionary<string, byte[]> assetBundles = AssetBundleBuilder.Build();
 		Thread thread;
 
 		public string BaseUrl { get; private set; }
@@ -110,6 +111,10 @@ namespace Pulse.GameServer
 				{
 					Send(context, 200, "application/octet-stream", masterData);
 				}
+				else if (path.StartsWith(AssetBundlesPath))
+				{
+					AnswerAssetBundles(context, path.Substring(AssetBundlesPath.Length));
+				}
 				else
 				{
 					AnswerSupernova(context, path);
@@ -126,6 +131,24 @@ namespace Pulse.GameServer
 				{
 				}
 			}
+		}
+
+		static string AssetBundlesPath
+		{
+			get { return Route(new Uri(AppConfig.URLcdn).AbsolutePath) + "/assetbundles/"; }
+		}
+
+		// The same files under the reported asset version and under 0, the version the client asks for when it loads local assets.
+		void AnswerAssetBundles(HttpListenerContext context, string path)
+		{
+			int slash = path.IndexOf('/');
+			byte[] bytes;
+			if (slash > 0 && (path.Substring(0, slash) == "0" || path.Substring(0, slash) == MasterDataBuilder.AssetVersion.ToString()) && assetBundles.TryGetValue(path.Substring(slash + 1), out bytes))
+			{
+				Send(context, 200, "application/octet-stream", bytes);
+				return;
+			}
+			Send(context, 404, "text/plain", "no asset bundle file " + path);
 		}
 
 		void AnswerSupernova(HttpListenerContext context, string path)

@@ -40,6 +40,7 @@ namespace Pulse.GameServer
 
 			data.KeyValue = new List<KeyValue>
 			{
+				new KeyValue { Key = "asset_version", Value = AssetVersion.ToString() },
 				new KeyValue { Key = "max_chars", Value = "100" },
 				new KeyValue { Key = "max_chars_extra_slots", Value = "50" },
 				new KeyValue { Key = "max_gear", Value = "100" },

@@ -1,12 +1,17 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using BridaFen.ABLib;
 using BridaFen.BridaFenLocalization;
+using BridaFen.Common.Singleton;
+using BridaFen.Infrastructure.AssetBundles;
+using BridaFen.Pulse.Domain.AssetBundles;
 using BridaFen.Pulse.Domain.BankModule.Repositories;
 using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Factories;
 using BridaFen.Pulse.Domain.ErrorModule.Repositories;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
+using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Factories;
 using BridaFen.Pulse.Domain.LCDModule.Repositories;
 using BridaFen.Pulse.Domain.LCDModule.Services;
@@ -49,8 +54,7 @@ namespace Pulse.Tests
 			return condition();
 		}
 
-		[Fact]
-		public void PreLoginLoadsTheServedMasterDataAndLoginGivesTheNewGamer()
+		static Pulse.GameServer.GameServer StartServer()
 		{
 			if (Environment.GetEnvironmentVariable("PULSE_SERVER") == null)
 			{
@@ -59,9 +63,33 @@ namespace Pulse.Tests
 				Environment.SetEnvironmentVariable("PULSE_SERVER", "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/");
 				probe.Stop();
 			}
-			using (var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl))
+			var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl);
+			server.Start();
+			return server;
+		}
+
+		[Fact]
+		public void TheAssetBundleManagerInitializesFromTheServedBundlesAndLoadsACard()
+		{
+			using (var server = StartServer())
 			{
-				server.Start();
+				Exception error = null;
+				bool done = false;
+				new AssetBundlesInstaller().Initialize(Pulse.GameServer.MasterDataBuilder.AssetVersion, () => done = true, e => { error = e; done = true; });
+				Assert.True(RunUntil(() => done));
+				Assert.Null(error);
+
+				GameObject card = null;
+				Singleton<AssetBundleManager>.instance.InstantiateAsset<GameObject>(new AssetDescriptor(AssetPath.GetCharacterAssetBundleName(1001, CharacterConstants.CardResolution.Low_Res), AssetPath.lowResCharacterFile, string.Empty), AssetBundlePriorityType.High, null, (e, o) => card = o);
+				Assert.True(RunUntil(() => card != null));
+			}
+		}
+
+		[Fact]
+		public void PreLoginLoadsTheServedMasterDataAndLoginGivesTheNewGamer()
+		{
+			using (var server = StartServer())
+			{
 				// The app-wide bindings the start chain resolves, as GlobalServiceInstaller and GamerModuleInstaller make them.
 				var container = new DiContainer();
 				foreach (var installer in new MonoInstaller[] { new GameObject().AddComponent<DataModelInstaller>(), new GameObject().AddComponent<LoginServiceInstaller>(), new GameObject().AddComponent<KeyValueInstaller>(), new GameObject().AddComponent<TimeModuleInstaller>(), new GameObject().AddComponent<ThreadExecutionModuleInstaller>(), new GameObject().AddComponent<BridaFen.Pulse.App.Installers.LocalStorageModule.LocalStorageModuleInstaller>(), new GameObject().AddComponent<ErrorReporterModuleInstaller>() })
