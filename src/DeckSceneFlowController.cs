@@ -217,7 +217,7 @@ public class DeckSceneFlowController : MonoBehaviour
         // 0.6 s wait.
         yield return tweener.WaitForCompletion();
         yield return new WaitForSeconds(0.6f);
-        _loadingService.StopLoading();
+        _loadingService.StopLoading(_loadingService.CurrentLoadingType);
     }
 
     public void ShowButtonClicked()

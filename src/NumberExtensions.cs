@@ -11,7 +11,7 @@ public static class NumberExtensions
 		return Math.Abs(x - y) <= epsilon;
 	}
 
-	public static bool AboutEqual(float x, float y, float epsilonFactor)
+	public static bool AboutEqual(this float x, float y, float epsilonFactor)
 	{
 		double epsilon = Mathf.Max(Mathf.Abs(x), Mathf.Abs(y)) * epsilonFactor;
 		return Mathf.Abs(x - y) <= epsilon;

@@ -4,6 +4,14 @@ using BridaFen.Pulse.Domain.Models;
 namespace ThriftMasterData
 {
 	public partial class Souls : ISouls {
+		/// <summary>
+		/// A soul shares its id with the character it belongs to.
+		/// </summary>
+		public long CharId
+		{
+			get { return Id; }
+		}
+
 		public string LocalizedName
 		{
 			get { return localizationService.GetStringForKey(NameLK); }

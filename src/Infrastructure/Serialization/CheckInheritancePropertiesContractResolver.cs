@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using Newtonsoft.Json.Utilities;
 using System.Linq;
 
 namespace BridaFen.Infrastructure.Serialization
@@ -20,12 +19,12 @@ namespace BridaFen.Infrastructure.Serialization
         protected override List<MemberInfo> GetSerializableMembers(Type objectType)
         {
             // DataMember attributes only count when the type itself has a DataContract.
-            var dataContractAttribute = JsonTypeReflector.GetDataContractAttribute(objectType);
+            var dataContractAttribute = objectType.GetCustomAttribute<DataContractAttribute>();
             // source1 holds what the default search flags select. source2, searched with
             // DeclaredOnly and both visibilities, is the candidate list. Indexers are excluded
             // from both.
-            List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)ReflectionUtils.GetFieldsAndProperties(objectType, DefaultMembersSearchFlags), (Func<MemberInfo, bool>)(m => !ReflectionUtils.IsIndexedProperty(m))));
-            List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)ReflectionUtils.GetFieldsAndProperties(objectType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), (Func<MemberInfo, bool>)(m => !ReflectionUtils.IsIndexedProperty(m))));
+            List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(objectType.GetFields(DefaultMembersSearchFlags).Concat<MemberInfo>(objectType.GetProperties(DefaultMembersSearchFlags)), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
+            List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(objectType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Concat<MemberInfo>(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
             var list = new List<MemberInfo>();
 
             foreach (var memberInfo in source2)
@@ -41,7 +40,7 @@ namespace BridaFen.Infrastructure.Serialization
                 {
                     list.Add(memberInfo);
                 }
-                else if (JsonTypeReflector.GetAttribute<JsonPropertyAttribute>(memberInfo) != null)
+                else if (memberInfo.GetCustomAttribute<JsonPropertyAttribute>() != null)
                 {
                     var checkInheritance = true;
                     // Fields with [JsonProperty] are always kept; only properties go through the
@@ -56,14 +55,16 @@ namespace BridaFen.Infrastructure.Serialization
                         list.Add(memberInfo);
                     }                    
                 }
-                else if (dataContractAttribute != null && JsonTypeReflector.GetAttribute<DataMemberAttribute>(memberInfo) != null)
+                else if (dataContractAttribute != null && memberInfo.GetCustomAttribute<DataMemberAttribute>() != null)
                     list.Add(memberInfo);
             }
 
-            Type type;
             // The type is matched by name, so no System.Data reference is needed. Entity types
             // lose their EntityReference`1 properties.
-            if (ReflectionUtils.AssignableToTypeName(objectType, "System.Data.Objects.DataClasses.EntityObject", out type))
+            Type type = objectType;
+            while (type != null && type.FullName != "System.Data.Objects.DataClasses.EntityObject")
+                type = type.BaseType;
+            if (type != null)
                 list = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)list, new Func<MemberInfo, bool>(this.ShouldSerializeEntityMember)));
 
             return list;
@@ -80,7 +81,7 @@ namespace BridaFen.Infrastructure.Serialization
 
             if (!memberHasTypeObject)
             {
-                var attribute = JsonTypeReflector.GetAttribute<IsInheritedJsonPropertyAttribute>(member);
+                var attribute = member.GetCustomAttribute<IsInheritedJsonPropertyAttribute>();
                 if (attribute != null)
                 {
                     isInheritedByAttribute = attribute.IsInherited;   

@@ -8,6 +8,7 @@ namespace BridaFen.Pulse.Domain.Models
     public interface ISouls : IDataModel, ILocalizedDataModel, IMasterDataModel
     {
         long Id { get; set; }
+        long CharId { get; }
         string Name { get; set; }
         string NameLK { get; set; }
         string LocalizedName { get; }

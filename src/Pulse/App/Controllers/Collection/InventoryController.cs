@@ -330,7 +330,7 @@ namespace BridaFen.Pulse.App.Controllers.Collection
 
 		public void UpdateSellPanel()
 		{
-			inventoryViewHandler.UpdateSellPanel(CurrentSubmenu);
+			inventoryViewHandler.UpdateSellPanel(CurrentSubmenu, null);
 		}
 		#endregion
 

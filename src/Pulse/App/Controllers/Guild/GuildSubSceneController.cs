@@ -37,7 +37,7 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         /// </summary>
         protected virtual void StartLoading(bool showImmediately = false)
         {
-            loadingType = !showImmediately ? LoadingType.DIM_SCREEN : LoadingType.NORMAL;
+            loadingType = !showImmediately ? LoadingType.TimeBasedSpinnerOverlay : LoadingType.SpinnerOverlay;
             _loadingService.StartLoading(loadingType);
             // The loading lock stays set until StopLoading, so each StartLoading needs a matching
             // StopLoading.
