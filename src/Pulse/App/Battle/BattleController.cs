@@ -391,7 +391,7 @@ namespace BridaFen.Pulse.App.Battle
 		{
 			// The screen stays awake when autoplay was left on in this session.
 			EnableScreenSleep(!IsSessionAutoPlayOn());
-			phaseController.SwitchPhase(PhaseType.PLAYER_TURN);
+			phaseController.SwitchPhase((int) Phase.INTRO);
 		}
 
 		public void SetPlayerPileState(bool state) => GetCurrentBattleStrategy().SetPlayerPileState(!state);
@@ -464,19 +464,19 @@ namespace BridaFen.Pulse.App.Battle
 
 				ShowInfoPopup(title, text, true, delegate
 				{
-					phaseController.SwitchPhase(PhaseType.BATTLE_RESULT);
+					phaseController.SwitchPhase((int) Phase.BATTLE_END);
 				});
 			}
 		}
 
 		public void StopBattle()
 		{
-			phaseController.SwitchPhase(PhaseType.BATTLE_RESULT_POPUP_SHOW);
+			phaseController.SwitchPhase((int) Phase.ABANDON);
 		}
 
 		public void TimeoutBattle()
 		{
-			phaseController.SwitchPhase(PhaseType.BATTLE_RESULT_TIMEOUT);
+			phaseController.SwitchPhase((int) Phase.TIMEOUT_PVP);
 		}
 
 		public void SetPlayerGoesFirst(bool playerGoesFirst)
