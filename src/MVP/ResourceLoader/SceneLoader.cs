@@ -26,17 +26,22 @@ namespace BridaFen.MVP.ResourceLoader
 
 			if (root == null)
 			{
-				response.Update(LoadState.UnknownResource, "Scene not found [" + request.ResourceName + "]");
+				response.Update(LoadState.UnknownResource, request.ResourceType + " not found [" + request.ResourceName + "]");
 				FinalizeLoadRequest(request.ResourceName);
 				yield break;
 			}
 
+			OnRootLoaded(root);
 			AddToResourceLoaded(request.ResourceName, root);
 			response.Update(LoadState.Loaded, root);
 		}
 
+		protected virtual void OnRootLoaded(GameObject root)
+		{
+		}
+
 		/// <summary>
-		/// Scenes load over frames, so the load starts now and finishes later.
+		/// Loads take frames, so the load starts now and finishes later.
 		/// </summary>
 		protected override void ProcessLoadNow(ProcessRequest request, LoadResponse response)
 		{
