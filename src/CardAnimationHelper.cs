@@ -13,12 +13,18 @@ using UnityEngine;
 public class CardAnimationHelper : MonoBehaviour
 {
     private BattleAnimationTimes battleTimes;
+    [SerializeField] private Transform[] cardPositionsToAnimation;
 
     private void Start()
     {
         // Read in Start, so calling CreateEntranceAnimationSequence before this object's first
         // Start would hit a null reference.
         battleTimes = BattleAnimationTimes.Instance;
+    }
+
+    public Transform[] GetCardPositionsToAnimation()
+    {
+        return cardPositionsToAnimation;
     }
 
     public Sequence CreateEntranceAnimationSequence(Transform unitTransform, Transform showCardAnchor, Transform referenceTransform, float inAnimationDuration, float stayAnimationDuration, float outAnimationDuration,

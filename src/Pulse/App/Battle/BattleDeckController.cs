@@ -128,6 +128,11 @@ namespace BridaFen.Pulse.App.Battle
             }
         }
 
+        public BattleDeckData DeckData
+        {
+            get { return new BattleDeckData(battleTeam); }
+        }
+
         public long ClassBoostId
         {
             get
@@ -392,6 +397,29 @@ namespace BridaFen.Pulse.App.Battle
             return reusedBattleUnit;
         }
 
+        /// <summary>
+        /// Deals a character into the hand index a discarded unit leaves.
+        /// </summary>
+        public IBattleUnit AddNewBattleUnitInHandSlotByIndex(IBattleCharacter battleCharacter, int indexInHand)
+        {
+            var discardedUnit = handBattleUnits.FirstOrDefault(x => x.Value.IndexInHand == indexInHand);
+            if (discardedUnit.Value != null)
+            {
+                RemoveBattleUnit(discardedUnit.Key, handBattleUnits);
+            }
+
+            IBattleUnit battleUnit = CreateBattleUnitInternal(battleCharacter.CardIndex, battleCharacter.GamerBattleCharacter, indexInHand);
+            UseHandSlotByPosition(indexInHand, battleUnit.BattleCharacterId);
+            AddNewHandBattleUnit(battleUnit);
+
+            return battleUnit;
+        }
+
+        public void AddToIndexing(int battleCharacterId, IBattleUnit battleUnit)
+        {
+            handBattleUnits[battleCharacterId] = battleUnit;
+        }
+
         public void RemoveUnitFromHand(int battleId)
         {
             handBattleUnits.Remove(battleId);
@@ -509,13 +537,23 @@ namespace BridaFen.Pulse.App.Battle
             return battleDeckView.GetSkillSlotPosition(slotPosition);
         }
 
+        public void ResetAllSlotsVisibility()
+        {
+            battleDeckView.ResetAllSlotsVisibility();
+        }
+
+        public bool HasVisibleLeaderSlot()
+        {
+            return currentBoardController.GetLeaderSlotControllerWithTeam(deckTeam).gameObject.activeInHierarchy;
+        }
+
         public SlotData GetLeaderSlotPosition(int slotPosition)
         {
             var slotData = currentBoardController.GetLeaderSlotControllerWithTeam(deckTeam).GetSlotByIndex(slotPosition);
             return slotData;
         }
 
-        public SlotData UseHandSlotByPosition(int slotPosition, int battleCharacterId)
+        public SlotData UseHandSlotByPosition(int slotPosition, int battleCharacterId = 0)
         {
             var slotData = battleDeckView.UseHandSlotByPosition(slotPosition, battleCharacterId);
 

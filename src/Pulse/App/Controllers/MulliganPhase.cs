@@ -247,7 +247,7 @@ namespace BridaFen.Pulse.App.Controllers
             // Reset Team Visibility
             var playerTeamDeckController = Controller.GetDeckController(team);
             playerTeamDeckController.ResetAllSlotsVisibility();
-            playerTeamDeckController.SetTrayTriggerState(false);
+            playerTeamDeckController.SetTrayButtonState(false);
 
             // The leader sequence is only started when the team has a visible leader slot and a
             // leader unit; card dealing below does not wait for it.
@@ -277,13 +277,13 @@ namespace BridaFen.Pulse.App.Controllers
                 var animationSequence = Controller.CardAnimator.CreateEntranceAnimationSequence(cardVisualObject,
                                                                                                 newUnitPosition,
                                                                                                 cardLandingSlot,
-                                                                                                battleTimes.Card_ToShowPosition_AnimationDuration,
-                                                                                                battleTimes.Card_Show_AnimationDuration,
-                                                                                                battleTimes.MulliganEnemyHand_ToHand_AnimationDuration,
-                                                                                                battleTimes.Card_ToShowPosition_EaseType,
-                                                                                                battleTimes.Card_ToHandPosition_EaseType);
+                                                                                                battleTimes.MulliganBegin_UnitInToShowPositition_AnimationDuration,
+                                                                                                battleTimes.MulliganBegin_UnitShow_Duration,
+                                                                                                battleTimes.MulliganBegin_UnitShowToFinalPosition_AnimationDuration,
+                                                                                                battleTimes.MulliganBegin_UnitInToShowPositition_EaseType,
+                                                                                                battleTimes.MulliganBegin_UnitShowToFinalPosition_EaseType);
                 animationSequence.Play();
-                yield return new WaitForSeconds(battleTimes.Mulligan_LoadMulliganHand_WaitBetweenCards);
+                yield return new WaitForSeconds(battleTimes.MulliganBegin_WaitBettwenUnits_AnimationDuration);
 
             }
             yield return new WaitForSeconds(battleTimes.MulliganHand_WaitAfter);
@@ -347,7 +347,7 @@ namespace BridaFen.Pulse.App.Controllers
                 // Each enemy unit is re-indexed by its deck index after its flip starts. A
                 // one-frame yield per card staggers the flips instead of starting them all in the
                 // same frame.
-                enemyTeamDeckController.AddToIndexing(battleUnit.IndexInDeck, battleUnit);
+                enemyTeamDeckController.AddToIndexing(battleUnit.BattleCharacterId, battleUnit);
                 yield return null;
             }
         }
@@ -591,23 +591,23 @@ namespace BridaFen.Pulse.App.Controllers
 
                 var battleUnit = playerDeckController.AddNewBattleUnitInHandSlotByIndex(character, mulliganSlotIterator.Current);
 
-                Vector3 newUnitPosition = avalaibleSlot.SlotTransform.transform.position;
+                Transform newUnitPosition = playerDeckController.GetShowCardPosition();
                 var cardVisualObject = battleUnit.GetTransform();
                 var animationSequence = Controller.CardAnimator.CreateEntranceAnimationSequence(cardVisualObject,
                                                                                         newUnitPosition,
                                                                                         avalaibleSlot.SlotTransform,
-                                                                                        battleTimes.Card_ToShowPosition_AnimationDuration,
-                                                                                        battleTimes.Card_Show_AnimationDuration,
-                                                                                        battleTimes.MulliganEnemyHand_ToHand_AnimationDuration,
-                                                                                        battleTimes.Card_ToShowPosition_EaseType,
-                                                                                        battleTimes.Card_ToHandPosition_EaseType);
+                                                                                        battleTimes.MulliganBegin_UnitInToShowPositition_AnimationDuration,
+                                                                                        battleTimes.MulliganBegin_UnitShow_Duration,
+                                                                                        battleTimes.MulliganBegin_UnitShowToFinalPosition_AnimationDuration,
+                                                                                        battleTimes.MulliganBegin_UnitInToShowPositition_EaseType,
+                                                                                        battleTimes.MulliganBegin_UnitShowToFinalPosition_EaseType);
                 animationSequence.Play();
                 Controller.TutorialBattlePhaseDispatchService.OnNewUnitInHand(battleUnit);
 
                 // Recorded only after the unit is created and animated, so the duplicate check
                 // above only matches slots that really received a card.
                 usedSlots.Add(avalaibleSlot.SlotTransform, true);
-                yield return new WaitForSeconds(battleTimes.MulliganDiscard_AddNewCards_AnimationDuration);
+                yield return new WaitForSeconds(battleTimes.MulliganNewUnit_UnitInToMulliganHand_AnimationDuration);
             }
             yield return new WaitForSeconds(battleTimes.Mulligan_AddNewCards_WaitAfter);
         }

@@ -1,4 +1,5 @@
 using System;
+using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 
 namespace BridaFen.Pulse.App.Services
@@ -22,5 +23,7 @@ namespace BridaFen.Pulse.App.Services
         void RegisterForPhaseEnd(TutorialBattlePhase phaseType, Action callback);
 
         void UnregisterForPhaseEnd(TutorialBattlePhase phaseType, Action callback);
+
+        void OnNewUnitInHand(IBattleUnit battleUnit);
     }
 }

@@ -119,6 +119,10 @@ namespace BridaFen.Pulse.App.Battle.AnimationTimes
 
         [SerializeField, Range(0, 2)] private float mulligan_ReturnDiscardedCardsToPile_WaitAfter = 0.75f;
 
+        [SerializeField, Range(0, 2)] private float mulliganHand_WaitAfter = 0.25f;
+        [SerializeField, Range(0, 2)] private float mulligan_RemoveDiscardedCards_WaitBetweenCards = 0.15f;
+        [SerializeField, Range(0, 2)] private float mulligan_AddNewCards_WaitAfter = 0.25f;
+
         #endregion Mulligan End
 
         #region BattlePreparation Start
@@ -555,6 +559,13 @@ namespace BridaFen.Pulse.App.Battle.AnimationTimes
 
         public float Mulligan_ReturnDiscardedCardsToPile_WaitAfter =>
             GetFloatValue(mulligan_ReturnDiscardedCardsToPile_WaitAfter);
+
+        public float MulliganHand_WaitAfter => GetFloatValue(mulliganHand_WaitAfter);
+
+        public float Mulligan_RemoveDiscardedCards_WaitBetweenCards =>
+            GetFloatValue(mulligan_RemoveDiscardedCards_WaitBetweenCards);
+
+        public float Mulligan_AddNewCards_WaitAfter => GetFloatValue(mulligan_AddNewCards_WaitAfter);
 
         #endregion Mulligan End
 

@@ -80,6 +80,8 @@ namespace BridaFen.Pulse.Domain.BattleModule.Services {
 		/// </summary>
 		void DoMulligan(int[] discards, Action successCallback, Action<IErrors> onErrorCallback);
 
+		List<int> GetMulliganDynamicCardIndexes();
+
 		/// <summary>
 		/// Marks the given turn as ready; completion is reported only through the callbacks.
 		/// </summary>

@@ -21,6 +21,7 @@ namespace BridaFen.Pulse.Domain.BattleModule.Services
     public class BattleService : IBattleService 
 	{
 		private IBattleRepository _battleRepository;
+		private int[] handBeforeMulligan = new int[0];
         public BattleService(IBattleRepository battleRepository) 
 		{
 			if(battleRepository == null) 
@@ -162,7 +163,24 @@ namespace BridaFen.Pulse.Domain.BattleModule.Services
 		
 		public void DoMulligan(int[] discards, Action successCallback, Action<IErrors> onErrorCallback)
 		{
+			handBeforeMulligan = (int[]) GetCurrentTeamWithTeamType(BattleConstants.Team.Player).Deck.HandCards.Clone();
 			_battleRepository.DoMulligan(discards, successCallback, onErrorCallback);
+		}
+
+		/// <summary>
+		/// The battle ids that the mulligan brought into the player's hand, in hand order.
+		/// </summary>
+		public List<int> GetMulliganDynamicCardIndexes()
+		{
+			var newCardIndexes = new List<int>();
+			foreach (int battleCharacterId in GetCurrentTeamWithTeamType(BattleConstants.Team.Player).Deck.HandCards)
+			{
+				if (battleCharacterId != 0 && Array.IndexOf(handBeforeMulligan, battleCharacterId) < 0)
+				{
+					newCardIndexes.Add(battleCharacterId);
+				}
+			}
+			return newCardIndexes;
 		}
 		
 		public void SetRoundReady(int turn, Action successCallback, Action<IErrors> onErrorCallback)

@@ -3,6 +3,7 @@ using BridaFen.Pulse.App.Battle.AnimationTimes;
 
 using DG.Tweening;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 namespace BridaFen.Pulse.Presentation.Views.BattleModule
@@ -191,6 +192,14 @@ namespace BridaFen.Pulse.Presentation.Views.BattleModule
         public void ReturnAllHandSlots()
         {
             this.handSlots.ReturnAllSlots();
+        }
+
+        public void ResetAllSlotsVisibility()
+        {
+            foreach (Transform slot in mulliganSlots.SlotTransforms.Concat(handSlots.SlotTransforms))
+            {
+                slot.gameObject.SetActive(true);
+            }
         }
 
         public void ReturnAllMulliganSlots()
