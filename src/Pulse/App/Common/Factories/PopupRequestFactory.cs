@@ -9,6 +9,7 @@ using BridaFen.Pulse.App.Controllers.Guild;
 using BridaFen.Pulse.App.Controllers.PlayerSelect;
 using BridaFen.Pulse.App.Controllers.PopupControllers;
 using BridaFen.Pulse.App.Controllers.ShopModule;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
@@ -429,6 +430,16 @@ namespace BridaFen.Pulse.App.Common.Factories
     {
       // As with the card reveal, onClose goes to both the request data and the model.
       return (PopupRequestModel) new PopupRequestModel<CurrencyInfoPopupRequestData>(popupName, new CurrencyInfoPopupRequestData(itemId, onClose, onLoadComplete), onClose, BlockerType.None);
+    }
+
+    public PopupRequestModel GetCurrencyPurchasePopup(
+      string popupName,
+      BankConstants.ProductType productType,
+      long itemId,
+      Action onClose = null,
+      Action onLoadComplete = null)
+    {
+      return (PopupRequestModel) new PopupRequestModel<CurrencyPurchaseRequestData>(popupName, new CurrencyPurchaseRequestData(productType, itemId, onClose, onLoadComplete), onClose, BlockerType.None);
     }
     
     public PopupRequestModel GetSkillPrepPopup(

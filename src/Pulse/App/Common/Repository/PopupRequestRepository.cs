@@ -6,6 +6,7 @@ using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Common.Factories;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
@@ -419,6 +420,11 @@ namespace BridaFen.Pulse.App.Common.Repository
         public PopupRequestModel GetCurrencyInfoPopup(string popupName, long itemId, Action onClose = null, Action onLoadComplete=null)
         {
             return _popupFactory.GetCurrencyInfoPopup(popupName, itemId, onClose, onLoadComplete);
+        }
+
+        public PopupRequestModel GetCurrencyPurchasePopup(string popupName, BankConstants.ProductType productType, long itemId, Action onClose = null, Action onLoadComplete = null)
+        {
+            return _popupFactory.GetCurrencyPurchasePopup(popupName, productType, itemId, onClose, onLoadComplete);
         }
 
         public PopupRequestModel GetSkillPrepPopup(string popupName, IGamerDeck gamerDeck, bool shouldShowFooter, bool shouldShowHeader, Action onClose)

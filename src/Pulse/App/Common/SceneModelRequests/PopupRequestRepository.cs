@@ -6,6 +6,7 @@ using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ShopModule;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
@@ -202,6 +203,9 @@ namespace BridaFen.Pulse.App.Common.Repository
 		PopupRequestModel GetRateGamePopup(string popupName, Action onClose = null);
 
 		PopupRequestModel GetCurrencyInfoPopup(string popupName,
+			long itemId, Action onClose = null, Action onLoadComplete = null);
+
+		PopupRequestModel GetCurrencyPurchasePopup(string popupName, BankConstants.ProductType productType,
 			long itemId, Action onClose = null, Action onLoadComplete = null);
 
 		PopupRequestModel GetSkillPrepPopup(string popupName,

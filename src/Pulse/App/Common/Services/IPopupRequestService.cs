@@ -175,6 +175,8 @@ namespace BridaFen.Pulse.App.Common.Services
         
         PopupRequestModel GetCurrencyInfoPopup(string popupName, long itemId, Action onClose = null, Action onLoadComplete = null);
 
+        PopupRequestModel GetCurrencyPurchasePopup(string popupName, BankConstants.ProductType productType, long itemId, Action onClose = null, Action onLoadComplete = null);
+
         PopupRequestModel GetSkillPrepPopup(string popupName, IGamerDeck gamerDeck,
             bool shouldShowFooter, bool shouldShowHeader, Action onClose = null);
 

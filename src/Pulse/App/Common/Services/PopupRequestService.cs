@@ -8,6 +8,7 @@ using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.App.Common.Repository;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ShopModule;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule;
 using BridaFen.Pulse.Domain.BattleModule.Services;
 using BridaFen.Pulse.Domain.GamerModule;
@@ -357,6 +358,11 @@ namespace BridaFen.Pulse.App.Common.Services
         public PopupRequestModel GetCurrencyInfoPopup(string popupName, long itemId, Action onClose = null, Action onLoadComplete = null)
         {
             return _popupRequestRepository.GetCurrencyInfoPopup(popupName, itemId, onClose, onLoadComplete);
+        }
+
+        public PopupRequestModel GetCurrencyPurchasePopup(string popupName, BankConstants.ProductType productType, long itemId, Action onClose = null, Action onLoadComplete = null)
+        {
+            return _popupRequestRepository.GetCurrencyPurchasePopup(popupName, productType, itemId, onClose, onLoadComplete);
         }
 
         public PopupRequestModel GetSkillPrepPopup(string popupName, IGamerDeck gamerDeck, bool shouldShowFooter,bool shouldShowHeader, Action onClose = null)

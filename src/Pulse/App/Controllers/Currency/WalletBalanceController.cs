@@ -1,6 +1,7 @@
 using UnityEngine;
 using BridaFen.Pulse.App.Controllers.Common;
-using BridaFen.Pulse.Domain.App.LCDControllers;
+using BridaFen.Pulse.Domain.LCDModule.Models;
+using BridaFen.Pulse.Domain.LCDModule.Services;
 using Zenject;
 
 namespace BridaFen.Pulse.App.Controllers.Currency
@@ -14,7 +15,7 @@ namespace BridaFen.Pulse.App.Controllers.Currency
         private NumberTextController NumberText = null;
 
         [Inject]
-        private LCDController _lcdController;
+        private ILCDService _lcdService;
 
         /// <summary>
         /// runs after injection
@@ -23,11 +24,11 @@ namespace BridaFen.Pulse.App.Controllers.Currency
         public void Refresh()
         {
             // The cached balance is shown first, then replaced when the sync callback returns.
-            int balance = _lcdController.WalletBalance;
+            int balance = _lcdService.WalletBalance;
             Refresh(balance);
-            _lcdController.SyncWalletBalance((int syncedBalance) =>
+            _lcdService.SyncWalletBalance((IASCBalance syncedBalance) =>
             {
-                this.Balance = syncedBalance;
+                this.Balance = syncedBalance.Balance;
             });
         }
 

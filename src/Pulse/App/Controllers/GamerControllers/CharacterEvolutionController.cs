@@ -123,14 +123,14 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
                 string title = _localizationService.GetStringForKey("loc_evolve_not_ready_popup_title");
                 string message = _localizationService.GetStringForKey("loc_evolve_not_ready_popup_message");
                 
-                var errorPopupRequest = _popupRequestService
-                    .GetSimpleOKPopup("StandardPopup", title, message);
-                
                 // For the not-ready popup the lock is released only when the player closes it.
-                _popupService.Push(errorPopupRequest, LoadingModule.LoadingType.TimeBasedSpinnerOverlay, onClose: response =>
+                var errorPopupRequest = _popupRequestService
+                    .GetSimpleOKPopup("StandardPopup", title, message, onClose: () =>
                 {
                     waitForRequest = false;
                 });
+                
+                _popupService.Push(errorPopupRequest, LoadingModule.LoadingType.TimeBasedSpinnerOverlay);
             }
         }
 

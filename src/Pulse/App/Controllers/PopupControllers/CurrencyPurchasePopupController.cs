@@ -73,7 +73,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
                         _lcdController.OnHideLoading += StopLoading;
                         _lcdController.GetBankItems(EVBERAPackageOffersCallback);
                         break;
-                    case BankConstants.ProductType.EVBERA:
+                    case BankConstants.ProductType.ITEM:
                         long currencyId = _modelData.itemId;
                         switch (currencyId)
                         {

@@ -183,13 +183,13 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
         {
             // Opens the bundle tab of the shop; this popup closes once the shop popup reports that
             // it has closed.
-            var request = _popupRequestService.GetShopPopupModel(ShopPopupRequestData.RequestType.Bundle, _modelData.parameters.OnShopClose, BlockerType.None);
-            
-            _popupService.Push(request, LoadingType.BlackScreen, onClosed: resp => {
+            var request = _popupRequestService.GetShopPopupModel(ShopPopupRequestData.RequestType.Bundle, () => {
+                    _modelData.parameters.OnShopClose?.Invoke();
                     EnablePurchase = true;
                     Close();
-                }
-            );
+                }, BlockerType.None);
+            
+            _popupService.Push(request, LoadingType.BlackScreen);
         }
        
         private void CreateItemDataList(System.Collections.Generic.List<IReward> rewards)

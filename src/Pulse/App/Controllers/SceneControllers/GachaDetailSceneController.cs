@@ -133,7 +133,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
                             continue;
                         }
 
-                        if (character.RarityEnum >= RarityEnum.Gold)
+                        if (character.RarityEnum >= CharacterConstants.CardRarity.Legendary)
                         {
                             character_rarity = LocalizationHelper.LocKey(character.RarityEnum.GetLocalizationKey());
                             character_name = LocalizationHelper.LocKey(character.NameLK);

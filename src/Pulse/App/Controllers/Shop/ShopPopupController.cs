@@ -22,7 +22,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop
     public class ShopPopupController : BasePopupController<ShopPopupRequestData>
     {
         [SerializeField]
-        private ShopController shopController;
+        private ShopModule.ShopController shopController;
 
         public override void Initialize()
         {

@@ -11,6 +11,8 @@ using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.App.Enums;
 using BridaFen.Pulse.App.LoadingModule;
+using BridaFen.Pulse.App.Controllers.Gacha;
+using BridaFen.Pulse.Domain.LocalizationModule.Services;
 
 namespace BridaFen.Pulse.App.Controllers.Shop {
 	/// <summary>
@@ -21,11 +23,12 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 		//------------------Injection------------------
 		[Inject] private IPopupRequestService _popupRequestService;
 		[Inject] private IPopupService _popupService;
+		[Inject] private ILocalizationService _localizationService;
 		
 		[SerializeField] EnhancedScroller myScroller;
 		[SerializeField] List<EnhancedScrollerCellView> prefabs = new List<EnhancedScrollerCellView>();
 		private ShopController controller;
-		private List<ShopCellData> itemDataList;
+		private List<GachaShopCellData> itemDataList;
 
 		private List<GachaShopCellView> initialCells = new List<GachaShopCellView>();
 
@@ -79,7 +82,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 					}
 				}
 
-				itemDataList = new List<ShopCellData>();
+				itemDataList = new List<GachaShopCellData>();
 				// Groups come out in Dictionary enumeration order; no sort is done here.
 				foreach(KeyValuePair<int, List<IGamerGacha>> loopVariable in gachaByGroup) {
 
@@ -87,8 +90,8 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 					List<IGamerGacha> gachaForGroup = loopVariable.Value;
 
 					if (gachaForGroup.Count > 0) {
-						ShopCellData divider = new ShopCellData ();
-						divider.Data = gachaForGroup[0].GachaDetail.GachaGroup.Name;
+						GachaShopCellData divider = new GachaShopCellData ();
+						divider.Data = _localizationService.GetStringForKey(gachaForGroup[0].GachaDetail.GachaGroup.NameLK);
 						divider.ItemType = ShopScrollerController.CellType.DIVIDER;
 						divider.Size = GetPrefabViewByType (divider.ItemType).GetComponent<RectTransform> ().rect.size;
 
@@ -96,7 +99,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 
 						for (int gachaIndex = 0; gachaIndex < gachaForGroup.Count; gachaIndex++) {
 
-							ShopCellData cell = new ShopCellData ();
+							GachaShopCellData cell = new GachaShopCellData ();
 
 							// Groups 2, 3 and 4 map to the featured, premium and free cells.
 							// Banners in any other group get a divider but no cells.

@@ -23,7 +23,7 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
         {
             // The friends page visit is reported before the invitation UI opens, so it is recorded
             // even if the invitation fails.
-            _gamerService.VisitWebPage<BaseResponse>(GamerConstants.PageVisitType.FRIENDS);
+            _gamerService.VisitWebPage<BaseResponse>(GamerConstants.PageVisitType.FRIENDS, null, null);
             // There is no completion callback; errors are mapped by the error service and shown
             // through the error controller.
             _lcdController.OpenInvitationUI(null, OnInvitationError);

@@ -7,6 +7,7 @@ using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.LCDModule.Services;
 using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.ThreadExecutionModule;
@@ -24,6 +25,7 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
         [Inject] private ILoadingService _loadingService;
         [Inject] private IThreadExecutionService _threadExecutionService;
         [Inject] private IServerCommunicationService _networkService;
+        [Inject] private ILCDService _lcdService;
 
         private LoadingType loadingType = LoadingType.SpinnerOverlay;
 
@@ -36,6 +38,7 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
         public System.Action<string> OnError { get; set; }
         public bool IsInitialized { get; set; }
         public event Action<LoadingType> OnHideLoading;
+        public event Action OnShowLoading;
 
         /// <summary>
         /// Caches the Unix epoch in ticks once, so timestamps need only a subtraction. DateTime
@@ -158,6 +161,18 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
             });
         }
 
+        public void GetBankItems(Action<List<LCD.Bank.VCBundle>> callback) {
+            _lcdService.GetBankItems(callback);
+        }
+
+        /// <summary>
+        /// The loading overlay is shown until the bank answers, paid or not.
+        /// </summary>
+        public void PurchaseBankItem(LCD.Bank.VCBundle bankItem) {
+            ShowLoading();
+            _lcdService.PurchaseBankItem(bankItem, HideLoading, error => HideLoading());
+        }
+
         /// <summary>
         /// Queued events are only discarded by DrainAnalyticsEvent and never sent to the SDK.
         /// </summary>
@@ -265,7 +280,12 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
         }
 
         private void ShowLoading(){
-            _loadingService.StartLoading (loadingType);
+            // As with HideLoading, a subscriber takes over showing.
+            if( OnShowLoading != null ) {
+                OnShowLoading ();
+            } else {
+                _loadingService.StartLoading (loadingType);
+            }
             Debug.Log ("=============================================== LCD ShowLoading");
         }
 

@@ -136,7 +136,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
 			// stats came with.
 			characterProfileStats.Level = characterProfileStats.MinMaxLevel;
 			PopupRequestModel cardDetailsPopup = _popupRequestService.GetCardDetailsPopup("CardDetailsPopup", characterProfileStats, StartAutoMovement);
-			_popupService.Push(cardDetailsPopup, App.LoadingModule.LoadingType.TimeBasedSpinnerOverlay);
+			_popupService.Push(cardDetailsPopup, Pulse.App.LoadingModule.LoadingType.TimeBasedSpinnerOverlay);
 			AudioTrigger cardTap = AudioTrigger.Card_tap;
 			cardTap.PlaySfx();
 		}

@@ -4,6 +4,7 @@ using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.App.Controllers.ShopModule;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.ShopModule.Constants;
 using BridaFen.Pulse.Presentation.Views.Common;
 using BridaFen.Pulse.Presentation.Views.Utils;
 using EnhancedUI.EnhancedScroller;
@@ -142,7 +143,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
         }
         else
         {
-          if (Data.GamerShopItem.LimitType == LimitType.GAMER)
+          if (Data.GamerShopItem.LimitType == ShopConstants.ItemLimitType.LifeTime)
           {
             this.soldOutLabel.SetActive(true);
           }
