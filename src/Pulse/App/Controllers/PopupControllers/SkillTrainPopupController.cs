@@ -20,6 +20,7 @@ using BridaFen.Pulse.Presentation.Popups.UnusedSkillPoints;
 using BridaFen.Pulse.Presentation.Views.SkillTrain;
 using UnityEngine;
 using Zenject;
+using CardClassEnum = BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.CardClass;
 
 namespace BridaFen.Pulse.App.Controllers.PopupControllers
 {

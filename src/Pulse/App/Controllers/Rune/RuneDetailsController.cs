@@ -1,3 +1,4 @@
+using BridaFen.MVP.Scenes.Messages;
 using BridaFen.Pulse.App.Common;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.App.Common.SceneModelRequests;

@@ -35,7 +35,7 @@ namespace BridaFen.Pulse.Presentation.Views.CardDetails
 
         public virtual void Init(CharacterConstants.StatsType stat, int baseAttribute, int boostedAttribute,
             bool hasEssence = false, bool hasVessel = false,
-            int? overrideValue = null, bool classboostedStat = false)
+            int? enemyCharacterStat = null, bool boostsValue = false)
         {
             this.baseAttribute = baseAttribute;
             // With clampToZero a negative boosted value shows as 0, e.g. -5 becomes 0 and then
@@ -46,14 +46,14 @@ namespace BridaFen.Pulse.Presentation.Views.CardDetails
             AttributeState attributeState = AttributeState.BASE;
             // A class-boosted stat keeps its class colour when boosted, but a debuff still
             // overrides it below.
-            if (classboostedStat)
+            if (boostsValue)
             {
                 valueTextColor = classBoostTextColor;
             }
 
             if (this.baseAttribute < this.boostedAttribute)
             {
-                if (!classboostedStat)
+                if (!boostsValue)
                 {
                     valueTextColor = textColor;
                 }
@@ -98,9 +98,9 @@ namespace BridaFen.Pulse.Presentation.Views.CardDetails
                 string valueToShow = string.Empty;
                 // The override only changes the text shown; colours and arrows still come from
                 // base against boosted.
-                if (overrideValue.HasValue)
+                if (enemyCharacterStat.HasValue)
                 {
-                    valueToShow = overrideValue.ToString();
+                    valueToShow = enemyCharacterStat.ToString();
                 }
                 else
                 {
