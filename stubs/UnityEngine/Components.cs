@@ -160,6 +160,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly HashSet<string> triggers = new HashSet<string>();
+		readonly HashSet<int> triggerIds = new HashSet<int>();
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		string state;
 
@@ -185,6 +186,11 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			triggers.Add(name);
+		}
+
+		public void SetTrigger(int id)
+		{
+			triggerIds.Add(id);
 		}
 
 		public void ResetTrigger(string name)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Debug, writing the log to the console.
+// Stand-in for the Unity engine: Debug, writing the log to the console, and Profiler.
 using System;
 
 namespace UnityEngine
@@ -67,5 +67,11 @@ namespace UnityEngine
 		{
 			Write("Exception", exception);
 		}
+	}
+
+	// No profiler runs here: the setting is only kept.
+	public static class Profiler
+	{
+		public static int maxNumberOfSamplesPerFrame { get; set; }
 	}
 }

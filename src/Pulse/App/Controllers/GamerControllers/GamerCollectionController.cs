@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BridaFen.Infraestructure.LocalStorageModule.Services;
+using BridaFen.Infrastructure.LocalStorage.Services;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.Controllers.Deck;
 using BridaFen.Pulse.App.UI;

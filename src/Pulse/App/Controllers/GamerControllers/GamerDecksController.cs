@@ -1,5 +1,5 @@
 using System;
-using BridaFen.Infraestructure.LocalStorageModule.Services;
+using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.GamerModule;

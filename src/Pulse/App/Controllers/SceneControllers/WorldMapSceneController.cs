@@ -313,9 +313,9 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
             // HandleRegionNodeInit may set the region to snap to during init; that snap runs once
             // init is complete.
             yield return StartCoroutine(this.regionMapController.Init(_worldMapService.CurrentRegions,
-            HandleRegionNodeInit: HandleRegionNodeInit,
-            HandleRegionNodeSelected: HandleRegionNodeSelected,
-            HandleRegionNodeUnselected: null));
+            nodeInitializedCallback: HandleRegionNodeInit,
+            successCallback: HandleRegionNodeSelected,
+            lockedCallback: null));
 
             this.SnapToStageMap();
         }

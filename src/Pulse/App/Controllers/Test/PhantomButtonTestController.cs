@@ -13,7 +13,6 @@ using UnityEngine.UI;
 using LCD;
 using BridaFen.Pulse.Presentation.Views.Test;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Presentation.Views.Utils;
@@ -158,7 +157,7 @@ namespace BridaFen.Pulse.App.Controllers.Test
                     popupRequestModel = _popupService.GetMainMenuPopup(popupName, MainMenuRadioMenuType.GIFT);
                     break;
                 case "PauseMenuPopup":
-                    popupRequestModel = _popupService.GetPauseMenuPopup(popupName);
+                    popupRequestModel = _popupService.GetPauseMenuPopup(popupName, null);
                     break;
                 case "CardDetailsPopup":
                     popupRequestModel = _popupService.GetCardDetailsPopup(popupName, cutInParams.characterId);

@@ -1,0 +1,14 @@
+namespace UnityTest
+{
+	public enum TestResultState
+	{
+		Inconclusive,
+		NotRunnable,
+		Skipped,
+		Ignored,
+		Success,
+		Failure,
+		Error,
+		Cancelled
+	}
+}
