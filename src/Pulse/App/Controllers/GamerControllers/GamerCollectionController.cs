@@ -92,7 +92,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 
 			/* Checks if there are stored preferences for filtering and split by separator
 			| expecting the keys for the values. */
-			string sortFilter = _localStorageService.Get<string>(LOCAL_FILTER_STORAGE_KEY);
+			string sortFilter = _localStorageService.GetString(LOCAL_FILTER_STORAGE_KEY);
 			// The stored value has the form "sortKey|filterKey|classKey", written by
 			// SortFilterSelected in that order.
 			if (!string.IsNullOrEmpty(sortFilter))
@@ -126,9 +126,9 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 			}
 
 			// Initialize with multiple Dictionaries for optimum legibility.
-			sortDropDownController.Setup(new List<string>(DeckConstants.deckSortComparer.Keys), SortFilterSelected, OnSortExpand, selectedIndex: filterSelection);
-			filterDropDownController.Setup(new List<string>(DeckConstants.deckFilterPredicate.Keys), SortFilterSelected, OnFilterExpand, selectedIndex: classType);
-			classDropDownController.Setup(new List<string>(DeckConstants.characterClassPredicate.Keys), SortFilterSelected, OnClassExpand, selectedIndex: filterType);
+			sortDropDownController.Setup(new List<string>(DeckConstants.deckSortComparer.Keys), SortFilterSelected, OnSortExpand, startingOption: filterSelection);
+			filterDropDownController.Setup(new List<string>(DeckConstants.deckFilterPredicate.Keys), SortFilterSelected, OnFilterExpand, startingOption: classType);
+			classDropDownController.Setup(new List<string>(DeckConstants.characterClassPredicate.Keys), SortFilterSelected, OnClassExpand, startingOption: filterType);
 		}
 
 		/// <summary>

@@ -113,7 +113,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 		public void SaveDecks(Action onComplete, Action<IErrors> onError)
 		{
 			// The response object is discarded, and success only signals onComplete.
-			_deckService.SaveDecks<SaveDecksResponse>((response) =>
+			_deckService.SaveDecks(() =>
 			{
 				onComplete?.Invoke();
 			}, onError);
