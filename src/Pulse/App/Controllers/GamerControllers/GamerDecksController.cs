@@ -1,5 +1,5 @@
 using System;
-using BridaFen.Infraestructure.LocalStorageModule.Services;
+using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.App.Controllers.Card;
 using BridaFen.Pulse.App.UI;
 using BridaFen.Pulse.Domain.GamerModule;
@@ -113,7 +113,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 		public void SaveDecks(Action onComplete, Action<IErrors> onError)
 		{
 			// The response object is discarded, and success only signals onComplete.
-			_deckService.SaveDecks<SaveDecksResponse>((response) =>
+			_deckService.SaveDecks(() =>
 			{
 				onComplete?.Invoke();
 			}, onError);
