@@ -76,8 +76,7 @@ namespace Pulse.Test
 			var sceneRequestModel = _sceneRequestService.BuildSceneRequestModel<BridaFen.Pulse.App.Common.SceneModelRequests.BattleSceneRequestModel> (
 				"BattleScene",
 				BridaFen.MVP.Scenes.Messages.SceneRequestType.PushAndStay,
-				BattleConstants.BattleType.Test,
-				PvpConstants.PvpType.NORMAL,
+				BattleConstants.BattleType.JSON_TEST,
 				testResponsesDataController
 			);
 

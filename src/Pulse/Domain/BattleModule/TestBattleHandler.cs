@@ -40,6 +40,11 @@ namespace BridaFen.Pulse.Domain.BattleModule
             get { return 1; }
         }
 
+        public override bool IsFirstWave
+        {
+            get { return CurrentWaveCount == 1; }
+        }
+
         public override bool IsLastWave
         {
             get { return TotalWaveCount == CurrentWaveCount; }
@@ -48,6 +53,16 @@ namespace BridaFen.Pulse.Domain.BattleModule
         public override long BackgroundId
         {
             get { return 0; }
+        }
+
+        public override bool IsLiveMatch
+        {
+            get { return false; }
+        }
+
+        public override string OpponentName
+        {
+            get { return "GENERIC_ENEMY"; }
         }
 
         public override bool DidBattleEnd
@@ -150,6 +165,11 @@ namespace BridaFen.Pulse.Domain.BattleModule
             if (successCallback != null) successCallback(default(T));
         }
 
+        public override void RefreshBattleState<T>(Action<T> successCallback, Action<IErrors> onErrorCallback)
+        {
+            if (successCallback != null) successCallback(default(T));
+        }
+
         public override void RetreatBattle<T>(Action<T> successCallback, Action<IErrors> onErrorCallback)
         {
             if (successCallback != null) successCallback(default(T));
@@ -166,6 +186,11 @@ namespace BridaFen.Pulse.Domain.BattleModule
 
         public override void StopBattle<T>(Action<T> onCompleteSuccess, Action<IErrors> onCompleteError)
         {
+        }
+
+        public override void KickoutBattle<T>(Action<T> onCompleteSuccess, Action<IErrors> onCompleteError)
+        {
+            if (onCompleteSuccess != null) onCompleteSuccess(default(T));
         }
 
         private void OnError(IErrors error, Action<IErrors> onErrorCallback)

@@ -1,3 +1,4 @@
+using BridaFen.MVP.Popups.Messages;
 using System.Collections;
 using System.Collections.Generic;
 
