@@ -29,6 +29,13 @@ namespace Pulse.Host
 			"EnvironmentSetupControllerInstaller", "DeepLinkInstaller"
 		};
 
+		// Prefab fields whose prefab holds a component the code reads from it, as the project's prefabs do.
+		static readonly Dictionary<string, string> PrefabContents = new Dictionary<string, string>
+		{
+			{ "_productionController", "ProductionEnvironmentSetupController" },
+			{ "_developmentController", "DevelopmentEnvironmentSetupController" },
+		};
+
 		static Assembly game;
 		static DiContainer container;
 
@@ -50,14 +57,35 @@ namespace Pulse.Host
 			Console.WriteLine("[scene] EntryPointScene");
 			BuildRoot("EntryPointScene", FindType("EntryPointSceneController"));
 
+			// The player's taps, given after the seconds as Controller.Method: each is made once that
+			// controller's screen is up and has waited two seconds with no new scene.
+			var taps = new Queue<string>(args.Skip(1));
 			var clock = Stopwatch.StartNew();
 			while (!EngineLoop.QuitRequested && (seconds <= 0f || clock.Elapsed.TotalSeconds < seconds))
 			{
 				EngineLoop.Step();
 				Thread.Sleep(1000 / 30);
+				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && Tap(taps.Peek()))
+					taps.Dequeue();
 			}
 			Console.WriteLine("[host] stopped after " + Time.frameCount + " frames");
 			return 0;
+		}
+
+		static double lastScene;
+		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
+
+		static bool Tap(string tap)
+		{
+			string[] parts = tap.Split('.');
+			Type type = FindType(parts[0]);
+			var target = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
+			if (target == null || !target.gameObject.activeInHierarchy)
+				return false;
+			Console.WriteLine("[tap] " + tap);
+			type.GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
+			lastScene = sinceStart.Elapsed.TotalSeconds;
+			return true;
 		}
 
 		static void InstallAppWide()
@@ -68,22 +96,48 @@ namespace Pulse.Host
 			{
 				Type type = FindType(name);
 				if (type == null)
-				{
 					Console.WriteLine("[host] installer not in the build: " + name);
-					continue;
-				}
-				var installer = (MonoInstaller)holder.AddComponent(type);
-				GivePlaceholders(installer);
-				installer.Container = container;
-				try
-				{
-					installer.InstallBindings();
-				}
-				catch (Exception e)
-				{
-					Console.WriteLine("[host] " + name + " failed: " + e.Message);
-				}
+				else
+					Install(holder, type, container);
 			}
+			// Which scene holds the other installers only the scene files tell: they go into the same
+			// container, once each, unless they bind something that is bound already. Test installers stay out.
+			foreach (Type type in game.GetTypes().Where(t => typeof(MonoInstaller).IsAssignableFrom(t) && !t.IsAbstract
+				&& !AppInstallers.Contains(t.Name) && !t.Name.Contains("Test")).OrderBy(t => t.Name))
+			{
+				var scratch = new DiContainer();
+				if (!Install(holder, type, scratch))
+					continue;
+				var bound = Contracts(container);
+				var clash = Contracts(scratch).FirstOrDefault(c => c.Item1 != typeof(DiContainer) && bound.Contains(c));
+				if (clash.Item1 != null)
+					Console.WriteLine("[host] " + type.Name + " not installed: it binds " + clash.Item1.Name + " again");
+				else
+					Install(holder, type, container);
+			}
+		}
+
+		static bool Install(GameObject holder, Type type, DiContainer into)
+		{
+			var installer = (MonoInstaller)holder.AddComponent(type);
+			GivePlaceholders(installer);
+			installer.Container = into;
+			try
+			{
+				installer.InstallBindings();
+				return true;
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("[host] " + type.Name + " failed: " + e.Message);
+				return false;
+			}
+		}
+
+		static HashSet<(Type, string)> Contracts(DiContainer of)
+		{
+			var providers = (System.Collections.IDictionary)typeof(DiContainer).GetField("providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(of);
+			return new HashSet<(Type, string)>(providers.Keys.Cast<(Type, string)>());
 		}
 
 		// A scene or popup loaded by name: its root holds the controller named after it.
@@ -91,6 +145,7 @@ namespace Pulse.Host
 		{
 			Type controller = FindType(name + "Controller") ?? FindType(name.Replace("PvP", "Pvp") + "Controller");
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
+			lastScene = sinceStart.Elapsed.TotalSeconds;
 			GameObject root = BuildRoot(name, controller);
 			EngineLoop.Post(() => PrintScreen(name));
 			return root;
@@ -98,7 +153,9 @@ namespace Pulse.Host
 
 		static GameObject BuildRoot(string name, Type controller)
 		{
+			// As a scene file loads: fields are filled and the scene's objects injected before they wake.
 			var root = new GameObject(name);
+			root.SetActive(false);
 			var sceneContainer = new DiContainer(container);
 			root.AddComponent<CompositionRoot>().Container = sceneContainer;
 			if (controller != null)
@@ -114,11 +171,12 @@ namespace Pulse.Host
 			{
 				Console.WriteLine("[host] " + name + ": " + e.Message);
 			}
+			root.SetActive(true);
 			return root;
 		}
 
 		// Serialized object fields left empty get a blank object of their type.
-		static void GivePlaceholders(Component component)
+		static void GivePlaceholders(Component component, int depth = 0)
 		{
 			for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
 			{
@@ -127,26 +185,37 @@ namespace Pulse.Host
 					bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
 					if (!serialized || field.IsDefined(typeof(InjectAttribute), false) || field.GetValue(component) != null)
 						continue;
-					object placeholder = Placeholder(field.FieldType, field.Name, component.transform);
+					object placeholder = Placeholder(field.FieldType, field.Name, component.transform, depth);
 					if (placeholder != null)
 						field.SetValue(component, placeholder);
 				}
 			}
 		}
 
-		static object Placeholder(Type type, string name, Transform parent)
+		// A component placeholder gets its own fields filled (two levels deep) before it wakes.
+		static object Placeholder(Type type, string name, Transform parent, int depth)
 		{
 			if (type == typeof(GameObject))
 			{
 				var go = new GameObject(name);
 				go.transform.SetParent(parent);
+				string content;
+				if (PrefabContents.TryGetValue(name, out content))
+					go.AddComponent(FindType(content));
 				return go;
 			}
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
 				var go = new GameObject(name);
 				go.transform.SetParent(parent);
-				return type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.AddComponent(type);
+				if (type == typeof(Transform) || type == typeof(RectTransform))
+					return go.transform;
+				go.SetActive(false);
+				Component placeholder = go.AddComponent(type);
+				if (depth < 2)
+					GivePlaceholders(placeholder, depth + 1);
+				go.SetActive(true);
+				return placeholder;
 			}
 			if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
 				return null;
