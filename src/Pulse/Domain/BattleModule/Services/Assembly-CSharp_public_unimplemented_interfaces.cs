@@ -540,6 +540,10 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories {
 
 		void ClearDeck();
 
+		void ResizeDeck<T>(int newSize) where T : BaseResponse, new();
+
+		void AutoDeck(int deckSize);
+
 		void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost);
 
 		void FillDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost);
@@ -578,6 +582,10 @@ namespace BridaFen.Pulse.Domain.DeckModule.Services {
 		void ClearDeck();
 
 		void SetupDecksFromGamer();
+
+		void ResizeDeck<T>(int newSize) where T : BaseResponse, new();
+
+		void AutoDeck(int deckSize);
 
 		void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost);
 

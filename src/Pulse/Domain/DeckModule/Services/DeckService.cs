@@ -3,6 +3,7 @@ using BridaFen.Pulse.Domain.DeckModule.Repositories;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.Networking.Responses;
 
 namespace BridaFen.Pulse.Domain.DeckModule.Services
 {
@@ -100,6 +101,16 @@ namespace BridaFen.Pulse.Domain.DeckModule.Services
                 return _deckRepository.CurrentDeck;
             }
         }
+
+		public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
+		{
+			_deckRepository.ResizeDeck<T>(newSize);
+		}
+
+		public void AutoDeck(int deckSize)
+		{
+			_deckRepository.AutoDeck(deckSize);
+		}
 
 		public void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost)
         {
