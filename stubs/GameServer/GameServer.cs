@@ -41,7 +41,8 @@ namespace Pulse.GameServer
 				{ Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["GamerCurrentStage"] = gamer.CurrentStageJson() } },
 				{ Route(new RefreshGuildRequest().Path), (token, gamer, body) => new JObject() },
 				{ Route(new CompleteTutorialStepRequest(0).Path), CompleteTutorialStep },
-				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone }
+				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone },
+				{ Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = new JArray() } }
 			};
 		}
 

@@ -58,6 +58,7 @@ namespace Pulse.GameServer
 					[MasterDataBuilder.GemItemId.ToString()] = new JObject { ["itemId"] = MasterDataBuilder.GemItemId, ["quantity"] = Gems }
 				},
 				["createdAt"] = CreatedAt,
+				["guild"] = new JObject { ["id"] = 0, ["joinedAt"] = -1 },
 				["achievement"] = new JObject(),
 				["pvpSeason"] = new JObject(),
 				["pinBoard"] = new JObject()
