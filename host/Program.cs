@@ -42,20 +42,8 @@ namespace Pulse.Host
 		public static int Main(string[] args)
 		{
 			float seconds = args.Length > 0 ? float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture) : 0f;
-			string repo = FindRepo();
-			string run = Path.Combine(Directory.GetCurrentDirectory(), "run");
-			Directory.CreateDirectory(run);
-			Application.persistentDataPath = Path.Combine(run, "PersistentData");
-			Application.streamingAssetsPath = Path.Combine(repo, "host", "StreamingAssets");
-			Directory.CreateDirectory(Application.persistentDataPath);
-
-			game = typeof(GlobalCompositionRoot).Assembly;
-			container = GlobalCompositionRoot.Instance.Container;
-			InstallAppWide();
-			EngineLoop.SceneBuilder = BuildScene;
-
-			Console.WriteLine("[scene] EntryPointScene");
-			BuildRoot("EntryPointScene", FindType("EntryPointSceneController"));
+			Load(Path.Combine(Directory.GetCurrentDirectory(), "run", "PersistentData"));
+			StartEntryScene();
 
 			// The player's taps, given after the seconds as Controller.Method: each is made once that
 			// controller's screen is up and has waited two seconds with no new scene.
@@ -72,10 +60,30 @@ namespace Pulse.Host
 			return 0;
 		}
 
+		// Unity's part before the first scene: the engine's folders, the app-wide installers, the scene builder.
+		public static void Load(string persistentDataPath)
+		{
+			if (game != null)
+				return;
+			Application.persistentDataPath = persistentDataPath;
+			Application.streamingAssetsPath = Path.Combine(FindRepo(), "host", "StreamingAssets");
+			Directory.CreateDirectory(Application.persistentDataPath);
+			game = typeof(GlobalCompositionRoot).Assembly;
+			container = GlobalCompositionRoot.Instance.Container;
+			InstallAppWide();
+			EngineLoop.SceneBuilder = BuildScene;
+		}
+
+		public static void StartEntryScene()
+		{
+			Console.WriteLine("[scene] EntryPointScene");
+			BuildRoot("EntryPointScene", FindType("EntryPointSceneController"));
+		}
+
 		static double lastScene;
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
-		static bool Tap(string tap)
+		public static bool Tap(string tap)
 		{
 			string[] parts = tap.Split('.');
 			Type type = FindType(parts[0]);

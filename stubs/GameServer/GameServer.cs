@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using BridaFen.GuildModule;
@@ -13,7 +15,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Pulse.GameServer
 {
-	public class GameServer : IDisposable
+	public partial class GameServer : IDisposable
 	{
 		const string TokenHeader = "lcd-token";
 		const int UnauthorizedErrorCode = 1001002;
@@ -44,6 +46,11 @@ namespace Pulse.GameServer
 				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone },
 				{ Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = new JArray() } }
 			};
+			// Each area's endpoints stand in a file of their own, added by a method named <Area>Endpoints.
+			foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name.EndsWith("Endpoints")))
+			{
+				method.Invoke(this, null);
+			}
 		}
 
 		public void Start()

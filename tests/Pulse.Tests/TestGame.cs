@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using BridaFen.Pulse.Domain.LoginModule.Services;
+using BridaFen.Pulse.Domain.MasterDataModule.Services;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.Services;
+using UnityEngine;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	// The game as the program joins it: the game-server stand-in on a free port, the app-wide installers
+	// loaded by host/, and a signed-in account.
+	public static class TestGame
+	{
+		class AccountSession : LCD.LCDSDK.EventHandler
+		{
+			public void OnSessionUpdate(string accessToken, LCD.User.User user) { }
+			public void OnSessionError(LCD.LCDError error) { }
+			public void OnSDKWebViewProcess(LCD.LCDSDK.SDKWebViewProcess process) { }
+			public void OnRemoteMessage(string message, string extra) { }
+		}
+
+		// Steps frames while the server answers on its own threads, for at most ten seconds.
+		public static bool RunUntil(Func<bool> condition)
+		{
+			var deadline = DateTime.UtcNow.AddSeconds(10);
+			while (!EngineLoop.RunUntil(condition, 1) && DateTime.UtcNow < deadline)
+			{
+				System.Threading.Thread.Sleep(5);
+			}
+			return condition();
+		}
+
+		public static Pulse.GameServer.GameServer StartServer()
+		{
+			if (Environment.GetEnvironmentVariable("PULSE_SERVER") == null)
+			{
+				var probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				Environment.SetEnvironmentVariable("PULSE_SERVER", "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/");
+				probe.Stop();
+			}
+			var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl);
+			server.Start();
+			return server;
+		}
+
+		// The app-wide container, loaded once per test run as host/ loads it.
+		public static DiContainer Load()
+		{
+			Pulse.Host.Program.Load(Path.Combine(Path.GetTempPath(), "pulse-tests-" + Environment.ProcessId));
+			return GlobalCompositionRoot.Instance.Container;
+		}
+
+		// Pre-login, the served master data and login, as StartupController runs them; returns the login.
+		public static LoginResponse LogIn(DiContainer container)
+		{
+			if (LCD.LCDSDK.GetAccessToken() == null)
+			{
+				LCD.LCDSDK.Init(new AccountSession());
+			}
+			if (!RunUntil(() => LCD.LCDSDK.GetAccessToken() != null))
+			{
+				throw new InvalidOperationException("no account token");
+			}
+			PreLoginResponse preLogin = null;
+			container.Resolve<ILoginService>().PreLogin<PreLoginResponse>(response => preLogin = response, error => Console.WriteLine("preLogin: " + error));
+			RunUntil(() => preLogin != null);
+			bool loaded = false;
+			container.Resolve<IDataModelService>().LoadMasterDataWithVersion(preLogin.DataVersion, preLogin.DataURL, false, () => loaded = true, null);
+			RunUntil(() => loaded);
+			LoginResponse login = null;
+			container.Resolve<ILoginService>().Login<LoginResponse>(response => login = response);
+			RunUntil(() => login != null);
+			container.Resolve<IGamerService>().SaveGamer(login);
+			return login;
+		}
+	}
+}
