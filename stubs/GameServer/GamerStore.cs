@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Pulse.GameServer
 {
-	public class GamerState
+	public partial class GamerState
 	{
 		public long Id;
 		public string Nickname = string.Empty;

@@ -8,7 +8,7 @@ using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
-	public static class MasterDataBuilder
+	public static partial class MasterDataBuilder
 	{
 		public const int Version = 1;
 		public const int AssetVersion = 1;
@@ -134,6 +134,11 @@ namespace Pulse.GameServer
 			};
 
 			Text(texts, "loc_local_notification_title", "Energy is full");
+			// Each area's tables stand in a file of their own, added by a method named <Area>Data.
+			foreach (var method in typeof(MasterDataBuilder).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Where(m => m.Name.EndsWith("Data") && m.GetParameters().Length == 2))
+			{
+				method.Invoke(null, new object[] { data, texts });
+			}
 			data.LocalizeText = texts;
 
 			var buffer = new TMemoryBuffer();
