@@ -63,7 +63,8 @@ namespace Pulse.Host
 		// Unity's part before the first scene: the engine's folders, the app-wide installers, the scene builder.
 		public static void Load(string persistentDataPath)
 		{
-			if (game != null)
+			// Once per engine: an engine reset makes a new app-wide container, which is loaded again.
+			if (container != null && container == GlobalCompositionRoot.Instance.Container)
 				return;
 			Application.persistentDataPath = persistentDataPath;
 			Application.streamingAssetsPath = Path.Combine(FindRepo(), "host", "StreamingAssets");
@@ -72,6 +73,7 @@ namespace Pulse.Host
 			container = GlobalCompositionRoot.Instance.Container;
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
+			DiContainer.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 
 		public static void StartEntryScene()
@@ -108,20 +110,21 @@ namespace Pulse.Host
 				else
 					Install(holder, type, container);
 			}
-			// Which scene holds the other installers only the scene files tell: they go into the same
-			// container, once each, unless they bind something that is bound already. Test installers stay out.
+			// Which scene holds the other installers only the scene files tell: their bindings go into
+			// the same container, once each, but for those another installer has made already. Test
+			// installers stay out.
+			var global = Providers(container);
 			foreach (Type type in game.GetTypes().Where(t => typeof(MonoInstaller).IsAssignableFrom(t) && !t.IsAbstract
 				&& !AppInstallers.Contains(t.Name) && !t.Name.Contains("Test")).OrderBy(t => t.Name))
 			{
-				var scratch = new DiContainer();
+				var scratch = new DiContainer(container);
 				if (!Install(holder, type, scratch))
 					continue;
-				var bound = Contracts(container);
-				var clash = Contracts(scratch).FirstOrDefault(c => c.Item1 != typeof(DiContainer) && bound.Contains(c));
-				if (clash.Item1 != null)
-					Console.WriteLine("[host] " + type.Name + " not installed: it binds " + clash.Item1.Name + " again");
-				else
-					Install(holder, type, container);
+				foreach (System.Collections.DictionaryEntry binding in Providers(scratch))
+				{
+					if (!global.Contains(binding.Key) && ((ValueTuple<Type, string>)binding.Key).Item1 != typeof(DiContainer))
+						global[binding.Key] = binding.Value;
+				}
 			}
 		}
 
@@ -142,10 +145,9 @@ namespace Pulse.Host
 			}
 		}
 
-		static HashSet<(Type, string)> Contracts(DiContainer of)
+		static System.Collections.IDictionary Providers(DiContainer of)
 		{
-			var providers = (System.Collections.IDictionary)typeof(DiContainer).GetField("providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(of);
-			return new HashSet<(Type, string)>(providers.Keys.Cast<(Type, string)>());
+			return (System.Collections.IDictionary)typeof(DiContainer).GetField("providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(of);
 		}
 
 		// A scene or popup loaded by name: its root holds the controller named after it.
@@ -177,7 +179,7 @@ namespace Pulse.Host
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("[host] " + name + ": " + e.Message);
+				Console.WriteLine("[host] " + name + ": " + e);
 			}
 			root.SetActive(true);
 			return root;
@@ -214,10 +216,12 @@ namespace Pulse.Host
 			}
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
+				// The game's objects are UI objects, laid out by a RectTransform.
 				var go = new GameObject(name);
 				go.transform.SetParent(parent);
+				RectTransform rect = go.AddComponent<RectTransform>();
 				if (type == typeof(Transform) || type == typeof(RectTransform))
-					return go.transform;
+					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
 				if (depth < 2)

@@ -102,19 +102,6 @@ namespace Pulse.GameServer
 					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 10 + i, 30 + i, 5, 15, 100 * rarity, 0.0, 100.0, 1.0, 10.0);
 			}
 
-			data.TutorialStep = new Dictionary<long, TutorialStep>
-			{
-				{ 1, new TutorialStep(1, 1, 1) },
-				{ 2, new TutorialStep(2, 2, 2) },
-				{ 3, new TutorialStep(3, 3, 3) }
-			};
-			data.TutorialSequence = new List<TutorialSequence>
-			{
-				new TutorialSequence(1, 1, true, 1, 1) { SceneAt = "HomeScene" },
-				new TutorialSequence(1, 1, true, 2, 2) { SceneAt = "HomeScene" },
-				new TutorialSequence(1, 1, true, 3, 3) { SceneAt = "WorldMapScene" }
-			};
-
 			data.GachaOffer = new Dictionary<long, GachaOffer>
 			{
 				{ 1, new GachaOffer(1, new List<long> { 1 }, "Starter Summon", Text(texts, "loc_gacha_offer_1", "Starter Summon"), 1, 0, (int)GemItemId, 5, 1, 1, 0, 0, 0, 1, 1, StartTime, EndTime, EndTime, 0, 24, 0) }
