@@ -201,9 +201,17 @@ namespace Pulse.GameServer
 				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
 			}
 			JObject answer;
-			lock (gamer)
+			try
 			{
-				answer = endpoint(token, gamer, body);
+				lock (gamer)
+				{
+					answer = endpoint(token, gamer, body);
+				}
+			}
+			catch (Refusal refusal)
+			{
+				Send(context, 200, "application/json", Envelope(false, refusal.Message, refusal.ErrorCode, null).ToString(Formatting.None));
+				return;
 			}
 			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
 		}
@@ -264,6 +272,17 @@ namespace Pulse.GameServer
 				gamer.BankTransactions.Add(transaction);
 			}
 			return new JObject { ["Gamer"] = gamer.GamerJson() };
+		}
+
+		// A request the game's rules turn down: answered as the game server's own error, with its code.
+		public class Refusal : Exception
+		{
+			public readonly int ErrorCode;
+
+			public Refusal(int errorCode, string message) : base(message)
+			{
+				ErrorCode = errorCode;
+			}
 		}
 
 		static void Send(HttpListenerContext context, int status, string contentType, string text)

@@ -27,7 +27,7 @@ namespace Pulse.GameServer
 			var chars = new JObject();
 			foreach (long id in Characters)
 			{
-				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = 0, ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
+				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = XpOf(id), ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
 			}
 			var slots = new JObject();
 			for (int i = 0; i < Deck.Count; i++)
@@ -86,9 +86,9 @@ namespace Pulse.GameServer
 				["_id"] = Id,
 				["worlds"] = new JObject(),
 				["regions"] = new JObject(),
-				["stages"] = new JObject(),
+				["stages"] = StagesJson(),
 				["lastStartedStageId"] = 0,
-				["lastClearedStageId"] = 0
+				["lastClearedStageId"] = LastClearedStageId
 			};
 		}
 
@@ -97,8 +97,9 @@ namespace Pulse.GameServer
 			return new JObject
 			{
 				["_id"] = CurrentStageId,
-				["state"] = 0,
-				["wave"] = 0,
+				["state"] = StageState,
+				["wave"] = StageWave,
+				["difficulty"] = StageDifficulty,
 				["captured"] = new JArray(),
 				["queue"] = new JArray(),
 				["eventRecords"] = new JArray(),

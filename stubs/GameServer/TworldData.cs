@@ -1,0 +1,42 @@
+// Stand-in for the game server and CDN: the world's stage tables (difficulties, what each stage costs,
+// rewards and deck size per difficulty, the enemy waves), read by the client and by the stage endpoints.
+using System.Collections.Generic;
+using System.Linq;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		public const long NormalDifficulty = 1;
+		public const long HardDifficulty = 2;
+
+		// Per stage of region 11 and difficulty: energy 5 (8 on hard), 100 xp and 200 gold a clear,
+		// doubled for two stars and tripled for three, a deck of three; a clear in 3 rounds earns three stars, in 5 two.
+		public static readonly List<StageInfo> StageInfos = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.Select(d =>
+			new StageInfo(FirstStageId + i, d, (int)d, d == NormalDifficulty ? 5 : 8, 100 * (int)d, 0.5, 2.0, 3.0, 200 * (int)d, 0.5, 2.0, 3.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0))).ToList();
+
+		// Two waves a stage; the second is led by the stage's boss.
+		public static readonly List<StageWaves> Waves = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.SelectMany(d => new[]
+		{
+			new StageWaves(FirstStageId * 100 + i * 10 + d * 2 - 1, FirstStageId + i, 1, d, CharacterId(6 + i), false, 0, (int)d, 1, 0.0, 0),
+			new StageWaves(FirstStageId * 100 + i * 10 + d * 2, FirstStageId + i, 2, d, CharacterId(9 + i), true, 0, (int)d + 1, 1, 0.0, 0)
+		})).ToList();
+
+		public static StageInfo FindStageInfo(long stageId, long difficulty)
+		{
+			return StageInfos.FirstOrDefault(s => s.StageId == stageId && s.Difficulty == difficulty);
+		}
+
+		static void TworldData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.Difficulty = new Dictionary<long, Difficulty>
+			{
+				{ NormalDifficulty, new Difficulty(NormalDifficulty) { Name = "Normal", NameLK = Text(texts, "loc_difficulty_1", "Normal") } },
+				{ HardDifficulty, new Difficulty(HardDifficulty) { Name = "Hard", NameLK = Text(texts, "loc_difficulty_2", "Hard") } }
+			};
+			data.StageInfo = StageInfos;
+			data.StageWaves = Waves;
+		}
+	}
+}

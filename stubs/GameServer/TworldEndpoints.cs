@@ -1,0 +1,223 @@
+// Stand-in for the game server and CDN: the stage run. /stage/start takes the stage's energy and opens
+// it with the chosen deck, /stage/refresh tells where the run stands (the next battle wave, or the clear
+// with its stars, gold and xp once the battle is won), /stage/retreat gives the run up, /stage/complete
+// hands out the rewards and records the progress, /stage/kickout drops the run.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	public partial class GamerState
+	{
+		public const int StageOpen = 0;
+		public const int StageWon = 1;
+		public const int StageLost = 2;
+		public const int StatusStarted = 0;
+		public const int StatusCleared = 1;
+
+		public long StageDifficulty;
+		public int StageState;
+		public int StageWave;
+		public int StageRounds;
+		public int StageDeck;
+		public long LastClearedStageId;
+		// Stage id to its status and to its stars per difficulty.
+		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
+		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
+		public Dictionary<long, int> CharacterXp = new Dictionary<long, int>();
+
+		public int XpOf(long characterId)
+		{
+			int xp;
+			return CharacterXp.TryGetValue(characterId, out xp) ? xp : 0;
+		}
+
+		public JObject StagesJson()
+		{
+			var stages = new JObject();
+			foreach (var status in StageStatus)
+			{
+				Dictionary<string, long> stars;
+				stages[status.Key.ToString()] = new JObject
+				{
+					["stageId"] = status.Key,
+					["status"] = status.Value,
+					["stars"] = JObject.FromObject(StageStars.TryGetValue(status.Key, out stars) ? stars : new Dictionary<string, long>())
+				};
+			}
+			return stages;
+		}
+
+		public long StarsFor(long stageId, long difficulty)
+		{
+			Dictionary<string, long> stars;
+			long count;
+			return StageStars.TryGetValue(stageId, out stars) && stars.TryGetValue(difficulty.ToString(), out count) ? count : 0;
+		}
+
+		// The stars a won run earns: three within the info's three-star rounds, two within its two-star rounds, else one.
+		public int EarnedStars(ThriftMasterData.StageInfo info)
+		{
+			return StageRounds <= info.ThreeStarRoundNumber ? 3 : StageRounds <= info.TwoStarRoundNumber ? 2 : 1;
+		}
+	}
+
+	public partial class GameServer
+	{
+		void TworldEndpoints()
+		{
+			endpoints.Add(Route(new StageInitRequest(0, 0, 0, false).Path), StartStage);
+			// Replaces the plain current-stage answer: the client reads the run's events from it.
+			endpoints[Route(new StageRefreshRequest().Path)] = (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["GamerCurrentStage"] = gamer.CurrentStageJson() };
+			endpoints.Add(Route(new StageRetreatRequest().Path), RetreatStage);
+			endpoints.Add(Route(new StageCompleteRequest().Path), CompleteStage);
+			endpoints.Add(Route(new StageKickoutRequest().Path), (token, gamer, body) =>
+			{
+				gamer.CurrentStageId = 0;
+				return new JObject();
+			});
+		}
+
+		// The client answers StageNotActive with a kickout.
+		const int StageNotActive = 1013001;
+		const int StageMissing = 1013002;
+		const int StageLocked = 1013003;
+		const int DeckUnfit = 1013004;
+		const int EnergyShort = 1013005;
+		const int StageNotFinished = 1013006;
+
+		static long Prerequisite(long stageId)
+		{
+			return stageId == MasterDataBuilder.FirstStageId ? 0 : stageId - 1;
+		}
+
+		JObject StartStage(string token, GamerState gamer, JObject body)
+		{
+			long stageId = (long)body["stageId"];
+			long difficulty = (long)body["difficulty"];
+			int deckId = (int)body["deckId"];
+			var info = MasterDataBuilder.FindStageInfo(stageId, difficulty);
+			if (info == null)
+			{
+				throw new Refusal(StageMissing, "no stage " + stageId + " on difficulty " + difficulty);
+			}
+			long before = Prerequisite(stageId);
+			if (before != 0 && gamer.StarsFor(before, difficulty) == 0)
+			{
+				throw new Refusal(StageLocked, "stage " + stageId + " is locked");
+			}
+			// Deck numbers start at 1; the gamer has one deck.
+			if (deckId != 1 || gamer.Deck.Count == 0 || gamer.Deck.Count > info.DeckSize)
+			{
+				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
+			}
+			if (gamer.ExtraEnergy < info.EnergyCost)
+			{
+				throw new Refusal(EnergyShort, "not enough energy");
+			}
+			gamer.ExtraEnergy -= info.EnergyCost;
+			gamer.CurrentStageId = stageId;
+			gamer.StageDifficulty = difficulty;
+			gamer.StageDeck = deckId;
+			gamer.StageState = GamerState.StageOpen;
+			gamer.StageWave = 1;
+			gamer.StageRounds = 0;
+			if (!gamer.StageStatus.ContainsKey(stageId))
+			{
+				gamer.StageStatus[stageId] = GamerState.StatusStarted;
+			}
+			var events = new JArray { new JObject { ["type"] = 1, ["contents"] = new JObject { ["stageId"] = stageId } } };
+			foreach (JToken e in StageEvents(gamer))
+			{
+				events.Add(e);
+			}
+			return new JObject { ["events"] = events };
+		}
+
+		// Where the run stands: its battle wave while open, the clear with its rewards once won, the failure once lost.
+		JArray StageEvents(GamerState gamer)
+		{
+			if (gamer.CurrentStageId == 0)
+			{
+				return new JArray();
+			}
+			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
+			if (gamer.StageState == GamerState.StageLost)
+			{
+				return new JArray { new JObject { ["type"] = 3, ["contents"] = new JObject() } };
+			}
+			if (gamer.StageState == GamerState.StageOpen)
+			{
+				var wave = MasterDataBuilder.Waves.First(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave);
+				return new JArray { new JObject { ["type"] = 4, ["contents"] = new JObject { ["waveNum"] = wave.WaveNum, ["waveId"] = wave.WaveId } } };
+			}
+			int stars = gamer.EarnedStars(info);
+			double multi = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
+			double xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
+			var chars = new JArray();
+			foreach (long id in gamer.Deck)
+			{
+				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = false, ["before"] = new JObject { ["xp"] = gamer.XpOf(id) }, ["after"] = new JObject { ["xp"] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti) } });
+			}
+			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
+			var clear = new JObject
+			{
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = 11, ["worldId"] = 1, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
+				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
+				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
+				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
+				["chars"] = chars
+			};
+			return new JArray { new JObject { ["type"] = 2, ["contents"] = clear } };
+		}
+
+		JObject RetreatStage(string token, GamerState gamer, JObject body)
+		{
+			if (gamer.CurrentStageId != 0 && gamer.StageState == GamerState.StageOpen)
+			{
+				gamer.StageState = GamerState.StageLost;
+			}
+			return new JObject { ["events"] = StageEvents(gamer) };
+		}
+
+		// Closes the run: a won one pays what its clear event showed and records the stars, a lost one the defeat share of gold and xp.
+		JObject CompleteStage(string token, GamerState gamer, JObject body)
+		{
+			if (gamer.CurrentStageId == 0)
+			{
+				throw new Refusal(StageNotActive, "no stage is active");
+			}
+			if (gamer.StageState == GamerState.StageOpen)
+			{
+				throw new Refusal(StageNotFinished, "stage not finished");
+			}
+			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
+			double goldMulti = info.DefeatGoldRate;
+			double xpMulti = info.DefeatXPRate;
+			if (gamer.StageState == GamerState.StageWon)
+			{
+				int stars = gamer.EarnedStars(info);
+				goldMulti = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
+				xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
+				Dictionary<string, long> earned;
+				if (!gamer.StageStars.TryGetValue(gamer.CurrentStageId, out earned))
+				{
+					gamer.StageStars[gamer.CurrentStageId] = earned = new Dictionary<string, long>();
+				}
+				earned[gamer.StageDifficulty.ToString()] = Math.Max(stars, gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty));
+				gamer.StageStatus[gamer.CurrentStageId] = GamerState.StatusCleared;
+				gamer.LastClearedStageId = gamer.CurrentStageId;
+			}
+			gamer.Gold += (long)(info.GoldReward * goldMulti);
+			foreach (long id in gamer.Deck)
+			{
+				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
+			}
+			gamer.CurrentStageId = 0;
+			return new JObject { ["persuade"] = new JArray(), ["Gamer"] = gamer.GamerJson(), ["GamerProgress"] = gamer.ProgressJson() };
+		}
+	}
+}

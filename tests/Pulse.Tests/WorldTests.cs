@@ -1,0 +1,182 @@
+using System.Linq;
+using BridaFen.Pulse.App.Services;
+using BridaFen.Pulse.Domain.DeckModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.Services;
+using BridaFen.Pulse.Domain.StageModule;
+using BridaFen.Pulse.Domain.StageModule.Constants;
+using BridaFen.Pulse.Domain.StageModule.Services;
+using Pulse.GameServer;
+using Xunit;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	// World map and stage selection (J6), battle preparation (J7) and the stage's results and rewards (J9).
+	public class WorldTests
+	{
+		static GamerState ServerGamer(GameServer.GameServer server)
+		{
+			return server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+		}
+
+		// Starts the stage as battle preparation does: the current deck's number is its index plus 1.
+		static StageEventsResponse StartStage(DiContainer container, int stageId, out IErrors error)
+		{
+			var decks = container.Resolve<IDeckService>();
+			decks.SetupDecksFromGamer();
+			StageEventsResponse response = null;
+			IErrors failed = null;
+			container.Resolve<IStageService>().LoadStage<StageEventsResponse>(stageId, decks.GetCurrentDeckIndex() + 1, MasterDataBuilder.NormalDifficulty, false, 0, r => response = r, e => failed = e);
+			TestGame.RunUntil(() => response != null || failed != null);
+			error = failed;
+			return response;
+		}
+
+		[Fact]
+		public void TheWorldMapOpensOnTheFirstRegionWithOnlyItsFirstStageUnlocked()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var map = container.Resolve<IWorldMapService>();
+				map.CurrentWorld = 1;
+				Assert.Equal(new long[] { 11 }, map.CurrentRegions.Select(r => r.RegionId));
+				Assert.NotEqual(StageConstants.ProgressStatusType.LOCKED, map.CurrentRegions[0].Status);
+				Assert.Equal(MasterDataBuilder.NormalDifficulty, map.GetSavedOrFurthestDifficulty(11));
+
+				var stages = container.Resolve<IStageService>();
+				Assert.Equal(new[] { StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED, StageConstants.ProgressStatusType.LOCKED },
+					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
+				Assert.Equal(MasterDataBuilder.FirstStageId, stages.FurthestUnlockedStage(11, MasterDataBuilder.NormalDifficulty).StageId);
+				// The stage details: its energy cost and the boss of its last wave.
+				Assert.Equal(5, stages.GetStageInfo(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty).EnergyCost);
+				Assert.Equal(1009, stages.GetLastLeaderIdForStage(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+			}
+		}
+
+		[Fact]
+		public void HardStagesStayLockedUntilTheRegionIsMasteredOnNormal()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				Assert.All(container.Resolve<IStageService>().GetStagesForRegion(11, MasterDataBuilder.HardDifficulty), s => Assert.Equal(StageConstants.ProgressStatusType.LOCKED, s.Status));
+			}
+		}
+
+		[Fact]
+		public void BattlePreparationStartsTheStageWithTheCurrentDeckAndPaysItsEnergy()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IErrors error;
+				var response = StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				Assert.Null(error);
+				Assert.Equal(new[] { StageConstants.StageEventType.START_STAGE, StageConstants.StageEventType.BATTLE }, response.StageEvents.Select(e => e.StageEventType));
+				Assert.Equal(1, ((StageEvent)response.StageEvents[1]).GetContents<BattleStageEvent>().WaveNum);
+				Assert.Equal(15, ServerGamer(server).ExtraEnergy);
+				Assert.Equal(MasterDataBuilder.FirstStageId, ServerGamer(server).CurrentStageId);
+			}
+		}
+
+		[Fact]
+		public void AStageStartIsRefusedWhileTheStageIsLockedOrTheEnergyTooLow()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IErrors error;
+				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId + 1, out error));
+				Assert.Equal(1013003, error.ErrorCode);
+				ServerGamer(server).ExtraEnergy = 4;
+				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId, out error));
+				Assert.Equal(1013005, error.ErrorCode);
+				Assert.Equal(4, ServerGamer(server).ExtraEnergy);
+				Assert.Equal(0, ServerGamer(server).CurrentStageId);
+			}
+		}
+
+		[Fact]
+		public void AWonStageShowsItsRewardsAndCompletingItPaysThemAndUnlocksTheNextStage()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IErrors error;
+				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				// The battle, another job, is won in four rounds: two stars.
+				ServerGamer(server).StageState = GamerState.StageWon;
+				ServerGamer(server).StageRounds = 4;
+
+				var stages = container.Resolve<IStageService>();
+				StageEventsResponse refreshed = null;
+				stages.RefreshStage<StageEventsResponse>(r => refreshed = r);
+				Assert.True(TestGame.RunUntil(() => refreshed != null));
+				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
+				Assert.Equal(2, clear.Stars.Earned);
+				Assert.Equal(400, clear.Gold.Amount);
+				Assert.True(clear.ClearStageResult.StageFirstClear);
+
+				StageCompleteResponse completed = null;
+				stages.CompleteStage<StageCompleteResponse>(r => completed = r);
+				Assert.True(TestGame.RunUntil(() => completed != null));
+				TestGame.LogIn(container);
+				var gamers = container.Resolve<IGamerService>();
+				Assert.Equal(5400, gamers.GetCurrentGamer().Gold);
+				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
+				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
+					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
+			}
+		}
+
+		[Fact]
+		public void ARetreatedStagePaysTheDefeatShareAndStaysUncleared()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IErrors error;
+				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				var stages = container.Resolve<IStageService>();
+				StageEventsResponse retreated = null;
+				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
+				Assert.True(TestGame.RunUntil(() => retreated != null));
+				Assert.Equal(StageConstants.StageEventType.FAIL_STAGE, retreated.StageEvents.Single().StageEventType);
+				StageCompleteResponse completed = null;
+				stages.CompleteStage<StageCompleteResponse>(r => completed = r);
+				Assert.True(TestGame.RunUntil(() => completed != null));
+				Assert.Equal(5100, ServerGamer(server).Gold);
+				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+			}
+		}
+
+		[Fact]
+		public void AStageLeftInItsResultIsCompletedWhenThePlayerStateIsRecovered()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IErrors error;
+				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				ServerGamer(server).StageState = GamerState.StageWon;
+				ServerGamer(server).StageRounds = 3;
+				TestGame.LogIn(container);
+				bool recovered = false;
+				container.Resolve<IStageService>().RecoverPlayerState(() => recovered = true);
+				Assert.True(TestGame.RunUntil(() => recovered));
+				Assert.Equal(0, ServerGamer(server).CurrentStageId);
+				Assert.Equal(3, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+			}
+		}
+	}
+}
