@@ -217,7 +217,7 @@ namespace Pulse.GameServer
 				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
 			}
 			gamer.CurrentStageId = 0;
-			return new JObject { ["persuade"] = new JArray(), ["Gamer"] = gamer.GamerJson(), ["GamerProgress"] = gamer.ProgressJson() };
+			return new JObject { ["persuade"] = new JArray() };
 		}
 	}
 }
