@@ -238,7 +238,7 @@ namespace Pulse.GameServer
 				["GamerSub"] = gamer.SubJson(),
 				["GamerProgress"] = gamer.ProgressJson(),
 				["GamerCurrentStage"] = gamer.CurrentStageJson(),
-				["GamerCollection"] = new JObject { ["_id"] = gamer.Id, ["records"] = new JArray(), ["puzzle"] = new JObject() },
+				["GamerCollection"] = gamer.CollectionJson(),
 				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
 				["GamerSync"] = new JObject { ["giftCount"] = 0 },
 				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },

@@ -27,7 +27,7 @@ namespace Pulse.GameServer
 			var chars = new JObject();
 			foreach (long id in Characters)
 			{
-				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = 0, ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
+				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = XpOf(id), ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
 			}
 			var slots = new JObject();
 			for (int i = 0; i < Deck.Count; i++)
@@ -45,7 +45,7 @@ namespace Pulse.GameServer
 				["cardbacks"] = new JObject(),
 				["primaryBack"] = 0,
 				["chars"] = chars,
-				["decks"] = new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
+				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
 				["souls"] = new JObject(),
 				["gear"] = new JObject(),
 				["highestStage"] = 0,

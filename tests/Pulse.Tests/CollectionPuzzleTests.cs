@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using BridaFen.Pulse.Domain.CollectionModule.Services;
+using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.GamerModule.Services;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.Services;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	// J12, collection puzzle and checklist: the gamer's boards from login, and claiming a reward.
+	public class CollectionPuzzleTests
+	{
+		[Fact]
+		public void ACompletedPuzzleLineIsClaimedForItsReward()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				// As StartupController does after login.
+				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
+				var gamers = container.Resolve<IGamerService>();
+				Assert.Contains(1, gamers.GetGamerCollection().Puzzle[1].Claimable);
+
+				CollectionClaimRewardResponse response = null;
+				container.Resolve<ICollectionService>().ClaimPuzzleReward<CollectionClaimRewardResponse>(1, 1, r => response = r, error => Console.WriteLine("claimOne: " + error.Message));
+				Assert.True(TestGame.RunUntil(() => response != null));
+				Assert.Equal(300, response.Gifts.Single().Quantity);
+				Assert.Equal(5300, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				var board = gamers.GetGamerCollection().Puzzle[1];
+				Assert.DoesNotContain(1, board.Claimable);
+				Assert.Contains(1, board.Claimed);
+			}
+		}
+
+		[Fact]
+		public void FeaturedBoardsComeFirstAndABoardWithSomeCardsIsPartlyChecked()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var collection = container.Resolve<IGamerService>().GetGamerCollection();
+				Assert.Equal(new long[] { 2, 1 }, collection.SortedPuzzle.Select(p => p.PuzzleBoardId));
+				Assert.Equal(GamerConstants.PuzzleCardsStatus.SOME_CARDS, collection.SortedPuzzle[0].PuzzleCardStatus);
+				Assert.True(collection.HasClaimablePuzzlePrizes);
+			}
+		}
+	}
+}

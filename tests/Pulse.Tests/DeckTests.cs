@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using BridaFen.Pulse.Domain.DeckModule.Services;
+using BridaFen.Pulse.Domain.GamerModule.Constants;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	// J10, deck building: the deck service as the program binds it, syncing to the game server.
+	public class DeckTests
+	{
+		[Fact]
+		public void ADeckEditedInTheDeckServiceIsSyncedAndBecomesTheGamersDeck()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var decks = container.Resolve<IDeckService>();
+				decks.SetupDecksFromGamer();
+				var deck = decks.GamerDecks[decks.GetCurrentDeckIndex()];
+				deck.RemoveCharacter(1003);
+				deck.AddCharacter(1004, 2);
+
+				bool saved = false;
+				decks.SaveDecks(() => saved = true, error => Console.WriteLine("syncDecks: " + error.Message));
+				Assert.True(TestGame.RunUntil(() => saved));
+				Assert.Equal(new long[] { 1001, 1002, 1004 }, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck);
+				Assert.Equal(1004, decks.CurrentDeck.GetCharacterAtIndex(2));
+			}
+		}
+
+		[Fact]
+		public void FillDeckFillsTheEmptySlotsOnlyWithCardsNotInTheDeck()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var decks = container.Resolve<IDeckService>();
+				decks.SetupDecksFromGamer();
+				decks.GamerDecks[decks.GetCurrentDeckIndex()].RemoveCharacter(1002);
+
+				decks.FillDeck(DeckConstants.AutoDeckOptions.Any, null);
+
+				var deck = decks.GamerDecks[decks.GetCurrentDeckIndex()];
+				Assert.True(deck.IsFull);
+				Assert.Equal(deck.Characters.Count, deck.Characters.Distinct().Count());
+				Assert.True(deck.HasCharacter(1001) && deck.HasCharacter(1003));
+			}
+		}
+
+		[Fact]
+		public void TheCurrentDeckIndexIsClampedToTheDecksTheGamerHas()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var decks = container.Resolve<IDeckService>();
+				decks.SetCurrentDeckIndex(2, false);
+				Assert.Equal(0, decks.GetCurrentDeckIndex());
+				decks.SetCurrentDeckIndex(0, false);
+			}
+		}
+	}
+}
