@@ -63,7 +63,7 @@ namespace Pulse.GameServer
 			var sent = body != null ? body["decks"] as JObject : null;
 			if (sent == null)
 			{
-				throw new InvalidOperationException("no decks");
+				throw new GameError("no decks");
 			}
 			var decks = new JObject();
 			foreach (var deck in sent.Properties().Where(p => p.Value is JObject))
@@ -74,14 +74,14 @@ namespace Pulse.GameServer
 					long id = (long)slot.Value["id"];
 					if (!gamer.Characters.Contains(id))
 					{
-						throw new InvalidOperationException("a deck holds character " + id + " the gamer does not have");
+						throw new GameError("a deck holds character " + id + " the gamer does not have");
 					}
 					slots[slot.Name] = new JObject { ["id"] = id, ["pt"] = slot.Value["pt"] ?? 0, ["leader"] = slot.Value["leader"] ?? false };
 				}
 				int size = (int)deck.Value["size"];
 				if (slots.Count > size)
 				{
-					throw new InvalidOperationException("a deck holds more cards than its size");
+					throw new GameError("a deck holds more cards than its size");
 				}
 				decks[deck.Name] = new JObject { ["slots"] = slots, ["size"] = size };
 			}
@@ -101,7 +101,7 @@ namespace Pulse.GameServer
 			int levelCount = (int)body["levelCount"];
 			if (!gamer.Characters.Contains(charId) || levelCount < 1)
 			{
-				throw new InvalidOperationException("cannot train character " + charId);
+				throw new GameError("cannot train character " + charId);
 			}
 			var data = Served;
 			var character = data.Character[charId];
@@ -116,7 +116,7 @@ namespace Pulse.GameServer
 				var next = data.CharacterLevel.FirstOrDefault(l => l.Level == level + 1);
 				if (next == null || next.Level > maxLevel)
 				{
-					throw new InvalidOperationException("character " + charId + " is at its highest level");
+					throw new GameError("character " + charId + " is at its highest level");
 				}
 				cost += (next.Xp - xp) * mult;
 				xp = next.Xp;
@@ -124,7 +124,7 @@ namespace Pulse.GameServer
 			}
 			if (cost > gamer.Gold)
 			{
-				throw new InvalidOperationException("not enough gold");
+				throw new GameError("not enough gold");
 			}
 			gamer.Gold -= cost;
 			gamer.CharacterXp[charId] = xp;
@@ -148,12 +148,12 @@ namespace Pulse.GameServer
 			int lockId = (int)body["lockId"];
 			if (!MasterDataBuilder.PuzzleCards.ContainsKey(boardId) || !gamer.PuzzleClaimable(boardId).Contains(lockId))
 			{
-				throw new InvalidOperationException("puzzle " + boardId + " reward " + lockId + " is not claimable");
+				throw new GameError("puzzle " + boardId + " reward " + lockId + " is not claimable");
 			}
 			var reward = Served.Reward.First(r => r.RewardId == MasterDataBuilder.PuzzleRewardId(boardId, lockId));
 			if (reward.ProductType != 0 || (reward.ProductId != MasterDataBuilder.GoldItemId && reward.ProductId != MasterDataBuilder.GemItemId))
 			{
-				throw new InvalidOperationException("reward " + reward.RewardId + " is not a currency");
+				throw new GameError("reward " + reward.RewardId + " is not a currency");
 			}
 			if (reward.ProductId == MasterDataBuilder.GoldItemId)
 			{

@@ -201,9 +201,18 @@ namespace Pulse.GameServer
 				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
 			}
 			JObject answer;
-			lock (gamer)
+			try
 			{
-				answer = endpoint(token, gamer, body);
+				lock (gamer)
+				{
+					answer = endpoint(token, gamer, body);
+				}
+			}
+			catch (GameError e)
+			{
+				// Refused by the game's rules: answered, with the code and reason the client's error callback gets.
+				Send(context, 200, "application/json", Envelope(false, e.Message, e.Code, null).ToString(Formatting.None));
+				return;
 			}
 			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
 		}
@@ -279,6 +288,19 @@ namespace Pulse.GameServer
 			response.ContentLength64 = bytes.Length;
 			response.OutputStream.Write(bytes, 0, bytes.Length);
 			response.Close();
+		}
+	}
+
+	// What an endpoint throws when the game's rules refuse a request.
+	public class GameError : Exception
+	{
+		public const int BadRequest = 400;
+
+		public int Code { get; private set; }
+
+		public GameError(string reason, int code = BadRequest) : base(reason)
+		{
+			Code = code;
 		}
 	}
 }

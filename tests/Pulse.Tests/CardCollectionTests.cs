@@ -30,6 +30,22 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void ATrainingTheGamerCannotPayComesBackAsAnErrorAndLeavesTheCard()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var characters = container.Resolve<ICharacterService>();
+
+				BridaFen.Pulse.Domain.Models.IErrors error = null;
+				characters.TrainCharacter<CharacterTrainResponse>(1001, 10, r => { }, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null));
+				Assert.Equal(0, container.Resolve<IGamerService>().GetGamerCharacterById(1001).Xp);
+			}
+		}
+
+		[Fact]
 		public void TheLevelUpCostFromAGivenLevelStartsAtThatLevelsXp()
 		{
 			using (var server = TestGame.StartServer())
