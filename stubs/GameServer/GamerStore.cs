@@ -45,7 +45,7 @@ namespace Pulse.GameServer
 				["cardbacks"] = new JObject(),
 				["primaryBack"] = 0,
 				["chars"] = chars,
-				["decks"] = new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
+				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
 				["souls"] = new JObject(),
 				["gear"] = new JObject(),
 				["highestStage"] = 0,

@@ -27,14 +27,6 @@ namespace Pulse.GameServer
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
 		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
-		public Dictionary<long, int> CharacterXp = new Dictionary<long, int>();
-
-		public int XpOf(long characterId)
-		{
-			int xp;
-			return CharacterXp.TryGetValue(characterId, out xp) ? xp : 0;
-		}
-
 		public JObject StagesJson()
 		{
 			var stages = new JObject();
