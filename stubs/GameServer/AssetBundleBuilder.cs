@@ -37,6 +37,21 @@ namespace Pulse.GameServer
 					manifestEntries.Add(new AssetBundleManifestEntry(bundle, (uint)bytes.Length, Crc(bytes)));
 				}
 			}
+			// The first stage's world, region node and stage map, which the first download fetches.
+			var stageBundles = new Dictionary<string, string>
+			{
+				{ AssetPath.GetWorldPrefabBundleName(1), AssetPath.GetWorldPrefabAssetName(1) },
+				{ AssetPath.GetRegionNodePrefabBundleName(11), AssetPath.GetRegionNodePrefabAssetName(11) },
+				{ AssetPath.GetStageMapPrefabBundleName(11), AssetPath.GetStageMapPrefabAssetName(11) }
+			};
+			foreach (var stageBundle in stageBundles)
+			{
+				string assetPath = "Assets/AssetBundles/Maps/" + stageBundle.Value + ".prefab";
+				entries.Add(new AssetEntry(stageBundle.Key, stageBundle.Key, assetPath, typeof(GameObject)));
+				byte[] bytes = Encoding.UTF8.GetBytes(assetPath.ToLowerInvariant() + "\n");
+				files[Platform + "/" + stageBundle.Key] = bytes;
+				manifestEntries.Add(new AssetBundleManifestEntry(stageBundle.Key, (uint)bytes.Length, Crc(bytes)));
+			}
 			var index = new AssetEntryIndex();
 			var map = new Dictionary<AssetEntry, int>();
 			foreach (var entry in entries)

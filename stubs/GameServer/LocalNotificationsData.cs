@@ -1,0 +1,39 @@
+// Stand-in for the game server and CDN: the local reminders the game schedules on the device (energy, battle
+// energy, daily summon, tutorial, mastery), by the ids the notifications controller asks for.
+using System.Collections.Generic;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		static void LocalNotificationsData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			string[] messages =
+			{
+				"Your energy is full. Back to the Frontier!",
+				"Your battle energy is full. Time to fight!",
+				"Your daily summon is ready.",
+				"Your adventure is waiting. Finish the tutorial!",
+				"{0} has finished training."
+			};
+			string[] screens = { "WorldMapScene", "PvPMainScene", "GachaScene", "HomeScene", "MasteryHubScene" };
+			// The mastery reminders walk the research trees, which this server offers none of unless another area adds them.
+			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
+			data.Notification = new Dictionary<long, Notification>();
+			for (int i = 0; i < messages.Length; i++)
+			{
+				long id = i + 1;
+				data.Notification[id] = new Notification(id, (int)id, 1, 1, 0, 0, StartTime, EndTime)
+				{
+					Name = "notification_" + id,
+					Message = messages[i],
+					MessageLK = Text(texts, "loc_local_notification_" + id, messages[i]),
+					TakeToScreen = screens[i],
+					ReqVer = "1.0",
+					Background = string.Empty
+				};
+			}
+		}
+	}
+}

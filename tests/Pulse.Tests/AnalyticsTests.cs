@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using BridaFen.Infrastructure.ErrorReporter.Repositories;
+using BridaFen.Infrastructure.ErrorReporter.Services;
+using BridaFen.Pulse.Infrastructure.Services.Analytics;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class AnalyticsTests
+	{
+		// What the program prints while the action runs: the SDK stand-ins report there.
+		static string Printed(Action action)
+		{
+			TextWriter console = Console.Out;
+			var printed = new StringWriter();
+			Console.SetOut(TextWriter.Synchronized(printed));
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return printed.ToString();
+		}
+
+		[Fact]
+		public void ATimedSceneLoadGoesToTheAccountSdkAndAHandledErrorToTheCrashReporter()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				var analytics = container.Resolve<IAnalyticsService>();
+				var errors = container.Resolve<IErrorReporterService>();
+
+				string printed = Printed(() =>
+				{
+					analytics.SwitchPerfLibContext("HomeScene");
+					analytics.StartPerfLibTimer("home_load");
+					analytics.StopPerfLibTimer("home_load");
+					analytics.SendAnalyticsPerfLib("TECH", "LOAD");
+					errors.Init("pulse", "1.0");
+					errors.ReportHandledException(new InvalidOperationException("bundle missing"));
+				});
+
+				Assert.Matches("LCDSDK.ReportEvent TECH LOAD \\d+ \\{.*\"elapsed_ms\":\\d+.*\"scene\":\"HomeScene\"", printed);
+				Assert.Contains("Crittercism handled exception System.InvalidOperationException: bundle missing", printed);
+			}
+		}
+
+		[Fact]
+		public void ReportsBeforeTheCrashReporterStartsAreDropped()
+		{
+			var reporter = new ErrorReporterRepository();
+
+			string printed = Printed(() => reporter.ReportHandledException(new Exception("early")));
+
+			Assert.DoesNotContain("early", printed);
+		}
+	}
+}

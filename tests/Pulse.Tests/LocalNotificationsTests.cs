@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using BridaFen.Infraestructure.LocalNotifications.Factories;
+using BridaFen.Infraestructure.LocalNotifications.Services;
+using BridaFen.Pulse.App.LocalNotifications.Controllers;
+using UnityEngine;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class LocalNotificationsTests
+	{
+		static int Scheduled(Action action)
+		{
+			TextWriter console = Console.Out;
+			var printed = new StringWriter();
+			Console.SetOut(TextWriter.Synchronized(printed));
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return Regex.Matches(printed.ToString(), "NotificationAdapter\\.instance\\(0 args\\)\\.scheduleNotification\\(11 args\\)").Count;
+		}
+
+		[Fact]
+		public void PausingTheGameAfterTheTutorialStartsSchedulesItsReminderOnTheDevice()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var controller = container.Resolve<LocalNotificationsController>();
+				controller.SetupLocalNotifications();
+
+				int before = Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true));
+				controller.ScheduleTutorialStartedNotification();
+				int after = Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true));
+
+				Assert.Equal(before + 1, after);
+				var device = container.Resolve<ILocalNotificationsRepositoryFactory>().GetNotificationsRepository();
+				Assert.Equal(AppConfig.BundleId, device.PackageName);
+				Assert.Equal(AssetPath.DefaultNotificationIconName, device.IconName);
+			}
+		}
+
+		[Fact]
+		public void TheConfigOfATappedNotificationReachesTheGameOnceOnResume()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var notifications = TestGame.Load().Resolve<ILocalNotificationsService>();
+				string file = Path.Combine(Application.persistentDataPath, "com.bridafen.localnotifications.config");
+				File.WriteAllText(file, "{\"id\":4,\"takeToScreen\":\"HomeScene\"}");
+				int received = 0;
+				string config = null;
+				Action<string> listener = c => { config = c; received++; };
+				notifications.OnConfigChange += listener;
+				try
+				{
+					notifications.OnApplicationPause(false);
+					notifications.OnApplicationPause(false);
+				}
+				finally
+				{
+					notifications.OnConfigChange -= listener;
+				}
+
+				Assert.Equal(1, received);
+				Assert.Equal("{\"id\":4,\"takeToScreen\":\"HomeScene\"}", config);
+				Assert.False(File.Exists(file));
+			}
+		}
+	}
+}
