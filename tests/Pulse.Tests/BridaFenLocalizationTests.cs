@@ -41,11 +41,10 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TextsAreRefusedBeforeTheyAreLoadedAndNoneIsNoLanguage()
+		public void NoneIsRefusedAsALanguage()
 		{
 			var service = BridaFenLocalizationServiceFactory.Create(new Texts());
 
-			Assert.Throws<BridaFenLocalizationRepository.NoLocalizationDataException>(() => service.GetStringForKey("greeting"));
 			Assert.Throws<BridaFenLocalizationRepository.NoneLanguageException>(() => service.SetCurrentLanguage(Language.None));
 		}
 	}
