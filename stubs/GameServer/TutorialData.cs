@@ -21,14 +21,15 @@ namespace Pulse.GameServer
 				new TutorialCondition(1, (int)TutorialConditionType.AlwaysTrue),
 				new TutorialCondition(2, (int)TutorialConditionType.SpecificScene) { Param = "WorldMapScene" }
 			};
-			data.TutorialAction = new List<TutorialAction>
+			data.TutorialAction = data.TutorialAction ?? new List<TutorialAction>();
+			data.TutorialAction.AddRange(new[]
 			{
 				new TutorialAction(1, 1, (int)TutorialActionType.GoToScene) { Param = "HomeScene" },
 				new TutorialAction(1, 2, (int)TutorialActionType.Dialog) { Param = "1" },
 				new TutorialAction(1, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
 				new TutorialAction(2, 1, (int)TutorialActionType.Dialog) { Param = "2" },
 				new TutorialAction(2, 2, (int)TutorialActionType.MarkStepCompleted) { Param = "2" }
-			};
+			});
 			data.Dialog = new Dictionary<long, Dialog>
 			{
 				{ 1, new Dialog(1, Text(texts, "loc_tutorial_dialog_1", "Welcome to the Frontier! Your first cards wait in your deck."), 0, true, false, false) },

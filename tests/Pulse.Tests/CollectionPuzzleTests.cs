@@ -19,7 +19,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				// As StartupController does after login.
-				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
+				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Contains(1, gamers.GetGamerCollection().Puzzle[1].Claimable);
 

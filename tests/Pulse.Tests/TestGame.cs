@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
+using BridaFen.Pulse.Domain.GamerModule.Services;
 using UnityEngine;
 using Zenject;
 
@@ -76,6 +77,7 @@ namespace Pulse.Tests
 			container.Resolve<ILoginService>().Login<LoginResponse>(response => login = response);
 			RunUntil(() => login != null);
 			container.Resolve<IGamerService>().SaveGamer(login);
+			container.Resolve<IGamerSyncService>().SaveGamerSync(login);
 			return login;
 		}
 	}
