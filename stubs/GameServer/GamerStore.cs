@@ -75,7 +75,7 @@ namespace Pulse.GameServer
 				["processedIAP"] = new JArray(),
 				["rewardClaim"] = new JObject(),
 				["createdAt"] = CreatedAt,
-				["dailyBonuses"] = new JObject()
+				["dailyBonuses"] = DailyBonusesJson()
 			};
 		}
 

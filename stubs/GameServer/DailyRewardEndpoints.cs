@@ -1,0 +1,61 @@
+// Stand-in for the game server and CDN: the login bonus, given at the first login of each day.
+using System.Linq;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	public partial class GameServer
+	{
+		void DailyRewardEndpoints()
+		{
+			string login = Route(new LoginRequest().Path);
+			var answerLogin = endpoints[login];
+			endpoints[login] = (token, gamer, body) =>
+			{
+				GiveDailyBonus(gamer);
+				return answerLogin(token, gamer, body);
+			};
+		}
+
+		// The next day of the campaign, once a day, from day 1 again after its last day.
+		static void GiveDailyBonus(GamerState gamer)
+		{
+			int today = Now() / 86400;
+			if (gamer.DailyBonusLastClaimDay >= today || MasterDataBuilder.DailyBonusRewards.Count == 0)
+			{
+				return;
+			}
+			int lastDay = MasterDataBuilder.DailyBonusRewards.Max(r => r.Day);
+			gamer.DailyBonusDay = gamer.DailyBonusDay % lastDay + 1;
+			gamer.DailyBonusLastClaimDay = today;
+			if (gamer.DailyBonusStartAt == 0)
+			{
+				gamer.DailyBonusStartAt = Now();
+			}
+			foreach (var day in MasterDataBuilder.DailyBonusRewards.Where(r => r.Day == gamer.DailyBonusDay))
+			{
+				foreach (var reward in MasterDataBuilder.DailyBonusRewardItems.Where(r => r.RewardId == day.RewardId))
+				{
+					gamer.AddItem(reward.ProductId, reward.Quantity);
+				}
+			}
+		}
+	}
+
+	public partial class GamerState
+	{
+		public int DailyBonusDay;
+		public int DailyBonusStartAt;
+		public int DailyBonusLastClaimDay;
+
+		JObject DailyBonusesJson()
+		{
+			if (DailyBonusDay == 0)
+			{
+				return new JObject();
+			}
+			return new JObject { [MasterDataBuilder.DailyBonusCampaignId.ToString()] = new JObject { ["day"] = DailyBonusDay, ["startAt"] = DailyBonusStartAt, ["lastClaimDay"] = DailyBonusLastClaimDay } };
+		}
+	}
+}

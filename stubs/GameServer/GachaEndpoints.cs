@@ -1,0 +1,88 @@
+// Stand-in for the game server and CDN: the gachas open to the gamer, and a spin that takes the
+// offer's price and draws from the offer's buckets.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using Newtonsoft.Json.Linq;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public partial class GameServer
+	{
+		readonly Random gachaRandom = new Random();
+
+		void GachaEndpoints()
+		{
+			endpoints[Route(new GachaRequest().Path)] = (token, gamer, body) => new JObject { ["availableGachas"] = AvailableGachas(gamer) };
+			endpoints.Add(Route(new GachaSpinRequest(0).Path), GachaSpin);
+		}
+
+		JObject GachaSpin(string token, GamerState gamer, JObject body)
+		{
+			long offerId = body != null && body["offerId"] != null ? (long)body["offerId"] : 0;
+			GachaOffer offer;
+			if (!MasterDataBuilder.GachaOffers.TryGetValue(offerId, out offer) || !IsOpen(offer))
+			{
+				throw new InvalidOperationException("no open gacha offer " + offerId);
+			}
+			if (gamer.ItemQuantity(offer.CurrencyId) < offer.Price)
+			{
+				throw new InvalidOperationException("not enough of item " + offer.CurrencyId + " for offer " + offerId);
+			}
+			gamer.AddItem(offer.CurrencyId, -offer.Price);
+			var bucket = MasterDataBuilder.GachaBuckets.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
+			var results = new JArray();
+			for (int i = 0; i < offer.SpinCount; i++)
+			{
+				GachaBucket drawn = bucket[gachaRandom.Next(bucket.Count)];
+				bool firstTime = !gamer.Characters.Contains(drawn.ProductId);
+				if (firstTime)
+				{
+					gamer.Characters.Add(drawn.ProductId);
+				}
+				results.Add(new JObject { ["productType"] = drawn.ProductType, ["productId"] = drawn.ProductId, ["quantity"] = drawn.Quantity, ["extraResults"] = new JArray() });
+			}
+			return new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() };
+		}
+
+		static bool IsOpen(GachaOffer offer)
+		{
+			int now = Now();
+			return offer.StartAt <= now && now < offer.EndAt;
+		}
+
+		// One banner per gacha with open offers, each offer spinnable while the gamer holds its price.
+		static JArray AvailableGachas(GamerState gamer)
+		{
+			var gachas = new JArray();
+			foreach (var group in MasterDataBuilder.GachaOffers.Values.Where(IsOpen).GroupBy(o => o.GachaId))
+			{
+				var offers = new JArray();
+				foreach (GachaOffer offer in group.OrderBy(o => o.DisplayOrder))
+				{
+					offers.Add(new JObject
+					{
+						["id"] = offer.Id, ["nameLK"] = offer.NameLK, ["price"] = offer.Price, ["oldPrice"] = offer.Price,
+						["spinCount"] = offer.SpinCount, ["maxBatchOfferClaim"] = offer.MaxBatchOfferClaim,
+						["offerClaimLimit"] = offer.OfferClaimLimit, ["offerClaimLimitType"] = offer.OfferClaimLimitType,
+						["startAt"] = offer.StartAt, ["endAt"] = offer.EndAt, ["startHour"] = offer.StartHour, ["endHour"] = offer.EndHour,
+						["primary"] = offer == group.First(), ["displayOrder"] = offer.DisplayOrder, ["nextOfferId"] = offer.NextOfferId,
+						["isSpinnable"] = gamer.ItemQuantity(offer.CurrencyId) >= offer.Price, ["availableSpinCount"] = offer.SpinCount,
+						["minRarity"] = 1, ["previewsProducts"] = new JArray(), ["extras"] = new JArray(),
+						["productType"] = 0, ["productId"] = offer.CurrencyId
+					});
+				}
+				GachaOffer first = group.First();
+				gachas.Add(new JObject
+				{
+					["id"] = first.GachaId, ["nameLK"] = first.NameLK, ["bgImageId"] = first.GachaId, ["gachaType"] = 0,
+					["startAt"] = group.Min(o => o.StartAt), ["endAt"] = group.Max(o => o.EndAt), ["displayOrder"] = first.DisplayOrder,
+					["featured"] = false, ["gachaOffers"] = offers
+				});
+			}
+			return gachas;
+		}
+	}
+}

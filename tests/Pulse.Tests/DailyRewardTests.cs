@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using BridaFen.Pulse.Domain.DailyReward.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Services;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class DailyRewardTests
+	{
+		[Fact]
+		public void TheFirstLoginOfTheDayGivesTheGamerTheFirstDaysReward()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var dailyRewards = container.Resolve<IDailyRewardService>();
+				int day = container.Resolve<IGamerService>().GetCurrentGamerSub().DailyBonus[1].Day;
+				Assert.Equal(1, day);
+				Assert.Equal(7, dailyRewards.GetLastBonusRewardDay());
+				IReward reward = Assert.Single(dailyRewards.GetDailyBonusRewardsByDay(day));
+				Assert.Equal(5000 + reward.Quantity, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+			}
+		}
+
+		[Fact]
+		public void ADayPastTheCampaignsLastDayHasNoReward()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				Assert.Empty(container.Resolve<IDailyRewardService>().GetDailyBonusRewardsByDay(8));
+			}
+		}
+	}
+}

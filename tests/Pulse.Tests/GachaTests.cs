@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.GachaModule.Models;
+using BridaFen.Pulse.Domain.GachaModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.RewardsModule;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class GachaTests
+	{
+		[Fact]
+		public void TheGamerOpensAGachaSpinsItsOfferAndGetsACharacterForThePrice()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var gachas = container.Resolve<IGachaService>();
+				IGamerGacha gacha = null;
+				gachas.GetGamerGacha(1, g => gacha = g, null);
+				Assert.True(TestGame.RunUntil(() => gacha != null));
+
+				IGachaOffer offer = gacha.GetPrimaryOffer().GachaOffer;
+				bool spun = false;
+				IErrors error = null;
+				gachas.GachaSpin(offer, () => spun = true, e => error = e);
+				Assert.True(TestGame.RunUntil(() => spun || error != null));
+				Assert.Null(error);
+
+				List<IRewardResult> results = gachas.GetGachaResult();
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				Assert.Equal(BankConstants.ProductType.CHARACTER, Assert.Single(results).ProductTypeEnum);
+				Assert.Contains(results[0].ProductId, gamer.Characters);
+				Assert.Equal(50 - offer.Price, gamer.Gems);
+			}
+		}
+	}
+}

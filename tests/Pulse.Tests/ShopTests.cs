@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using BridaFen.Pulse.App.Installers;
+using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.BankModule.Services;
+using BridaFen.Pulse.Domain.MasterDataModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.RewardsModule;
+using BridaFen.Pulse.Domain.ShopModule.Models;
+using BridaFen.Pulse.Domain.ShopModule.Services;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	public class ShopTests
+	{
+		// The shop scene's bindings, which the host leaves out of the app-wide container.
+		static IShopService Shop(DiContainer container)
+		{
+			var scene = new DiContainer(container);
+			var installer = new GameObject().AddComponent<ShopModuleInstaller>();
+			installer.Container = scene;
+			installer.InstallBindings();
+			return scene.Resolve<IShopService>();
+		}
+
+		[Fact]
+		public void TheGamerBuysAShopItemWithGold()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var shop = Shop(container);
+				List<IGamerShopItem> items = null;
+				shop.GetShopItems(list => items = list);
+				Assert.True(TestGame.RunUntil(() => items != null));
+				IGamerShopItem item = Assert.Single(items);
+
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				long gold = gamer.Gold, gems = gamer.Gems;
+				List<IRewardResult> bought = null;
+				IErrors error = null;
+				shop.PurchaseShopItem(item.Id, 1, item.ItemPrice, rewards => bought = rewards, e => error = e);
+				Assert.True(TestGame.RunUntil(() => bought != null || error != null));
+				Assert.Equal(item.Quantity, Assert.Single(bought).Quantity);
+				Assert.Equal(gold - item.Price, gamer.Gold);
+				Assert.Equal(gems + item.Quantity, gamer.Gems);
+			}
+		}
+
+		[Fact]
+		public void AShopItemTheGamerCannotAffordIsRefusedWithoutAskingTheServer()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var shop = Shop(container);
+				bool refused = false, bought = false;
+				shop.PurchaseShopItem(2, 1, new ItemPrice(BankConstants.ProductType.ITEM, 1, int.MaxValue), rewards => bought = true, e => refused = e == null);
+				Assert.True(refused);
+				List<IGamerShopItem> items = null;
+				shop.GetShopItems(list => items = list);
+				Assert.True(TestGame.RunUntil(() => items != null));
+				Assert.Equal(0, items[0].Count);
+				Assert.False(bought);
+			}
+		}
+
+		[Fact]
+		public void GoldCostingThePremiumCurrencyIsRefusedWhileTheWalletIsEmpty()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				IPurchase purchase = container.Resolve<IDataModelService>().GetMasterDataModelEntryById<IPurchase>(1);
+				bool cannotAfford = false, bought = false;
+				IErrors error = null;
+				Shop(container).PurchaseGold(purchase, () => bought = true, () => cannotAfford = true, e => error = e);
+				Assert.True(TestGame.RunUntil(() => cannotAfford || bought || error != null));
+				Assert.True(cannotAfford);
+			}
+		}
+
+		[Fact]
+		public void PremiumCurrencyBoughtWithRealMoneyIsRefusedWhileTheBankAnswersUnpaid()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				bool done = false;
+				LCD.LCDError error = null;
+				Shop(container).PurchaseBankItem(LCD.Bank.BankSetup.Bundles[0], () => done = true, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null || done));
+				Assert.False(done);
+				Assert.Equal(0, container.Resolve<IBankService>().WalletBalance);
+			}
+		}
+	}
+}
