@@ -16,11 +16,12 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				var dailyRewards = container.Resolve<IDailyRewardService>();
-				int day = container.Resolve<IGamerService>().GetCurrentGamerSub().DailyBonus[1].Day;
+				var gamers = container.Resolve<IGamerService>();
+				int day = gamers.GetCurrentGamerSub().DailyBonus[1].Day;
 				Assert.Equal(1, day);
 				Assert.Equal(7, dailyRewards.GetLastBonusRewardDay());
 				IReward reward = Assert.Single(dailyRewards.GetDailyBonusRewardsByDay(day));
-				Assert.Equal(5000 + reward.Quantity, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(new Pulse.GameServer.GamerState().Gold + reward.Quantity, gamers.GetCurrentGamer().GetItemQuantity(reward.ProductId));
 			}
 		}
 

@@ -23,6 +23,8 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 
 				IGachaOffer offer = gacha.GetPrimaryOffer().GachaOffer;
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				long gems = gamer.Gems;
 				bool spun = false;
 				IErrors error = null;
 				gachas.GachaSpin(offer, () => spun = true, e => error = e);
@@ -30,10 +32,9 @@ namespace Pulse.Tests
 				Assert.Null(error);
 
 				List<IRewardResult> results = gachas.GetGachaResult();
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
 				Assert.Equal(BankConstants.ProductType.CHARACTER, Assert.Single(results).ProductTypeEnum);
 				Assert.Contains(results[0].ProductId, gamer.Characters);
-				Assert.Equal(50 - offer.Price, gamer.Gems);
+				Assert.Equal(gems - offer.Price, gamer.Gems);
 			}
 		}
 	}
