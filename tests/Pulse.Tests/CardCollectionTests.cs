@@ -15,6 +15,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
+				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
 				var characters = container.Resolve<ICharacterService>();
 				long cost = characters.GetCharacterLevelUpCost(characters.GetCharacterProfileStatsById(1001, false));
 
@@ -24,7 +25,7 @@ namespace Pulse.Tests
 				Assert.Equal(200, cost);
 				Assert.Equal(cost, response.Cost);
 				Assert.Equal(100, response.XpAfter);
-				Assert.Equal(5000 - cost, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(gold - cost, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
 				Assert.Equal(100, container.Resolve<IGamerService>().GetGamerCharacterById(1001).Xp);
 			}
 		}

@@ -20,6 +20,7 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				// As StartupController does after login.
 				TestGame.LogIn(container);
+				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Contains(1, gamers.GetGamerCollection().Puzzle[1].Claimable);
 
@@ -27,7 +28,7 @@ namespace Pulse.Tests
 				container.Resolve<ICollectionService>().ClaimPuzzleReward<CollectionClaimRewardResponse>(1, 1, r => response = r, error => Console.WriteLine("claimOne: " + error.Message));
 				Assert.True(TestGame.RunUntil(() => response != null));
 				Assert.Equal(300, response.Gifts.Single().Quantity);
-				Assert.Equal(5300, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(gold + 300, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
 				var board = gamers.GetGamerCollection().Puzzle[1];
 				Assert.DoesNotContain(1, board.Claimable);
 				Assert.Contains(1, board.Claimed);

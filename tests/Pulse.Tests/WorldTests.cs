@@ -110,6 +110,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
+				long gold = ServerGamer(server).Gold;
 				IErrors error;
 				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
 				// The battle, another job, is won in four rounds: two stars.
@@ -130,7 +131,7 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(() => completed != null));
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
-				Assert.Equal(5400, gamers.GetCurrentGamer().Gold);
+				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
 				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
 					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
@@ -144,6 +145,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
+				long gold = ServerGamer(server).Gold;
 				IErrors error;
 				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
 				var stages = container.Resolve<IStageService>();
@@ -154,7 +156,7 @@ namespace Pulse.Tests
 				StageCompleteResponse completed = null;
 				stages.CompleteStage<StageCompleteResponse>(r => completed = r);
 				Assert.True(TestGame.RunUntil(() => completed != null));
-				Assert.Equal(5100, ServerGamer(server).Gold);
+				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
 			}
 		}
