@@ -74,6 +74,7 @@ namespace Pulse.Host
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
 			DiContainer.BlankPrefabFilled = component => GivePlaceholders(component);
+			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 
 		public static void StartEntryScene()
@@ -202,13 +203,16 @@ namespace Pulse.Host
 			}
 		}
 
-		// A component placeholder gets its own fields filled (two levels deep) before it wakes.
+		// A component placeholder gets its own fields filled (three levels deep) before it wakes.
 		static object Placeholder(Type type, string name, Transform parent, int depth)
 		{
 			if (type == typeof(GameObject))
 			{
-				var go = new GameObject(name);
-				go.transform.SetParent(parent);
+				// A prefab (an installer's, or a field named so) is an asset, not an object of the scene.
+				bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || parent.GetComponent<MonoInstaller>() != null;
+				var go = prefab ? Resources.Load<GameObject>("Prefabs/" + parent.name + "/" + name) : new GameObject(name);
+				if (!prefab)
+					go.transform.SetParent(parent);
 				string content;
 				if (PrefabContents.TryGetValue(name, out content))
 					go.AddComponent(FindType(content));
@@ -224,7 +228,7 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
-				if (depth < 2)
+				if (depth < 3)
 					GivePlaceholders(placeholder, depth + 1);
 				go.SetActive(true);
 				return placeholder;

@@ -182,7 +182,30 @@ namespace UnityEngine
 					return c;
 				}
 			}
-			return null;
+			return blankPrefabInstance ? AddToBlankPrefabInstance(type) : null;
+		}
+
+		// The prefabs are not here: an instance of a blank placeholder prefab holds the script the
+		// code asks of it, as the prefab would, its fields filled by BlankPrefabFilled before it wakes.
+		internal bool blankPrefabInstance;
+
+		public static Action<Component> BlankPrefabFilled;
+
+		Component AddToBlankPrefabInstance(Type type)
+		{
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface)
+			{
+				return null;
+			}
+			bool wasActive = active;
+			SetActiveSilently(false);
+			Component component = AddComponent(type);
+			if (BlankPrefabFilled != null)
+			{
+				BlankPrefabFilled(component);
+			}
+			SetActive(wasActive);
+			return component;
 		}
 
 		public T[] GetComponents<T>()

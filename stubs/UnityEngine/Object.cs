@@ -195,6 +195,7 @@ namespace UnityEngine
 					CopyFields(pair.Key, pair.Value, map);
 				}
 			}
+			clone.blankPrefabInstance = sourceRoot.isAsset && sourceRoot.ComponentList.All(c => c is Transform);
 			clone.isAsset = false;
 			foreach (Transform t in clone.GetComponentsInChildren<Transform>(true))
 			{
