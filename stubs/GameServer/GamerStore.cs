@@ -58,7 +58,7 @@ namespace Pulse.GameServer
 					[MasterDataBuilder.GemItemId.ToString()] = new JObject { ["itemId"] = MasterDataBuilder.GemItemId, ["quantity"] = Gems }
 				},
 				["createdAt"] = CreatedAt,
-				["guild"] = new JObject { ["id"] = 0, ["joinedAt"] = -1 },
+				["guild"] = new JObject { ["id"] = GuildId, ["joinedAt"] = GuildJoinedAt, ["rank"] = (int)GuildRank },
 				["achievement"] = new JObject(),
 				["pvpSeason"] = new JObject(),
 				["pinBoard"] = new JObject()

@@ -1,0 +1,363 @@
+// Stand-in for the game server: the guilds (create, edit, browse, join, leave, kick, ranks, requests)
+// and the guild war between the gamer's guild and another guild, kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BridaFen.GuildModule;
+using BridaFen.GuildModule.Enums;
+using BridaFen.Pulse.Domain.GuildWarModule.Constants;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	public partial class GamerState
+	{
+		public long GuildId;
+		public GuildRank GuildRank;
+		public long GuildJoinedAt = -1;
+		public int LastLoginAt;
+		public int GuildWarPoints;
+	}
+
+	public class GuildRecord
+	{
+		public long Id;
+		public string Name;
+		public string Introduction;
+		public string Announcement;
+		public long IconId;
+		public bool Locked;
+		public int CreatedAt;
+		public JObject Permissions;
+		public List<GamerState> Members = new List<GamerState>();
+		public List<GamerState> Requests = new List<GamerState>();
+	}
+
+	public partial class GameServer
+	{
+		public const int MaxGuildMembers = 30;
+		public const int RecommendedGuildCount = 10;
+
+		readonly List<GuildRecord> guilds = new List<GuildRecord>();
+		readonly Dictionary<long, GamerState> gamersById = new Dictionary<long, GamerState>();
+		long nextGuildId = 1;
+
+		void GuildEndpoints()
+		{
+			// Replaces the start chain's empty answer: the gamer's guild as it stands.
+			endpoints[Route(new RefreshGuildRequest().Path)] = (token, gamer, body) => GuildAnswer(Known(gamer));
+			endpoints.Add(Route(new CreateGuildRequest(null, null, null, 0, false, null).Path), CreateGuild);
+			endpoints.Add(Route(new EditGuildRequest(null, null, 0, false, null).Path), EditGuild);
+			endpoints.Add(Route(new RecommendGuildRequest().Path), (token, gamer, body) => new JObject { ["guilds"] = new JArray(OpenGuilds(Known(gamer)).Take(RecommendedGuildCount).Select(GuildJson)) });
+			endpoints.Add(Route(new JoinGuildRequest(0).Path), JoinGuild);
+			endpoints.Add(Route(new LeaveGuildRequest().Path), LeaveGuild);
+			endpoints.Add(Route(new KickGuildRequest(0).Path), KickMember);
+			endpoints.Add(Route(new ChangeRankGuildRequest(0, 0).Path), ChangeRank);
+			endpoints.Add(Route(new ProcessGuildRequest(0, false).Path), ProcessRequest);
+			endpoints.Add(Route(new GuildWarDetailRequest(0).Path), (token, gamer, body) => new JObject { ["war"] = GuildWarJson(Known(gamer)) });
+		}
+
+		// Every gamer a guild endpoint has seen, by id, so guilds can list their members.
+		GamerState Known(GamerState gamer)
+		{
+			lock (gamersById)
+			{
+				gamersById[gamer.Id] = gamer;
+			}
+			gamer.LastLoginAt = Now();
+			return gamer;
+		}
+
+		GuildRecord GuildOf(GamerState gamer)
+		{
+			lock (guilds)
+			{
+				return gamer.GuildId == 0 ? null : guilds.FirstOrDefault(g => g.Id == gamer.GuildId);
+			}
+		}
+
+		IEnumerable<GuildRecord> OpenGuilds(GamerState gamer)
+		{
+			lock (guilds)
+			{
+				return guilds.Where(g => g.Id != gamer.GuildId && g.Members.Count < MaxGuildMembers).OrderByDescending(g => g.Members.Count).ToList();
+			}
+		}
+
+		JObject CreateGuild(string token, GamerState gamer, JObject body)
+		{
+			Known(gamer);
+			if (gamer.GuildRank != GuildRank.None)
+			{
+				throw new InvalidOperationException("the gamer is in a guild already");
+			}
+			string name = (string)body["name"];
+			GuildRecord guild;
+			lock (guilds)
+			{
+				if (string.IsNullOrWhiteSpace(name) || guilds.Any(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)))
+				{
+					throw new InvalidOperationException("a guild named " + name + " exists already");
+				}
+				guild = new GuildRecord { Id = nextGuildId++, Name = name, CreatedAt = Now() };
+				guilds.Add(guild);
+			}
+			ApplyEdit(guild, body);
+			Enter(guild, gamer, GuildRank.Leader);
+			return GuildAnswer(gamer);
+		}
+
+		JObject EditGuild(string token, GamerState gamer, JObject body)
+		{
+			GuildRecord guild = GuildOf(Known(gamer));
+			if (guild == null || gamer.GuildRank != GuildRank.Leader && gamer.GuildRank != GuildRank.Officer)
+			{
+				throw new InvalidOperationException("only the leader or an officer edits the guild");
+			}
+			ApplyEdit(guild, body);
+			return GuildAnswer(gamer);
+		}
+
+		static void ApplyEdit(GuildRecord guild, JObject body)
+		{
+			guild.Introduction = (string)body["introduction"] ?? string.Empty;
+			guild.Announcement = (string)body["announcement"] ?? string.Empty;
+			guild.IconId = (long?)body["iconId"] ?? 0;
+			guild.Locked = (bool?)body["locked"] ?? false;
+			guild.Permissions = body["permissions"] as JObject;
+		}
+
+		// An open guild takes the gamer in as a member; a locked one holds the request for its leader or officers.
+		JObject JoinGuild(string token, GamerState gamer, JObject body)
+		{
+			Known(gamer);
+			long id = (long)body["id"];
+			GuildRecord guild;
+			lock (guilds)
+			{
+				guild = guilds.FirstOrDefault(g => g.Id == id);
+			}
+			if (guild == null)
+			{
+				throw new InvalidOperationException("no guild " + id);
+			}
+			if (gamer.GuildRank != GuildRank.None)
+			{
+				throw new InvalidOperationException("the gamer is in a guild already");
+			}
+			lock (guild)
+			{
+				if (guild.Members.Count >= MaxGuildMembers)
+				{
+					throw new InvalidOperationException("the guild is full");
+				}
+				if (guild.Locked)
+				{
+					if (!guild.Requests.Contains(gamer))
+					{
+						guild.Requests.Add(gamer);
+					}
+					gamer.GuildId = guild.Id;
+					return new JObject { ["guild"] = GuildJson(guild), ["self"] = MemberJson(gamer) };
+				}
+			}
+			Enter(guild, gamer, GuildRank.Member);
+			return GuildAnswer(gamer);
+		}
+
+		JObject LeaveGuild(string token, GamerState gamer, JObject body)
+		{
+			GuildRecord guild = GuildOf(Known(gamer));
+			if (guild == null)
+			{
+				throw new InvalidOperationException("the gamer has no guild");
+			}
+			Remove(guild, gamer);
+			return GuildAnswer(gamer);
+		}
+
+		JObject KickMember(string token, GamerState gamer, JObject body)
+		{
+			GuildRecord guild = GuildOf(Known(gamer));
+			GamerState member = guild == null ? null : guild.Members.FirstOrDefault(m => m.Id == (long)body["id"]);
+			if (member == null || !gamer.GuildRank.CanKick(member.GuildRank, new[] { GuildRank.Captain }))
+			{
+				throw new InvalidOperationException("the gamer may not kick that member");
+			}
+			Remove(guild, member);
+			return GuildAnswer(gamer, member);
+		}
+
+		JObject ChangeRank(string token, GamerState gamer, JObject body)
+		{
+			GuildRecord guild = GuildOf(Known(gamer));
+			GamerState member = guild == null ? null : guild.Members.FirstOrDefault(m => m.Id == (long)body["id"]);
+			var rank = (GuildRank)(int)body["rank"];
+			if (member == null || rank == GuildRank.None || gamer.GuildRank == GuildRank.None || gamer.GuildRank >= member.GuildRank || gamer.GuildRank > rank)
+			{
+				throw new InvalidOperationException("the gamer may not give that rank");
+			}
+			// Handing over the lead makes the old leader an officer.
+			if (rank == GuildRank.Leader)
+			{
+				gamer.GuildRank = GuildRank.Officer;
+			}
+			member.GuildRank = rank;
+			return GuildAnswer(gamer, member);
+		}
+
+		// The leader or an officer accepts or turns down a request to join (the id is the requester's).
+		JObject ProcessRequest(string token, GamerState gamer, JObject body)
+		{
+			GuildRecord guild = GuildOf(Known(gamer));
+			long id = (long)body["id"];
+			GamerState requester = guild == null ? null : guild.Requests.FirstOrDefault(r => r.Id == id);
+			if (requester == null || gamer.GuildRank != GuildRank.Leader && gamer.GuildRank != GuildRank.Officer)
+			{
+				throw new InvalidOperationException("no request of " + id + " to process");
+			}
+			lock (guild)
+			{
+				guild.Requests.Remove(requester);
+			}
+			if ((bool)body["accept"] && requester.GuildId == guild.Id)
+			{
+				Enter(guild, requester, GuildRank.Member);
+			}
+			else if (requester.GuildId == guild.Id)
+			{
+				requester.GuildId = 0;
+			}
+			return GuildAnswer(gamer, requester);
+		}
+
+		void Enter(GuildRecord guild, GamerState gamer, GuildRank rank)
+		{
+			lock (guild)
+			{
+				guild.Requests.Remove(gamer);
+				guild.Members.Add(gamer);
+			}
+			gamer.GuildId = guild.Id;
+			gamer.GuildRank = rank;
+			gamer.GuildJoinedAt = Now();
+		}
+
+		// A leader who leaves hands the lead to the longest-standing member; the last one out closes the guild.
+		void Remove(GuildRecord guild, GamerState gamer)
+		{
+			lock (guild)
+			{
+				guild.Members.Remove(gamer);
+				if (gamer.GuildRank == GuildRank.Leader && guild.Members.Count > 0)
+				{
+					guild.Members.OrderBy(m => m.GuildRank).ThenBy(m => m.GuildJoinedAt).First().GuildRank = GuildRank.Leader;
+				}
+			}
+			if (guild.Members.Count == 0)
+			{
+				lock (guilds)
+				{
+					guilds.Remove(guild);
+				}
+			}
+			gamer.GuildId = 0;
+			gamer.GuildRank = GuildRank.None;
+			gamer.GuildJoinedAt = -1;
+			gamer.GuildWarPoints = 0;
+		}
+
+		JObject GuildAnswer(GamerState gamer, GamerState changed = null)
+		{
+			GuildRecord guild = GuildOf(gamer);
+			var answer = new JObject { ["self"] = MemberJson(gamer) };
+			if (guild != null && gamer.GuildRank != GuildRank.None)
+			{
+				answer["guild"] = GuildJson(guild);
+				answer["members"] = new JArray(guild.Members.Select(MemberJson));
+			}
+			if (changed != null)
+			{
+				answer["changed"] = MemberJson(changed);
+			}
+			return answer;
+		}
+
+		static JObject GuildJson(GuildRecord guild)
+		{
+			return new JObject
+			{
+				["id"] = guild.Id,
+				["name"] = guild.Name,
+				["introduction"] = guild.Introduction,
+				["announcement"] = guild.Announcement,
+				["iconId"] = guild.IconId,
+				["locked"] = guild.Locked,
+				["memberCount"] = guild.Members.Count,
+				["maxMemberCount"] = MaxGuildMembers,
+				["createdAt"] = guild.CreatedAt,
+				["permissions"] = guild.Permissions,
+				["totalStrength"] = guild.Members.Sum(m => Strength(m))
+			};
+		}
+
+		static JObject MemberJson(GamerState gamer)
+		{
+			return new JObject
+			{
+				["id"] = gamer.Id,
+				["name"] = gamer.Nickname,
+				["rank"] = (int)gamer.GuildRank,
+				["joinedAt"] = gamer.GuildJoinedAt,
+				["lastLoginAt"] = gamer.LastLoginAt,
+				["cardId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0,
+				["pvpTier"] = 0,
+				["maxStrength"] = Strength(gamer),
+				["energy"] = gamer.ExtraEnergy,
+				["maxEnergy"] = gamer.ExtraEnergy,
+				["points"] = gamer.GuildWarPoints
+			};
+		}
+
+		// A gamer's strength: the cards in the deck, a hundred each.
+		static float Strength(GamerState gamer)
+		{
+			return gamer.Deck.Count * 100f;
+		}
+
+		// The war of the gamer's guild against the other guild nearest to it in members.
+		JObject GuildWarJson(GamerState gamer)
+		{
+			GuildRecord guild = GuildOf(gamer);
+			GuildWarConstants.GuildWarState state;
+			GuildRecord opponent = null;
+			if (guild == null || gamer.GuildRank == GuildRank.None)
+			{
+				state = GuildWarConstants.GuildWarState.NO_GUILD;
+			}
+			else
+			{
+				lock (guilds)
+				{
+					opponent = guilds.Where(g => g != guild).OrderBy(g => Math.Abs(g.Members.Count - guild.Members.Count)).ThenBy(g => g.Id).FirstOrDefault();
+				}
+				state = opponent == null ? GuildWarConstants.GuildWarState.MATCH_NOT_FOUND : GuildWarConstants.GuildWarState.READY;
+			}
+			var war = new JObject { ["id"] = opponent == null ? string.Empty : Math.Min(guild.Id, opponent.Id) + "-" + Math.Max(guild.Id, opponent.Id), ["state"] = new JObject { ["code"] = (int)state }, ["winnerId"] = 0, ["epBonusClaimedBy"] = 0, ["epLoserPoints"] = 0 };
+			if (opponent != null)
+			{
+				war["guilds"] = new JArray(WarGuildJson(guild), WarGuildJson(opponent));
+			}
+			return war;
+		}
+
+		static JObject WarGuildJson(GuildRecord guild)
+		{
+			JObject json = GuildJson(guild);
+			json["points"] = guild.Members.Sum(m => m.GuildWarPoints);
+			json["members"] = new JArray(guild.Members.Select(MemberJson));
+			return json;
+		}
+	}
+}

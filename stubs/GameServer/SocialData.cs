@@ -1,0 +1,46 @@
+// Stand-in for the game server: the master data of guilds, guild wars and chat.
+using System.Collections.Generic;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		public const long GuildWarRewardStructureId = 1;
+
+		static void SocialData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.GuildIcon = new Dictionary<long, GuildIcon> { { 1, new GuildIcon(1) }, { 2, new GuildIcon(2) }, { 3, new GuildIcon(3) } };
+			// Rank: 1 leader, 2 officer, 3 captain, 4 member.
+			data.GuildPrivilege = new List<GuildPrivilege> { new GuildPrivilege(1, true, true), new GuildPrivilege(2, true, true), new GuildPrivilege(3, false, false), new GuildPrivilege(4, false, false) };
+
+			// Guild war prizes by war points (EP): gold at 100, more gold at 500, gems at 1000.
+			if (data.Reward == null)
+			{
+				data.Reward = new List<Reward>();
+			}
+			data.Reward.Add(new Reward(9101, 1, GoldItemId, 500, false));
+			data.Reward.Add(new Reward(9102, 1, GoldItemId, 2000, false));
+			data.Reward.Add(new Reward(9103, 1, GemItemId, 20, false));
+			data.GuildWarReward = new List<GuildWarReward>
+			{
+				new GuildWarReward(GuildWarRewardStructureId, 100, 9101),
+				new GuildWarReward(GuildWarRewardStructureId, 1000, 9103),
+				new GuildWarReward(GuildWarRewardStructureId, 500, 9102)
+			};
+
+			data.KeyValue.AddRange(new[]
+			{
+				new KeyValue { Key = "cached_response_life_span", Value = "30" },
+				new KeyValue { Key = "chat_active", Value = "1" },
+				new KeyValue { Key = "chat_production_app_id", Value = AppConfig.PubnubSubscribeKey },
+				new KeyValue { Key = "chat_production_channel_id", Value = "global_1" },
+				new KeyValue { Key = "chat_rate_limiting_message_threshold", Value = "5" },
+				new KeyValue { Key = "chat_rate_limiting_time_threshold", Value = "10" },
+				new KeyValue { Key = "chat_rate_limiting_penalty_time", Value = "30" }
+			});
+			Text(texts, "loc_chat_user_has_joined", "{0} has joined");
+			Text(texts, "loc_chat_broadcast_direct_pvp_victory", "{0} won against {1}");
+		}
+	}
+}

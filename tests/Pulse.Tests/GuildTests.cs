@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using BridaFen.GuildModule;
+using BridaFen.GuildModule.Enums;
+using BridaFen.GuildModule.Models;
+using BridaFen.Pulse.Domain.GuildModule.Services;
+using BridaFen.Pulse.Domain.GuildWarModule.Aggregates;
+using BridaFen.Pulse.Domain.GuildWarModule.Constants;
+using BridaFen.Pulse.Domain.GuildWarModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Services;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class GuildTests
+	{
+		static GuildResponseBase Answer(System.Action<System.Action<GuildResponseBase>, System.Action<IErrors>> call)
+		{
+			GuildResponseBase response = null;
+			IErrors error = null;
+			call(r => response = r, e => error = e);
+			Assert.True(TestGame.RunUntil(() => response != null || error != null));
+			Assert.Null(error);
+			return response;
+		}
+
+		[Fact]
+		public void TheGamerFindsAnOpenGuildJoinsItAndLeavesIt()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				var gamer = container.Resolve<IGamerService>();
+				var rival = new OtherPlayer(server, "guild-rival");
+				rival.Post("/guild/create", new CreateGuildRequest("Ironclad", "Hi", "", 1, false, null));
+
+				Guild found = Assert.Single(Answer((ok, fail) => guilds.Recommend(ok, fail)).Guilds);
+				Assert.Equal("Ironclad", found.Name);
+
+				GuildResponseBase joined = Answer((ok, fail) => guilds.Join(found.Id, ok, fail));
+				Assert.True(gamer.GetCurrentGamer().IsInGuild);
+				Assert.Equal(found.Id, guilds.Guild.Id);
+				Assert.Equal(GuildRank.Member, guilds.GamerGuild.Rank);
+				Assert.Equal(2, joined.Members.Length);
+				Assert.Equal(rival.Id, joined.GetLeader().GamerId);
+
+				Answer((ok, fail) => guilds.Leave(ok, fail));
+				Answer((ok, fail) => guilds.Refresh(ok, fail));
+				Assert.False(gamer.GetCurrentGamer().IsInGuild);
+				Assert.Null(guilds.Guild);
+			}
+		}
+
+		[Fact]
+		public void ANewGuildMakesTheGamerItsLeaderAndKeepsOnlyTheOfficersPermissions()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				var officers = new Permission { CanKick = true, CanChangeRank = false, CanProcessRequest = true };
+				var permissions = new Dictionary<string, Permission> { { GuildRank.Officer.GetPermissionKey(), officers }, { GuildRank.Member.GetPermissionKey(), new Permission { CanKick = true } } };
+
+				Answer((ok, fail) => guilds.Create("Wardens", "", "", guilds.GetRandomGuildIcon().Id, false, permissions, ok, fail));
+
+				Assert.Equal("Wardens", guilds.Guild.Name);
+				Assert.Equal(GuildRank.Leader, guilds.GamerGuild.Rank);
+				Assert.True(guilds.GamerPermission.CanKick);
+				Assert.False(guilds.Guild.GetPermission(GuildRank.Officer).CanChangeRank);
+				Assert.False(guilds.Guild.GetPermission(GuildRank.Member).CanKick);
+			}
+		}
+
+		[Fact]
+		public void ALockedGuildHoldsTheGamerAsARequestUntilItsLeaderAccepts()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				var rival = new OtherPlayer(server, "guild-lock-rival");
+				long guildId = (long)rival.Post("/guild/create", new CreateGuildRequest("Closed Gate", "", "", 2, true, null))["guild"]["id"];
+
+				Answer((ok, fail) => guilds.Join(guildId, ok, fail));
+				Assert.True(guilds.GamerGuild.IsPendingRequest);
+				Assert.False(guilds.GamerGuild.IsInGuild);
+
+				rival.Post("/guild/process", new ProcessGuildRequest(server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Id, true));
+				Answer((ok, fail) => guilds.Refresh(ok, fail));
+				Assert.True(guilds.GamerGuild.IsInGuild);
+				Assert.Equal(2, guilds.Guild.MemberCount);
+			}
+		}
+	}
+
+	public class GuildWarTests
+	{
+		[Fact]
+		public void TheGamersGuildMeetsAnotherGuildInAGuildWar()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var rival = new OtherPlayer(server, "war-rival");
+				rival.Post("/guild/create", new CreateGuildRequest("Red Banner", "", "", 1, false, null));
+				var guilds = container.Resolve<IPulseGuildService>();
+				guilds.Create<GuildResponseBase>("Blue Banner", "", "", 2, false, null, r => { }, null);
+				Assert.True(TestGame.RunUntil(() => guilds.Guild != null));
+
+				IGuildWar war = null;
+				container.Resolve<IGuildWarService>().GetGuildWarDetail(1, w => war = w, null);
+				Assert.True(TestGame.RunUntil(() => war != null));
+
+				Assert.Equal(GuildWarConstants.GuildWarState.READY, war.GuildWarState);
+				Assert.Equal("Blue Banner", war.GamerGuildWarGuild.Name);
+				Assert.Equal("Red Banner", war.OpponentGuildWarGuild.Name);
+				Assert.Equal(rival.Id, Assert.Single(war.OpponentGuildWarGuild.Members).GamerId);
+				Assert.Equal(GuildWarConstants.GuildIndex.NONE, war.GetWinner);
+			}
+		}
+
+		[Fact]
+		public void GuildWarPrizeTiersGoByWarPoints()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var wars = container.Resolve<IGuildWarService>();
+				List<IGuildWarReward> tiers = wars.GetSortedRewards(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId);
+
+				Assert.Equal(new long[] { 1000, 500, 100 }, tiers.ConvertAll(t => t.EpRequired));
+				Assert.Equal(500, wars.GetCurrentTierEp(tiers, 600));
+				Assert.Equal(400, wars.GetEpForNextTier(tiers, 600));
+				Assert.Equal(0, wars.GetEpForNextTier(tiers, 1000));
+				Assert.Equal(-1, wars.GetEpForNextTier(tiers, 99));
+				Assert.Equal(9102, wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 999).RewardId);
+				Assert.Null(wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 50));
+			}
+		}
+	}
+}
