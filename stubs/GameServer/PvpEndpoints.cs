@@ -90,7 +90,7 @@ namespace Pulse.GameServer
 					Thread.Sleep(ConnectionPingMilliseconds);
 				}
 			}) { IsBackground = true, Name = "GameServer pvp " + match.BattleId }.Start();
-			return new JObject { ["pvpBattle"] = new JObject { ["_id"] = battle, ["current_battle"] = match.BattleId, ["channel_id"] = match.Channel } };
+			return new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = (int)body["deckId"], ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } };
 		}
 
 		// A listening gamer is paired with the first other gamer waiting for the same battle type, or waits.

@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Text;
+using BridaFen.BridaFenPubnub;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -36,6 +37,25 @@ namespace Pulse.Tests
 				throw new InvalidOperationException(path + ": " + envelope["reason"]);
 			}
 			return envelope["result"] as JObject;
+		}
+	}
+
+	// The PubNub client as the game starts it, under the game's keys (the ones the game server sends
+	// on); stopped as the app quits, so a test that starts its own client later gets a new one.
+	public static class GamePubnub
+	{
+		public static void Start()
+		{
+			Stop();
+			PubnubManager.InstantiatePubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, AppConfig.PubnubUUID, new DefaultPubnubConfig(), new DefaultPubnubHandler());
+		}
+
+		public static void Stop()
+		{
+			if (PubnubManager.IsInstantiated())
+			{
+				UnityEngine.Object.DestroyImmediate(PubnubManager.instance.gameObject);
+			}
 		}
 	}
 }

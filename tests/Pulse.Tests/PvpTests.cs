@@ -1,0 +1,119 @@
+using BridaFen.Chat.Domain.Models;
+using BridaFen.Pulse.Domain.BattleModule.Constants;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.PvpModule;
+using BridaFen.Pulse.Domain.PvpModule.Constants;
+using BridaFen.Pulse.Domain.PvpModule.Repositories;
+using BridaFen.Pulse.Domain.PvpModule.Services;
+using BridaFen.Pulse.Domain.Services;
+using Xunit;
+
+namespace Pulse.Tests
+{
+	public class PvpTests
+	{
+		// What the battle-prep and battle screens hear from the PvP service.
+		class Screen : IPvpEventHandler
+		{
+			public IPvpBattleSession Matched, Skirmish;
+			public bool Canceled;
+			public IErrors Error;
+
+			public void OnMatchingSuccess(IPvpBattleSession session) { Matched = session; }
+			public void OnMatchingCancel() { Canceled = true; }
+			public void OnStartSkirmishSuccess(IPvpBattleSession session) { Skirmish = session; }
+			public void OnMulliganSuccess(IPvpBattleSession session) { }
+			public void OnRoundReadySuccess(IPvpBattleSession session) { }
+			public void OnSelectCardSuccess(IPvpBattleSessionLong session) { }
+			public void OnEndGame(IPvpBattleSessionLong session) { }
+			public void OnAbandon(IPvpBattleSession session) { }
+			public void OnTimeout() { }
+			public void OnError(IErrors error) { Error = error; }
+			public void SendChatMessage(string message, bool filterProfanity, ChatMessageExtraData data) { }
+		}
+
+		[Fact]
+		public void TheGamerIsMatchedWithAWaitingPlayerStartsASkirmishAndFindsThemAmongRecentOpponents()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					var rival = new OtherPlayer(server, "pvp-rival");
+					rival.Post("/pvp/start", new PvpStartRequest((int)BattleConstants.BattleType.PVP_UNRANKED, 0, 0));
+					rival.Post("/pvp/connectionReady", null);
+					var pvp = container.Resolve<IPvpService>();
+					var screen = new Screen();
+					pvp.SetPvpEventHandler(screen);
+
+					pvp.Start(BattleConstants.BattleType.PVP_UNRANKED, 0, 0);
+					Assert.True(TestGame.RunUntil(() => screen.Matched != null || screen.Error != null));
+					long me = container.Resolve<IGamerService>().GetCurrentGamer().Id;
+					Assert.Equal(rival.Id, screen.Matched.PvpSession.GetEnemyChannel(me).GamerId);
+					Assert.Equal(PvpConstants.PvpState.GAME_READY, pvp.GetCurrentPvpState());
+
+					pvp.StartSkirmish<BaseResponse>();
+					Assert.True(TestGame.RunUntil(() => screen.Skirmish != null));
+					Assert.Equal(PvpConstants.PvpState.MULLIGAN_START, pvp.GetCurrentPvpState());
+					Assert.Equal(1, pvp.GetCurrentPvpSession().Skirmish);
+
+					PvpOpponentListResponse opponents = null;
+					pvp.GetOpponentList<PvpOpponentListResponse>(r => opponents = r);
+					Assert.True(TestGame.RunUntil(() => opponents != null));
+					Assert.Equal(rival.Id, Assert.Single(opponents.RecentOpponents).GamerId);
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
+			}
+		}
+
+		[Fact]
+		public void CancelingWhileNoOneIsWaitingEndsTheSearch()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					var pvp = container.Resolve<IPvpService>();
+					var screen = new Screen();
+					pvp.SetPvpEventHandler(screen);
+					pvp.Start(BattleConstants.BattleType.PVP_RANKED, 1, 0);
+					Assert.True(TestGame.RunUntil(() => pvp.GetCurrentPvpState() == PvpConstants.PvpState.CONNECTED));
+
+					pvp.Cancel<BaseResponse>();
+					Assert.True(TestGame.RunUntil(() => screen.Canceled));
+					Assert.Equal(PvpConstants.PvpState.DISCONNECTED, pvp.GetCurrentPvpState());
+					Assert.Null(screen.Matched);
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
+			}
+		}
+
+		[Fact]
+		public void AStaleOrRepeatedTurnIsDroppedButANewMatchsFirstTurnIsTaken()
+		{
+			var container = TestGame.Load();
+			var pvp = (PvpRepository)container.Resolve<IPvpRepository>();
+			GamePubnub.Stop();
+
+			Assert.True(pvp.SetCurrentPvpSession(new PvpSession { Turn = 5 }));
+			Assert.False(pvp.SetCurrentPvpSession(new PvpSession { Turn = 5 }));
+			Assert.False(pvp.SetCurrentPvpSession(new PvpSession { Turn = 4 }));
+			Assert.True(pvp.SetCurrentPvpSession(new PvpSession { Turn = PvpConstants.INITIAL_TURN_INDEX }));
+			Assert.Equal(PvpConstants.INITIAL_TURN_INDEX, pvp.GetCurrentPvpSession().Turn);
+		}
+	}
+}
