@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using BridaFen.BridaFenPubnub;
+using BridaFen.Chat.Domain;
+using BridaFen.Chat.Domain.Models;
+using BridaFen.Chat.Domain.Services;
+using BridaFen.Pulse.App.ChatModule.Services;
+using BridaFen.Pulse.Domain.LocalizationModule.Services;
+using BridaFen.Pulse.Domain.MasterDataModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using PubNubMessaging.Core;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	public class ChatTests
+	{
+		// The chat as the navigation bar starts it: the chat module, the master data's channels, connected
+		// to the gamer's preferred channel. The module goes in a container of its own so each test starts
+		// with a chat of its own.
+		static IChatProviderService Connect(DiContainer container)
+		{
+			var scene = new DiContainer(container);
+			var installer = new GameObject().AddComponent<ChatProviderInstaller>();
+			installer.Container = scene;
+			installer.InstallBindings();
+			var chat = scene.Resolve<IChatProviderService>();
+			// The master data's names in the player's language, as the data-model updater sets them after loading.
+			container.Resolve<ILocalizationService>().Initialize();
+			var channels = new Dictionary<string, string>();
+			foreach (IPulseChatChannel channel in container.Resolve<IDataModelService>().GetListMasterDataModel<IPulseChatChannel>())
+			{
+				channels.Add(channel.PubnubChannelName, channel.LocalizedName);
+			}
+			chat.Initialize(scene.Resolve<IChatConfigurationService>().GetConfiguration(SystemInfo.deviceUniqueIdentifier), new ChatEventHandler(), channels);
+			chat.ConnectToChannel(null);
+			Assert.True(TestGame.RunUntil(chat.IsUserConnected));
+			return chat;
+		}
+
+		static ChatMessage Last(IChatProviderService chat)
+		{
+			return chat.prevMessages.Count == 0 ? new ChatMessage() : chat.prevMessages[chat.prevMessages.Count - 1];
+		}
+
+		[Fact]
+		public void TheGamerReadsAnotherPlayersMessageAndAnswersWithItsProfanityMasked()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					var chat = Connect(container);
+					Assert.Equal("global_1", chat.CurrentChannel.pubNubChannelName);
+
+					var otherPlayer = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false) { JsonPluggableLibrary = new JsonDotNetPubnubLibrary() };
+					otherPlayer.Publish<string>("global_1", new ChatMessage("Rival", "anyone for a duel?", null), r => { }, e => { });
+					Assert.True(TestGame.RunUntil(() => Last(chat).Sender == "Rival"));
+					Assert.Equal("anyone for a duel?", Last(chat).Message);
+
+					Assert.True(chat.Submit("you shithead"));
+					Assert.True(TestGame.RunUntil(() => Last(chat).Sender != "Rival"));
+					Assert.Equal("you ***", Last(chat).Message);
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
+			}
+		}
+
+		[Fact]
+		public void FloodControlDropsMessagesPastTheLimitAndEmptyOrUnconnectedOnesAreRefused()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					var chat = Connect(container);
+					bool flooded = false;
+					chat.SubscribeFloodProtectionController(new ChatFloodControlSubscriber { FloodControlActivationDelegate = on => flooded = on });
+
+					Assert.False(chat.Submit(string.Empty));
+					for (int i = 0; i < chat.ChatConfiguration.FloodMsgeLimit; i++)
+					{
+						Assert.True(chat.Submit("message " + i));
+					}
+					Assert.True(flooded);
+					Assert.False(chat.Submit("one too many"));
+
+					chat.Disconnect();
+					Assert.False(chat.Submit("after leaving"));
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
+			}
+		}
+	}
+}
