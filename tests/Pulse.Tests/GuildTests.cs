@@ -89,7 +89,7 @@ namespace Pulse.Tests
 				Assert.True(guilds.GamerGuild.IsPendingRequest);
 				Assert.False(guilds.GamerGuild.IsInGuild);
 
-				rival.Post("/guild/process", new ProcessGuildRequest(server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Id, true));
+				rival.Post("/guild/process", new ProcessGuildRequest(container.Resolve<IGamerService>().GetCurrentGamer().Id, true));
 				Answer((ok, fail) => guilds.Refresh(ok, fail));
 				Assert.True(guilds.GamerGuild.IsInGuild);
 				Assert.Equal(2, guilds.Guild.MemberCount);
