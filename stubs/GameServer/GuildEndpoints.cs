@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BridaFen.GuildModule;
+using BridaFen.GuildModule.Constants;
 using BridaFen.GuildModule.Enums;
 using BridaFen.Pulse.Domain.GuildWarModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
@@ -90,7 +91,7 @@ namespace Pulse.GameServer
 			Known(gamer);
 			if (gamer.GuildRank != GuildRank.None)
 			{
-				throw new InvalidOperationException("the gamer is in a guild already");
+				throw new Refusal(GuildErrors.GamerAlreadyInGuild, "the gamer is in a guild already");
 			}
 			string name = (string)body["name"];
 			GuildRecord guild;
@@ -98,7 +99,7 @@ namespace Pulse.GameServer
 			{
 				if (string.IsNullOrWhiteSpace(name) || guilds.Any(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)))
 				{
-					throw new InvalidOperationException("a guild named " + name + " exists already");
+					throw new Refusal(GuildErrors.GuildAlreadyExists, "a guild named " + name + " exists already");
 				}
 				guild = new GuildRecord { Id = nextGuildId++, Name = name, CreatedAt = Now() };
 				guilds.Add(guild);
@@ -113,7 +114,7 @@ namespace Pulse.GameServer
 			GuildRecord guild = GuildOf(Known(gamer));
 			if (guild == null || gamer.GuildRank != GuildRank.Leader && gamer.GuildRank != GuildRank.Officer)
 			{
-				throw new InvalidOperationException("only the leader or an officer edits the guild");
+				throw new Refusal(GuildErrors.GuildActionNotAllowed, "only the leader or an officer edits the guild");
 			}
 			ApplyEdit(guild, body);
 			return GuildAnswer(gamer);
@@ -140,17 +141,17 @@ namespace Pulse.GameServer
 			}
 			if (guild == null)
 			{
-				throw new InvalidOperationException("no guild " + id);
+				throw new Refusal(GuildErrors.GuildDoesNotExist, "no guild " + id);
 			}
 			if (gamer.GuildRank != GuildRank.None)
 			{
-				throw new InvalidOperationException("the gamer is in a guild already");
+				throw new Refusal(GuildErrors.GamerAlreadyInGuild, "the gamer is in a guild already");
 			}
 			lock (guild)
 			{
 				if (guild.Members.Count >= MaxGuildMembers)
 				{
-					throw new InvalidOperationException("the guild is full");
+					throw new Refusal(GuildErrors.GuildFull, "the guild is full");
 				}
 				if (guild.Locked)
 				{
@@ -171,7 +172,7 @@ namespace Pulse.GameServer
 			GuildRecord guild = GuildOf(Known(gamer));
 			if (guild == null)
 			{
-				throw new InvalidOperationException("the gamer has no guild");
+				throw new Refusal(GuildErrors.GamerHasNoGuild, "the gamer has no guild");
 			}
 			Remove(guild, gamer);
 			return GuildAnswer(gamer);
@@ -183,7 +184,7 @@ namespace Pulse.GameServer
 			GamerState member = guild == null ? null : guild.Members.FirstOrDefault(m => m.Id == (long)body["id"]);
 			if (member == null || !gamer.GuildRank.CanKick(member.GuildRank, new[] { GuildRank.Captain }))
 			{
-				throw new InvalidOperationException("the gamer may not kick that member");
+				throw new Refusal(GuildErrors.GuildActionNotAllowed, "the gamer may not kick that member");
 			}
 			Remove(guild, member);
 			return GuildAnswer(gamer, member);
@@ -196,7 +197,7 @@ namespace Pulse.GameServer
 			var rank = (GuildRank)(int)body["rank"];
 			if (member == null || rank == GuildRank.None || gamer.GuildRank == GuildRank.None || gamer.GuildRank >= member.GuildRank || gamer.GuildRank > rank)
 			{
-				throw new InvalidOperationException("the gamer may not give that rank");
+				throw new Refusal(GuildErrors.GuildActionNotAllowed, "the gamer may not give that rank");
 			}
 			// Handing over the lead makes the old leader an officer.
 			if (rank == GuildRank.Leader)
@@ -215,7 +216,7 @@ namespace Pulse.GameServer
 			GamerState requester = guild == null ? null : guild.Requests.FirstOrDefault(r => r.Id == id);
 			if (requester == null || gamer.GuildRank != GuildRank.Leader && gamer.GuildRank != GuildRank.Officer)
 			{
-				throw new InvalidOperationException("no request of " + id + " to process");
+				throw new Refusal(GuildErrors.GuildActionNotAllowed, "no request of " + id + " to process");
 			}
 			lock (guild)
 			{

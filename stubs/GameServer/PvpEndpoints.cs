@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using BridaFen.BridaFenPubnub;
 using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.PvpModule.Constants;
 using Newtonsoft.Json.Linq;
 using PubNubMessaging.Core;
 
@@ -99,7 +100,7 @@ namespace Pulse.GameServer
 			PvpMatch match = gamer.Pvp;
 			if (match == null || match.Canceled)
 			{
-				throw new InvalidOperationException("the gamer has no match");
+				throw new Refusal(PvpErrors.PvpStateError, "the gamer has no match");
 			}
 			match.Connected = true;
 			GamerState opponent;
@@ -132,7 +133,7 @@ namespace Pulse.GameServer
 			PvpMatch match = gamer.Pvp;
 			if (match == null || match.Opponent != null)
 			{
-				throw new InvalidOperationException("no match waiting to cancel");
+				throw new Refusal(PvpErrors.PvpStateError, "no match waiting to cancel");
 			}
 			CancelWaiting(gamer);
 			Later(() => Send(match.Channel, "canceled", new JObject()));
@@ -145,7 +146,7 @@ namespace Pulse.GameServer
 			PvpMatch match = gamer.Pvp;
 			if (match == null || match.Opponent == null)
 			{
-				throw new InvalidOperationException("the gamer has no opponent");
+				throw new Refusal(PvpErrors.PvpStateError, "the gamer has no opponent");
 			}
 			match.Skirmish++;
 			match.Turn++;

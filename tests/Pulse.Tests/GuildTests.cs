@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BridaFen.GuildModule;
+using BridaFen.GuildModule.Constants;
 using BridaFen.GuildModule.Enums;
 using BridaFen.GuildModule.Models;
 using BridaFen.Pulse.Domain.GuildModule.Services;
@@ -93,6 +94,26 @@ namespace Pulse.Tests
 				Answer((ok, fail) => guilds.Refresh(ok, fail));
 				Assert.True(guilds.GamerGuild.IsInGuild);
 				Assert.Equal(2, guilds.Guild.MemberCount);
+			}
+		}
+
+		[Fact]
+		public void AGamerInAGuildIsRefusedASecondOneAndStaysInTheFirst()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				long other = (long)new OtherPlayer(server, "guild-second-rival").Post("/guild/create", new CreateGuildRequest("Second Home", "", "", 1, false, null))["guild"]["id"];
+				Answer((ok, fail) => guilds.Create("First Home", "", "", 1, false, null, ok, fail));
+
+				IErrors error = null;
+				guilds.Join<GuildResponseBase>(other, r => { }, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null));
+				Assert.Equal(GuildErrors.GamerAlreadyInGuild, error.ErrorCode);
+				Assert.Equal("First Home", guilds.Guild.Name);
+				Assert.Equal(GuildRank.Leader, guilds.GamerGuild.Rank);
 			}
 		}
 	}
