@@ -203,7 +203,16 @@ namespace Pulse.GameServer
 			JObject answer;
 			lock (gamer)
 			{
-				answer = endpoint(token, gamer, body);
+				try
+				{
+					answer = endpoint(token, gamer, body);
+				}
+				catch (GameError e)
+				{
+					// A refusal the game shows: answered, unsuccessful, with its error code.
+					Send(context, 200, "application/json", Envelope(false, e.Message, e.Code, null).ToString(Formatting.None));
+					return;
+				}
 			}
 			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
 		}

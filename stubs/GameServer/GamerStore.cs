@@ -59,7 +59,8 @@ namespace Pulse.GameServer
 				},
 				["createdAt"] = CreatedAt,
 				["guild"] = new JObject { ["id"] = 0, ["joinedAt"] = -1 },
-				["achievement"] = new JObject(),
+				["achievement"] = AchievementJson(),
+				["research"] = ResearchJson(),
 				["pvpSeason"] = new JObject(),
 				["pinBoard"] = new JObject()
 			};

@@ -1,0 +1,65 @@
+// Stand-in for the game server and CDN: the master-data tables of research, events and class boosts,
+// news and achievements.
+using System.Collections.Generic;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		public const long ResearchTreeId = 1;
+		public const long EventWorldId = 2;
+		public const int GemsGiftQuantity = 100;
+		public const int GoldGiftQuantity = 1000;
+
+		// The tables the meta endpoints answer from.
+		public static MasterData MetaTables { get; private set; }
+
+		static void MetaData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.ResearchTree = new Dictionary<long, ResearchTree>
+			{
+				{ ResearchTreeId, new ResearchTree(ResearchTreeId, (int)Const.ResearchUnlockType.Story, 0, 1) { Name = "Vigor", NameLK = Text(texts, "loc_research_tree_1", "Vigor") } }
+			};
+			// Durations in hours: the first research of the tree is instant, the second takes two hours.
+			data.Research = new Dictionary<long, Research>
+			{
+				{ 11, new Research(11, ResearchTreeId, 1, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 5, 0, 0, 0.0) { Requires = new List<long>(), Name = "Stamina I", NameLK = Text(texts, "loc_research_11", "Stamina I") } },
+				{ 12, new Research(12, ResearchTreeId, 2, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 10, 0, 0, 2.0) { Requires = new List<long> { 11 }, Name = "Stamina II", NameLK = Text(texts, "loc_research_12", "Stamina II") } }
+			};
+
+			data.EventReward = new Dictionary<long, EventReward>
+			{
+				{ 1, new EventReward(1, EventWorldId, 1.0, 1.0, 0.5, StartTime, EndTime) },
+				{ 2, new EventReward(2, 1, 1.0, 1.0, 0.25, StartTime - 200, StartTime - 100) }
+			};
+			data.ClassBoost = new List<ClassBoost>
+			{
+				new ClassBoost(1, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
+				new ClassBoost(2, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
+			};
+
+			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true };
+			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
+
+			// Rewards by id; an achievement names its reward and the slot it stands in.
+			data.Reward = new List<Reward>
+			{
+				new Reward(1, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false),
+				new Reward(2, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false)
+			};
+			data.Achievement = new List<Achievement>
+			{
+				new Achievement(1, (int)AchievementStat.CharactersOwned, 5, 1, 0, 0, 1, 0) { Title = "Collector", TitleLK = Text(texts, "loc_achievement_1", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_1_desc", "Own 5 characters.") },
+				new Achievement(2, (int)AchievementStat.CharactersOwned, 10, 2, 0, 0, 2, 0) { Title = "Hoarder", TitleLK = Text(texts, "loc_achievement_2", "Own 10 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_2_desc", "Own 10 characters.") }
+			};
+			MetaTables = data;
+		}
+
+		public enum AchievementStat
+		{
+			CharactersOwned = 1,
+			NewsRead = 2
+		}
+	}
+}

@@ -1,0 +1,187 @@
+// Stand-in for the game server and CDN: research, gifts, news and achievements, from what each
+// request carries and the gamer's state; changes reach the client as patches of its Gamer and GamerSub.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BridaFen.Pulse.Domain.AchievementModule.Constants;
+using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.ResearchModule.Constants;
+using Newtonsoft.Json.Linq;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	// A request the game refuses: answered unsuccessful with the error code the client looks up.
+	public class GameError : Exception
+	{
+		public int Code { get; private set; }
+
+		public GameError(int code, string message) : base(message)
+		{
+			Code = code;
+		}
+	}
+
+	public partial class GameServer
+	{
+		void MetaEndpoints()
+		{
+			endpoints.Add(Route(new ResearchAssignRequest(0, 0).Path), AssignResearch);
+			endpoints.Add(Route(new ResearchCompleteRequest(0).Path), CompleteResearch);
+			endpoints.Add(Route(new ResearchRemoveRequest(0).Path), RemoveResearch);
+			endpoints.Add(Route(new GetAllGiftsRequest().Path), (token, gamer, body) => new JObject { ["gifts"] = gamer.GiftsJson(Now()), ["GamerSync"] = GiftSync(gamer) });
+			endpoints.Add(Route(new ClaimGiftRequest(0).Path), (token, gamer, body) => ClaimGifts(gamer, gamer.Gifts.Where(g => g.Id == (long)body["claimId"]).ToList()));
+			endpoints.Add(Route(new ClaimAllGiftsRequest().Path), (token, gamer, body) => ClaimGifts(gamer, gamer.Gifts.ToList()));
+			endpoints.Add(Route(new NewsMarkReadRequest(null).Path), MarkNewsRead);
+			endpoints.Add(Route(new AchievementCheckupRequests().Path), (token, gamer, body) => { gamer.CheckAchievements(); return MetaPatch(new JObject(), gamer, true, "achievement"); });
+			endpoints.Add(Route(new AchievementClaimRequests(AchievementConstants.AchievementType.EASY).Path), (token, gamer, body) => ClaimAchievements(gamer, new[] { (int)body["slot"] }));
+			endpoints.Add(Route(new AchievementClaimAllRequests().Path), (token, gamer, body) => ClaimAchievements(gamer, gamer.Achievements.Where(a => a.Value.Stat == AchievementConstants.AchievementStatus.COMPLETED).Select(a => a.Key).ToArray()));
+			endpoints.Add(Route(new AchievementDismissRequests(AchievementConstants.AchievementType.EASY).Path), DismissAchievement);
+		}
+
+		// Adds to the answer a patch that replaces the named top-level fields of the client's Gamer.
+		static JObject MetaPatch(JObject answer, GamerState gamer, bool changed, params string[] fields)
+		{
+			if (changed)
+			{
+				JObject json = gamer.GamerJson();
+				var ops = new JArray();
+				foreach (string field in fields)
+				{
+					if (field == "achievement")
+					{
+						// Slot by slot, field by field, so the client keeps its slot objects.
+						foreach (var slot in gamer.Achievements)
+						{
+							foreach (var value in (JObject)json[field][slot.Key.ToString()])
+								ops.Add(new JObject { ["op"] = "replace", ["path"] = "/achievement/" + slot.Key + "/" + value.Key, ["value"] = value.Value });
+						}
+					}
+					else
+						ops.Add(new JObject { ["op"] = "replace", ["path"] = "/" + field, ["value"] = json[field] });
+				}
+				answer["modelUpdatedPatch"] = new JObject { ["Gamer"] = new JObject { [gamer.Id.ToString()] = ops } };
+			}
+			return answer;
+		}
+
+		static void Grant(GamerState gamer, BankConstants.ProductType type, long productId, int quantity)
+		{
+			if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GoldItemId)
+				gamer.Gold += quantity;
+			else if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GemItemId)
+				gamer.Gems += quantity;
+			else if (type == BankConstants.ProductType.CHARACTER && MasterDataBuilder.MetaTables.Character.ContainsKey(productId))
+			{
+				if (!gamer.Characters.Contains(productId))
+					gamer.Characters.Add(productId);
+			}
+			else
+				throw new GameError(4000, "no product " + type + " " + productId);
+		}
+
+		JObject AssignResearch(string token, GamerState gamer, JObject body)
+		{
+			long researchId = (long)body["researchId"];
+			long charId = (long)body["charId"];
+			Research research;
+			if (!MasterDataBuilder.MetaTables.Research.TryGetValue(researchId, out research))
+				throw new GameError(4001, "no research " + researchId);
+			if (gamer.ResearchCompleted.Contains(researchId) || gamer.ResearchInProgress.ContainsKey(researchId))
+				throw new GameError(4002, "research " + researchId + " is done or running");
+			if (research.Requires.Any(r => !gamer.ResearchCompleted.Contains(r)))
+				throw new GameError(4003, "research " + researchId + " is locked");
+			if (!gamer.Characters.Contains(charId) || gamer.ResearchInProgress.Values.Any(p => p.Assigned == charId))
+				throw new GameError(4004, "character " + charId + " is not free");
+			if (gamer.ResearchInProgress.Keys.Any(id => MasterDataBuilder.MetaTables.Research[id].Tree == research.Tree))
+				throw new GameError(4005, "tree " + research.Tree + " already researches");
+			gamer.ResearchInProgress[researchId] = new ResearchProgress { Assigned = charId, CompleteAt = Now() + (int)(research.Duration * 3600) };
+			return MetaPatch(new JObject(), gamer, true, "research");
+		}
+
+		JObject CompleteResearch(string token, GamerState gamer, JObject body)
+		{
+			long researchId = (long)body["researchId"];
+			ResearchProgress progress;
+			if (!gamer.ResearchInProgress.TryGetValue(researchId, out progress) || progress.CompleteAt > Now())
+				throw new GameError(4006, "research " + researchId + " is not finished");
+			Research research = MasterDataBuilder.MetaTables.Research[researchId];
+			gamer.ResearchInProgress.Remove(researchId);
+			gamer.ResearchCompleted.Add(researchId);
+			if (research.EffectType == (int)ResearchConstants.EffectType.ENERGY)
+				gamer.ExtraEnergy += (int)research.EffectParam;
+			var answer = new JObject { ["researchId"] = researchId, ["effectType"] = research.EffectType, ["effectParam"] = research.EffectParam };
+			return MetaPatch(answer, gamer, true, "research", "stats");
+		}
+
+		JObject RemoveResearch(string token, GamerState gamer, JObject body)
+		{
+			return MetaPatch(new JObject(), gamer, gamer.ResearchInProgress.Remove((long)body["researchId"]), "research");
+		}
+
+		static JObject GiftSync(GamerState gamer)
+		{
+			return new JObject { ["giftCount"] = gamer.Gifts.Count(g => g.ExpireAt > Now()) };
+		}
+
+		JObject ClaimGifts(GamerState gamer, List<Gift> gifts)
+		{
+			if (gifts.Count == 0 || gifts.Any(g => g.ExpireAt <= Now()))
+				throw new GameError(4101, "no such gift to claim");
+			var claimed = new JArray();
+			foreach (Gift gift in gifts)
+			{
+				Grant(gamer, gift.Type, gift.Value, gift.Quantity);
+				gamer.Gifts.Remove(gift);
+				claimed.Add(new JObject { ["id"] = gift.Id, ["quantity"] = gift.Quantity, ["productType"] = (int)gift.Type, ["productId"] = gift.Value });
+			}
+			return MetaPatch(new JObject { ["giftClaimedResult"] = claimed, ["GamerSync"] = GiftSync(gamer) }, gamer, true, "items", "chars");
+		}
+
+		JObject MarkNewsRead(string token, GamerState gamer, JObject body)
+		{
+			foreach (long id in body["ids"].Values<long>())
+			{
+				if (MasterDataBuilder.MetaTables.News.ContainsKey(id) && !gamer.ReadNews.Contains(id))
+					gamer.ReadNews.Add(id);
+			}
+			var ops = new JArray { new JObject { ["op"] = "replace", ["path"] = "/news", ["value"] = new JArray(gamer.ReadNews) } };
+			return new JObject { ["modelUpdatedPatch"] = new JObject { ["GamerSub"] = new JObject { [gamer.Id.ToString()] = ops } } };
+		}
+
+		JObject ClaimAchievements(GamerState gamer, int[] slots)
+		{
+			gamer.CheckAchievements();
+			var claimed = new JObject();
+			foreach (int slot in slots)
+			{
+				AchievementSlot current;
+				if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.COMPLETED)
+					throw new GameError(4301, "achievement slot " + slot + " is not completed");
+				Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == current.Id);
+				var rewards = new JArray();
+				foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == achievement.RewardId))
+				{
+					Grant(gamer, (BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
+					rewards.Add(new JObject { ["productType"] = reward.ProductType, ["productId"] = reward.ProductId, ["quantity"] = reward.Quantity });
+				}
+				current.Stat = AchievementConstants.AchievementStatus.CLAIMED;
+				gamer.ClaimedAchievements.Add(current.Id);
+				claimed[slot.ToString()] = new JObject { ["id"] = current.Id, ["rewards"] = rewards };
+			}
+			return MetaPatch(new JObject { ["claimed"] = claimed }, gamer, true, "achievement", "items", "chars");
+		}
+
+		JObject DismissAchievement(string token, GamerState gamer, JObject body)
+		{
+			int slot = (int)body["slot"];
+			AchievementSlot current;
+			if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.OPEN)
+				throw new GameError(4302, "achievement slot " + slot + " is not open");
+			gamer.DismissedAchievements.Add(current.Id);
+			gamer.Achievements.Remove(slot);
+			return MetaPatch(new JObject(), gamer, true, "achievement");
+		}
+	}
+}

@@ -1,0 +1,164 @@
+using System;
+using BridaFen.Pulse.Domain.AchievementModule.Constants;
+using BridaFen.Pulse.Domain.AchievementModule.Services;
+using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
+using BridaFen.Pulse.Domain.ClassBoostModule.Services;
+using BridaFen.Pulse.Domain.EventModule.Services;
+using BridaFen.Pulse.Domain.GamerModule.Services;
+using BridaFen.Pulse.Domain.GiftsModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.NewsModule.Services;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.ResearchModule.Services;
+using BridaFen.Pulse.Domain.Services;
+using Pulse.GameServer;
+using Xunit;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	// Research, events and class boosts, gifts, news and achievements, through the services the
+	// program binds, against the game-server stand-in.
+	public class MetaTests
+	{
+		static T Call<T>(Action<Action<T>, Action<IErrors>> request) where T : class
+		{
+			T response = null;
+			IErrors error = null;
+			bool done = false;
+			request(r => { response = r; done = true; }, e => { error = e; done = true; });
+			Assert.True(TestGame.RunUntil(() => done));
+			Assert.Null(error);
+			return response;
+		}
+
+		static IErrors Refused<T>(Action<Action<T>, Action<IErrors>> request) where T : class
+		{
+			IErrors error = null;
+			bool done = false;
+			request(r => done = true, e => { error = e; done = true; });
+			Assert.True(TestGame.RunUntil(() => done));
+			Assert.NotNull(error);
+			return error;
+		}
+
+		// Signs in and keeps the login's gamer sync, as StartupController does.
+		static DiContainer LogIn()
+		{
+			var container = TestGame.Load();
+			container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
+			return container;
+		}
+
+		[Fact]
+		public void AResearchAssignedToACommanderCompletesAndOpensTheNextOne()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var research = container.Resolve<IResearchService>();
+				int energy = container.Resolve<IGamerService>().GetCurrentGamer().ExtraEnergy;
+
+				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
+				Assert.Equal(11, research.GetResearchInProgress(MasterDataBuilder.ResearchTreeId));
+				Assert.Equal(11, research.GetAssignedResearch(1001));
+
+				var done = Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
+				Assert.Equal(11, done.ResearchId);
+				Assert.True(research.IsResearchComplete(11));
+				Assert.True(research.IsResearchUnlocked(12));
+				Assert.Equal(energy + 5, container.Resolve<IGamerService>().GetCurrentGamer().ExtraEnergy);
+			}
+		}
+
+		[Fact]
+		public void ALockedResearchOrAnUnfinishedOneIsRefused()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var research = container.Resolve<IResearchService>();
+				Assert.False(research.IsResearchUnlocked(12));
+				Refused<BaseResponse>((ok, fail) => research.StartResearch(12, 1001, ok, fail));
+
+				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
+				Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
+				Call<BaseResponse>((ok, fail) => research.StartResearch(12, 1002, ok, fail));
+				Assert.True(research.GetResearchTimeLeft(12, DateTime.UtcNow) > 3600);
+				Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(12, ok, fail));
+			}
+		}
+
+		[Fact]
+		public void AnActiveEventHalvesItsWorldsEnergyCostAndBringsItsClassBoost()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var events = container.Resolve<IEventService>();
+				Assert.Equal(5, events.GetEnergyCost(MasterDataBuilder.EventWorldId, 10));
+				// The story world's event is over: its cost stays.
+				Assert.Equal(10, events.GetEnergyCost(1, 10));
+				Assert.Equal(2, container.Resolve<IClassBoostService>().GetClassBoost(MasterDataBuilder.EventWorldId, ClassBoostConstants.GameType.PVE).Id);
+			}
+		}
+
+		[Fact]
+		public void TheGiftBoxListsTheWelcomeGiftsAndClaimingOneAddsItsGems()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var gifts = container.Resolve<IGiftsService>();
+				var gamers = container.Resolve<IGamerService>();
+				var list = Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail));
+				Assert.Equal(2, list.Gifts.Length);
+				long gems = gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity;
+
+				var claim = Call<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail));
+				Assert.Equal(MasterDataBuilder.GemItemId, Assert.Single(claim.ClaimedGifts).ProductId);
+				Assert.Equal(gems + MasterDataBuilder.GemsGiftQuantity, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
+				Assert.Single(Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail)).Gifts);
+				// A gift claims once.
+				Refused<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail));
+			}
+		}
+
+		[Fact]
+		public void ReadingTheNewsClearsTheUnreadCount()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var gamers = container.Resolve<IGamerService>();
+				// Only the listed news inside its time window counts.
+				Assert.Equal(1, gamers.GetCurrentGamerSub().UnreadNewsCount);
+				var news = Assert.Single(gamers.GetCurrentGamerSub().GamerNews);
+				Call<BaseResponse>((ok, fail) => container.Resolve<INewsService>().MarkRead(news, ok, fail));
+				Assert.Equal(0, gamers.GetCurrentGamerSub().UnreadNewsCount);
+			}
+		}
+
+		[Fact]
+		public void ACompletedAchievementIsClaimedForItsRewardAndAnOpenOneIsNot()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var achievements = container.Resolve<IAchievementService>();
+				var gamers = container.Resolve<IGamerService>();
+				Call<BaseResponse>((ok, fail) => achievements.Checkup(ok, fail));
+				var slots = gamers.GetCurrentGamer().Achievements;
+				Assert.Equal(AchievementConstants.AchievementStatus.COMPLETED, slots[1].StatType);
+				Assert.Equal(AchievementConstants.AchievementStatus.OPEN, slots[2].StatType);
+				long gems = gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity;
+
+				var claim = Call<AchievementClaimResponse>((ok, fail) => achievements.Claim(gamers.GetCurrentGamer().Achievements[1].AchievementModel.SlotType, ok, fail));
+				Assert.Equal(30, Assert.Single(claim.Claimed[1].Rewards).Quantity);
+				Assert.Equal(gems + 30, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
+				Assert.Equal(AchievementConstants.AchievementStatus.CLAIMED, gamers.GetCurrentGamer().Achievements[1].StatType);
+				Refused<AchievementClaimResponse>((ok, fail) => achievements.Claim(AchievementConstants.AchievementType.MEDIUM, ok, fail));
+			}
+		}
+	}
+}
