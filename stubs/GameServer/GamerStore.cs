@@ -62,7 +62,7 @@ namespace Pulse.GameServer
 				["achievement"] = AchievementJson(),
 				["research"] = ResearchJson(),
 				["pvpSeason"] = new JObject(),
-				["pinBoard"] = new JObject()
+				["pinBoard"] = PinBoardJson()
 			};
 		}
 

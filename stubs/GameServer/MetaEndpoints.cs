@@ -37,6 +37,9 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new AchievementCheckupRequests().Path), (token, gamer, body) => { gamer.CheckAchievements(); return MetaPatch(new JObject(), gamer, true, "achievement"); });
 			endpoints.Add(Route(new AchievementClaimRequests(AchievementConstants.AchievementType.EASY).Path), (token, gamer, body) => ClaimAchievements(gamer, new[] { (int)body["slot"] }));
 			endpoints.Add(Route(new AchievementClaimAllRequests().Path), (token, gamer, body) => ClaimAchievements(gamer, gamer.Achievements.Where(a => a.Value.Stat == AchievementConstants.AchievementStatus.COMPLETED).Select(a => a.Key).ToArray()));
+			endpoints.Add(Route(new PinBoardCheckupRequest().Path), (token, gamer, body) => { gamer.CheckPinBoards(Now()); return MetaPatch(new JObject(), gamer, true, "pinBoard"); });
+			endpoints.Add(Route(new PinBoardClaimRequest(0, 0).Path), ClaimPin);
+			endpoints.Add(Route(new PinBoardClaimBoardRequest(0).Path), ClaimPinBoard);
 			endpoints.Add(Route(new AchievementDismissRequests(AchievementConstants.AchievementType.EASY).Path), DismissAchievement);
 		}
 
@@ -160,17 +163,63 @@ namespace Pulse.GameServer
 				if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.COMPLETED)
 					throw new GameError(4301, "achievement slot " + slot + " is not completed");
 				Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == current.Id);
-				var rewards = new JArray();
-				foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == achievement.RewardId))
-				{
-					Grant(gamer, (BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
-					rewards.Add(new JObject { ["productType"] = reward.ProductType, ["productId"] = reward.ProductId, ["quantity"] = reward.Quantity });
-				}
+				JArray rewards = GrantReward(gamer, achievement.RewardId);
 				current.Stat = AchievementConstants.AchievementStatus.CLAIMED;
 				gamer.ClaimedAchievements.Add(current.Id);
 				claimed[slot.ToString()] = new JObject { ["id"] = current.Id, ["rewards"] = rewards };
 			}
 			return MetaPatch(new JObject { ["claimed"] = claimed }, gamer, true, "achievement", "items", "chars");
+		}
+
+		JArray GrantReward(GamerState gamer, long rewardId)
+		{
+			var rewards = new JArray();
+			foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == rewardId))
+			{
+				Grant(gamer, (BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
+				rewards.Add(new JObject { ["productType"] = reward.ProductType, ["productId"] = reward.ProductId, ["quantity"] = reward.Quantity });
+			}
+			return rewards;
+		}
+
+		PinBoardState PinBoard(GamerState gamer, JObject body)
+		{
+			PinBoardState board;
+			gamer.CheckPinBoards(Now());
+			if (!gamer.PinBoards.TryGetValue((long)body["pinBoardId"], out board))
+				throw new GameError(4401, "no pin board " + body["pinBoardId"]);
+			return board;
+		}
+
+		JObject ClaimPin(string token, GamerState gamer, JObject body)
+		{
+			PinBoardState board = PinBoard(gamer, body);
+			int slot = (int)body["achievementSlot"];
+			if (slot < 0 || slot >= board.Pins.Count || board.Pins[slot].Stat != AchievementConstants.AchievementStatus.COMPLETED)
+				throw new GameError(4402, "pin " + slot + " is not completed");
+			AchievementSlot pin = board.Pins[slot];
+			JArray rewards = GrantReward(gamer, MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == pin.Id).RewardId);
+			pin.Stat = AchievementConstants.AchievementStatus.CLAIMED;
+			gamer.CheckPinBoards(Now());
+			var claimed = new JObject { ["id"] = board.Id, ["achievement"] = new JObject { [slot.ToString()] = new JObject { ["id"] = pin.Id, ["rewards"] = rewards } } };
+			return MetaPatch(new JObject { ["claimed"] = claimed }, gamer, true, "pinBoard", "items", "chars");
+		}
+
+		// The board's own reward is sent to the gift box.
+		JObject ClaimPinBoard(string token, GamerState gamer, JObject body)
+		{
+			PinBoardState board = PinBoard(gamer, body);
+			if (board.Stat != BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.COMPLETED)
+				throw new GameError(4403, "pin board " + board.Id + " is not completed");
+			var gifts = new List<Gift>();
+			foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == MasterDataBuilder.MetaTables.PinBoard[board.Id].RewardId))
+			{
+				gifts.Add(new Gift { Id = gamer.NextGiftId++, Type = (BankConstants.ProductType)reward.ProductType, Value = reward.ProductId, Quantity = reward.Quantity, ExpireAt = MasterDataBuilder.EndTime, Msg = "Pin board reward", ReceivedAt = Now() });
+			}
+			gamer.Gifts.AddRange(gifts);
+			board.Stat = BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.CLAIMED;
+			var answer = new JObject { ["claim"] = new JArray(board.Id), ["gifts"] = new JArray(gifts.Select(GamerState.GiftJson)), ["GamerSync"] = GiftSync(gamer) };
+			return MetaPatch(answer, gamer, true, "pinBoard");
 		}
 
 		JObject DismissAchievement(string token, GamerState gamer, JObject body)

@@ -33,13 +33,22 @@ namespace Pulse.GameServer
 		public BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus Stat;
 	}
 
+	public class PinBoardState
+	{
+		public long Id;
+		public BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus Stat;
+		public List<AchievementSlot> Pins = new List<AchievementSlot>();
+	}
+
 	public partial class GamerState
 	{
+		public Dictionary<long, PinBoardState> PinBoards = new Dictionary<long, PinBoardState>();
 		public List<long> ResearchCompleted = new List<long>();
 		public Dictionary<long, ResearchProgress> ResearchInProgress = new Dictionary<long, ResearchProgress>();
 		public Dictionary<int, AchievementSlot> Achievements = new Dictionary<int, AchievementSlot>();
 		public List<long> ClaimedAchievements = new List<long>();
 		public List<long> DismissedAchievements = new List<long>();
+		public long NextGiftId = 3;
 		// A new gamer finds a welcome gift of gold and one of gems in the gift box.
 		public List<Gift> Gifts = new List<Gift>
 		{
@@ -81,7 +90,7 @@ namespace Pulse.GameServer
 		// Fills each free slot with the next achievement it unlocks and measures the open ones.
 		public void CheckAchievements()
 		{
-			foreach (var slot in MasterDataBuilder.MetaTables.Achievement.Select(a => a.Slot).Distinct())
+			foreach (var slot in MasterDataBuilder.MetaTables.Achievement.Select(a => a.Slot).Where(s => s > 0).Distinct())
 			{
 				AchievementSlot current;
 				if (!Achievements.TryGetValue(slot, out current) || current.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.CLAIMED)
@@ -102,9 +111,47 @@ namespace Pulse.GameServer
 			}
 		}
 
+		// Pins the running boards and measures their open pins; a board whose pins are all claimed is completed.
+		public void CheckPinBoards(int now)
+		{
+			foreach (var board in MasterDataBuilder.MetaTables.PinBoard.Values.Where(b => b.StartAt <= now && now < b.EndAt && !PinBoards.ContainsKey(b.Id)))
+			{
+				PinBoards[board.Id] = new PinBoardState { Id = board.Id, Pins = board.AchievementIds.Select(id => new AchievementSlot { Id = id }).ToList() };
+			}
+			foreach (var board in PinBoards.Values.Where(b => b.Stat == BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.OPEN))
+			{
+				foreach (var pin in board.Pins.Where(p => p.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.OPEN))
+				{
+					Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == pin.Id);
+					pin.Record = Math.Min(AchievementRecord(achievement), achievement.Amount);
+					if (pin.Record >= achievement.Amount)
+						pin.Stat = BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.COMPLETED;
+				}
+				if (board.Pins.All(p => p.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.CLAIMED))
+					board.Stat = BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.COMPLETED;
+			}
+		}
+
+		public JObject PinBoardJson()
+		{
+			CheckPinBoards((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			var boards = new JObject();
+			foreach (var board in PinBoards.Values)
+			{
+				var pins = new JArray(board.Pins.Select(p => new JObject { ["id"] = p.Id, ["record"] = p.Record, ["seen"] = p.Seen, ["resetAt"] = 0, ["stat"] = (int)p.Stat }));
+				boards[board.Id.ToString()] = new JObject { ["id"] = board.Id, ["achievements"] = pins, ["seen"] = 0, ["stat"] = (int)board.Stat };
+			}
+			return boards;
+		}
+
 		public JArray GiftsJson(int now)
 		{
-			return new JArray(Gifts.Where(g => g.ExpireAt > now).Select(g => new JObject { ["id"] = g.Id, ["type"] = (int)g.Type, ["value"] = g.Value, ["quantity"] = g.Quantity, ["expireAt"] = g.ExpireAt, ["msg"] = g.Msg, ["receivedAt"] = g.ReceivedAt }));
+			return new JArray(Gifts.Where(g => g.ExpireAt > now).Select(GiftJson));
+		}
+
+		public static JObject GiftJson(Gift g)
+		{
+			return new JObject { ["id"] = g.Id, ["type"] = (int)g.Type, ["value"] = g.Value, ["quantity"] = g.Quantity, ["expireAt"] = g.ExpireAt, ["msg"] = g.Msg, ["receivedAt"] = g.ReceivedAt };
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using BridaFen.Pulse.Domain.BannerModule.Services;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.AchievementModule.Services;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
@@ -9,6 +11,8 @@ using BridaFen.Pulse.Domain.GiftsModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.NewsModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.PinboardModule.Enums;
+using BridaFen.Pulse.Domain.PinboardModule.Services;
 using BridaFen.Pulse.Domain.ResearchModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using Pulse.GameServer;
@@ -90,7 +94,7 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void AnActiveEventHalvesItsWorldsEnergyCostAndBringsItsClassBoost()
+		public void AnActiveEventHalvesItsWorldsEnergyCostAndShowsItsBoostAndBanners()
 		{
 			using (var server = TestGame.StartServer())
 			{
@@ -100,6 +104,8 @@ namespace Pulse.Tests
 				// The story world's event is over: its cost stays.
 				Assert.Equal(10, events.GetEnergyCost(1, 10));
 				Assert.Equal(2, container.Resolve<IClassBoostService>().GetClassBoost(MasterDataBuilder.EventWorldId, ClassBoostConstants.GameType.PVE).Id);
+				// The running tutorial pin board's banner and the dated banner still on show.
+				Assert.Equal(new long[] { 21, 22 }, container.Resolve<IBannerService>().GetActiveBanners().Select(b => b.Id).Where(id => id > 20 && id < 30));
 			}
 		}
 
@@ -158,6 +164,29 @@ namespace Pulse.Tests
 				Assert.Equal(gems + 30, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
 				Assert.Equal(AchievementConstants.AchievementStatus.CLAIMED, gamers.GetCurrentGamer().Achievements[1].StatType);
 				Refused<AchievementClaimResponse>((ok, fail) => achievements.Claim(AchievementConstants.AchievementType.MEDIUM, ok, fail));
+			}
+		}
+		[Fact]
+		public void APinBoardIsClaimedPinByPinThenAsAWholeIntoTheGiftBox()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = LogIn();
+				var pinBoards = container.Resolve<IPinBoardService>();
+				bool checkedUp = false;
+				pinBoards.PinBoardCheckup(() => checkedUp = true, e => Assert.Fail(e.Message));
+				Assert.True(TestGame.RunUntil(() => checkedUp));
+				var board = pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL);
+				Assert.Equal(1, board.ClaimableAchievementCount);
+				// The board claims only once its pins are claimed.
+				Refused<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
+
+				Call<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
+				Assert.Equal(PinBoardProgressStatus.COMPLETED, pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL).StatType);
+				var claim = Call<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
+				Assert.Equal(500, Assert.Single(claim.Gifts).Quantity);
+				Assert.Null(pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL));
+				Assert.Equal(3, Call<GiftListResponse>((ok, fail) => container.Resolve<IGiftsService>().GetAll(ok, fail)).Gifts.Length);
 			}
 		}
 	}
