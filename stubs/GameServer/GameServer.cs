@@ -201,18 +201,17 @@ namespace Pulse.GameServer
 				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
 			}
 			JObject answer;
-			lock (gamer)
+			try
 			{
-				try
+				lock (gamer)
 				{
 					answer = endpoint(token, gamer, body);
 				}
-				catch (GameError e)
-				{
-					// A refusal the game shows: answered, unsuccessful, with its error code.
-					Send(context, 200, "application/json", Envelope(false, e.Message, e.Code, null).ToString(Formatting.None));
-					return;
-				}
+			}
+			catch (Refusal refusal)
+			{
+				Send(context, 200, "application/json", Envelope(false, refusal.Message, refusal.ErrorCode, null).ToString(Formatting.None));
+				return;
 			}
 			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
 		}
@@ -247,7 +246,7 @@ namespace Pulse.GameServer
 				["GamerSub"] = gamer.SubJson(),
 				["GamerProgress"] = gamer.ProgressJson(),
 				["GamerCurrentStage"] = gamer.CurrentStageJson(),
-				["GamerCollection"] = new JObject { ["_id"] = gamer.Id, ["records"] = new JArray(), ["puzzle"] = new JObject() },
+				["GamerCollection"] = gamer.CollectionJson(),
 				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
 				["GamerSync"] = new JObject { ["giftCount"] = 0 },
 				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
@@ -273,6 +272,17 @@ namespace Pulse.GameServer
 				gamer.BankTransactions.Add(transaction);
 			}
 			return new JObject { ["Gamer"] = gamer.GamerJson() };
+		}
+
+		// A request the game's rules turn down: answered as the game server's own error, with its code.
+		public class Refusal : Exception
+		{
+			public readonly int ErrorCode;
+
+			public Refusal(int errorCode, string message) : base(message)
+			{
+				ErrorCode = errorCode;
+			}
 		}
 
 		static void Send(HttpListenerContext context, int status, string contentType, string text)

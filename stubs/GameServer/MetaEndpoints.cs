@@ -12,17 +12,6 @@ using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
-	// A request the game refuses: answered unsuccessful with the error code the client looks up.
-	public class GameError : Exception
-	{
-		public int Code { get; private set; }
-
-		public GameError(int code, string message) : base(message)
-		{
-			Code = code;
-		}
-	}
-
 	public partial class GameServer
 	{
 		void MetaEndpoints()
@@ -81,7 +70,7 @@ namespace Pulse.GameServer
 					gamer.Characters.Add(productId);
 			}
 			else
-				throw new GameError(4000, "no product " + type + " " + productId);
+				throw new Refusal(4000, "no product " + type + " " + productId);
 		}
 
 		JObject AssignResearch(string token, GamerState gamer, JObject body)
@@ -90,15 +79,15 @@ namespace Pulse.GameServer
 			long charId = (long)body["charId"];
 			Research research;
 			if (!MasterDataBuilder.MetaTables.Research.TryGetValue(researchId, out research))
-				throw new GameError(4001, "no research " + researchId);
+				throw new Refusal(4001, "no research " + researchId);
 			if (gamer.ResearchCompleted.Contains(researchId) || gamer.ResearchInProgress.ContainsKey(researchId))
-				throw new GameError(4002, "research " + researchId + " is done or running");
+				throw new Refusal(4002, "research " + researchId + " is done or running");
 			if (research.Requires.Any(r => !gamer.ResearchCompleted.Contains(r)))
-				throw new GameError(4003, "research " + researchId + " is locked");
+				throw new Refusal(4003, "research " + researchId + " is locked");
 			if (!gamer.Characters.Contains(charId) || gamer.ResearchInProgress.Values.Any(p => p.Assigned == charId))
-				throw new GameError(4004, "character " + charId + " is not free");
+				throw new Refusal(4004, "character " + charId + " is not free");
 			if (gamer.ResearchInProgress.Keys.Any(id => MasterDataBuilder.MetaTables.Research[id].Tree == research.Tree))
-				throw new GameError(4005, "tree " + research.Tree + " already researches");
+				throw new Refusal(4005, "tree " + research.Tree + " already researches");
 			gamer.ResearchInProgress[researchId] = new ResearchProgress { Assigned = charId, CompleteAt = Now() + (int)(research.Duration * 3600) };
 			return MetaPatch(new JObject(), gamer, true, "research");
 		}
@@ -108,7 +97,7 @@ namespace Pulse.GameServer
 			long researchId = (long)body["researchId"];
 			ResearchProgress progress;
 			if (!gamer.ResearchInProgress.TryGetValue(researchId, out progress) || progress.CompleteAt > Now())
-				throw new GameError(4006, "research " + researchId + " is not finished");
+				throw new Refusal(4006, "research " + researchId + " is not finished");
 			Research research = MasterDataBuilder.MetaTables.Research[researchId];
 			gamer.ResearchInProgress.Remove(researchId);
 			gamer.ResearchCompleted.Add(researchId);
@@ -131,7 +120,7 @@ namespace Pulse.GameServer
 		JObject ClaimGifts(GamerState gamer, List<Gift> gifts)
 		{
 			if (gifts.Count == 0 || gifts.Any(g => g.ExpireAt <= Now()))
-				throw new GameError(4101, "no such gift to claim");
+				throw new Refusal(4101, "no such gift to claim");
 			var claimed = new JArray();
 			foreach (Gift gift in gifts)
 			{
@@ -161,7 +150,7 @@ namespace Pulse.GameServer
 			{
 				AchievementSlot current;
 				if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.COMPLETED)
-					throw new GameError(4301, "achievement slot " + slot + " is not completed");
+					throw new Refusal(4301, "achievement slot " + slot + " is not completed");
 				Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == current.Id);
 				JArray rewards = GrantReward(gamer, achievement.RewardId);
 				current.Stat = AchievementConstants.AchievementStatus.CLAIMED;
@@ -187,7 +176,7 @@ namespace Pulse.GameServer
 			PinBoardState board;
 			gamer.CheckPinBoards(Now());
 			if (!gamer.PinBoards.TryGetValue((long)body["pinBoardId"], out board))
-				throw new GameError(4401, "no pin board " + body["pinBoardId"]);
+				throw new Refusal(4401, "no pin board " + body["pinBoardId"]);
 			return board;
 		}
 
@@ -196,7 +185,7 @@ namespace Pulse.GameServer
 			PinBoardState board = PinBoard(gamer, body);
 			int slot = (int)body["achievementSlot"];
 			if (slot < 0 || slot >= board.Pins.Count || board.Pins[slot].Stat != AchievementConstants.AchievementStatus.COMPLETED)
-				throw new GameError(4402, "pin " + slot + " is not completed");
+				throw new Refusal(4402, "pin " + slot + " is not completed");
 			AchievementSlot pin = board.Pins[slot];
 			JArray rewards = GrantReward(gamer, MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == pin.Id).RewardId);
 			pin.Stat = AchievementConstants.AchievementStatus.CLAIMED;
@@ -210,7 +199,7 @@ namespace Pulse.GameServer
 		{
 			PinBoardState board = PinBoard(gamer, body);
 			if (board.Stat != BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.COMPLETED)
-				throw new GameError(4403, "pin board " + board.Id + " is not completed");
+				throw new Refusal(4403, "pin board " + board.Id + " is not completed");
 			var gifts = new List<Gift>();
 			foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == MasterDataBuilder.MetaTables.PinBoard[board.Id].RewardId))
 			{
@@ -227,7 +216,7 @@ namespace Pulse.GameServer
 			int slot = (int)body["slot"];
 			AchievementSlot current;
 			if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.OPEN)
-				throw new GameError(4302, "achievement slot " + slot + " is not open");
+				throw new Refusal(4302, "achievement slot " + slot + " is not open");
 			gamer.DismissedAchievements.Add(current.Id);
 			gamer.Achievements.Remove(slot);
 			return MetaPatch(new JObject(), gamer, true, "achievement");
