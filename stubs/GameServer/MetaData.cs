@@ -11,6 +11,8 @@ namespace Pulse.GameServer
 		public const long EventWorldId = 2;
 		public const int GemsGiftQuantity = 100;
 		public const int GoldGiftQuantity = 1000;
+		public const long GemsRewardId = 31001;
+		public const long GoldRewardId = 31002;
 
 		// The tables the meta endpoints answer from.
 		public static MasterData MetaTables { get; private set; }
@@ -26,12 +28,12 @@ namespace Pulse.GameServer
 
 			// Other areas may fill the same tables: add to them.
 			data.EventReward = data.EventReward ?? new Dictionary<long, EventReward>();
-			data.EventReward[1] = new EventReward(1, EventWorldId, 1.0, 1.0, 0.5, StartTime, EndTime);
-			data.EventReward[2] = new EventReward(2, 1, 1.0, 1.0, 0.25, StartTime - 200, StartTime - 100);
+			data.EventReward[31] = new EventReward(31, EventWorldId, 1.0, 1.0, 0.5, StartTime, EndTime);
+			data.EventReward[32] = new EventReward(32, 1, 1.0, 1.0, 0.25, StartTime - 200, StartTime - 100);
 			(data.ClassBoost = data.ClassBoost ?? new List<ClassBoost>()).AddRange(new[]
 			{
-				new ClassBoost(1, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
-				new ClassBoost(2, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
+				new ClassBoost(31, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
+				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
 			});
 			// The tutorial pin board's banner shows while its board runs; the others by date.
 			data.Banner = data.Banner ?? new Dictionary<long, Banner>();
@@ -45,18 +47,18 @@ namespace Pulse.GameServer
 			// Rewards by id; an achievement names its reward and the slot it stands in.
 			(data.Reward = data.Reward ?? new List<Reward>()).AddRange(new[]
 			{
-				new Reward(1, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false),
-				new Reward(2, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false)
+				new Reward(GemsRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false),
+				new Reward(GoldRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false)
 			});
 			(data.Achievement = data.Achievement ?? new List<Achievement>()).AddRange(new[]
 			{
-				new Achievement(1, (int)AchievementStat.CharactersOwned, 5, 1, 0, 0, 1, 0) { Title = "Collector", TitleLK = Text(texts, "loc_achievement_1", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_1_desc", "Own 5 characters.") },
-				new Achievement(2, (int)AchievementStat.CharactersOwned, 10, 2, 0, 0, 2, 0) { Title = "Hoarder", TitleLK = Text(texts, "loc_achievement_2", "Own 10 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_2_desc", "Own 10 characters.") }
+				new Achievement(1, (int)AchievementStat.CharactersOwned, 5, GemsRewardId, 0, 0, 1, 0) { Title = "Collector", TitleLK = Text(texts, "loc_achievement_1", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_1_desc", "Own 5 characters.") },
+				new Achievement(2, (int)AchievementStat.CharactersOwned, 10, GoldRewardId, 0, 0, 2, 0) { Title = "Hoarder", TitleLK = Text(texts, "loc_achievement_2", "Own 10 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_2_desc", "Own 10 characters.") }
 			});
 			// A pin board's achievements stand in no slot; its own reward goes to the gift box.
-			data.Achievement.Add(new Achievement(3, (int)AchievementStat.CharactersOwned, 5, 1, 0, 0, 0, 0) { Title = "First squad", TitleLK = Text(texts, "loc_achievement_3", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_3_desc", "Own 5 characters.") });
+			data.Achievement.Add(new Achievement(3, (int)AchievementStat.CharactersOwned, 5, GemsRewardId, 0, 0, 0, 0) { Title = "First squad", TitleLK = Text(texts, "loc_achievement_3", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_3_desc", "Own 5 characters.") });
 			data.PinBoard = data.PinBoard ?? new Dictionary<long, PinBoard>();
-			data.PinBoard[1] = new PinBoard(1, 1, 2, 21, (int)BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardType.TUTORIAL, StartTime, EndTime) { AchievementIds = new List<long> { 3 }, Name = "First steps", NameLK = Text(texts, "loc_pinboard_1", "First steps") };
+			data.PinBoard[1] = new PinBoard(1, 1, GoldRewardId, 21, (int)BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardType.TUTORIAL, StartTime, EndTime) { AchievementIds = new List<long> { 3 }, Name = "First steps", NameLK = Text(texts, "loc_pinboard_1", "First steps") };
 			MetaTables = data;
 		}
 

@@ -6,7 +6,6 @@ using BridaFen.Pulse.Domain.AchievementModule.Services;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
 using BridaFen.Pulse.Domain.ClassBoostModule.Services;
 using BridaFen.Pulse.Domain.EventModule.Services;
-using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.GiftsModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.NewsModule.Services;
@@ -46,20 +45,13 @@ namespace Pulse.Tests
 			return error;
 		}
 
-		// Signs in and keeps the login's gamer sync, as StartupController does.
-		static DiContainer LogIn()
-		{
-			var container = TestGame.Load();
-			container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
-			return container;
-		}
-
 		[Fact]
 		public void AResearchAssignedToACommanderCompletesAndOpensTheNextOne()
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var research = container.Resolve<IResearchService>();
 				int energy = container.Resolve<IGamerService>().GetCurrentGamer().ExtraEnergy;
 
@@ -80,7 +72,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var research = container.Resolve<IResearchService>();
 				Assert.False(research.IsResearchUnlocked(12));
 				Refused<BaseResponse>((ok, fail) => research.StartResearch(12, 1001, ok, fail));
@@ -98,12 +91,13 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var events = container.Resolve<IEventService>();
 				Assert.Equal(5, events.GetEnergyCost(MasterDataBuilder.EventWorldId, 10));
 				// The story world's event is over: its cost stays.
 				Assert.Equal(10, events.GetEnergyCost(1, 10));
-				Assert.Equal(2, container.Resolve<IClassBoostService>().GetClassBoost(MasterDataBuilder.EventWorldId, ClassBoostConstants.GameType.PVE).Id);
+				Assert.Equal(32, container.Resolve<IClassBoostService>().GetClassBoost(MasterDataBuilder.EventWorldId, ClassBoostConstants.GameType.PVE).Id);
 				// The running tutorial pin board's banner and the dated banner still on show.
 				Assert.Equal(new long[] { 21, 22 }, container.Resolve<IBannerService>().GetActiveBanners().Select(b => b.Id).Where(id => id > 20 && id < 30));
 			}
@@ -114,7 +108,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var gifts = container.Resolve<IGiftsService>();
 				var gamers = container.Resolve<IGamerService>();
 				var list = Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail));
@@ -135,7 +130,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				// Only the listed news inside its time window counts.
 				Assert.Equal(1, gamers.GetCurrentGamerSub().UnreadNewsCount);
@@ -150,7 +146,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var achievements = container.Resolve<IAchievementService>();
 				var gamers = container.Resolve<IGamerService>();
 				Call<BaseResponse>((ok, fail) => achievements.Checkup(ok, fail));
@@ -171,7 +168,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var container = LogIn();
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
 				var pinBoards = container.Resolve<IPinBoardService>();
 				bool checkedUp = false;
 				pinBoards.PinBoardCheckup(() => checkedUp = true, e => Assert.Fail(e.Message));
