@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using BridaFen.Pulse.Domain.BannerModule.Services;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.AchievementModule.Services;
+using BridaFen.Pulse.Domain.BannerModule.Services;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
 using BridaFen.Pulse.Domain.ClassBoostModule.Services;
 using BridaFen.Pulse.Domain.EventModule.Services;
@@ -16,11 +16,10 @@ using BridaFen.Pulse.Domain.ResearchModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using Pulse.GameServer;
 using Xunit;
-using Zenject;
 
 namespace Pulse.Tests
 {
-	// Research, events and class boosts, gifts, news and achievements, through the services the
+	// Research, events, class boosts and banners, gifts, news, achievements and the pin board, through the services the
 	// program binds, against the game-server stand-in.
 	public class MetaTests
 	{
