@@ -59,9 +59,10 @@ namespace Pulse.GameServer
 				},
 				["createdAt"] = CreatedAt,
 				["guild"] = new JObject { ["id"] = GuildId, ["joinedAt"] = GuildJoinedAt, ["rank"] = (int)GuildRank },
-				["achievement"] = new JObject(),
+				["achievement"] = AchievementJson(),
+				["research"] = ResearchJson(),
 				["pvpSeason"] = new JObject(),
-				["pinBoard"] = new JObject()
+				["pinBoard"] = PinBoardJson()
 			};
 		}
 

@@ -1,0 +1,71 @@
+// Stand-in for the game server and CDN: the master-data tables of research, events and class boosts,
+// news and achievements.
+using System.Collections.Generic;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		public const long ResearchTreeId = 1;
+		public const long EventWorldId = 2;
+		public const int GemsGiftQuantity = 100;
+		public const int GoldGiftQuantity = 1000;
+		public const long GemsRewardId = 31001;
+		public const long GoldRewardId = 31002;
+
+		// The tables the meta endpoints answer from.
+		public static MasterData MetaTables { get; private set; }
+
+		static void MetaData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
+			data.ResearchTree[ResearchTreeId] = new ResearchTree(ResearchTreeId, (int)Const.ResearchUnlockType.Story, 0, 1) { Name = "Vigor", NameLK = Text(texts, "loc_research_tree_1", "Vigor") };
+			// Durations in hours: the first research of the tree is instant, the second takes two hours.
+			data.Research = data.Research ?? new Dictionary<long, Research>();
+			data.Research[11] = new Research(11, ResearchTreeId, 1, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 5, 0, 0, 0.0) { Requires = new List<long>(), Name = "Stamina I", NameLK = Text(texts, "loc_research_11", "Stamina I") };
+			data.Research[12] = new Research(12, ResearchTreeId, 2, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 10, 0, 0, 2.0) { Requires = new List<long> { 11 }, Name = "Stamina II", NameLK = Text(texts, "loc_research_12", "Stamina II") };
+
+			// Other areas may fill the same tables: add to them.
+			data.EventReward = data.EventReward ?? new Dictionary<long, EventReward>();
+			data.EventReward[31] = new EventReward(31, EventWorldId, 1.0, 1.0, 0.5, StartTime, EndTime);
+			data.EventReward[32] = new EventReward(32, 1, 1.0, 1.0, 0.25, StartTime - 200, StartTime - 100);
+			(data.ClassBoost = data.ClassBoost ?? new List<ClassBoost>()).AddRange(new[]
+			{
+				new ClassBoost(31, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
+				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
+			});
+			// The tutorial pin board's banner shows while its board runs; the others by date.
+			data.Banner = data.Banner ?? new Dictionary<long, Banner>();
+			data.Banner[21] = new Banner(21, "banner_pinboard_1", "PinBoard", "QuestScene", 0, 0) { SceneModel = "0:int,1:long" };
+			data.Banner[22] = new Banner(22, "banner_arena", "Event", "WorldMapScene", StartTime, EndTime);
+			data.Banner[23] = new Banner(23, "banner_arena_old", "Event", "WorldMapScene", StartTime - 200, StartTime - 100);
+
+			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true };
+			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
+
+			// Rewards by id; an achievement names its reward and the slot it stands in.
+			(data.Reward = data.Reward ?? new List<Reward>()).AddRange(new[]
+			{
+				new Reward(GemsRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false),
+				new Reward(GoldRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false)
+			});
+			(data.Achievement = data.Achievement ?? new List<Achievement>()).AddRange(new[]
+			{
+				new Achievement(1, (int)AchievementStat.CharactersOwned, 5, GemsRewardId, 0, 0, 1, 0) { Title = "Collector", TitleLK = Text(texts, "loc_achievement_1", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_1_desc", "Own 5 characters.") },
+				new Achievement(2, (int)AchievementStat.CharactersOwned, 10, GoldRewardId, 0, 0, 2, 0) { Title = "Hoarder", TitleLK = Text(texts, "loc_achievement_2", "Own 10 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_2_desc", "Own 10 characters.") }
+			});
+			// A pin board's achievements stand in no slot; its own reward goes to the gift box.
+			data.Achievement.Add(new Achievement(3, (int)AchievementStat.CharactersOwned, 5, GemsRewardId, 0, 0, 0, 0) { Title = "First squad", TitleLK = Text(texts, "loc_achievement_3", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_3_desc", "Own 5 characters.") });
+			data.PinBoard = data.PinBoard ?? new Dictionary<long, PinBoard>();
+			data.PinBoard[1] = new PinBoard(1, 1, GoldRewardId, 21, (int)BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardType.TUTORIAL, StartTime, EndTime) { AchievementIds = new List<long> { 3 }, Name = "First steps", NameLK = Text(texts, "loc_pinboard_1", "First steps") };
+			MetaTables = data;
+		}
+
+		public enum AchievementStat
+		{
+			CharactersOwned = 1,
+			NewsRead = 2
+		}
+	}
+}
