@@ -165,6 +165,10 @@ namespace Pulse.GameServer
 			string token = request.Headers[TokenHeader] ?? request.QueryString["token"];
 			string masterVersion = request.QueryString["masterVersion"];
 			Console.WriteLine("[GameServer] " + request.HttpMethod + " /" + path);
+			if (Closed(context, request))
+			{
+				return;
+			}
 
 			if (path == Route(new PreLoginRequest().Path))
 			{
@@ -201,9 +205,17 @@ namespace Pulse.GameServer
 				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
 			}
 			JObject answer;
-			lock (gamer)
+			try
 			{
-				answer = endpoint(token, gamer, body);
+				lock (gamer)
+				{
+					answer = endpoint(token, gamer, body);
+				}
+			}
+			catch (Refusal refusal)
+			{
+				Send(context, 200, "application/json", Envelope(false, refusal.Message, refusal.ErrorCode, null).ToString(Formatting.None));
+				return;
 			}
 			Send(context, 200, "application/json", Envelope(true, null, 0, answer).ToString(Formatting.None));
 		}

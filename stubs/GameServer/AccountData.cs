@@ -1,0 +1,24 @@
+// Stand-in for the game server: the master data the account reads (energy and stamina rules).
+using System.Collections.Generic;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		static void AccountData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.KeyValue.Add(new KeyValue { Key = "default_energy", Value = "50" });
+			data.KeyValue.Add(new KeyValue { Key = "energy_recover_rate", Value = "60" });
+			data.KeyValue.Add(new KeyValue { Key = "default_battle_energy", Value = "5" });
+			data.KeyValue.Add(new KeyValue { Key = "battle_energy_recover_rate", Value = "1800" });
+			// The errors the server closes with, by their HTTP status code.
+			data.Errors = data.Errors ?? new List<Errors>();
+			data.Errors.Add(new Errors(503, "The server is under maintenance", Text(texts, "loc_error_code_503", "The server is under maintenance"), (int)ErrorConstants.ErrorAction.SHOW_POPUP));
+			data.Errors.Add(new Errors(412, "A new version of the game is available", Text(texts, "loc_error_code_412", "A new version of the game is available"), (int)ErrorConstants.ErrorAction.SHOW_GAME_PAGE));
+			Text(texts, "loc_error_title", "Error");
+			Text(texts, "loc_error_code_412_title", "Update available");
+		}
+	}
+}

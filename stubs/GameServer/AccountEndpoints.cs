@@ -1,0 +1,127 @@
+// Stand-in for the game server: the account's endpoints (nickname, page visits, gamer refresh) and the
+// server-wide states that close it to the client (maintenance, an outdated client).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.NicknameModule.Constants;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Pulse.GameServer
+{
+	/// A rule of the server refusing a request: answered as an unsuccessful envelope with its error code.
+	public class Refusal : Exception
+	{
+		public readonly int ErrorCode;
+
+		public Refusal(int errorCode, string reason) : base(reason)
+		{
+			ErrorCode = errorCode;
+		}
+	}
+
+	public partial class GamerState
+	{
+		public int EnergyRecoverAt;
+		public Dictionary<int, long> Visits = new Dictionary<int, long>();
+	}
+
+	public partial class GameServer
+	{
+		const int InvalidClientVersionErrorCode = 412;
+		const int MaintenanceErrorCode = 503;
+
+		readonly Dictionary<string, long> nicknames = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+
+		/// While true every game-server request is answered 503, as during a maintenance.
+		public bool Maintenance { get; set; }
+
+		/// The oldest client version the server still serves; an older client is asked to update.
+		public Version MinClientVersion { get; set; }
+
+		void AccountEndpoints()
+		{
+			endpoints.Add(Route(new SetNicknameRequest(null).Path), SetNickname);
+			endpoints.Add(Route(new GamerVisitRequest(GamerConstants.PageVisitType.NONE).Path), Visit);
+			endpoints[Route(new GamerRefreshRequest().Path)] = GamerRefresh;
+		}
+
+		bool Closed(HttpListenerContext context, HttpListenerRequest request)
+		{
+			if (Maintenance)
+			{
+				var closed = Envelope(false, "The server is under maintenance", MaintenanceErrorCode, null);
+				closed["message"] = closed["reason"];
+				Send(context, 503, "application/json", closed.ToString(Formatting.None));
+				return true;
+			}
+			Version client;
+			if (MinClientVersion != null && (!Version.TryParse(request.QueryString["clientVersion"], out client) || client < MinClientVersion))
+			{
+				var envelope = Envelope(false, "Client version " + request.QueryString["clientVersion"] + " is no longer served", InvalidClientVersionErrorCode, null);
+				envelope["message"] = envelope["reason"];
+				envelope["androidAppstoreUrl"] = "market://details?id=" + AppConfig.BundleId;
+				Send(context, 412, "application/json", envelope.ToString(Formatting.None));
+				return true;
+			}
+			return false;
+		}
+
+		/// The name must have the client's length bounds and be no other gamer's.
+		JObject SetNickname(string token, GamerState gamer, JObject body)
+		{
+			string nickname = body != null && body["nickname"] != null ? ((string)body["nickname"]).Trim() : string.Empty;
+			if (nickname.Length < NicknameConstants.MinCharacters || nickname.Length > NicknameConstants.MaxCharacters)
+			{
+				throw new Refusal(NicknameErrors.InvalidNameFormat, "A nickname has " + NicknameConstants.MinCharacters + " to " + NicknameConstants.MaxCharacters + " characters");
+			}
+			lock (nicknames)
+			{
+				long owner;
+				if (nicknames.TryGetValue(nickname, out owner) && owner != gamer.Id)
+				{
+					throw new Refusal(NicknameErrors.NotUniqueName, "The nickname " + nickname + " is taken");
+				}
+				nicknames.Remove(gamer.Nickname);
+				nicknames[nickname] = gamer.Id;
+			}
+			gamer.Nickname = nickname;
+			return new JObject { ["Gamer"] = gamer.GamerJson() };
+		}
+
+		/// Counts the gamer's visits of a page: one more, or the count the client reports.
+		JObject Visit(string token, GamerState gamer, JObject body)
+		{
+			int page = body != null && body["page"] != null ? (int)body["page"] : 0;
+			long visits;
+			gamer.Visits.TryGetValue(page, out visits);
+			gamer.Visits[page] = body != null && body["count"] != null ? (long)body["count"] : visits + 1;
+			return new JObject();
+		}
+
+		JObject GamerRefresh(string token, GamerState gamer, JObject body)
+		{
+			return new JObject
+			{
+				["Gamer"] = gamer.GamerJson(),
+				["GamerSub"] = gamer.SubJson(),
+				["GamerSync"] = new JObject { ["giftCount"] = 0 },
+				["dailyBonus"] = new JObject { ["claim"] = new JArray(), ["gifts"] = new JArray() },
+				["modelUpdatedPatch"] = GamerPatch(gamer)
+			};
+		}
+
+		/// The gamer's profile and stats as patches of the client's Gamer model.
+		static JObject GamerPatch(GamerState gamer)
+		{
+			var patches = new JArray { new JObject { ["op"] = "replace", ["path"] = "/nickname", ["value"] = gamer.Nickname } };
+			foreach (JProperty stat in ((JObject)gamer.GamerJson()["stats"]).Properties())
+			{
+				patches.Add(new JObject { ["op"] = "replace", ["path"] = "/stats/" + stat.Name, ["value"] = stat.Value });
+			}
+			return new JObject { ["Gamer"] = new JObject { [gamer.Id.ToString()] = patches } };
+		}
+	}
+}
