@@ -126,6 +126,33 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void ARequestTheServerDidNotAnswerIsRetriedOnThePlayersOk()
+		{
+			DiContainer container;
+			using (var server = TestGame.StartServer())
+			{
+				container = TestGame.Load();
+				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
+			}
+			container.Resolve<IErrorController>();
+			var shown = WatchMessages();
+			bool refreshed = false;
+			container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(r => refreshed = true, null);
+			Assert.True(TestGame.RunUntil(() => shown.Count > 0));
+			Assert.False(refreshed);
+
+			using (var server = TestGame.StartServer())
+			{
+				server.Gamers.GetOrCreate(LCD.LCDSDK.GetAccessToken(), 0);
+				foreach (var button in shown[0].Buttons.Values)
+				{
+					button.buttonAction();
+				}
+				Assert.True(TestGame.RunUntil(() => refreshed));
+			}
+		}
+
+		[Fact]
 		public void AVisitIsCountedAndARefreshBringsTheGamersEnergy()
 		{
 			using (var server = TestGame.StartServer())

@@ -54,7 +54,6 @@ namespace Pulse.Tests
 			File.WriteAllBytes(Path.Combine(folder, "test", "manifest"), manifestBytes);
 			File.WriteAllBytes(Path.Combine(folder, "test", "cards"), bundleBytes);
 
-			EngineLoop.Reset();
 			var downloadService = DownloadService.Factory.Create(new GameObject("cdn"), 4);
 			Exception error = null;
 			IAssetBundleService created = null;
