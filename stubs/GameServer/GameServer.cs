@@ -165,6 +165,10 @@ namespace Pulse.GameServer
 			string token = request.Headers[TokenHeader] ?? request.QueryString["token"];
 			string masterVersion = request.QueryString["masterVersion"];
 			Console.WriteLine("[GameServer] " + request.HttpMethod + " /" + path);
+			if (Closed(context, request))
+			{
+				return;
+			}
 
 			if (path == Route(new PreLoginRequest().Path))
 			{
