@@ -11,17 +11,6 @@ using Newtonsoft.Json.Linq;
 
 namespace Pulse.GameServer
 {
-	/// A rule of the server refusing a request: answered as an unsuccessful envelope with its error code.
-	public class Refusal : Exception
-	{
-		public readonly int ErrorCode;
-
-		public Refusal(int errorCode, string reason) : base(reason)
-		{
-			ErrorCode = errorCode;
-		}
-	}
-
 	public partial class GamerState
 	{
 		public int EnergyRecoverAt;
