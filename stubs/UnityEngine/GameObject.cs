@@ -185,18 +185,23 @@ namespace UnityEngine
 			return blankPrefabInstance ? AddToBlankPrefabInstance(type) : null;
 		}
 
-		// The prefabs are not here: an instance of a blank placeholder prefab holds the script the
-		// code asks of it, as the prefab would, its fields filled by BlankPrefabFilled before it wakes.
+		// The prefabs are not here: an instance of a blank placeholder prefab holds the game's script the
+		// code first asks of it, as the prefab would, its fields filled by BlankPrefabFilled before it wakes.
 		internal bool blankPrefabInstance;
 
 		public static Action<Component> BlankPrefabFilled;
 
 		Component AddToBlankPrefabInstance(Type type)
 		{
-			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface)
+			if (type == typeof(RectTransform))
+			{
+				return AddComponent<RectTransform>();
+			}
+			if (!typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract || type.Namespace == "UnityEngine" || type.Namespace == "Zenject")
 			{
 				return null;
 			}
+			blankPrefabInstance = false;
 			bool wasActive = active;
 			SetActiveSilently(false);
 			Component component = AddComponent(type);
