@@ -17,13 +17,13 @@ namespace Pulse.Tests
 		[Fact]
 		public void MessageFromAnotherPlayerReachesTheManagersSubscriptionAndItsHistory()
 		{
-			PubnubManager.InstantiatePubnub("test-pub", "test-sub", string.Empty, "player-one", new DefaultPubnubConfig());
+			PubnubManager.InstantiatePubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, "player-one", new DefaultPubnubConfig());
 			bool connected = false;
 			Note received = null;
 			PubnubManager.Subscribe<Note>("pubnub-test", (channel, note) => received = note, channel => connected = true);
 			Assert.True(EngineLoop.RunUntil(() => connected, 10));
 
-			var otherPlayer = new Pubnub("test-pub", "test-sub", string.Empty, string.Empty, false);
+			var otherPlayer = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false);
 			otherPlayer.JsonPluggableLibrary = new JsonDotNetPubnubLibrary();
 			otherPlayer.Publish<string>("pubnub-test", new Note { text = "hello" }, result => { }, error => { });
 			Assert.True(EngineLoop.RunUntil(() => SpinWait.SpinUntil(() => received != null, 10), 100));

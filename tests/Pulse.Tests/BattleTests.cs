@@ -1,0 +1,103 @@
+using System.Linq;
+using BridaFen.Pulse.Domain.BattleModule.Constants;
+using BridaFen.Pulse.Domain.BattleModule.Services;
+using BridaFen.Pulse.Domain.Models;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Pulse.Tests
+{
+	public class BattleTests
+	{
+		// A solo battle set up and started as BattleController and IntroPhase do, in the battle
+		// scene's container; the gamer's deck is given extra cards so the pile is not empty.
+		static IBattleService StartBattle(Pulse.GameServer.GameServer server, params long[] extraCards)
+		{
+			var container = TestGame.Load();
+			TestGame.LogIn(container);
+			server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck.AddRange(extraCards);
+			var scene = new DiContainer(container);
+			var installer = new GameObject("BattleScene").AddComponent<BattleModuleInstaller>();
+			installer.Container = scene;
+			installer.InstallBindings();
+			var battles = scene.Resolve<IBattleService>();
+			Assert.True(battles.SetupBattleWithType(BattleConstants.BattleType.PVE));
+			bool started = false;
+			battles.StartBattle(() => started = true, null);
+			Assert.True(TestGame.RunUntil(() => started));
+			return battles;
+		}
+
+		// Picks a card as PlayerSelectionPhase does; returns the error, if any.
+		static IErrors Pick(IBattleService battles, int battleCharacterId, bool skill)
+		{
+			bool done = false;
+			IErrors error = null;
+			battles.AddPlayerSelection(battleCharacterId, skill);
+			battles.SendPlayerSelection(battleCharacterId, skill, battles.GetCurrentTurn(), () => done = true, e => { error = e; done = true; });
+			Assert.True(TestGame.RunUntil(() => done));
+			return error;
+		}
+
+		[Fact]
+		public void ABattleDealsTheDeckTakesAMulliganAndResolvesARoundFromThreePicks()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				IBattleService battles = StartBattle(server, 1004, 1005, 1006);
+				int[] hand = battles.GetCurrentTeamWithTeamType(BattleConstants.Team.Player).Deck.HandCards;
+				Assert.Equal(new[] { 1, 2, 3, 4, 5 }, hand);
+
+				bool mulliganed = false;
+				battles.DoMulligan(new[] { hand[1] }, () => mulliganed = true, null);
+				Assert.True(TestGame.RunUntil(() => mulliganed));
+				Assert.Equal(new[] { 6 }, battles.GetMulliganDynamicCardIndexes());
+
+				battles.AddNextBattleRound();
+				foreach (int card in new[] { 1, 6, 3 })
+				{
+					Assert.Null(Pick(battles, card, false));
+				}
+				Assert.True(battles.IsRoundResultAvailable());
+				Assert.Equal(3, battles.GetOpponentActionIndex());
+				Assert.NotEmpty(battles.GetCurrentRoundActions());
+				Assert.Contains(battles.GetCurrentTeamWithTeamType(BattleConstants.Team.Enemy).BattleCharacters.Values, c => c.Hp < c.MaxHp);
+			}
+		}
+
+		[Fact]
+		public void APickTheServerRefusesReachesTheErrorCallbackAndRecordsNoOpponentMove()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				IBattleService battles = StartBattle(server);
+				battles.AddNextBattleRound();
+
+				Assert.NotNull(Pick(battles, 1, true));
+				Assert.Equal(0, battles.GetOpponentActionIndex());
+				Assert.False(battles.IsRoundResultAvailable());
+			}
+		}
+
+		[Fact]
+		public void RoundsRunUntilOneSideFallsAndTheBattleIsFinished()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				IBattleService battles = StartBattle(server);
+				for (int round = 0; round < 20 && !battles.IsBattleFinished(); round++)
+				{
+					battles.AddNextBattleRound();
+					while (!battles.IsRoundResultAvailable())
+					{
+						var team = battles.GetCurrentTeamWithTeamType(BattleConstants.Team.Player);
+						Assert.Null(Pick(battles, team.AvailableHandCards.First(), false));
+					}
+				}
+				Assert.True(battles.IsBattleFinished());
+				Assert.True(battles.GetCurrentRoundActions().Any(a => a.Effects.Any(e => e.HpChange.toAbs == 0)));
+			}
+		}
+	}
+}
