@@ -1,5 +1,5 @@
 // Stand-in for the game server: the solo battle session, dealt from the gamer's deck against the
-// stage's enemies, and its rounds: a mulligan before the first round, then three picks a side,
+// open stage's current wave, and its rounds: a mulligan before the first round, then three picks a side,
 // fought in slot order when the player's third pick (or last playable card) comes in.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ namespace Pulse.GameServer
 		public int Id;
 		public long CharId;
 		public bool Leader;
+		public int Level;
 		public int Hp;
 		public int MaxHp;
 		public int Atk;
@@ -30,7 +31,7 @@ namespace Pulse.GameServer
 			return new JObject
 			{
 				["charId"] = CharId, ["leader"] = Leader, ["hp"] = Hp, ["maxHp"] = MaxHp, ["atk"] = Atk, ["def"] = Def,
-				["magAtk"] = MagAtk, ["magDef"] = MagDef, ["speed"] = Speed, ["level"] = 1,
+				["magAtk"] = MagAtk, ["magDef"] = MagDef, ["speed"] = Speed, ["level"] = Level,
 				["skill"] = new JObject { ["counter"] = SkillCounter, ["resetTo"] = SkillResetTo, ["level"] = 1 }
 			};
 		}
@@ -134,24 +135,25 @@ namespace Pulse.GameServer
 			return gamer.SoloBattle;
 		}
 
-		// A level-1 unit with the character's base stats, as the master data gives them.
-		static SoloBattleUnit Unit(int battleId, long charId, bool leader)
+		// A unit with the character's stats at its level, grown from the master data's least to its most by level 50.
+		static SoloBattleUnit Unit(int battleId, long charId, bool leader, int level)
 		{
 			int index = (int)(charId - 1000);
 			int b = 100 + index * 5;
+			int grown = b + 2 * b * (level - 1) / 49;
 			return new SoloBattleUnit
 			{
-				Id = battleId, CharId = charId, Leader = leader, Hp = b * 5, MaxHp = b * 5, Atk = b, Def = b, MagAtk = b, MagDef = b,
+				Id = battleId, CharId = charId, Leader = leader, Level = level, Hp = grown * 5, MaxHp = grown * 5, Atk = grown, Def = grown, MagAtk = grown, MagDef = grown,
 				Speed = 10 + index, SkillCounter = 3, SkillResetTo = 3, SkillId = 2000 + index
 			};
 		}
 
-		static SoloBattleSide Side(string name, IList<long> charIds, int firstBattleId)
+		static SoloBattleSide Side(string name, IList<Tuple<long, bool, int>> cards, int firstBattleId)
 		{
 			var side = new SoloBattleSide { Name = name, Hand = new int[BattleHandSize] };
-			for (int i = 0; i < charIds.Count; i++)
+			for (int i = 0; i < cards.Count; i++)
 			{
-				SoloBattleUnit unit = Unit(firstBattleId + i, charIds[i], i == 0);
+				SoloBattleUnit unit = Unit(firstBattleId + i, cards[i].Item1, cards[i].Item2, cards[i].Item3);
 				side.Units[unit.Id] = unit;
 				if (i < BattleHandSize)
 				{
@@ -165,24 +167,19 @@ namespace Pulse.GameServer
 			return side;
 		}
 
-		// The stage's enemies: three characters from outside the starters, turning with the stage.
-		static List<long> StageEnemies(long stageId)
-		{
-			int offset = (int)(Math.Max(stageId, MasterDataBuilder.FirstStageId) - MasterDataBuilder.FirstStageId);
-			return Enumerable.Range(0, 3).Select(i => 1006L + (offset + i) % 7).ToList();
-		}
-
+		// The battle of the open stage's current wave: the gamer's deck, its first card leading, against the wave's cards in hand order.
 		JObject StartBattle(string token, GamerState gamer, JObject body)
 		{
-			if (gamer.Deck.Count == 0)
+			if (gamer.CurrentStageId == 0 || gamer.StageState != GamerState.StageOpen)
 			{
-				throw new Refusal(BattleRefused, "the deck is empty");
+				throw new Refusal(StageNotActive, "no stage is open");
 			}
+			var wave = MasterDataBuilder.Waves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder);
 			gamer.SoloBattle = new SoloBattle
 			{
 				Id = "battle" + nextBattleId++,
-				Player = Side(gamer.Id.ToString(), gamer.Deck, 1),
-				Enemy = Side(EnemyTeamName, StageEnemies(gamer.CurrentStageId), 101)
+				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 1),
+				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel)).ToList(), 101)
 			};
 			return SessionJson(gamer.SoloBattle, false);
 		}
@@ -257,6 +254,7 @@ namespace Pulse.GameServer
 			if (player.Slots.Count == BattlePicksPerRound || !player.Playable.Any())
 			{
 				ResolveRound(battle);
+				EndWave(gamer, battle);
 			}
 			return SessionJson(battle, true);
 		}
@@ -310,6 +308,27 @@ namespace Pulse.GameServer
 			else if (!battle.Player.Alive)
 			{
 				battle.Winner = battle.Enemy.Name;
+			}
+		}
+
+		// The stage run counts the round; a fallen wave opens the next one or wins the stage, a fallen deck loses it.
+		static void EndWave(GamerState gamer, SoloBattle battle)
+		{
+			gamer.StageRounds++;
+			if (battle.Winner == battle.Player.Name)
+			{
+				if (MasterDataBuilder.Waves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))
+				{
+					gamer.StageWave++;
+				}
+				else
+				{
+					gamer.StageState = GamerState.StageWon;
+				}
+			}
+			else if (battle.Winner == battle.Enemy.Name)
+			{
+				gamer.StageState = GamerState.StageLost;
 			}
 		}
 

@@ -69,17 +69,6 @@ namespace Pulse.GameServer
 			listener.Close();
 		}
 
-		// A request the game's rules refuse: answered as a failed envelope, which reaches the request's own error callback.
-		public class Refusal : Exception
-		{
-			public readonly int ErrorCode;
-
-			public Refusal(int errorCode, string reason) : base(reason)
-			{
-				ErrorCode = errorCode;
-			}
-		}
-
 		static string Route(string path)
 		{
 			return path.Trim('/');

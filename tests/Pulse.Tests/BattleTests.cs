@@ -1,7 +1,13 @@
 using System.Linq;
 using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.BattleModule.Services;
+using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.StageModule;
+using BridaFen.Pulse.Domain.StageModule.Constants;
+using BridaFen.Pulse.Domain.StageModule.Services;
+using Pulse.GameServer;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -10,13 +16,20 @@ namespace Pulse.Tests
 {
 	public class BattleTests
 	{
-		// A solo battle set up and started as BattleController and IntroPhase do, in the battle
-		// scene's container; the gamer's deck is given extra cards so the pile is not empty.
-		static IBattleService StartBattle(Pulse.GameServer.GameServer server, params long[] extraCards)
+		// The first stage opened as battle preparation opens it, then its battle set up and started as
+		// BattleController and IntroPhase do, in the battle scene's container; extra cards put in the
+		// server's deck after the stage opened fill the pile.
+		static IBattleService StartBattle(GameServer.GameServer server, params long[] extraCards)
 		{
 			var container = TestGame.Load();
 			TestGame.LogIn(container);
+			var decks = container.Resolve<IDeckService>();
+			decks.SetupDecksFromGamer();
+			StageEventsResponse stage = null;
+			container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, decks.GetCurrentDeckIndex() + 1, MasterDataBuilder.NormalDifficulty, false, 0, r => stage = r, null);
+			Assert.True(TestGame.RunUntil(() => stage != null));
 			server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck.AddRange(extraCards);
+
 			var scene = new DiContainer(container);
 			var installer = new GameObject("BattleScene").AddComponent<BattleModuleInstaller>();
 			installer.Container = scene;
@@ -81,12 +94,12 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void RoundsRunUntilOneSideFallsAndTheBattleIsFinished()
+		public void RoundsRunUntilTheWaveFallsAndTheStageGoesOnToItsNextWave()
 		{
 			using (var server = TestGame.StartServer())
 			{
 				IBattleService battles = StartBattle(server);
-				for (int round = 0; round < 20 && !battles.IsBattleFinished(); round++)
+				for (int round = 0; round < 30 && !battles.IsBattleFinished(); round++)
 				{
 					battles.AddNextBattleRound();
 					while (!battles.IsRoundResultAvailable())
@@ -96,7 +109,13 @@ namespace Pulse.Tests
 					}
 				}
 				Assert.True(battles.IsBattleFinished());
-				Assert.True(battles.GetCurrentRoundActions().Any(a => a.Effects.Any(e => e.HpChange.toAbs == 0)));
+
+				StageEventsResponse refreshed = null;
+				battles.RefreshBattle<StageEventsResponse>(r => refreshed = r, null);
+				Assert.True(TestGame.RunUntil(() => refreshed != null));
+				var wave = Assert.Single(refreshed.StageEvents);
+				Assert.Equal(StageConstants.StageEventType.BATTLE, wave.StageEventType);
+				Assert.Equal(2, wave.GetContents<BattleStageEvent>().WaveNum);
 			}
 		}
 	}
