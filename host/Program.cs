@@ -49,12 +49,15 @@ namespace Pulse.Host
 			// controller's screen is up and has waited two seconds with no new scene.
 			var taps = new Queue<string>(args.Skip(1));
 			var clock = Stopwatch.StartNew();
+			int frames = 0;
 			while (!EngineLoop.QuitRequested && (seconds <= 0f || clock.Elapsed.TotalSeconds < seconds))
 			{
 				EngineLoop.Step();
 				Thread.Sleep(1000 / 30);
 				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && Tap(taps.Peek()))
 					taps.Dequeue();
+				if (++frames % 30 == 0)
+					PrintScreen();
 			}
 			Console.WriteLine("[host] stopped after " + Time.frameCount + " frames");
 			return 0;
@@ -84,6 +87,7 @@ namespace Pulse.Host
 		}
 
 		static double lastScene;
+		static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
 		public static bool Tap(string tap)
@@ -158,7 +162,6 @@ namespace Pulse.Host
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
 			lastScene = sinceStart.Elapsed.TotalSeconds;
 			GameObject root = BuildRoot(name, controller);
-			EngineLoop.Post(() => PrintScreen(name));
 			return root;
 		}
 
@@ -180,7 +183,7 @@ namespace Pulse.Host
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("[host] " + name + ": " + e);
+				Console.WriteLine("[host] " + name + ": " + e.Message);
 			}
 			root.SetActive(true);
 			return root;
@@ -196,6 +199,12 @@ namespace Pulse.Host
 					bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
 					if (!serialized || field.IsDefined(typeof(InjectAttribute), false) || field.GetValue(component) != null)
 						continue;
+					// A scene keeps a string it was not given as an empty one.
+					if (field.FieldType == typeof(string))
+					{
+						field.SetValue(component, string.Empty);
+						continue;
+					}
 					object placeholder = Placeholder(field.FieldType, field.Name, component.transform, depth);
 					if (placeholder != null)
 						field.SetValue(component, placeholder);
@@ -203,7 +212,7 @@ namespace Pulse.Host
 			}
 		}
 
-		// A component placeholder gets its own fields filled (three levels deep) before it wakes.
+		// A component placeholder gets its own fields filled (six levels deep) before it wakes.
 		static object Placeholder(Type type, string name, Transform parent, int depth)
 		{
 			if (type == typeof(GameObject))
@@ -228,22 +237,37 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
-				if (depth < 3)
+				if (depth < 6)
 					GivePlaceholders(placeholder, depth + 1);
 				go.SetActive(true);
 				return placeholder;
 			}
-			if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
-				return null;
+			// Arrays of objects get a few blank objects (the scene's would be laid out in them, one per
+			// position or state), other arrays and lists are left empty.
+			if (type.IsArray)
+			{
+				Type element = type.GetElementType();
+				bool objects = element == typeof(GameObject) || (typeof(Component).IsAssignableFrom(element) && !element.IsAbstract);
+				Array array = Array.CreateInstance(element, objects ? 4 : 0);
+				for (int i = 0; i < array.Length; i++)
+					array.SetValue(Placeholder(element, name + i, parent, depth + 1), i);
+				return array;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(type);
 			return null;
 		}
 
-		static void PrintScreen(string scene)
+		// Prints the texts on screen that are new or changed since the last print, by the scene or popup
+		// that shows them.
+		static void PrintScreen()
 		{
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
 			{
-				if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
-					Console.WriteLine("[text] " + scene + " / " + text.gameObject.name + ": " + text.text);
+				string last;
+				if (!string.IsNullOrEmpty(text.text) && (!shown.TryGetValue(text, out last) || last != text.text))
+					Console.WriteLine("[text] " + text.transform.root.name.Replace("(Clone)", "") + " / " + text.gameObject.name + ": " + text.text);
+				shown[text] = text.text;
 			}
 		}
 

@@ -182,21 +182,21 @@ namespace UnityEngine
 					return c;
 				}
 			}
+			if (fromBlankPrefab && type == typeof(RectTransform))
+			{
+				return AddComponent<RectTransform>();
+			}
 			return blankPrefabInstance ? AddToBlankPrefabInstance(type) : null;
 		}
 
 		// The prefabs are not here: an instance of a blank placeholder prefab holds the game's script the
 		// code first asks of it, as the prefab would, its fields filled by BlankPrefabFilled before it wakes.
-		internal bool blankPrefabInstance;
+		internal bool blankPrefabInstance, fromBlankPrefab;
 
 		public static Action<Component> BlankPrefabFilled;
 
 		Component AddToBlankPrefabInstance(Type type)
 		{
-			if (type == typeof(RectTransform))
-			{
-				return AddComponent<RectTransform>();
-			}
 			if (!typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract || type.Namespace == "UnityEngine" || type.Namespace == "Zenject")
 			{
 				return null;

@@ -195,13 +195,13 @@ namespace UnityEngine
 					CopyFields(pair.Key, pair.Value, map);
 				}
 			}
-			clone.blankPrefabInstance = sourceRoot.isAsset && sourceRoot.ComponentList.All(c => c is Transform);
+			clone.blankPrefabInstance = clone.fromBlankPrefab = sourceRoot.isAsset && sourceRoot.ComponentList.All(c => c is Transform);
 			clone.isAsset = false;
 			foreach (Transform t in clone.GetComponentsInChildren<Transform>(true))
 			{
 				t.gameObject.isAsset = false;
+				EngineLoop.Register(t.gameObject);
 			}
-			EngineLoop.Register(clone);
 			clone.RefreshActive();
 			return map[original];
 		}
