@@ -227,7 +227,7 @@ namespace Pulse.Host
 					go.AddComponent(FindType(content));
 				return go;
 			}
-			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && depth < 6)
 			{
 				// The game's objects are UI objects, laid out by a RectTransform.
 				var go = new GameObject(name);
@@ -237,8 +237,7 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
-				if (depth < 6)
-					GivePlaceholders(placeholder, depth + 1);
+				GivePlaceholders(placeholder, depth + 1);
 				go.SetActive(true);
 				return placeholder;
 			}

@@ -47,7 +47,12 @@ namespace UnityEngine
 			}
 			else if (typeof(Component).IsAssignableFrom(type))
 			{
-				asset = GameObject.CreateAsset(name).AddComponent(type);
+				Component component = GameObject.CreateAsset(name).AddComponent(type);
+				if (GameObject.BlankPrefabFilled != null)
+				{
+					GameObject.BlankPrefabFilled(component);
+				}
+				asset = component;
 			}
 			else if (type == typeof(Texture2D))
 			{
