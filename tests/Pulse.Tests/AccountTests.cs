@@ -55,6 +55,20 @@ namespace Pulse.Tests
 			container.Resolve<IServerCommunicationService>().Reset();
 		}
 
+		// The message the game shows when a refresh meets the server as the change leaves it; the app is
+		// restarted after it.
+		static string MessageOnRefresh(DiContainer container, Action changeServer)
+		{
+			container.Resolve<IErrorController>();
+			var shown = WatchMessages();
+			changeServer();
+			container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
+			Assert.True(TestGame.RunUntil(() => shown.Count > 0));
+			string message = shown[0].Message;
+			Restart(container);
+			return message;
+		}
+
 		[Fact]
 		public void NewGameRunsPreLoginAndLoginToTheNewAccountsGamer()
 		{
@@ -98,13 +112,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
-				container.Resolve<IErrorController>();
-				var shown = WatchMessages();
-				server.Maintenance = true;
-				container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
-				Assert.True(TestGame.RunUntil(() => shown.Count > 0));
-				Assert.Equal("The server is under maintenance", shown[0].Message);
-				Restart(container);
+				Assert.Equal("The server is under maintenance", MessageOnRefresh(container, () => server.Maintenance = true));
 			}
 		}
 
@@ -115,13 +123,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
-				container.Resolve<IErrorController>();
-				var shown = WatchMessages();
-				server.MinClientVersion = new Version(AppConfig.clientVersion + ".1");
-				container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
-				Assert.True(TestGame.RunUntil(() => shown.Count > 0));
-				Assert.Equal("A new version of the game is available", shown[0].Message);
-				Restart(container);
+				Assert.Equal("A new version of the game is available", MessageOnRefresh(container, () => server.MinClientVersion = new Version(AppConfig.clientVersion + ".1")));
 			}
 		}
 

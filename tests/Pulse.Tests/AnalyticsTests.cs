@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using BridaFen.Infrastructure.ErrorReporter.Repositories;
 using BridaFen.Infrastructure.ErrorReporter.Services;
 using BridaFen.Pulse.Infrastructure.Services.Analytics;
@@ -9,23 +8,6 @@ namespace Pulse.Tests
 {
 	public class AnalyticsTests
 	{
-		// What the program prints while the action runs: the SDK stand-ins report there.
-		static string Printed(Action action)
-		{
-			TextWriter console = Console.Out;
-			var printed = new StringWriter();
-			Console.SetOut(TextWriter.Synchronized(printed));
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return printed.ToString();
-		}
-
 		[Fact]
 		public void ATimedSceneLoadGoesToTheAccountSdkAndAHandledErrorToTheCrashReporter()
 		{
@@ -35,7 +17,7 @@ namespace Pulse.Tests
 				var analytics = container.Resolve<IAnalyticsService>();
 				var errors = container.Resolve<IErrorReporterService>();
 
-				string printed = Printed(() =>
+				string printed = TestGame.Printed(() =>
 				{
 					analytics.SwitchPerfLibContext("HomeScene");
 					analytics.StartPerfLibTimer("home_load");
@@ -55,7 +37,7 @@ namespace Pulse.Tests
 		{
 			var reporter = new ErrorReporterRepository();
 
-			string printed = Printed(() => reporter.ReportHandledException(new Exception("early")));
+			string printed = TestGame.Printed(() => reporter.ReportHandledException(new Exception("early")));
 
 			Assert.DoesNotContain("early", printed);
 		}

@@ -10,7 +10,6 @@ using BridaFen.Pulse.Domain.StageModule.Services;
 using Pulse.GameServer;
 using UnityEngine;
 using Xunit;
-using Zenject;
 
 namespace Pulse.Tests
 {
@@ -30,10 +29,7 @@ namespace Pulse.Tests
 			Assert.True(TestGame.RunUntil(() => stage != null));
 			server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck.AddRange(extraCards);
 
-			var scene = new DiContainer(container);
-			var installer = new GameObject("BattleScene").AddComponent<BattleModuleInstaller>();
-			installer.Container = scene;
-			installer.InstallBindings();
+			var scene = TestGame.InstallScene(container, new GameObject("BattleScene").AddComponent<BattleModuleInstaller>());
 			var battles = scene.Resolve<IBattleService>();
 			Assert.True(battles.SetupBattleWithType(BattleConstants.BattleType.PVE));
 			bool started = false;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using BridaFen.BridaFenPubnub;
 using BridaFen.Chat.Domain;
@@ -21,10 +22,7 @@ namespace Pulse.Tests
 		// with a chat of its own.
 		static IChatProviderService Connect(DiContainer container)
 		{
-			var scene = new DiContainer(container);
-			var installer = new GameObject().AddComponent<ChatProviderInstaller>();
-			installer.Container = scene;
-			installer.InstallBindings();
+			var scene = TestGame.InstallScene(container, new GameObject().AddComponent<ChatProviderInstaller>());
 			var chat = scene.Resolve<IChatProviderService>();
 			// The master data's names in the player's language, as the data-model updater sets them after loading.
 			container.Resolve<ILocalizationService>().Initialize();
@@ -39,6 +37,25 @@ namespace Pulse.Tests
 			return chat;
 		}
 
+		// Runs the test on the chat of a signed-in gamer, connected to the messaging stand-in.
+		static void WithChat(Action<IChatProviderService> test)
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					test(Connect(container));
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
+			}
+		}
+
 		static ChatMessage Last(IChatProviderService chat)
 		{
 			return chat.prevMessages.Count == 0 ? new ChatMessage() : chat.prevMessages[chat.prevMessages.Count - 1];
@@ -47,62 +64,40 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerReadsAnotherPlayersMessageAndAnswersWithItsProfanityMasked()
 		{
-			using (var server = TestGame.StartServer())
+			WithChat(chat =>
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
-				{
-					var chat = Connect(container);
-					Assert.Equal("global_1", chat.CurrentChannel.pubNubChannelName);
+				Assert.Equal("global_1", chat.CurrentChannel.pubNubChannelName);
 
-					var otherPlayer = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false) { JsonPluggableLibrary = new JsonDotNetPubnubLibrary() };
-					otherPlayer.Publish<string>("global_1", new ChatMessage("Rival", "anyone for a duel?", null), r => { }, e => { });
-					Assert.True(TestGame.RunUntil(() => Last(chat).Sender == "Rival"));
-					Assert.Equal("anyone for a duel?", Last(chat).Message);
+				var otherPlayer = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false) { JsonPluggableLibrary = new JsonDotNetPubnubLibrary() };
+				otherPlayer.Publish<string>("global_1", new ChatMessage("Rival", "anyone for a duel?", null), r => { }, e => { });
+				Assert.True(TestGame.RunUntil(() => Last(chat).Sender == "Rival"));
+				Assert.Equal("anyone for a duel?", Last(chat).Message);
 
-					Assert.True(chat.Submit("you shithead"));
-					Assert.True(TestGame.RunUntil(() => Last(chat).Sender != "Rival"));
-					Assert.Equal("you ***", Last(chat).Message);
-				}
-				finally
-				{
-					GamePubnub.Stop();
-				}
-			}
+				Assert.True(chat.Submit("you shithead"));
+				Assert.True(TestGame.RunUntil(() => Last(chat).Sender != "Rival"));
+				Assert.Equal("you ***", Last(chat).Message);
+			});
 		}
 
 		[Fact]
 		public void FloodControlDropsMessagesPastTheLimitAndEmptyOrUnconnectedOnesAreRefused()
 		{
-			using (var server = TestGame.StartServer())
+			WithChat(chat =>
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
-				{
-					var chat = Connect(container);
-					bool flooded = false;
-					chat.SubscribeFloodProtectionController(new ChatFloodControlSubscriber { FloodControlActivationDelegate = on => flooded = on });
+				bool flooded = false;
+				chat.SubscribeFloodProtectionController(new ChatFloodControlSubscriber { FloodControlActivationDelegate = on => flooded = on });
 
-					Assert.False(chat.Submit(string.Empty));
-					for (int i = 0; i < chat.ChatConfiguration.FloodMsgeLimit; i++)
-					{
-						Assert.True(chat.Submit("message " + i));
-					}
-					Assert.True(flooded);
-					Assert.False(chat.Submit("one too many"));
-
-					chat.Disconnect();
-					Assert.False(chat.Submit("after leaving"));
-				}
-				finally
+				Assert.False(chat.Submit(string.Empty));
+				for (int i = 0; i < chat.ChatConfiguration.FloodMsgeLimit; i++)
 				{
-					GamePubnub.Stop();
+					Assert.True(chat.Submit("message " + i));
 				}
-			}
+				Assert.True(flooded);
+				Assert.False(chat.Submit("one too many"));
+
+				chat.Disconnect();
+				Assert.False(chat.Submit("after leaving"));
+			});
 		}
 	}
 }

@@ -1,18 +1,14 @@
 using System;
-using System.Net;
 using System.Net.Sockets;
 using BridaFen.ABLib;
-using BridaFen.BridaFenLocalization;
 using BridaFen.Common.Singleton;
 using BridaFen.Infrastructure.AssetBundles;
 using BridaFen.Pulse.Domain.AssetBundles;
-using BridaFen.Pulse.Domain.BankModule.Repositories;
 using BridaFen.Pulse.Domain.BankModule.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Factories;
 using BridaFen.Pulse.Domain.ErrorModule.Repositories;
 using BridaFen.Pulse.Domain.ErrorModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Factories;
 using BridaFen.Pulse.Domain.LCDModule.Repositories;
 using BridaFen.Pulse.Domain.LCDModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Handler;
@@ -21,15 +17,12 @@ using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Repositories;
 using BridaFen.Pulse.Domain.Services;
-using BridaFen.Pulse.Infrastructure.Services.ServerThreadPoolModule;
 using BridaFen.Supernova.Client;
 using UnityEngine;
 using Xunit;
-using Zenject;
 
 namespace Pulse.Tests
 {

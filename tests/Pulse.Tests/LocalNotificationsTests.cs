@@ -13,18 +13,7 @@ namespace Pulse.Tests
 	{
 		static int Scheduled(Action action)
 		{
-			TextWriter console = Console.Out;
-			var printed = new StringWriter();
-			Console.SetOut(TextWriter.Synchronized(printed));
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return Regex.Matches(printed.ToString(), "NotificationAdapter\\.instance\\(0 args\\)\\.scheduleNotification\\(11 args\\)").Count;
+			return Regex.Matches(TestGame.Printed(action), "NotificationAdapter\\.instance\\(0 args\\)\\.scheduleNotification\\(11 args\\)").Count;
 		}
 
 		[Fact]

@@ -18,11 +18,7 @@ namespace Pulse.Tests
 		// The shop scene's bindings, which the host leaves out of the app-wide container.
 		static IShopService Shop(DiContainer container)
 		{
-			var scene = new DiContainer(container);
-			var installer = new GameObject().AddComponent<ShopModuleInstaller>();
-			installer.Container = scene;
-			installer.InstallBindings();
-			return scene.Resolve<IShopService>();
+			return TestGame.InstallScene(container, new GameObject().AddComponent<ShopModuleInstaller>()).Resolve<IShopService>();
 		}
 
 		[Fact]

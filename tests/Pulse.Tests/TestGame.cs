@@ -35,6 +35,23 @@ namespace Pulse.Tests
 			return condition();
 		}
 
+		// What the program prints while the action runs: the SDK stand-ins report there.
+		public static string Printed(Action action)
+		{
+			TextWriter console = Console.Out;
+			var printed = new StringWriter();
+			Console.SetOut(TextWriter.Synchronized(printed));
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return printed.ToString();
+		}
+
 		public static Pulse.GameServer.GameServer StartServer()
 		{
 			if (Environment.GetEnvironmentVariable("PULSE_SERVER") == null)
@@ -47,6 +64,16 @@ namespace Pulse.Tests
 			var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl);
 			server.Start();
 			return server;
+		}
+
+		// A scene's installer run into a container of its own under the app-wide one, as the scene's
+		// CompositionRoot runs it; returns the scene's container.
+		public static DiContainer InstallScene(DiContainer container, MonoInstaller installer)
+		{
+			var scene = new DiContainer(container);
+			installer.Container = scene;
+			installer.InstallBindings();
+			return scene;
 		}
 
 		// The app-wide container, loaded once per test run as host/ loads it.

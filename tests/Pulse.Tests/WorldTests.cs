@@ -34,6 +34,21 @@ namespace Pulse.Tests
 			return response;
 		}
 
+		// Starts the first stage for a test that goes on past the start.
+		static void StartFirstStage(DiContainer container)
+		{
+			IErrors error;
+			StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+		}
+
+		// Completes the stage as the results screen does and waits for the answer.
+		static void CompleteStage(IStageService stages)
+		{
+			StageCompleteResponse completed = null;
+			stages.CompleteStage<StageCompleteResponse>(r => completed = r);
+			Assert.True(TestGame.RunUntil(() => completed != null));
+		}
+
 		[Fact]
 		public void TheWorldMapOpensOnTheFirstRegionWithOnlyItsFirstStageUnlocked()
 		{
@@ -111,8 +126,7 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				long gold = ServerGamer(server).Gold;
-				IErrors error;
-				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				StartFirstStage(container);
 				// The battle, another job, is won in four rounds: two stars.
 				ServerGamer(server).StageState = GamerState.StageWon;
 				ServerGamer(server).StageRounds = 4;
@@ -126,9 +140,7 @@ namespace Pulse.Tests
 				Assert.Equal(400, clear.Gold.Amount);
 				Assert.True(clear.ClearStageResult.StageFirstClear);
 
-				StageCompleteResponse completed = null;
-				stages.CompleteStage<StageCompleteResponse>(r => completed = r);
-				Assert.True(TestGame.RunUntil(() => completed != null));
+				CompleteStage(stages);
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
@@ -146,16 +158,13 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				long gold = ServerGamer(server).Gold;
-				IErrors error;
-				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				StartFirstStage(container);
 				var stages = container.Resolve<IStageService>();
 				StageEventsResponse retreated = null;
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
 				Assert.Equal(StageConstants.StageEventType.FAIL_STAGE, retreated.StageEvents.Single().StageEventType);
-				StageCompleteResponse completed = null;
-				stages.CompleteStage<StageCompleteResponse>(r => completed = r);
-				Assert.True(TestGame.RunUntil(() => completed != null));
+				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
 			}
@@ -168,8 +177,7 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
-				IErrors error;
-				StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
+				StartFirstStage(container);
 				ServerGamer(server).StageState = GamerState.StageWon;
 				ServerGamer(server).StageRounds = 3;
 				TestGame.LogIn(container);
