@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BridaFen.Pulse.Domain.CollectionModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
-using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
 using Xunit;

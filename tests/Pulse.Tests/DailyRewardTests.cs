@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using BridaFen.Pulse.Domain.DailyReward.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Services;
