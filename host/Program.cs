@@ -58,6 +58,11 @@ namespace Pulse.Host
 					taps.Dequeue();
 				if (++frames % 30 == 0)
 					PrintScreen();
+				foreach (GameObject gone in built.Where(root => root == null).ToList())
+				{
+					Console.WriteLine("[closed] " + gone.name);
+					built.Remove(gone);
+				}
 			}
 			Console.WriteLine("[host] stopped after " + Time.frameCount + " frames");
 			return 0;
@@ -83,11 +88,13 @@ namespace Pulse.Host
 		public static void StartEntryScene()
 		{
 			Console.WriteLine("[scene] EntryPointScene");
-			BuildRoot("EntryPointScene", FindType("EntryPointSceneController"));
+			built.Add(BuildRoot("EntryPointScene", FindType("EntryPointSceneController")));
 		}
 
 		static double lastScene;
 		static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+		// The scenes and popups built, printed as closed when the game destroys them.
+		static readonly List<GameObject> built = new List<GameObject>();
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
 		public static bool Tap(string tap)
@@ -162,6 +169,7 @@ namespace Pulse.Host
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
 			lastScene = sinceStart.Elapsed.TotalSeconds;
 			GameObject root = BuildRoot(name, controller);
+			built.Add(root);
 			return root;
 		}
 
