@@ -11,6 +11,8 @@ namespace Pulse.GameServer
 		{
 			endpoints.Add(Route(new ShopItemListRequest().Path), (token, gamer, body) => new JObject { ["list"] = ShopItemList(gamer) });
 			endpoints.Add(Route(new ShopItemPurchaseRequest(0).Path), BuyShopItem);
+			// No bundle campaign runs on the stand-in: the home screen's bundle widget gets an empty list.
+			endpoints.Add(Route(new BundleCampaignListRequest().Path), (token, gamer, body) => new JObject { ["list"] = new JArray() });
 		}
 
 		static int Today()

@@ -22,7 +22,7 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void ANewPlayerGoesFromTheEntrySceneThroughLoginToTheHomeScreenAndTheTutorialsFirstDialog()
+		public void ANewPlayerGoesFromTheEntrySceneThroughLoginToTheHomeScreenAndCompletesTheTutorialsFirstStep()
 		{
 			using (var server = TestGame.StartServer())
 			{
@@ -37,6 +37,9 @@ namespace Pulse.Tests
 					Assert.True(RunLong(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null));
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeSceneController>());
 					Assert.True(RunLong(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier"))));
+					// Dismissing the dialog completes the tutorial's first step on the server.
+					Assert.True(Pulse.Host.Program.Tap("DialogPopupController.Close"));
+					Assert.True(RunLong(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1)));
 				}
 				finally
 				{
