@@ -245,7 +245,9 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
-				GivePlaceholders(placeholder, depth + 1);
+				// With the scripts it requires, which the scene fills too.
+				foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+					GivePlaceholders(script, depth + 1);
 				go.SetActive(true);
 				return placeholder;
 			}
