@@ -102,14 +102,25 @@ namespace Zenject
 			InjectGameObject(gameObject, recursive, includeInactive, Enumerable.Empty<object>(), null);
 		}
 
-		// Injects every MonoBehaviour on the object, and on its children when recursive.
+		// Injects every MonoBehaviour on the object, and on its children when recursive: bottom up, as Zenject
+		// does, so a parent's [PostInject] finds its children injected.
 		public void InjectGameObject(GameObject gameObject, bool recursive, bool includeInactive, IEnumerable<object> extraArgs, InjectContext context)
 		{
-			MonoBehaviour[] behaviours = recursive ? gameObject.GetComponentsInChildren<MonoBehaviour>(includeInactive) : gameObject.GetComponents<MonoBehaviour>();
+			MonoBehaviour[] behaviours = recursive ? gameObject.GetComponentsInChildren<MonoBehaviour>(includeInactive).OrderByDescending(b => Depth(b.transform)).ToArray() : gameObject.GetComponents<MonoBehaviour>();
 			foreach (MonoBehaviour behaviour in behaviours)
 			{
 				InjectMembers(behaviour, extraArgs.Select(a => new TypeValuePair(a.GetType(), a)).ToList(), context);
 			}
+		}
+
+		static int Depth(Transform transform)
+		{
+			int depth = 0;
+			for (Transform t = transform.parent; t != null; t = t.parent)
+			{
+				depth++;
+			}
+			return depth;
 		}
 
 		public TComponent InstantiatePrefabForComponent<TComponent>(GameObject prefab) where TComponent : Component
