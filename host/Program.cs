@@ -56,6 +56,7 @@ namespace Pulse.Host
 				Thread.Sleep(1000 / 30);
 				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && Tap(taps.Peek()))
 					taps.Dequeue();
+				ShowKept();
 				if (++frames % 30 == 0)
 					PrintScreen();
 				foreach (GameObject gone in built.Where(root => root == null).ToList())
@@ -95,6 +96,7 @@ namespace Pulse.Host
 		static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
 		// The scenes and popups built, printed as closed when the game destroys them.
 		static readonly List<GameObject> built = new List<GameObject>();
+		static readonly HashSet<GameObject> hidden = new HashSet<GameObject>();
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
 		public static bool Tap(string tap)
@@ -230,11 +232,15 @@ namespace Pulse.Host
 				var go = prefab ? Resources.Load<GameObject>("Prefabs/" + parent.name + "/" + name) : new GameObject(name);
 				if (!prefab)
 					go.transform.SetParent(parent);
+				go.AddComponent<RectTransform>();
 				string content;
 				if (PrefabContents.TryGetValue(name, out content))
 					go.AddComponent(FindType(content));
 				return go;
 			}
+			// A field of an abstract type holds an object of one of its kinds in the scene.
+			if (typeof(Component).IsAssignableFrom(type) && type.IsAbstract && type.Assembly == game)
+				type = game.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).OrderBy(t => t.Name).FirstOrDefault() ?? type;
 			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && depth < 6)
 			{
 				// The game's objects are UI objects, laid out by a RectTransform.
@@ -245,7 +251,9 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
-				GivePlaceholders(placeholder, depth + 1);
+				// The components it requires are on the object too, their fields as filled.
+				foreach (Component component in go.GetComponents<Component>())
+					GivePlaceholders(component, depth + 1);
 				go.SetActive(true);
 				return placeholder;
 			}
@@ -263,6 +271,23 @@ namespace Pulse.Host
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 				return Activator.CreateInstance(type);
 			return null;
+		}
+
+		// A kept scene that the game hides and later shows again is on screen again, with its texts.
+		static void ShowKept()
+		{
+			foreach (GameObject root in built.Where(root => root != null))
+			{
+				if (!root.activeSelf)
+					hidden.Add(root);
+				else if (hidden.Remove(root))
+				{
+					Console.WriteLine("[scene] " + root.name.Replace("(Clone)", ""));
+					lastScene = sinceStart.Elapsed.TotalSeconds;
+					foreach (Text text in shown.Keys.Where(text => text != null && text.transform.root == root.transform).ToList())
+						shown.Remove(text);
+				}
+			}
 		}
 
 		// Prints the texts on screen that are new or changed since the last print, by the scene or popup
