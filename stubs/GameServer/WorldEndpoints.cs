@@ -59,7 +59,7 @@ namespace Pulse.GameServer
 
 	public partial class GameServer
 	{
-		void TworldEndpoints()
+		void WorldEndpoints()
 		{
 			endpoints.Add(Route(new StageInitRequest(0, 0, 0, false).Path), StartStage);
 			// Replaces the plain current-stage answer: the client reads the run's events from it.

@@ -28,7 +28,7 @@ namespace Pulse.GameServer
 			return StageInfos.FirstOrDefault(s => s.StageId == stageId && s.Difficulty == difficulty);
 		}
 
-		static void TworldData(MasterData data, Dictionary<string, LocalizeText> texts)
+		static void WorldData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.Difficulty = new Dictionary<long, Difficulty>
 			{
