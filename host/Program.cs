@@ -82,7 +82,6 @@ namespace Pulse.Host
 			container = GlobalCompositionRoot.Instance.Container;
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
-			DiContainer.BlankPrefabFilled = component => GivePlaceholders(component);
 			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 

@@ -16,8 +16,6 @@ namespace Zenject
 		readonly Dictionary<(Type, string), List<Func<InjectContext, object>>> providers = new Dictionary<(Type, string), List<Func<InjectContext, object>>>();
 		readonly Dictionary<(Type, string), Single> singles = new Dictionary<(Type, string), Single>();
 
-		public static Action<Component> BlankPrefabFilled;
-
 		public DiContainer() : this(null)
 		{
 		}
@@ -180,19 +178,11 @@ namespace Zenject
 				throw new ZenjectResolveException("No prefab was given to build " + concrete.FullName + " for " + (context == null ? "the caller" : context.Describe()));
 			}
 			GameObject gameObject = UnityEngine.Object.Instantiate(prefab, RootTransform);
-			// The instance is injected before it wakes. A blank prefab gets the component it is bound
-			// for, and whoever stands in for the prefab files fills its fields (BlankPrefabFilled).
+			// The instance is injected before it wakes. A blank prefab's instance holds the component
+			// it is bound for, as the engine's blank prefabs hold what the code asks of them.
 			bool active = gameObject.activeSelf;
 			gameObject.SetActive(false);
-			Component component = gameObject.GetComponentInChildren(concrete, true);
-			if (component == null)
-			{
-				component = gameObject.AddComponent(concrete);
-				if (BlankPrefabFilled != null)
-				{
-					BlankPrefabFilled(component);
-				}
-			}
+			Component component = gameObject.GetComponentInChildren(concrete, true) ?? gameObject.GetComponent(concrete) ?? gameObject.AddComponent(concrete);
 			made(component);
 			InjectGameObject(gameObject, true, true, Enumerable.Empty<object>(), context);
 			gameObject.SetActive(active);
