@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using BridaFen.Pulse.App.Controllers.PopupControllers.Dialog;
 using BridaFen.Pulse.App.Controllers.SceneControllers;
@@ -10,17 +9,6 @@ namespace Pulse.Tests
 {
 	public class StartTests
 	{
-		// Steps frames for at most a minute: the start waits on the server, the splash and the loading overlays.
-		static bool RunLong(Func<bool> condition)
-		{
-			var deadline = DateTime.UtcNow.AddSeconds(60);
-			while (!condition() && DateTime.UtcNow < deadline)
-			{
-				TestGame.RunUntil(condition);
-			}
-			return condition();
-		}
-
 		[Fact]
 		public void ANewPlayerGoesFromTheEntrySceneThroughLoginToTheHomeScreenAndCompletesTheTutorialsFirstStep()
 		{
@@ -31,15 +19,15 @@ namespace Pulse.Tests
 				{
 					Pulse.Host.Program.StartEntryScene();
 					// A new account: pre-login and the master data done, the login scene offers a new game.
-					Assert.True(RunLong(() => GameObject.Find("newGameButton") != null));
+					Assert.True(TestGame.RunUntil(() => GameObject.Find("newGameButton") != null, 60));
 					Assert.True(Pulse.Host.Program.Tap("LoginSceneController.OnStartNewGame"));
 
-					Assert.True(RunLong(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null));
+					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null, 60));
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeSceneController>());
-					Assert.True(RunLong(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier"))));
+					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier")), 60));
 					// Dismissing the dialog completes the tutorial's first step on the server.
 					Assert.True(Pulse.Host.Program.Tap("DialogPopupController.Close"));
-					Assert.True(RunLong(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1)));
+					Assert.True(TestGame.RunUntil(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1), 60));
 				}
 				finally
 				{

@@ -24,10 +24,10 @@ namespace Pulse.Tests
 			public void OnRemoteMessage(string message, string extra) { }
 		}
 
-		// Steps frames while the server answers on its own threads, for at most ten seconds.
-		public static bool RunUntil(Func<bool> condition)
+		// Steps frames while the server answers on its own threads, for at most the seconds given.
+		public static bool RunUntil(Func<bool> condition, int seconds = 10)
 		{
-			var deadline = DateTime.UtcNow.AddSeconds(10);
+			var deadline = DateTime.UtcNow.AddSeconds(seconds);
 			while (!EngineLoop.RunUntil(condition, 1) && DateTime.UtcNow < deadline)
 			{
 				System.Threading.Thread.Sleep(5);
