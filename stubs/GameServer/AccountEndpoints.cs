@@ -34,7 +34,7 @@ namespace Pulse.GameServer
 		{
 			endpoints.Add(Route(new SetNicknameRequest(null).Path), SetNickname);
 			endpoints.Add(Route(new GamerVisitRequest(GamerConstants.PageVisitType.NONE).Path), Visit);
-			endpoints[Route(new GamerRefreshRequest().Path)] = GamerRefresh;
+			endpoints.Add(Route(new GamerRefreshRequest().Path), GamerRefresh);
 		}
 
 		bool Closed(HttpListenerContext context, HttpListenerRequest request)

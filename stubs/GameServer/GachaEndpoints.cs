@@ -15,7 +15,7 @@ namespace Pulse.GameServer
 
 		void GachaEndpoints()
 		{
-			endpoints[Route(new GachaRequest().Path)] = (token, gamer, body) => new JObject { ["availableGachas"] = AvailableGachas(gamer) };
+			endpoints.Add(Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = AvailableGachas(gamer) });
 			endpoints.Add(Route(new GachaSpinRequest(0).Path), GachaSpin);
 		}
 

@@ -39,12 +39,8 @@ namespace Pulse.GameServer
 			endpoints = new Dictionary<string, Func<string, GamerState, JObject, JObject>>
 			{
 				{ Route(new LoginRequest().Path), Login },
-				{ Route(new GamerRefreshRequest().Path), (token, gamer, body) => new JObject { ["Gamer"] = gamer.GamerJson(), ["GamerSub"] = gamer.SubJson() } },
-				{ Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["GamerCurrentStage"] = gamer.CurrentStageJson() } },
-				{ Route(new RefreshGuildRequest().Path), (token, gamer, body) => new JObject() },
 				{ Route(new CompleteTutorialStepRequest(0).Path), CompleteTutorialStep },
-				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone },
-				{ Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = new JArray() } }
+				{ Route(new BankTransactionDoneRequest().Path), BankTransactionDone }
 			};
 			// Each area's endpoints stand in a file of their own, added by a method named <Area>Endpoints.
 			foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(m => m.Name.EndsWith("Endpoints")))

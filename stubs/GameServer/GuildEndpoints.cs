@@ -46,8 +46,7 @@ namespace Pulse.GameServer
 
 		void GuildEndpoints()
 		{
-			// Replaces the start chain's empty answer: the gamer's guild as it stands.
-			endpoints[Route(new RefreshGuildRequest().Path)] = (token, gamer, body) => GuildAnswer(Known(gamer));
+			endpoints.Add(Route(new RefreshGuildRequest().Path), (token, gamer, body) => GuildAnswer(Known(gamer)));
 			endpoints.Add(Route(new CreateGuildRequest(null, null, null, 0, false, null).Path), CreateGuild);
 			endpoints.Add(Route(new EditGuildRequest(null, null, 0, false, null).Path), EditGuild);
 			endpoints.Add(Route(new RecommendGuildRequest().Path), (token, gamer, body) => new JObject { ["guilds"] = new JArray(OpenGuilds(Known(gamer)).Take(RecommendedGuildCount).Select(GuildJson)) });

@@ -62,8 +62,7 @@ namespace Pulse.GameServer
 		void WorldEndpoints()
 		{
 			endpoints.Add(Route(new StageInitRequest(0, 0, 0, false).Path), StartStage);
-			// Replaces the plain current-stage answer: the client reads the run's events from it.
-			endpoints[Route(new StageRefreshRequest().Path)] = (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["GamerCurrentStage"] = gamer.CurrentStageJson() };
+			endpoints.Add(Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["GamerCurrentStage"] = gamer.CurrentStageJson() });
 			endpoints.Add(Route(new StageRetreatRequest().Path), RetreatStage);
 			endpoints.Add(Route(new StageCompleteRequest().Path), CompleteStage);
 			endpoints.Add(Route(new StageKickoutRequest().Path), (token, gamer, body) =>
