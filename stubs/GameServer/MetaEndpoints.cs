@@ -40,19 +40,7 @@ namespace Pulse.GameServer
 				JObject json = gamer.GamerJson();
 				var ops = new JArray();
 				foreach (string field in fields)
-				{
-					if (field == "achievement")
-					{
-						// Slot by slot, field by field, so the client keeps its slot objects.
-						foreach (var slot in gamer.Achievements)
-						{
-							foreach (var value in (JObject)json[field][slot.Key.ToString()])
-								ops.Add(new JObject { ["op"] = "replace", ["path"] = "/achievement/" + slot.Key + "/" + value.Key, ["value"] = value.Value });
-						}
-					}
-					else
-						ops.Add(new JObject { ["op"] = "replace", ["path"] = "/" + field, ["value"] = json[field] });
-				}
+					ops.Add(new JObject { ["op"] = "replace", ["path"] = "/" + field, ["value"] = json[field] });
 				answer["modelUpdatedPatch"] = new JObject { ["Gamer"] = new JObject { [gamer.Id.ToString()] = ops } };
 			}
 			return answer;
