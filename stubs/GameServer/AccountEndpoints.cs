@@ -2,6 +2,7 @@
 // server-wide states that close it to the client (maintenance, an outdated client).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
@@ -105,12 +106,9 @@ namespace Pulse.GameServer
 		/// The gamer's profile and stats as patches of the client's Gamer model.
 		static JObject GamerPatch(GamerState gamer)
 		{
-			var patches = new JArray { new JObject { ["op"] = "replace", ["path"] = "/nickname", ["value"] = gamer.Nickname } };
-			foreach (JProperty stat in ((JObject)gamer.GamerJson()["stats"]).Properties())
-			{
-				patches.Add(new JObject { ["op"] = "replace", ["path"] = "/stats/" + stat.Name, ["value"] = stat.Value });
-			}
-			return new JObject { ["Gamer"] = new JObject { [gamer.Id.ToString()] = patches } };
+			var changes = new List<JObject> { Replace("/nickname", gamer.Nickname) };
+			changes.AddRange(((JObject)gamer.GamerJson()["stats"]).Properties().Select(stat => Replace("/stats/" + stat.Name, stat.Value)));
+			return ModelPatch(Tuple.Create("Gamer", gamer.Id, changes.ToArray()));
 		}
 	}
 }

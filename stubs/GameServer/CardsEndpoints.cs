@@ -1,60 +1,22 @@
 // Stand-in for the game server and CDN: deck sync, card training and the collection puzzle's
-// reward claims, worked out from what each request carries, the gamer and the served master data.
+// reward claims, worked out from what each request carries, the gamer and the master data.
 // Changes to the gamer's models go back as the patches the client applies (modelUpdatedPatch).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
-using Thrift.Protocol;
-using Thrift.Transport;
-using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
 	public partial class GameServer
 	{
-		MasterData served;
-
-		// The master data as served, read back from its own bytes.
-		MasterData Served
-		{
-			get
-			{
-				lock (masterData)
-				{
-					if (served == null)
-					{
-						var data = new MasterData();
-						data.Read(new TCompactProtocol(new TMemoryBuffer(masterData, false)));
-						served = data;
-					}
-					return served;
-				}
-			}
-		}
-
 		void CardsEndpoints()
 		{
 			endpoints.Add(Route(new SetDeckRequest(new BridaFen.Pulse.Domain.GamerModule.IGamerDeck[0]).Path), SyncDecks);
 			endpoints.Add(Route(new CharacterTrainRequest(0, 0).Path), TrainCharacter);
 			endpoints.Add(Route(new CollectionClaimRewardRequest(0, 0).Path), ClaimPuzzleReward);
-		}
-
-		static JObject Replace(string path, JToken value)
-		{
-			return new JObject { ["op"] = "replace", ["path"] = path, ["value"] = value };
-		}
-
-		// { model: { id: [ops] } } for each model given as (name, id, ops).
-		static JObject ModelPatch(params Tuple<string, long, JObject[]>[] models)
-		{
-			var patch = new JObject();
-			foreach (var model in models)
-			{
-				patch[model.Item1] = new JObject { [model.Item2.ToString()] = new JArray(model.Item3) };
-			}
-			return patch;
 		}
 
 		// The decks as the server keeps them: each deck's size and its slots' character, skill points and leader.
@@ -103,7 +65,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(400, "cannot train character " + charId);
 			}
-			var data = Served;
+			var data = MasterDataBuilder.Tables;
 			var character = data.Character[charId];
 			int maxLevel = data.Rarity[character.Rarity].MinMaxLevel;
 			int mult = data.TrainingCost[character.Rarity].TrainMult;
@@ -150,19 +112,8 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(400, "puzzle " + boardId + " reward " + lockId + " is not claimable");
 			}
-			var reward = Served.Reward.First(r => r.RewardId == MasterDataBuilder.PuzzleRewardId(boardId, lockId));
-			if (reward.ProductType != 0 || (reward.ProductId != MasterDataBuilder.GoldItemId && reward.ProductId != MasterDataBuilder.GemItemId))
-			{
-				throw new Refusal(400, "reward " + reward.RewardId + " is not a currency");
-			}
-			if (reward.ProductId == MasterDataBuilder.GoldItemId)
-			{
-				gamer.Gold += reward.Quantity;
-			}
-			else
-			{
-				gamer.Gems += reward.Quantity;
-			}
+			var reward = MasterDataBuilder.Tables.Reward.First(r => r.RewardId == MasterDataBuilder.PuzzleRewardId(boardId, lockId));
+			gamer.Grant((BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
 			HashSet<int> claimed;
 			if (!gamer.PuzzleClaimed.TryGetValue(boardId, out claimed))
 			{
@@ -183,7 +134,7 @@ namespace Pulse.GameServer
 					["receivedAt"] = Now()
 				}),
 				["modelUpdatedPatch"] = ModelPatch(
-					Tuple.Create("Gamer", gamer.Id, new[] { Replace("/items/" + reward.ProductId + "/quantity", reward.ProductId == MasterDataBuilder.GoldItemId ? gamer.Gold : gamer.Gems) }),
+					Tuple.Create("Gamer", gamer.Id, new[] { Replace("/items/" + reward.ProductId + "/quantity", gamer.ItemQuantity(reward.ProductId)) }),
 					Tuple.Create("GamerCollection", gamer.Id, new[] { Replace("/puzzle/" + boardId + "/claimable", puzzle["claimable"]), Replace("/puzzle/" + boardId + "/claimed", puzzle["claimed"]) }))
 			};
 		}

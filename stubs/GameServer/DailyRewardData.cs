@@ -9,18 +9,13 @@ namespace Pulse.GameServer
 	{
 		public const long DailyBonusCampaignId = 1;
 
-		internal static List<DailyBonusReward> DailyBonusRewards = new List<DailyBonusReward>();
-		internal static List<Reward> DailyBonusRewardItems = new List<Reward>();
-
 		static void DailyRewardData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.DailyBonusCampaign = new List<DailyBonusCampaign> { new DailyBonusCampaign(DailyBonusCampaignId, "login", "default", StartTime, EndTime) };
 			// Gold on days 1 to 6, gems on the featured day 7.
 			data.DailyBonusReward = Enumerable.Range(1, 7).Select(day => new DailyBonusReward(day, DailyBonusCampaignId, day, 24000 + day, day == 7)).ToList();
-			DailyBonusRewardItems = Enumerable.Range(1, 7).Select(day => day == 7 ? new Reward(24000 + day, ItemProductType, GemItemId, 10, false) : new Reward(24000 + day, ItemProductType, GoldItemId, 100 * day, false)).ToList();
 			data.Reward = data.Reward ?? new List<Reward>();
-			data.Reward.AddRange(DailyBonusRewardItems);
-			DailyBonusRewards = data.DailyBonusReward;
+			data.Reward.AddRange(Enumerable.Range(1, 7).Select(day => day == 7 ? new Reward(24000 + day, ItemProductType, GemItemId, 10, false) : new Reward(24000 + day, ItemProductType, GoldItemId, 100 * day, false)));
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server and CDN: the login bonus, given at the first login of each day.
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 
@@ -22,22 +23,22 @@ namespace Pulse.GameServer
 		static void GiveDailyBonus(GamerState gamer)
 		{
 			int today = Now() / 86400;
-			if (gamer.DailyBonusLastClaimDay >= today || MasterDataBuilder.DailyBonusRewards.Count == 0)
+			if (gamer.DailyBonusLastClaimDay >= today || MasterDataBuilder.Tables.DailyBonusReward.Count == 0)
 			{
 				return;
 			}
-			int lastDay = MasterDataBuilder.DailyBonusRewards.Max(r => r.Day);
+			int lastDay = MasterDataBuilder.Tables.DailyBonusReward.Max(r => r.Day);
 			gamer.DailyBonusDay = gamer.DailyBonusDay % lastDay + 1;
 			gamer.DailyBonusLastClaimDay = today;
 			if (gamer.DailyBonusStartAt == 0)
 			{
 				gamer.DailyBonusStartAt = Now();
 			}
-			foreach (var day in MasterDataBuilder.DailyBonusRewards.Where(r => r.Day == gamer.DailyBonusDay))
+			foreach (var day in MasterDataBuilder.Tables.DailyBonusReward.Where(r => r.Day == gamer.DailyBonusDay))
 			{
-				foreach (var reward in MasterDataBuilder.DailyBonusRewardItems.Where(r => r.RewardId == day.RewardId))
+				foreach (var reward in MasterDataBuilder.Tables.Reward.Where(r => r.RewardId == day.RewardId))
 				{
-					gamer.AddItem(reward.ProductId, reward.Quantity);
+					gamer.Grant((BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
 				}
 			}
 		}

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 using ThriftMasterData;
@@ -23,7 +24,7 @@ namespace Pulse.GameServer
 		{
 			long offerId = body != null && body["offerId"] != null ? (long)body["offerId"] : 0;
 			GachaOffer offer;
-			if (!MasterDataBuilder.GachaOffers.TryGetValue(offerId, out offer) || !IsOpen(offer))
+			if (!MasterDataBuilder.Tables.GachaOffer.TryGetValue(offerId, out offer) || !IsOpen(offer))
 			{
 				throw new InvalidOperationException("no open gacha offer " + offerId);
 			}
@@ -31,17 +32,13 @@ namespace Pulse.GameServer
 			{
 				throw new InvalidOperationException("not enough of item " + offer.CurrencyId + " for offer " + offerId);
 			}
-			gamer.AddItem(offer.CurrencyId, -offer.Price);
-			var bucket = MasterDataBuilder.GachaBuckets.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
+			gamer.Grant(BankConstants.ProductType.ITEM, offer.CurrencyId, -offer.Price);
+			var bucket = MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
 			var results = new JArray();
 			for (int i = 0; i < offer.SpinCount; i++)
 			{
 				GachaBucket drawn = bucket[gachaRandom.Next(bucket.Count)];
-				bool firstTime = !gamer.Characters.Contains(drawn.ProductId);
-				if (firstTime)
-				{
-					gamer.Characters.Add(drawn.ProductId);
-				}
+				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
 				results.Add(new JObject { ["productType"] = drawn.ProductType, ["productId"] = drawn.ProductId, ["quantity"] = drawn.Quantity, ["extraResults"] = new JArray() });
 			}
 			return new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() };
@@ -57,7 +54,7 @@ namespace Pulse.GameServer
 		static JArray AvailableGachas(GamerState gamer)
 		{
 			var gachas = new JArray();
-			foreach (var group in MasterDataBuilder.GachaOffers.Values.Where(IsOpen).GroupBy(o => o.GachaId))
+			foreach (var group in MasterDataBuilder.Tables.GachaOffer.Values.Where(IsOpen).GroupBy(o => o.GachaId))
 			{
 				var offers = new JArray();
 				foreach (GachaOffer offer in group.OrderBy(o => o.DisplayOrder))

@@ -274,6 +274,23 @@ namespace Pulse.GameServer
 			return new JObject { ["Gamer"] = gamer.GamerJson() };
 		}
 
+		// One change of a model patch: the value that replaces the one at the path.
+		static JObject Replace(string path, JToken value)
+		{
+			return new JObject { ["op"] = "replace", ["path"] = path, ["value"] = value };
+		}
+
+		// The patch the client applies to its models (modelUpdatedPatch): { model: { id: [changes] } } for each model given as (name, id, changes).
+		static JObject ModelPatch(params Tuple<string, long, JObject[]>[] models)
+		{
+			var patch = new JObject();
+			foreach (var model in models)
+			{
+				patch[model.Item1] = new JObject { [model.Item2.ToString()] = new JArray(model.Item3) };
+			}
+			return patch;
+		}
+
 		// A request the game's rules turn down: answered as the game server's own error, with its code.
 		public class Refusal : Exception
 		{

@@ -18,6 +18,9 @@ namespace Pulse.GameServer
 		public const int StartTime = 1767225600;
 		public const int EndTime = 2082758400;
 
+		// The tables as served, that the endpoints answer from.
+		public static MasterData Tables { get; private set; }
+
 		static readonly string[] CharacterNames =
 		{
 			"Ayla", "Borin", "Cassia", "Dorian", "Elke", "Fenn", "Galen", "Hesper", "Ilva", "Joren", "Kestra", "Lucan"
@@ -127,6 +130,7 @@ namespace Pulse.GameServer
 				method.Invoke(null, new object[] { data, texts });
 			}
 			data.LocalizeText = texts;
+			Tables = data;
 
 			var buffer = new TMemoryBuffer();
 			data.Write(new TCompactProtocol(buffer));

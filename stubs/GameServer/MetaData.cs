@@ -14,9 +14,6 @@ namespace Pulse.GameServer
 		public const long GemsRewardId = 31001;
 		public const long GoldRewardId = 31002;
 
-		// The tables the meta endpoints answer from.
-		public static MasterData MetaTables { get; private set; }
-
 		static void MetaData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
@@ -59,7 +56,6 @@ namespace Pulse.GameServer
 			data.Achievement.Add(new Achievement(3, (int)AchievementStat.CharactersOwned, 5, GemsRewardId, 0, 0, 0, 0) { Title = "First squad", TitleLK = Text(texts, "loc_achievement_3", "Own 5 characters"), Desc = "", DescLK = Text(texts, "loc_achievement_3_desc", "Own 5 characters.") });
 			data.PinBoard = data.PinBoard ?? new Dictionary<long, PinBoard>();
 			data.PinBoard[1] = new PinBoard(1, 1, GoldRewardId, 21, (int)BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardType.TUTORIAL, StartTime, EndTime) { AchievementIds = new List<long> { 3 }, Name = "First steps", NameLK = Text(texts, "loc_pinboard_1", "First steps") };
-			MetaTables = data;
 		}
 
 		public enum AchievementStat

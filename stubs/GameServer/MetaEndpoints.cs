@@ -38,39 +38,18 @@ namespace Pulse.GameServer
 			if (changed)
 			{
 				JObject json = gamer.GamerJson();
-				var ops = new JArray();
+				var changes = new List<JObject>();
 				foreach (string field in fields)
 				{
+					// Achievements slot by slot, field by field, so the client keeps its slot objects.
 					if (field == "achievement")
-					{
-						// Slot by slot, field by field, so the client keeps its slot objects.
-						foreach (var slot in gamer.Achievements)
-						{
-							foreach (var value in (JObject)json[field][slot.Key.ToString()])
-								ops.Add(new JObject { ["op"] = "replace", ["path"] = "/achievement/" + slot.Key + "/" + value.Key, ["value"] = value.Value });
-						}
-					}
+						changes.AddRange(gamer.Achievements.SelectMany(slot => ((JObject)json[field][slot.Key.ToString()]).Properties().Select(value => Replace("/achievement/" + slot.Key + "/" + value.Name, value.Value))));
 					else
-						ops.Add(new JObject { ["op"] = "replace", ["path"] = "/" + field, ["value"] = json[field] });
+						changes.Add(Replace("/" + field, json[field]));
 				}
-				answer["modelUpdatedPatch"] = new JObject { ["Gamer"] = new JObject { [gamer.Id.ToString()] = ops } };
+				answer["modelUpdatedPatch"] = ModelPatch(Tuple.Create("Gamer", gamer.Id, changes.ToArray()));
 			}
 			return answer;
-		}
-
-		static void Grant(GamerState gamer, BankConstants.ProductType type, long productId, int quantity)
-		{
-			if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GoldItemId)
-				gamer.Gold += quantity;
-			else if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GemItemId)
-				gamer.Gems += quantity;
-			else if (type == BankConstants.ProductType.CHARACTER && MasterDataBuilder.MetaTables.Character.ContainsKey(productId))
-			{
-				if (!gamer.Characters.Contains(productId))
-					gamer.Characters.Add(productId);
-			}
-			else
-				throw new Refusal(4000, "no product " + type + " " + productId);
 		}
 
 		JObject AssignResearch(string token, GamerState gamer, JObject body)
@@ -78,7 +57,7 @@ namespace Pulse.GameServer
 			long researchId = (long)body["researchId"];
 			long charId = (long)body["charId"];
 			Research research;
-			if (!MasterDataBuilder.MetaTables.Research.TryGetValue(researchId, out research))
+			if (!MasterDataBuilder.Tables.Research.TryGetValue(researchId, out research))
 				throw new Refusal(4001, "no research " + researchId);
 			if (gamer.ResearchCompleted.Contains(researchId) || gamer.ResearchInProgress.ContainsKey(researchId))
 				throw new Refusal(4002, "research " + researchId + " is done or running");
@@ -86,7 +65,7 @@ namespace Pulse.GameServer
 				throw new Refusal(4003, "research " + researchId + " is locked");
 			if (!gamer.Characters.Contains(charId) || gamer.ResearchInProgress.Values.Any(p => p.Assigned == charId))
 				throw new Refusal(4004, "character " + charId + " is not free");
-			if (gamer.ResearchInProgress.Keys.Any(id => MasterDataBuilder.MetaTables.Research[id].Tree == research.Tree))
+			if (gamer.ResearchInProgress.Keys.Any(id => MasterDataBuilder.Tables.Research[id].Tree == research.Tree))
 				throw new Refusal(4005, "tree " + research.Tree + " already researches");
 			gamer.ResearchInProgress[researchId] = new ResearchProgress { Assigned = charId, CompleteAt = Now() + (int)(research.Duration * 3600) };
 			return MetaPatch(new JObject(), gamer, true, "research");
@@ -98,7 +77,7 @@ namespace Pulse.GameServer
 			ResearchProgress progress;
 			if (!gamer.ResearchInProgress.TryGetValue(researchId, out progress) || progress.CompleteAt > Now())
 				throw new Refusal(4006, "research " + researchId + " is not finished");
-			Research research = MasterDataBuilder.MetaTables.Research[researchId];
+			Research research = MasterDataBuilder.Tables.Research[researchId];
 			gamer.ResearchInProgress.Remove(researchId);
 			gamer.ResearchCompleted.Add(researchId);
 			if (research.EffectType == (int)ResearchConstants.EffectType.ENERGY)
@@ -124,7 +103,7 @@ namespace Pulse.GameServer
 			var claimed = new JArray();
 			foreach (Gift gift in gifts)
 			{
-				Grant(gamer, gift.Type, gift.Value, gift.Quantity);
+				gamer.Grant(gift.Type, gift.Value, gift.Quantity);
 				gamer.Gifts.Remove(gift);
 				claimed.Add(new JObject { ["id"] = gift.Id, ["quantity"] = gift.Quantity, ["productType"] = (int)gift.Type, ["productId"] = gift.Value });
 			}
@@ -135,11 +114,10 @@ namespace Pulse.GameServer
 		{
 			foreach (long id in body["ids"].Values<long>())
 			{
-				if (MasterDataBuilder.MetaTables.News.ContainsKey(id) && !gamer.ReadNews.Contains(id))
+				if (MasterDataBuilder.Tables.News.ContainsKey(id) && !gamer.ReadNews.Contains(id))
 					gamer.ReadNews.Add(id);
 			}
-			var ops = new JArray { new JObject { ["op"] = "replace", ["path"] = "/news", ["value"] = new JArray(gamer.ReadNews) } };
-			return new JObject { ["modelUpdatedPatch"] = new JObject { ["GamerSub"] = new JObject { [gamer.Id.ToString()] = ops } } };
+			return new JObject { ["modelUpdatedPatch"] = ModelPatch(Tuple.Create("GamerSub", gamer.Id, new[] { Replace("/news", new JArray(gamer.ReadNews)) })) };
 		}
 
 		JObject ClaimAchievements(GamerState gamer, int[] slots)
@@ -151,7 +129,7 @@ namespace Pulse.GameServer
 				AchievementSlot current;
 				if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.COMPLETED)
 					throw new Refusal(4301, "achievement slot " + slot + " is not completed");
-				Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == current.Id);
+				Achievement achievement = MasterDataBuilder.Tables.Achievement.First(a => a.Id == current.Id);
 				JArray rewards = GrantReward(gamer, achievement.RewardId);
 				current.Stat = AchievementConstants.AchievementStatus.CLAIMED;
 				gamer.ClaimedAchievements.Add(current.Id);
@@ -163,9 +141,9 @@ namespace Pulse.GameServer
 		JArray GrantReward(GamerState gamer, long rewardId)
 		{
 			var rewards = new JArray();
-			foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == rewardId))
+			foreach (Reward reward in MasterDataBuilder.Tables.Reward.Where(r => r.RewardId == rewardId))
 			{
-				Grant(gamer, (BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
+				gamer.Grant((BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
 				rewards.Add(new JObject { ["productType"] = reward.ProductType, ["productId"] = reward.ProductId, ["quantity"] = reward.Quantity });
 			}
 			return rewards;
@@ -187,7 +165,7 @@ namespace Pulse.GameServer
 			if (slot < 0 || slot >= board.Pins.Count || board.Pins[slot].Stat != AchievementConstants.AchievementStatus.COMPLETED)
 				throw new Refusal(4402, "pin " + slot + " is not completed");
 			AchievementSlot pin = board.Pins[slot];
-			JArray rewards = GrantReward(gamer, MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == pin.Id).RewardId);
+			JArray rewards = GrantReward(gamer, MasterDataBuilder.Tables.Achievement.First(a => a.Id == pin.Id).RewardId);
 			pin.Stat = AchievementConstants.AchievementStatus.CLAIMED;
 			gamer.CheckPinBoards(Now());
 			var claimed = new JObject { ["id"] = board.Id, ["achievement"] = new JObject { [slot.ToString()] = new JObject { ["id"] = pin.Id, ["rewards"] = rewards } } };
@@ -201,7 +179,7 @@ namespace Pulse.GameServer
 			if (board.Stat != BridaFen.Pulse.Domain.PinboardModule.Enums.PinBoardProgressStatus.COMPLETED)
 				throw new Refusal(4403, "pin board " + board.Id + " is not completed");
 			var gifts = new List<Gift>();
-			foreach (Reward reward in MasterDataBuilder.MetaTables.Reward.Where(r => r.RewardId == MasterDataBuilder.MetaTables.PinBoard[board.Id].RewardId))
+			foreach (Reward reward in MasterDataBuilder.Tables.Reward.Where(r => r.RewardId == MasterDataBuilder.Tables.PinBoard[board.Id].RewardId))
 			{
 				gifts.Add(new Gift { Id = gamer.NextGiftId++, Type = (BankConstants.ProductType)reward.ProductType, Value = reward.ProductId, Quantity = reward.Quantity, ExpireAt = MasterDataBuilder.EndTime, Msg = "Pin board reward", ReceivedAt = Now() });
 			}

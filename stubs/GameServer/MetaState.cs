@@ -90,12 +90,12 @@ namespace Pulse.GameServer
 		// Fills each free slot with the next achievement it unlocks and measures the open ones.
 		public void CheckAchievements()
 		{
-			foreach (var slot in MasterDataBuilder.MetaTables.Achievement.Select(a => a.Slot).Where(s => s > 0).Distinct())
+			foreach (var slot in MasterDataBuilder.Tables.Achievement.Select(a => a.Slot).Where(s => s > 0).Distinct())
 			{
 				AchievementSlot current;
 				if (!Achievements.TryGetValue(slot, out current) || current.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.CLAIMED)
 				{
-					Achievement next = MasterDataBuilder.MetaTables.Achievement.FirstOrDefault(a => a.Slot == slot && !ClaimedAchievements.Contains(a.Id)
+					Achievement next = MasterDataBuilder.Tables.Achievement.FirstOrDefault(a => a.Slot == slot && !ClaimedAchievements.Contains(a.Id)
 						&& !DismissedAchievements.Contains(a.Id) && (a.UnlockedBy == 0 || ClaimedAchievements.Contains(a.UnlockedBy)));
 					if (next == null)
 						continue;
@@ -103,7 +103,7 @@ namespace Pulse.GameServer
 				}
 				if (current.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.OPEN)
 				{
-					Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == current.Id);
+					Achievement achievement = MasterDataBuilder.Tables.Achievement.First(a => a.Id == current.Id);
 					current.Record = Math.Min(AchievementRecord(achievement), achievement.Amount);
 					if (current.Record >= achievement.Amount)
 						current.Stat = BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.COMPLETED;
@@ -114,7 +114,7 @@ namespace Pulse.GameServer
 		// Pins the running boards and measures their open pins; a board whose pins are all claimed is completed.
 		public void CheckPinBoards(int now)
 		{
-			foreach (var board in MasterDataBuilder.MetaTables.PinBoard.Values.Where(b => b.StartAt <= now && now < b.EndAt && !PinBoards.ContainsKey(b.Id)))
+			foreach (var board in MasterDataBuilder.Tables.PinBoard.Values.Where(b => b.StartAt <= now && now < b.EndAt && !PinBoards.ContainsKey(b.Id)))
 			{
 				PinBoards[board.Id] = new PinBoardState { Id = board.Id, Pins = board.AchievementIds.Select(id => new AchievementSlot { Id = id }).ToList() };
 			}
@@ -122,7 +122,7 @@ namespace Pulse.GameServer
 			{
 				foreach (var pin in board.Pins.Where(p => p.Stat == BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.OPEN))
 				{
-					Achievement achievement = MasterDataBuilder.MetaTables.Achievement.First(a => a.Id == pin.Id);
+					Achievement achievement = MasterDataBuilder.Tables.Achievement.First(a => a.Id == pin.Id);
 					pin.Record = Math.Min(AchievementRecord(achievement), achievement.Amount);
 					if (pin.Record >= achievement.Amount)
 						pin.Stat = BridaFen.Pulse.Domain.AchievementModule.Constants.AchievementConstants.AchievementStatus.COMPLETED;

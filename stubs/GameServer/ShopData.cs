@@ -24,8 +24,6 @@ namespace Pulse.GameServer
 			{ 2, new ShopItemTerms { ProductId = GemItemId, Quantity = 10, CurrencyId = GoldItemId, Price = 1000, DailyLimit = 3 } }
 		};
 
-		internal static Dictionary<long, Purchase> Purchases = new Dictionary<long, Purchase>();
-
 		static void ShopData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.ItemShop[2] = new ItemShop(2, Text(texts, "loc_shop_item_2", "Gem Pouch"));
@@ -34,7 +32,6 @@ namespace Pulse.GameServer
 			{
 				{ 1, new Purchase(1, 10, ItemProductType, GoldItemId, 1000) }
 			};
-			Purchases = data.Purchase;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server and CDN: the item shop, sold for the gamer's items within a daily limit.
 using System;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 
@@ -54,8 +55,8 @@ namespace Pulse.GameServer
 			{
 				throw new InvalidOperationException("not enough of item " + terms.CurrencyId + " for shop item " + id);
 			}
-			gamer.AddItem(terms.CurrencyId, -(long)terms.Price * quantity);
-			gamer.AddItem(terms.ProductId, (long)terms.Quantity * quantity);
+			gamer.Grant(BankConstants.ProductType.ITEM, terms.CurrencyId, -(long)terms.Price * quantity);
+			gamer.Grant(BankConstants.ProductType.ITEM, terms.ProductId, (long)terms.Quantity * quantity);
 			gamer.CountShopItemBought(id, Today(), quantity);
 			return new JObject
 			{

@@ -1,6 +1,7 @@
-// Stand-in for the game server and CDN: the gamer's currencies as items, for what the shop and the
-// gacha take and give, and the shop items bought today.
+// Stand-in for the game server and CDN: the gamer's currencies as items and what the game gives the
+// gamer, for what the shop, the gacha and the rewards take and give, and the shop items bought today.
 using System.Collections.Generic;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 
 namespace Pulse.GameServer
 {
@@ -14,14 +15,20 @@ namespace Pulse.GameServer
 			return itemId == MasterDataBuilder.GoldItemId ? Gold : itemId == MasterDataBuilder.GemItemId ? Gems : 0;
 		}
 
-		public void AddItem(long itemId, long quantity)
+		// Gives the gamer a product (a negative quantity of an item takes it): gold, gems, or a character not yet held.
+		public void Grant(BankConstants.ProductType type, long productId, long quantity)
 		{
-			if (itemId == MasterDataBuilder.GoldItemId)
+			if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GoldItemId)
 				Gold += quantity;
-			else if (itemId == MasterDataBuilder.GemItemId)
+			else if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GemItemId)
 				Gems += quantity;
+			else if (type == BankConstants.ProductType.CHARACTER && MasterDataBuilder.Tables.Character.ContainsKey(productId))
+			{
+				if (!Characters.Contains(productId))
+					Characters.Add(productId);
+			}
 			else
-				throw new System.InvalidOperationException("the gamer holds no item " + itemId);
+				throw new GameServer.Refusal(4000, "no product " + type + " " + productId);
 		}
 
 		public int ShopItemsBoughtToday(long shopItemId, int today)
