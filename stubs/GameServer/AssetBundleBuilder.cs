@@ -44,9 +44,11 @@ namespace Pulse.GameServer
 				{ AssetPath.GetRegionNodePrefabBundleName(11), AssetPath.GetRegionNodePrefabAssetName(11) },
 				{ AssetPath.GetStageMapPrefabBundleName(11), AssetPath.GetStageMapPrefabAssetName(11) }
 			};
-			foreach (var stageBundle in stageBundles)
+			// And the banners' prefabs, which the home screen's carousel loads by banner id and file.
+			var bannerBundles = MasterDataBuilder.BannerFiles.ToDictionary(banner => AssetPath.GetBannerAssetBundleName(banner.Key), banner => "Assets/AssetBundles/Banners/" + AssetPath.GetBannerAssetPath(banner.Value) + ".prefab");
+			foreach (var stageBundle in stageBundles.ToDictionary(map => map.Key, map => "Assets/AssetBundles/Maps/" + map.Value + ".prefab").Concat(bannerBundles))
 			{
-				string assetPath = "Assets/AssetBundles/Maps/" + stageBundle.Value + ".prefab";
+				string assetPath = stageBundle.Value;
 				entries.Add(new AssetEntry(stageBundle.Key, stageBundle.Key, assetPath, typeof(GameObject)));
 				byte[] bytes = Encoding.UTF8.GetBytes(assetPath.ToLowerInvariant() + "\n");
 				files[Platform + "/" + stageBundle.Key] = bytes;

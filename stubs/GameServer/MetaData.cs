@@ -14,6 +14,12 @@ namespace Pulse.GameServer
 		public const long GemsRewardId = 31001;
 		public const long GoldRewardId = 31002;
 
+		// The banners' prefab files by banner id, which the CDN serves.
+		public static readonly Dictionary<long, string> BannerFiles = new Dictionary<long, string>
+		{
+			{ 21, "banner_pinboard_1" }, { 22, "banner_arena" }, { 23, "banner_arena_old" }, { 24, "banner_invite" }, { 25, "banner_support" }
+		};
+
 		static void MetaData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
@@ -32,11 +38,16 @@ namespace Pulse.GameServer
 				new ClassBoost(31, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
 				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
 			});
-			// The tutorial pin board's banner shows while its board runs; the others by date.
+			// The tutorial pin board's banner shows while its board runs and opens the quest screen on its
+			// tab (tab 1, board 1); the others show by date. The arena's banner shows the event world's
+			// reward and class boost; the invite banner opens the account SDK's invitation, the support
+			// banner a page of this server.
 			data.Banner = data.Banner ?? new Dictionary<long, Banner>();
-			data.Banner[21] = new Banner(21, "banner_pinboard_1", "PinBoard", "QuestScene", 0, 0) { SceneModel = "0:int,1:long" };
-			data.Banner[22] = new Banner(22, "banner_arena", "Event", "WorldMapScene", StartTime, EndTime);
-			data.Banner[23] = new Banner(23, "banner_arena_old", "Event", "WorldMapScene", StartTime - 200, StartTime - 100);
+			data.Banner[21] = new Banner(21, BannerFiles[21], "PinBoard", "QuestScene", 0, 0) { SceneModel = "1:int,1:long" };
+			data.Banner[22] = new Banner(22, BannerFiles[22], "Scene", "WorldMapScene", StartTime, EndTime) { RewardAndBoostType = "PvE", RewardAndBoostId = EventWorldId };
+			data.Banner[23] = new Banner(23, BannerFiles[23], "Scene", "WorldMapScene", StartTime - 200, StartTime - 100);
+			data.Banner[24] = new Banner(24, BannerFiles[24], "LCD", "Invite", StartTime, EndTime);
+			data.Banner[25] = new Banner(25, BannerFiles[25], "URL", "", StartTime, EndTime) { SceneModel = AppConfig.GameServerUrl + "support" };
 
 			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true };
 			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
@@ -44,8 +55,8 @@ namespace Pulse.GameServer
 			// Rewards by id; an achievement names its reward and the slot it stands in.
 			(data.Reward = data.Reward ?? new List<Reward>()).AddRange(new[]
 			{
-				new Reward(GemsRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false),
-				new Reward(GoldRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false)
+				new Reward(GemsRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 30, false) { DescLK = Text(texts, "loc_reward_31001", "30 gems") },
+				new Reward(GoldRewardId, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = Text(texts, "loc_reward_31002", "500 gold") }
 			});
 			(data.Achievement = data.Achievement ?? new List<Achievement>()).AddRange(new[]
 			{
