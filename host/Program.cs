@@ -15,7 +15,7 @@ using Zenject;
 
 namespace Pulse.Host
 {
-	public static class Program
+	public static partial class Program
 	{
 		// The app-wide installers, as the ProjectContext holds them.
 		static readonly string[] AppInstallers =
@@ -29,13 +29,6 @@ namespace Pulse.Host
 			"EnvironmentSetupControllerInstaller", "DeepLinkInstaller"
 		};
 
-		// Prefab fields whose prefab holds a component the code reads from it, as the project's prefabs do.
-		static readonly Dictionary<string, string> PrefabContents = new Dictionary<string, string>
-		{
-			{ "_productionController", "ProductionEnvironmentSetupController" },
-			{ "_developmentController", "DevelopmentEnvironmentSetupController" },
-		};
-
 		static Assembly game;
 		static DiContainer container;
 
@@ -45,8 +38,8 @@ namespace Pulse.Host
 			Load(Path.Combine(Directory.GetCurrentDirectory(), "run", "PersistentData"));
 			StartEntryScene();
 
-			// The player's taps, given after the seconds as Controller.Method: each is made once that
-			// controller's screen is up and has waited two seconds with no new scene.
+			// The player's taps, given after the seconds (grammar in the README): each is made once its
+			// screen is up and has waited two seconds with no new scene.
 			var taps = new Queue<string>(args.Skip(1));
 			var clock = Stopwatch.StartNew();
 			int frames = 0;
@@ -54,7 +47,7 @@ namespace Pulse.Host
 			{
 				EngineLoop.Step();
 				Thread.Sleep(1000 / 30);
-				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && Tap(taps.Peek()))
+				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && sinceStart.Elapsed.TotalSeconds > waitUntil && Tap(taps.Peek()))
 					taps.Dequeue();
 				ShowKept();
 				if (++frames % 30 == 0)
@@ -65,6 +58,8 @@ namespace Pulse.Host
 					built.Remove(gone);
 				}
 			}
+			// The player leaves the game: the engine pauses and quits it.
+			EngineLoop.SendApplicationQuit();
 			Console.WriteLine("[host] stopped after " + Time.frameCount + " frames");
 			return 0;
 		}
@@ -98,17 +93,126 @@ namespace Pulse.Host
 		static readonly HashSet<GameObject> hidden = new HashSet<GameObject>();
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
+		static double waitUntil;
+
+		// One tap: Type.Method, Type#N.Method, +Type.Method, Type.Method(a,b), Type.field=text or wait:N.
+		// False while its screen isn't up.
 		public static bool Tap(string tap)
 		{
-			string[] parts = tap.Split('.');
-			Type type = FindType(parts[0]);
-			var target = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
-			if (target == null || !target.gameObject.activeInHierarchy)
+			if (tap.StartsWith("wait:"))
+			{
+				waitUntil = sinceStart.Elapsed.TotalSeconds + double.Parse(tap.Substring(5), System.Globalization.CultureInfo.InvariantCulture);
+				return true;
+			}
+			bool add = tap.StartsWith("+");
+			string body = add ? tap.Substring(1) : tap;
+			int dot = body.IndexOf('.');
+			string[] typeAndIndex = body.Substring(0, dot).Split('#');
+			string member = body.Substring(dot + 1);
+			Type type = FindType(typeAndIndex[0]);
+			if (type == null)
+				return false;
+			int index = typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0;
+			List<Component> active = InHierarchyOrder(type);
+			Component target = active.Count > index ? active[index] : null;
+			if (target == null && add && active.Count == 0)
+				target = AddToTopScreen(type);
+			if (target == null)
 				return false;
 			Console.WriteLine("[tap] " + tap);
-			type.GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
 			lastScene = sinceStart.Elapsed.TotalSeconds;
+			try
+			{
+				int equals = member.IndexOf('=');
+				int paren = member.IndexOf('(');
+				if (equals > 0 && (paren < 0 || equals < paren))
+					TypeInto(target, member.Substring(0, equals), member.Substring(equals + 1));
+				else
+					Call(target, paren < 0 ? member : member.Substring(0, paren), paren < 0 ? new string[0] : member.Substring(paren + 1, member.Length - paren - 2).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("[host] " + tap + " threw: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+			}
 			return true;
+		}
+
+		// The active instances of a type, in hierarchy order.
+		static List<Component> InHierarchyOrder(Type type)
+		{
+			var found = new List<Component>();
+			foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null))
+				Collect(root.transform, type, found);
+			return found;
+		}
+
+		static void Collect(Transform at, Type type, List<Component> found)
+		{
+			if (!at.gameObject.activeInHierarchy)
+				return;
+			found.AddRange(at.GetComponents(type).Cast<Component>());
+			for (int i = 0; i < at.childCount; i++)
+				Collect(at.GetChild(i), type, found);
+		}
+
+		// As the topmost screen's layout holds it: the component on an object of that screen, with the
+		// components it requires, placeholders given, injected by the screen's container.
+		static Component AddToTopScreen(Type type)
+		{
+			Component screen = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+				.Where(c => c is BridaFen.MVP.Popups.Base.IPopupController || c is BridaFen.MVP.Scenes.Base.ISceneController).LastOrDefault();
+			if (screen == null)
+				return null;
+			var go = new GameObject(type.Name);
+			go.SetActive(false);
+			go.transform.SetParent(screen.transform);
+			go.AddComponent<RectTransform>();
+			Component added = go.AddComponent(type);
+			foreach (Component component in go.GetComponents<Component>())
+				GivePlaceholders(component);
+			CompositionRoot context = screen.GetComponentsInParent<CompositionRoot>(true).FirstOrDefault(root => root.Container != null);
+			(context != null ? context.Container : container).InjectGameObject(go, true, true);
+			go.SetActive(true);
+			return added;
+		}
+
+		static void Call(Component target, string name, string[] args)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+				if (method != null)
+				{
+					method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType)).ToArray());
+					return;
+				}
+			}
+			throw new MissingMethodException(target.GetType().Name, name);
+		}
+
+		// A literal argument: a number, true/false, an enum member's name, else a string.
+		static object Literal(string text, Type type)
+		{
+			if (type.IsEnum)
+				return Enum.Parse(type, text);
+			if (type == typeof(string) || type == typeof(object))
+				return text;
+			return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		// Types the text into the InputField the field holds and ends the edit, as the player does.
+		static void TypeInto(Component target, string field, string text)
+		{
+			FieldInfo info = null;
+			for (Type t = target.GetType(); t != null && info == null; t = t.BaseType)
+				info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (info == null)
+				throw new MissingFieldException(target.GetType().Name, field);
+			var input = (InputField)info.GetValue(target);
+			input.OnSelect(null);
+			input.text = text;
+			input.OnDeselect(null);
 		}
 
 		static void InstallAppWide()
@@ -163,14 +267,26 @@ namespace Pulse.Host
 			return (System.Collections.IDictionary)typeof(DiContainer).GetField("providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(of);
 		}
 
-		// A scene or popup loaded by name: its root holds the controller named after it.
+		// A scene or popup loaded by name: its root holds the controller named after it (or the one the
+		// table names). A name with folders is a root of the first folder's name holding the rest, as
+		// the engine finds such a path.
 		static GameObject BuildScene(string name)
 		{
-			Type controller = FindType(name + "Controller") ?? FindType(name.Replace("PvP", "Pvp") + "Controller");
+			string[] path = name.Split('/');
+			string leaf = path[path.Length - 1];
+			string named;
+			Type controller = ScreenControllers.TryGetValue(leaf, out named) ? FindType(named)
+				: FindType(leaf + "Controller") ?? FindType(leaf.Replace("PvP", "Pvp") + "Controller");
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
 			lastScene = sinceStart.Elapsed.TotalSeconds;
-			GameObject root = BuildRoot(name, controller);
+			GameObject root = BuildRoot(leaf, controller);
 			built.Add(root);
+			for (int i = path.Length - 2; i >= 0; i--)
+			{
+				var folder = new GameObject(path[i]);
+				root.transform.SetParent(folder.transform);
+				root = folder;
+			}
 			return root;
 		}
 
@@ -198,31 +314,88 @@ namespace Pulse.Host
 			return root;
 		}
 
-		// Serialized object fields left empty get a blank object of their type.
+		// Serialized object fields left empty get a blank object of their type: lists and arrays first,
+		// so that a field of an abstract type can hold one of the objects listed.
 		static void GivePlaceholders(Component component, int depth = 0)
 		{
+			var fields = new List<KeyValuePair<Type, FieldInfo>>();
 			for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
 			{
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-					if (!serialized || field.IsDefined(typeof(InjectAttribute), false) || field.GetValue(component) != null)
-						continue;
-					// A scene keeps a string it was not given as an empty one.
-					if (field.FieldType == typeof(string))
-					{
-						field.SetValue(component, string.Empty);
-						continue;
-					}
-					object placeholder = Placeholder(field.FieldType, field.Name, component.transform, depth);
-					if (placeholder != null)
-						field.SetValue(component, placeholder);
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsDefined(typeof(InjectAttribute), false))
+						fields.Add(new KeyValuePair<Type, FieldInfo>(t, field));
 				}
 			}
+			// Arrays laid out beside an array of keys (a serialized dictionary) have one entry per key.
+			FieldInfo keys = fields.Select(f => f.Value).FirstOrDefault(f => f.FieldType.IsArray && f.FieldType.GetElementType().IsEnum);
+			int count = keys == null ? 4 : Enum.GetValues(keys.FieldType.GetElementType()).Length;
+			var listed = new List<object>();
+			foreach (KeyValuePair<Type, FieldInfo> entry in fields.OrderBy(f => IsList(f.Value.FieldType) ? 0 : 1))
+			{
+				FieldInfo field = entry.Value;
+				object value = field.GetValue(component);
+				string[][] cells;
+				if (CellPrefabs.TryGetValue(component.GetType().Name + "." + field.Name, out cells))
+				{
+					if (value == null || ((System.Collections.IList)value).Count == 0)
+						field.SetValue(component, CellPrefabList(field.FieldType, cells));
+					continue;
+				}
+				if (value != null)
+					continue;
+				if (IsList(field.FieldType) && !field.FieldType.IsArray && !FilledLists.Contains(entry.Key.Name.Split('`')[0] + "." + field.Name))
+				{
+					field.SetValue(component, Activator.CreateInstance(field.FieldType));
+					continue;
+				}
+				// A scene keeps a string it was not given as an empty one.
+				if (field.FieldType == typeof(string))
+				{
+					field.SetValue(component, string.Empty);
+					continue;
+				}
+				object placeholder = field.FieldType.IsAbstract ? listed.FirstOrDefault(field.FieldType.IsInstanceOfType) : null;
+				placeholder = placeholder ?? Placeholder(field.FieldType, field.Name, component.transform, depth, count);
+				if (placeholder is System.Collections.IEnumerable items && !(placeholder is string) && !(placeholder is Component))
+					listed.AddRange(items.Cast<object>().Where(item => item != null));
+				if (placeholder != null)
+					field.SetValue(component, placeholder);
+			}
+			string[] parts;
+			if (CarriedParts.TryGetValue(component.GetType().Name, out parts))
+			{
+				foreach (string part in parts)
+					component.gameObject.AddComponent(typeof(Canvas).Assembly.GetTypes().First(t => t.Name == part && typeof(Component).IsAssignableFrom(t)));
+			}
+			Action<Component> arrange;
+			if (Arrangements.TryGetValue(component.GetType().Name, out arrange))
+				arrange(component);
 		}
 
-		// A component placeholder gets its own fields filled (six levels deep) before it wakes.
-		static object Placeholder(Type type, string name, Transform parent, int depth)
+		static bool IsList(Type type)
+		{
+			return type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>));
+		}
+
+		// The cell prefabs of a scroller, each a blank prefab holding its cell view and identifier.
+		static object CellPrefabList(Type listType, string[][] cells)
+		{
+			var list = (System.Collections.IList)Activator.CreateInstance(listType);
+			foreach (string[] cell in cells)
+			{
+				var view = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + cell[0], FindType(cell[1]));
+				view.cellIdentifier = cell[0];
+				if (view.GetComponent<RectTransform>() == null)
+					view.gameObject.AddComponent<RectTransform>();
+				list.Add(view);
+			}
+			return list;
+		}
+
+		// A component placeholder gets its own fields filled (ten levels deep; the engine's own components
+		// at any depth) before it wakes.
+		static object Placeholder(Type type, string name, Transform parent, int depth, int count = 4)
 		{
 			if (type == typeof(GameObject))
 			{
@@ -239,8 +412,8 @@ namespace Pulse.Host
 			}
 			// A field of an abstract type holds an object of one of its kinds in the scene.
 			if (typeof(Component).IsAssignableFrom(type) && type.IsAbstract && type.Assembly == game)
-				type = game.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).OrderBy(t => t.Name).FirstOrDefault() ?? type;
-			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && depth < 6)
+				type = Kinds(type).FirstOrDefault() ?? type;
+			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && (depth < 10 || (type.Namespace ?? "").StartsWith("UnityEngine")))
 			{
 				// The game's objects are UI objects, laid out by a RectTransform.
 				var go = new GameObject(name);
@@ -250,26 +423,68 @@ namespace Pulse.Host
 					return rect;
 				go.SetActive(false);
 				Component placeholder = go.AddComponent(type);
+				// A button shows a label and is laid out in its row.
+				if (placeholder is Button)
+				{
+					go.AddComponent<LayoutElement>();
+					var label = new GameObject("Text");
+					label.transform.SetParent(go.transform);
+					label.AddComponent<RectTransform>();
+					label.AddComponent<Text>();
+				}
 				// The components it requires are on the object too, their fields as filled.
 				foreach (Component component in go.GetComponents<Component>())
 					GivePlaceholders(component, depth + 1);
 				go.SetActive(true);
 				return placeholder;
 			}
-			// Arrays of objects get a few blank objects (the scene's would be laid out in them, one per
-			// position or state), other arrays and lists are left empty.
-			if (type.IsArray)
+			// Lists and arrays, as a scene lays them out: one entry per value of an enum; a few defaults of
+			// an engine value (colours, positions); one object of each kind of an abstract component; a few
+			// blank objects, with as many plain values beside them; and for serialized classes keyed by an
+			// enum field, one entry per value.
+			if (IsList(type) && depth < 10)
 			{
-				Type element = type.GetElementType();
-				bool objects = element == typeof(GameObject) || (typeof(Component).IsAssignableFrom(element) && !element.IsAbstract);
-				Array array = Array.CreateInstance(element, objects ? 4 : 0);
-				for (int i = 0; i < array.Length; i++)
-					array.SetValue(Placeholder(element, name + i, parent, depth + 1), i);
-				return array;
+				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+				var items = new List<object>();
+				FieldInfo key = element.IsClass && element.IsSerializable && element.Assembly == game
+					? element.GetFields().FirstOrDefault(f => f.FieldType.IsEnum) : null;
+				if (element.IsEnum)
+					items.AddRange(Enum.GetValues(element).Cast<object>());
+				else if (element.IsValueType && (element.Namespace == "UnityEngine" || element.IsPrimitive))
+					items.AddRange(Enumerable.Repeat(Activator.CreateInstance(element), count));
+				else if (typeof(Component).IsAssignableFrom(element) && element.IsAbstract && element.Assembly == game)
+					items.AddRange(Kinds(element).Select((kind, i) => Placeholder(kind, kind.Name, parent, depth + 1)));
+				else if (element == typeof(GameObject) || (typeof(Component).IsAssignableFrom(element) && !element.IsAbstract))
+					items.AddRange(Enumerable.Range(0, count).Select(i => Placeholder(element, name + i, parent, depth + 1)));
+				else if (key != null)
+				{
+					foreach (object value in Enum.GetValues(key.FieldType))
+					{
+						object item = Activator.CreateInstance(element, true);
+						key.SetValue(item, value);
+						foreach (FieldInfo field in element.GetFields().Where(f => f != key && f.GetValue(item) == null))
+							field.SetValue(item, Placeholder(field.FieldType, field.Name + value, parent, depth + 1));
+						items.Add(item);
+					}
+				}
+				if (type.IsArray)
+				{
+					Array array = Array.CreateInstance(element, items.Count);
+					for (int i = 0; i < items.Count; i++)
+						array.SetValue(items[i], i);
+					return array;
+				}
+				var list = (System.Collections.IList)Activator.CreateInstance(type);
+				items.ForEach(item => list.Add(item));
+				return list;
 			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-				return Activator.CreateInstance(type);
 			return null;
+		}
+
+		// The concrete kinds of an abstract component type, by name.
+		static IEnumerable<Type> Kinds(Type type)
+		{
+			return game.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).OrderBy(t => t.Name);
 		}
 
 		// A kept scene that the game hides and later shows again is on screen again, with its texts.

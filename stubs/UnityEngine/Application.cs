@@ -139,11 +139,15 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			Debug.Log("OpenURL: " + url);
+			// The page opens outside the game: the app is paused, and the player comes back.
+			EngineLoop.Post(() => EngineLoop.SendApplicationPause(true));
+			EngineLoop.Post(() => EngineLoop.SendApplicationPause(false));
 		}
 
 		public static void Quit()
 		{
 			EngineLoop.QuitRequested = true;
+			EngineLoop.SendApplicationQuit();
 		}
 	}
 

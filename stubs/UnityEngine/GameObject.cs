@@ -240,7 +240,7 @@ namespace UnityEngine
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
-			return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+			return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (blankPrefabInstance ? AddToBlankPrefabInstance(type) : null);
 		}
 
 		public T[] GetComponentsInChildren<T>()

@@ -1,0 +1,72 @@
+// What a scene's or prefab's layout holds that no field of the code names: the tables the host builds
+// screens from, as the project's scene and prefab files would give them.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Pulse.Host
+{
+	public static partial class Program
+	{
+		// Scenes and popups whose prefab holds a controller of another name than <Name>Controller.
+		static readonly Dictionary<string, string> ScreenControllers = new Dictionary<string, string>
+		{
+			{ "StandardPopup", "MessagePopupController" },
+			{ "GachaDetailsScene", "GachaDetailSceneController" },
+			{ "ShopBundleDetailPopup", "ShopBundleDetailSceneController" },
+			{ "ChatPopup", "ChatConcretePopupController" },
+			{ "CardVesselActivationCutInPopup", "CardVesselActivationCutInController" },
+			{ "FullVesselActivationCutInPopup", "FullVesselActivationCutInController" },
+			// The loading popups of Loading/ share one controller; the same-screen one has its own.
+			{ "FullScreenLoadingPopup", "LoadingPopupController" },
+			{ "SpinnerOverlayLoadingPopup", "LoadingPopupController" },
+			{ "BlockInputLoadingPopup", "LoadingPopupController" },
+			{ "SimpleSpinnerLoadingPopup", "LoadingPopupController" },
+			{ "LoginScreenLoadingPopup", "LoadingPopupController" },
+			{ "BlackScreenLoadingPopup", "LoadingPopupController" },
+		};
+
+		// Prefab fields whose prefab holds a component the code reads from it, as the project's prefabs do.
+		static readonly Dictionary<string, string> PrefabContents = new Dictionary<string, string>
+		{
+			{ "_productionController", "ProductionEnvironmentSetupController" },
+			{ "_developmentController", "DevelopmentEnvironmentSetupController" },
+		};
+
+		// Cell prefab lists (Controller.field): the scroller's cell prefabs, one per cell identifier the
+		// code asks for, each holding the cell view the code casts it to.
+		static readonly Dictionary<string, string[][]> CellPrefabs = new Dictionary<string, string[][]>
+		{
+			{ "CollectionPuzzleController.prefabs", new[] { new[] { "cell", "PuzzleGridView" } } },
+			{ "CollectionChecklistController.prefabs", new[] { new[] { "CARD", "CollectionChecklistCardPrefabController" } } },
+			{ "GiftsController.prefabs", new[] { new[] { "Gift", "GiftBannerView" } } },
+			{ "PlayerCollectionPopupController.prefabs", new[] { new[] { "Card", "CollectionCardController" } } },
+			{ "GachaScrollerController.prefabs", new[] { new[] { "Divider", "GachaShopCellDividerView" },
+				new[] { "Featured", "GachaShopCellView" }, new[] { "Premium", "GachaShopCellView" }, new[] { "Free", "GachaShopCellView" } } },
+			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
+			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
+			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
+			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
+		};
+
+		// Lists of objects (Type.field) the layout fills, with a few blank objects as arrays are; other
+		// lists are empty.
+		static readonly HashSet<string> FilledLists = new HashSet<string>
+		{
+			"DeckView.cardSlots",
+			"MasteryHubSceneController.nodeControllers",
+		};
+
+		// Components a view's object carries beside it, which its Awake or Start reads.
+		static readonly Dictionary<string, string[]> CarriedParts = new Dictionary<string, string[]>
+		{
+			{ "GachaRevealSlotView", new[] { "Canvas" } },
+		};
+
+		// A screen's own arrangement, done once its placeholders are given (children the code finds by
+		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
+		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
+		{
+		};
+	}
+}
