@@ -82,6 +82,26 @@ public class CardAnimationHelper : MonoBehaviour
     }
 
     /// <summary>
+    /// The entrance toward a show position given as a point: the card moves there and stays, then
+    /// settles into the reference slot.
+    /// </summary>
+    public Sequence CreateEntranceAnimationSequence(Transform unitTransform, Vector3 showCardPosition, Transform referenceTransform, float inAnimationDuration, float stayAnimationDuration, float outAnimationDuration,
+        Ease inEase, Ease outEase)
+    {
+        var unitAnimationSequence = DOTween.Sequence();
+        unitAnimationSequence.InsertCallback(0f, () => unitTransform.gameObject.SetLayerRecursively(referenceTransform.gameObject.layer));
+        var duration = 0f;
+        if (battleTimes.ShowCardEntranceAnimation)
+        {
+            unitAnimationSequence.Insert(0f, unitTransform.DOMove(showCardPosition, inAnimationDuration).SetEase(inEase));
+            duration = inAnimationDuration + stayAnimationDuration;
+        }
+        unitAnimationSequence.InsertCallback(duration, () => unitTransform.SetParent(referenceTransform));
+        unitAnimationSequence.Insert(duration, unitTransform.DOLocalMove(Vector3.zero, outAnimationDuration).SetEase(outEase));
+        return unitAnimationSequence;
+    }
+
+    /// <summary>
     /// Rotates the parent of the unit, not the unit, by the given local-axis delta, and yields
     /// until the rotation completes.
     /// </summary>

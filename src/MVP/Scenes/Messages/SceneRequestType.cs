@@ -29,5 +29,10 @@ namespace BridaFen.MVP.Scenes.Messages
         /// PopUntil does the same as Pop, but will allow to go a few step down the history. If a scene is not found, it will return a different response
         /// </summary>
         PopUntil,
+
+        /// <summary>
+        /// A scene request's plain default: pushed like any request that is not a pop
+        /// </summary>
+        Standard,
     }
 }

@@ -58,6 +58,13 @@ namespace BridaFen.Pulse.App.Battle
 
         IEnumerator PlayIndividualAnimation(IBattleUnit actor, IEffectAnimationData effectAnimationData);
 
+        IEnumerator ProcessPostBattleEffects(IBattlePostBattleEffect[] postBattleEffects);
+
+        /// <summary>
+        /// Callback given for when this single effect finishes.
+        /// </summary>
+        IEnumerator ProcessSinglePostBattleEffect(IBattlePostBattleEffect postEffect, Action callback);
+
         GameObject GetVFXWithName(string vfxName);
     }
 }

@@ -330,6 +330,28 @@ namespace BridaFen.Pulse.App.Battle
 		}
 		#endregion
 
+		#region PostBattleEffects
+
+		public IEnumerator ProcessPostBattleEffects(IBattlePostBattleEffect[] postBattleEffects)
+		{
+			foreach (var postEffect in postBattleEffects) {
+				yield return StartCoroutine(ProcessSinglePostBattleEffect(postEffect, null));
+			}
+		}
+
+		/// <summary>
+		/// Plays the effect's action effects as an action without an actor plays them.
+		/// </summary>
+		public IEnumerator ProcessSinglePostBattleEffect(IBattlePostBattleEffect postEffect, System.Action callback)
+		{
+			var animationDataList = battleController.BattleAnimationService.GetAnimationEffectDataList(new BattleAction { Effects = postEffect.Effects });
+			yield return StartCoroutine(PlayAnimationSequence(null, animationDataList));
+			if (callback != null) {
+				callback();
+			}
+		}
+		#endregion
+
 		private BaseAnimationHandler CreateAnimationHandler(long handlerId, object actor, IEffectAnimationData effectAnimationData)
 		{
 			return battleController.AnimationHandlerController.GetAnimationHandler(handlerId, actor, effectAnimationData);

@@ -415,9 +415,9 @@ namespace BridaFen.Pulse.App.Battle
             return battleUnit;
         }
 
-        public void AddToIndexing(int battleCharacterId, IBattleUnit battleUnit)
+        public void AddToIndexing(int indexInDeck, IBattleUnit battleUnit)
         {
-            handBattleUnits[battleCharacterId] = battleUnit;
+            handBattleUnits[indexInDeck] = battleUnit;
         }
 
         public void RemoveUnitFromHand(int battleId)

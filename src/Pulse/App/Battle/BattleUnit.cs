@@ -801,6 +801,11 @@ namespace BridaFen.Pulse.App.Battle
         /// <value>The battle character identifier.</value>
         public int BattleCharacterId { get; set; }
 
+        public int IndexInDeck
+        {
+            get { return BattleCharacterId; }
+        }
+
         /// <summary>
         /// Gets the affinity.
         /// </summary>

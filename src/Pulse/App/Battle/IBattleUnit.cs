@@ -56,6 +56,11 @@ namespace BridaFen.Pulse.App.Battle
         int BattleCharacterId { get; set; }
 
         /// <summary>
+        /// Index of the unit in its team's deck: the battle id its card is dealt under.
+        /// </summary>
+        int IndexInDeck { get; }
+
+        /// <summary>
         /// Affinity of unit (Wind, water, fire...)
         /// </summary>
         int Affinity { get; }

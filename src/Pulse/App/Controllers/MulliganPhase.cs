@@ -347,7 +347,7 @@ namespace BridaFen.Pulse.App.Controllers
                 // Each enemy unit is re-indexed by its deck index after its flip starts. A
                 // one-frame yield per card staggers the flips instead of starting them all in the
                 // same frame.
-                enemyTeamDeckController.AddToIndexing(battleUnit.BattleCharacterId, battleUnit);
+                enemyTeamDeckController.AddToIndexing(battleUnit.IndexInDeck, battleUnit);
                 yield return null;
             }
         }
@@ -591,7 +591,7 @@ namespace BridaFen.Pulse.App.Controllers
 
                 var battleUnit = playerDeckController.AddNewBattleUnitInHandSlotByIndex(character, mulliganSlotIterator.Current);
 
-                Transform newUnitPosition = playerDeckController.GetShowCardPosition();
+                Vector3 newUnitPosition = avalaibleSlot.SlotTransform.transform.position;
                 var cardVisualObject = battleUnit.GetTransform();
                 var animationSequence = Controller.CardAnimator.CreateEntranceAnimationSequence(cardVisualObject,
                                                                                         newUnitPosition,

@@ -2,11 +2,11 @@ using BridaFen.MVP.Scenes.Messages;
 
 namespace BridaFen.Pulse.App.Common.SceneModelRequests {
 	/// <summary>
-	/// Scene request for the shop. By default it is a push request with a back button and the root menu defaults.
+	/// Scene request for the shop. By default it is a standard request with a back button.
 	/// </summary>
 	public class ShopSceneRequestModel : BaseVariableRootNavigationSceneRequestModel {
 	
-		public ShopSceneRequestModel (string name = "ShopScene", SceneRequestType type = SceneRequestType.Push, bool showBackButton = true) 
+		public ShopSceneRequestModel (string name = "ShopScene", SceneRequestType type = SceneRequestType.Standard, bool showBackButton = true) 
 			: base (name, type, showBackButton, false, true) {
 
 		}
