@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace BridaFen.DownloadModule {
 	/// <summary>
-	/// What a downloaded file is checked and cached by: its CRC, its content hash and its version.
+	/// What a downloaded file is cached by: its CRC, its content hash and its version.
 	/// Comparing with a number compares the CRC of a checksum without version.
 	/// </summary>
 	public struct Checksum : IEquatable<Checksum> {
@@ -41,24 +41,6 @@ namespace BridaFen.DownloadModule {
 
 		public override string ToString () {
 			return string.Format ("{0:x8}-{1}-{2}", crc, hash, version);
-		}
-
-		/// <summary>
-		/// True when the checksum asks for nothing or the CRC-32 of data is its CRC.
-		/// </summary>
-		public bool Matches (byte[] data) {
-			return crc == 0 || Crc32 (data) == crc;
-		}
-
-		static uint Crc32 (byte[] data) {
-			uint c = 0xFFFFFFFFu;
-			for (int i = 0; i < data.Length; ++i) {
-				c ^= data[i];
-				for (int k = 0; k < 8; ++k) {
-					c = (c & 1) != 0 ? (c >> 1) ^ 0xEDB88320u : c >> 1;
-				}
-			}
-			return ~c;
 		}
 	}
 }

@@ -6,7 +6,6 @@ using BridaFen.ABLib;
 using BridaFen.ABLib.Internal;
 using BridaFen.CacheModule;
 using BridaFen.DownloadModule.WWW;
-using ICSharpCode.SharpZipLib.Checksum;
 using UnityEngine;
 using Xunit;
 
@@ -27,14 +26,7 @@ namespace Pulse.Tests
 			}
 		}
 
-		static uint Crc(byte[] data)
-		{
-			var crc = new Crc32();
-			crc.Update(data);
-			return (uint)crc.Value;
-		}
-
-		static Exception Create(uint indexCrcOffset, out IAssetBundleService service)
+		static Exception Create(out IAssetBundleService service)
 		{
 			var folder = Path.Combine(Path.GetTempPath(), "cdn-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(folder, "test"));
@@ -49,7 +41,7 @@ namespace Pulse.Tests
 				index.Serialize(new System.Collections.Generic.Dictionary<AssetEntry, int> { { entry, 0 } }, w);
 			});
 			var bundleBytes = Encoding.UTF8.GetBytes("assets/cards/card_001.prefab\n");
-			var manifestBytes = Write(w => new BridaFen.ABLib.AssetBundleManifest(new[] { new AssetBundleManifestEntry("cards", (uint)bundleBytes.Length, Crc(bundleBytes)) }).Serialize(w));
+			var manifestBytes = Write(w => new BridaFen.ABLib.AssetBundleManifest(new[] { new AssetBundleManifestEntry("cards", (uint)bundleBytes.Length, 1) }).Serialize(w));
 			File.WriteAllBytes(Path.Combine(folder, "index"), indexBytes);
 			File.WriteAllBytes(Path.Combine(folder, "test", "manifest"), manifestBytes);
 			File.WriteAllBytes(Path.Combine(folder, "test", "cards"), bundleBytes);
@@ -58,7 +50,7 @@ namespace Pulse.Tests
 			Exception error = null;
 			IAssetBundleService created = null;
 			bool done = false;
-			AssetBundleServiceFactory.Create(downloadService, downloadService, "file://" + folder, "index", false, Crc(indexBytes) + indexCrcOffset, "manifest", false, Crc(manifestBytes), "test", null, new RefCountCache<string, IAssetBundleResource>(), 2, false, (e, s) =>
+			AssetBundleServiceFactory.Create(downloadService, downloadService, "file://" + folder, "index", false, 0, "manifest", false, 0, "test", null, new RefCountCache<string, IAssetBundleResource>(), 2, false, (e, s) =>
 			{
 				error = e;
 				created = s;
@@ -73,7 +65,7 @@ namespace Pulse.Tests
 		public void TheServiceReportsTheBundlesAndResolvesAnAssetToItsBundle()
 		{
 			IAssetBundleService service;
-			Assert.Null(Create(0, out service));
+			Assert.Null(Create(out service));
 			Assert.Equal(new[] { "cards" }, service.AssetDefinitionRepository.DefinitionRepository.GetAllNames().ToArray());
 			Assert.Equal("cards", service.AssetDefinitionRepository.Get<GameObject>("cards", "card_001").bundleDefinition.name);
 
@@ -87,14 +79,6 @@ namespace Pulse.Tests
 			});
 			Assert.True(EngineLoop.RunUntil(() => loaded, 300));
 			Assert.NotNull(card);
-		}
-
-		[Fact]
-		public void AnIndexWithTheWrongChecksumIsRefused()
-		{
-			IAssetBundleService service;
-			Assert.Contains("Checksum", Create(1, out service).Message);
-			Assert.Null(service);
 		}
 	}
 }

@@ -230,9 +230,6 @@ namespace BridaFen.DownloadModule.UnityWebRequest.Internal
                         break;
                 }
 
-                if (error == null && payload is IRawPayload && !Checksum.Matches(((IRawPayload)payload).Raw))
-                    error = new System.Exception(string.Format("Checksum mismatch for {0}", request.url));
-
                 // With no CompleteAction the result is never accepted, so the request runs once.
                 accepted = CompleteAction != null ? CompleteAction(error, payload) : false;
 

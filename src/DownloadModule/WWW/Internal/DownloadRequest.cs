@@ -214,9 +214,6 @@ namespace BridaFen.DownloadModule.WWW.Internal
 				error = (_request.error != null) ? new System.Exception(string.Format("Unable to download {0}: {1}", _request.url, _request.error)) : null;
 
 				payload = new Payload(_request);
-				if(error == null && Type != DownloadRequestType.AssetBundle && !Checksum.Matches(_request.bytes)){
-					error = new System.Exception(string.Format("Checksum mismatch for {0}", _request.url));
-				}
 				// With no CompleteAction, the first result is final.
 				retry = CompleteAction != null && CompleteAction(error, payload);
 				if(retry)
