@@ -106,8 +106,6 @@ namespace UnityEngine
 			get { return done ? 1f : progressValue; }
 		}
 
-		public bool allowSceneActivation { get; set; } = true;
-
 		public int priority { get; set; }
 
 		internal void Complete()

@@ -28,11 +28,6 @@ namespace UnityEngine
 			Write("", message);
 		}
 
-		public static void LogFormat(string format, params object[] args)
-		{
-			Write("", string.Format(format, args));
-		}
-
 		public static void LogWarning(object message)
 		{
 			Write("Warning", message);

@@ -458,11 +458,6 @@ namespace UnityEngine.Experimental.Networking
 			get { return isDone && fetch.Error != null && fetch.Status == 0; }
 		}
 
-		public long responseCode
-		{
-			get { return fetch == null ? 0 : fetch.Status; }
-		}
-
 		public float downloadProgress
 		{
 			get { return fetch == null ? -1f : fetch.Progress; }

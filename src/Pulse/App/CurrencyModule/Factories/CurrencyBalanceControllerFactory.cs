@@ -1,5 +1,7 @@
 using BridaFen.Pulse.App.CurrencyModule.Model;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.GamerModule;
+using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using Zenject;
@@ -21,9 +23,17 @@ namespace BridaFen.Pulse.App.CurrencyModule.Factories
 		{
 			if (productType == BankConstants.ProductType.EVBERA)
 			{
-				return new EVBERACurrency(_dataModelService);
+				return new ServerModelCurrency<IASCBalance>(_dataModelService, () =>
+				{
+					IASCBalance balance = _dataModelService.GetServerDataModel<IASCBalance>();
+					return balance == null ? 0 : balance.Balance;
+				});
 			}
-			return new GamerItemCurrency(_dataModelService, _gamerService, itemId);
+			return new ServerModelCurrency<IGamer>(_dataModelService, () =>
+			{
+				IGamer gamer = _gamerService.GetCurrentGamer();
+				return gamer == null ? 0 : gamer.GetItemQuantity(itemId);
+			});
 		}
 	}
 }
