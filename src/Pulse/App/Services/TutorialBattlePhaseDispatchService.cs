@@ -58,7 +58,8 @@ namespace BridaFen.Pulse.App.Services
         /// </summary>
         public event Action<IBattleUnit> NewUnitInHand = delegate { };
 
-        public void OnNewUnitInHand(IBattleUnit battleUnit) {
+        public void OnNewUnitInHand(IBattleUnit battleUnit)
+        {
             NewUnitInHand(battleUnit);
         }
     }

@@ -21,10 +21,11 @@ using UnityEngine;
 
 using ABLib = BridaFen.ABLib;
 
-
 namespace BridaFen.Pulse.Domain.InitialDownload.Repositories
 {
+	// Inside the namespace, so that its Tuple (First, Second) is found before System's.
 	using BridaFen.Utils;
+
 	/// <summary>
 	/// Collects card, world and map asset descriptors for the first download and preloads them in
 	/// chunks, reporting overall progress from 0 to 1.
