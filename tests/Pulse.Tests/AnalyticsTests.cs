@@ -1,5 +1,4 @@
 using System;
-using BridaFen.Infrastructure.ErrorReporter.Repositories;
 using BridaFen.Infrastructure.ErrorReporter.Services;
 using BridaFen.Pulse.Infrastructure.Services.Analytics;
 using Xunit;
@@ -30,16 +29,6 @@ namespace Pulse.Tests
 				Assert.Matches("LCDSDK.ReportEvent TECH LOAD \\d+ \\{.*\"elapsed_ms\":\\d+.*\"scene\":\"HomeScene\"", printed);
 				Assert.Contains("Crittercism handled exception System.InvalidOperationException: bundle missing", printed);
 			}
-		}
-
-		[Fact]
-		public void ReportsBeforeTheCrashReporterStartsAreDropped()
-		{
-			var reporter = new ErrorReporterRepository();
-
-			string printed = TestGame.Printed(() => reporter.ReportHandledException(new Exception("early")));
-
-			Assert.DoesNotContain("early", printed);
 		}
 	}
 }

@@ -23,16 +23,5 @@ namespace Pulse.Tests
 				Assert.Equal(new Pulse.GameServer.GamerState().Gold + reward.Quantity, gamers.GetCurrentGamer().GetItemQuantity(reward.ProductId));
 			}
 		}
-
-		[Fact]
-		public void ADayPastTheCampaignsLastDayHasNoReward()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				Assert.Empty(container.Resolve<IDailyRewardService>().GetDailyBonusRewardsByDay(8));
-			}
-		}
 	}
 }

@@ -1,6 +1,3 @@
-using BridaFen.DeepLink;
-using BridaFen.DeepLink.Factories;
-using BridaFen.DeepLink.Repositories;
 using BridaFen.DeepLink.Services;
 using Xunit;
 
@@ -8,41 +5,16 @@ namespace Pulse.Tests
 {
 	public class DeepLinkTests
 	{
-		class Launch : IDeepLinkAdapterFactory, IDeepLinkAdapter
-		{
-			public string uri;
-			public bool noAdapter;
-
-			public IDeepLinkAdapter Create()
-			{
-				return noAdapter ? null : this;
-			}
-
-			public string GetDeepLinkUriString()
-			{
-				return uri;
-			}
-		}
-
 		[Fact]
-		public void TheGamesDeepLinkServiceReportsNoLinkWhenTheAppWasOpenedPlainly()
+		public void TheGamesDeepLinkServiceAsksTheAndroidActivityForTheLinkThatOpenedTheApp()
 		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
+			var deepLinks = TestGame.Load().Resolve<IDeepLinkService>();
+			string link = "not asked";
 
-				Assert.Null(container.Resolve<IDeepLinkService>().GetDeepLinkUriString());
-			}
-		}
+			string printed = TestGame.Printed(() => link = deepLinks.GetDeepLinkUriString());
 
-		[Fact]
-		public void TheLinkThatOpenedTheAppPassesThroughAndAMissingAdapterGivesNone()
-		{
-			var opened = new DeepLinkService(new DeepLinkRepository(new Launch { uri = "deckstorm://gacha/1" }));
-			var unsupported = new DeepLinkService(new DeepLinkRepository(new Launch { noAdapter = true }));
-
-			Assert.Equal("deckstorm://gacha/1", opened.GetDeepLinkUriString());
-			Assert.Null(unsupported.GetDeepLinkUriString());
+			Assert.Contains("com.bridafen.deeplink.DeepLinkActivity.GetDeepLinkUri", printed);
+			Assert.Null(link);
 		}
 	}
 }

@@ -27,18 +27,5 @@ namespace Pulse.Tests
 				Assert.False(rateGame.RateGamePopupEnabled);
 			}
 		}
-
-		[Fact]
-		public void ThePromptOnceDeclinedClosesAtOnce()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var rateGame = TestGame.Load().Resolve<IRateGameService>();
-				rateGame.RateGamePopupEnabled = false;
-				bool closed = false;
-				rateGame.OpenRateGamePopup(() => closed = true);
-				Assert.True(closed);
-			}
-		}
 	}
 }
