@@ -50,7 +50,7 @@ namespace Pulse.Host
 		};
 
 		// Lists of objects (Type.field) the layout fills, with a few blank objects as arrays are; other
-		// lists are empty.
+		// lists of objects are empty.
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
 			"DeckView.cardSlots",

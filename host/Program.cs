@@ -344,7 +344,8 @@ namespace Pulse.Host
 				}
 				if (value != null)
 					continue;
-				if (IsList(field.FieldType) && !field.FieldType.IsArray && !FilledLists.Contains(entry.Key.Name.Split('`')[0] + "." + field.Name))
+				if (IsList(field.FieldType) && !field.FieldType.IsArray && IsObject(field.FieldType.GetGenericArguments()[0])
+					&& !FilledLists.Contains(entry.Key.Name.Split('`')[0] + "." + field.Name))
 				{
 					field.SetValue(component, Activator.CreateInstance(field.FieldType));
 					continue;
@@ -371,6 +372,11 @@ namespace Pulse.Host
 			Action<Component> arrange;
 			if (Arrangements.TryGetValue(component.GetType().Name, out arrange))
 				arrange(component);
+		}
+
+		static bool IsObject(Type type)
+		{
+			return type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
 		}
 
 		static bool IsList(Type type)
