@@ -1,31 +1,28 @@
 using System;
-using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 
 namespace BridaFen.Pulse.App.CurrencyModule.Model
 {
 	/// <summary>
-	/// The bank balance, told to listeners whenever the balance model updates.
+	/// An amount read from the server data model T, told to listeners whenever that model updates.
 	/// </summary>
-	public class EVBERACurrency : ICurrency
+	public class ServerModelCurrency<T> : ICurrency where T : class, IServerDataModel
 	{
 		private readonly IDataModelService _dataModelService;
+		private readonly Func<int> _amount;
 		private Action<int> _listeners;
 
-		public EVBERACurrency(IDataModelService dataModelService)
+		public ServerModelCurrency(IDataModelService dataModelService, Func<int> amount)
 		{
 			_dataModelService = dataModelService;
-			_dataModelService.RegisterServerDataModelOnUpdateHandler<IASCBalance>(OnBalanceUpdated);
+			_amount = amount;
+			_dataModelService.RegisterServerDataModelOnUpdateHandler<T>(OnModelUpdated);
 		}
 
 		public int Amount
 		{
-			get
-			{
-				IASCBalance balance = _dataModelService.GetServerDataModel<IASCBalance>();
-				return balance == null ? 0 : balance.Balance;
-			}
+			get { return _amount(); }
 		}
 
 		public void RegisterCurrencyUpdatedListener(Action<int> listener)
@@ -41,10 +38,10 @@ namespace BridaFen.Pulse.App.CurrencyModule.Model
 		public void Reset()
 		{
 			_listeners = null;
-			_dataModelService.UnregisterServerDataModelOnUpdateHandler<IASCBalance>(OnBalanceUpdated);
+			_dataModelService.UnregisterServerDataModelOnUpdateHandler<T>(OnModelUpdated);
 		}
 
-		private void OnBalanceUpdated(IServerDataModel balance)
+		private void OnModelUpdated(IServerDataModel model)
 		{
 			if (_listeners != null)
 			{
