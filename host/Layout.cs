@@ -67,6 +67,9 @@ namespace Pulse.Host
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// Home (issue 28): the banner carousel's dragger sits beside the carousel, whose children are
+			// its banners.
+			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
 		};
 	}
 }

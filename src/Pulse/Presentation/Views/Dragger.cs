@@ -292,8 +292,8 @@ namespace BridaFen.Pulse.Presentation.Views
 
             // The start speed is recomputed from v^2 = 2*a*d so that decelerating lands on the
             // rounded target. For example, d=1 and a=14 give sqrt(28), about 5.29.
-            dragVelocity.x = Mathf.Sqrt (Mathf.Abs (diffX * 2f * currentAcceleration.x)) * (diffX > 0 ? -1:1);
-            dragVelocity.y = Mathf.Sqrt (Mathf.Abs (diffY * 2f * currentAcceleration.y)) * (diffY > 0 ? -1:1);
+            dragVelocity.x = Mathf.Sqrt (Mathf.Abs (diffX * 2f * currentAcceleration.x)) * (diffX > 0 ? 1:-1);
+            dragVelocity.y = Mathf.Sqrt (Mathf.Abs (diffY * 2f * currentAcceleration.y)) * (diffY > 0 ? 1:-1);
 
             // The velocity sign may have changed, so the deceleration direction is recomputed.
             SetAcceleration();
