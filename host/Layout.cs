@@ -2,6 +2,7 @@
 // screens from, as the project's scene and prefab files would give them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Pulse.Host
@@ -46,6 +47,9 @@ namespace Pulse.Host
 			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
 			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
 			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
+			// Home (issue 28): the main menu's news list and the quest screen's daily list.
+			{ "NewsController.prefabs", new[] { new[] { "newsItem", "NewsGridView" } } },
+			{ "AchievementController.prefabs", new[] { new[] { "achievementItem", "AchievementGridView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};
 
@@ -69,7 +73,90 @@ namespace Pulse.Host
 		{
 			// Home (issue 28): the banner carousel's dragger sits beside the carousel, whose children are
 			// its banners.
+			// The main menu's tabs, each a panel its tab button shows; the quest screen's tabs, each a state
+			// showing its panel (the daily list on the daily tab).
+			{ "MainMenuPopupController", menu => Tabs(menu, "menus", entry => ((UnityEngine.UI.Button)entry.GetType().GetField("button").GetValue(entry)).onClick, MainMenuTabs) },
+			{ "QuestSceneStateController", tabs => TabStates(tabs, QuestTabs) },
+			// A news cell's looks when read and unread, each with its icon.
+			{ "NewsGridView", cell => Configs(cell, "readConfig", "unreadConfig") },
 			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
 		};
+
+		// Home (issue 28): what each tab's panel holds, by the tab's key.
+		static readonly Dictionary<string, string[]> MainMenuTabs = new Dictionary<string, string[]>
+		{
+			{ "GIFT", new[] { "GiftsController" } },
+			{ "NEWS", new[] { "NewsController" } },
+			{ "SETTINGS", new[] { "MusicToggle", "SfxToggle", "GraphicsQualityToggle", "LanguagePickerPopupButton", "HelpShiftButton", "AppVersionText", "DataModelVersionText", "AssetBundleVersionText" } },
+		};
+
+		static readonly Dictionary<string, string[]> QuestTabs = new Dictionary<string, string[]>
+		{
+			{ "Daily", new[] { "AchievementController" } },
+		};
+
+		// A hidden panel under the screen holding the tab's components, placeholders given.
+		static GameObject TabPanel(Component screen, string key, Dictionary<string, string[]> contents)
+		{
+			var panel = new GameObject(key);
+			panel.transform.SetParent(screen.transform);
+			panel.AddComponent<RectTransform>();
+			panel.SetActive(false);
+			string[] parts;
+			foreach (string part in contents.TryGetValue(key, out parts) ? parts : new string[0])
+				Placeholder(FindType(part), part, panel.transform, 1);
+			return panel;
+		}
+
+		// Tabs listed in a serialized list of entries, each a button that shows its panel and hides the
+		// others, on the screen that is up (a popup's prefab lends its entries to the copies it is shown in).
+		static void Tabs(Component screen, string field, Func<object, UnityEngine.Events.UnityEvent> button, Dictionary<string, string[]> contents)
+		{
+			Type type = screen.GetType();
+			foreach (object entry in (System.Collections.IEnumerable)type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen))
+			{
+				string key = TabPanel(screen, entry.GetType().GetFields().First(f => f.FieldType.IsEnum).GetValue(entry).ToString(), contents).name;
+				button(entry).AddListener(() =>
+				{
+					foreach (Component shown in UnityEngine.Object.FindObjectsOfType(type))
+					{
+						foreach (Transform panel in shown.transform)
+						{
+							if (contents.ContainsKey(panel.name))
+								panel.gameObject.SetActive(panel.name == key);
+						}
+					}
+				});
+			}
+		}
+
+		// Serialized entries of a plain class, which the prefab always holds, their objects given.
+		static void Configs(Component view, params string[] fields)
+		{
+			foreach (string name in fields)
+			{
+				System.Reflection.FieldInfo field = view.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+				object entry = Activator.CreateInstance(field.FieldType);
+				foreach (System.Reflection.FieldInfo part in field.FieldType.GetFields().Where(f => f.GetValue(entry) == null))
+					part.SetValue(entry, Placeholder(part.FieldType, name + part.Name, view.transform, 1));
+				field.SetValue(view, entry);
+			}
+		}
+
+		// A presentation-state controller's states, one per key, each showing its tab's panel.
+		static void TabStates(Component controller, Dictionary<string, string[]> contents)
+		{
+			var keys = (Array)controller.GetType().GetField("StateKeys").GetValue(controller);
+			var states = Array.CreateInstance(game.GetTypes().First(t => t.Name == "BasePresentationState"), keys.Length);
+			for (int i = 0; i < keys.Length; i++)
+			{
+				GameObject panel = TabPanel(controller, keys.GetValue(i).ToString(), contents);
+				Component state = panel.transform.parent.gameObject.AddComponent(game.GetTypes().First(t => t.Name == "GameObjectActivePresentationState"));
+				state.GetType().GetField("GameObjects").SetValue(state, new[] { panel });
+				state.GetType().GetField("IsActive").SetValue(state, new[] { true });
+				states.SetValue(state, i);
+			}
+			controller.GetType().GetField("States").SetValue(controller, states);
+		}
 	}
 }

@@ -449,13 +449,17 @@ namespace Pulse.Host
 			// an engine value (colours, positions); one object of each kind of an abstract component; a few
 			// blank objects, with as many plain values beside them; and for serialized classes keyed by an
 			// enum field, one entry per value.
-			if (IsList(type) && depth < 10)
+			if (IsList(type))
 			{
 				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 				var items = new List<object>();
 				FieldInfo key = element.IsClass && element.IsSerializable && element.Assembly == game
 					? element.GetFields().FirstOrDefault(f => f.FieldType.IsEnum) : null;
-				if (element.IsEnum)
+				// Deeper than a layout goes, a list is there but empty.
+				if (depth >= 10)
+				{
+				}
+				else if (element.IsEnum)
 					items.AddRange(Enum.GetValues(element).Cast<object>());
 				else if (element.IsValueType && (element.Namespace == "UnityEngine" || element.IsPrimitive))
 					items.AddRange(Enumerable.Repeat(Activator.CreateInstance(element), count));

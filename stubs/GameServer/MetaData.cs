@@ -49,7 +49,8 @@ namespace Pulse.GameServer
 			data.Banner[24] = new Banner(24, BannerFiles[24], "LCD", "Invite", StartTime, EndTime);
 			data.Banner[25] = new Banner(25, BannerFiles[25], "URL", "", StartTime, EndTime) { SceneModel = AppConfig.GameServerUrl + "support" };
 
-			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true };
+			// The arena's news is also announced: a popup at home shows its page, from this server.
+			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true, Announcement = true, UrlLK = Text(texts, "loc_news_2_url", AppConfig.GameServerUrl + "news/2") };
 			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
 
 			// Rewards by id; an achievement names its reward and the slot it stands in.
