@@ -193,7 +193,13 @@ namespace Pulse.GameServer
 				throw new Refusal(BattleRefused, "the mulligan is over");
 			}
 			int[] discards = body != null && body["discards"] is JArray list ? list.Select(t => (int)t).ToArray() : new int[0];
-			SoloBattleSide player = battle.Player;
+			Redraw(battle.Player, discards);
+			battle.Mulliganed = true;
+			return SessionJson(battle, false);
+		}
+
+		static void Redraw(SoloBattleSide player, int[] discards)
+		{
 			if (discards.Any(id => id == 0 || !player.Hand.Contains(id)) || discards.Distinct().Count() != discards.Length)
 			{
 				throw new Refusal(BattleRefused, "a discarded card is not in the hand");
@@ -210,8 +216,6 @@ namespace Pulse.GameServer
 				}
 			}
 			player.Pile.InsertRange(0, drawn);
-			battle.Mulliganed = true;
-			return SessionJson(battle, false);
 		}
 
 		JObject SelectCard(string token, GamerState gamer, JObject body)

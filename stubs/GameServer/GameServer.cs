@@ -200,6 +200,12 @@ namespace Pulse.GameServer
 				string text = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
 				body = string.IsNullOrWhiteSpace(text) || text == "null" ? null : JObject.Parse(text);
 			}
+			// A request sent with GET carries its values in the query string: the endpoint reads them as a body.
+			foreach (string key in request.QueryString.AllKeys.Where(k => k != null && k != "token" && k != "masterVersion"))
+			{
+				body = body ?? new JObject();
+				body[key] = body[key] ?? request.QueryString[key];
+			}
 			JObject answer;
 			try
 			{
@@ -250,7 +256,7 @@ namespace Pulse.GameServer
 				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
 				["GamerSync"] = new JObject { ["giftCount"] = 0 },
 				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
-				["EventStatus"] = new JObject { ["events"] = new JArray() }
+				["EventStatus"] = EventStatusJson()
 			};
 		}
 
@@ -261,7 +267,9 @@ namespace Pulse.GameServer
 			{
 				gamer.TutorialSteps.Add(step);
 			}
-			return new JObject { ["GamerSub"] = gamer.SubJson() };
+			// The client keeps the completed steps of its GamerSub from this patch (CompleteTutorialStepResponse holds no model).
+			var ops = new JArray { new JObject { ["op"] = "replace", ["path"] = "/tutorial", ["value"] = new JArray(gamer.TutorialSteps) } };
+			return new JObject { ["modelUpdatedPatch"] = new JObject { ["GamerSub"] = new JObject { [gamer.Id.ToString()] = ops } } };
 		}
 
 		JObject BankTransactionDone(string token, GamerState gamer, JObject body)

@@ -61,7 +61,8 @@ namespace Pulse.GameServer
 				["guild"] = new JObject { ["id"] = GuildId, ["joinedAt"] = GuildJoinedAt, ["rank"] = (int)GuildRank },
 				["achievement"] = AchievementJson(),
 				["research"] = ResearchJson(),
-				["pvpSeason"] = new JObject(),
+				["pvpSeason"] = PvpSeasonJson(),
+				["pvp"] = PvpJson(),
 				["pinBoard"] = PinBoardJson()
 			};
 		}

@@ -50,12 +50,63 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new CreateGuildRequest(null, null, null, 0, false, null).Path), CreateGuild);
 			endpoints.Add(Route(new EditGuildRequest(null, null, 0, false, null).Path), EditGuild);
 			endpoints.Add(Route(new RecommendGuildRequest().Path), (token, gamer, body) => new JObject { ["guilds"] = new JArray(OpenGuilds(Known(gamer)).Take(RecommendedGuildCount).Select(GuildJson)) });
+			endpoints.Add(Route(new SearchGuildRequest(null).Path), (token, gamer, body) => new JObject { ["guilds"] = new JArray(GuildsNamed(body == null ? null : (string)body["name"]).Select(GuildJson)) });
+			endpoints.Add(Route(new DetailGuildRequest(0).Path), GuildDetail);
 			endpoints.Add(Route(new JoinGuildRequest(0).Path), JoinGuild);
 			endpoints.Add(Route(new LeaveGuildRequest().Path), LeaveGuild);
 			endpoints.Add(Route(new KickGuildRequest(0).Path), KickMember);
 			endpoints.Add(Route(new ChangeRankGuildRequest(0, 0).Path), ChangeRank);
 			endpoints.Add(Route(new ProcessGuildRequest(0, false).Path), ProcessRequest);
-			endpoints.Add(Route(new GuildWarDetailRequest(0).Path), (token, gamer, body) => new JObject { ["war"] = GuildWarJson(Known(gamer)) });
+			endpoints.Add(Route(new GuildWarDetailRequest(0).Path), GuildWarDetail);
+		}
+
+		public const long GuildWarEventId = 7001;
+
+		// The events running, as the login answers them: the guild war, started and running to the master data's end.
+		static JObject EventStatusJson()
+		{
+			var war = new JObject
+			{
+				["id"] = GuildWarEventId,
+				["analyticId"] = GuildWarEventId,
+				["name"] = "Guild War",
+				["description"] = string.Empty,
+				["type"] = "GW",
+				["active"] = true,
+				["mainEvent"] = false,
+				["enableEP"] = true,
+				["enableLB"] = false,
+				["days"] = new JArray(),
+				["preStartAt"] = MasterDataBuilder.StartTime - 3600,
+				["startAt"] = MasterDataBuilder.StartTime,
+				["endAt"] = MasterDataBuilder.EndTime,
+				["finalizeAt"] = MasterDataBuilder.EndTime,
+				["destroyAt"] = MasterDataBuilder.EndTime + 86400,
+				["contents"] = new JObject
+				{
+					["eventId"] = GuildWarEventId,
+					["winEpMult"] = 1.5,
+					["winWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
+					["loseEpMult"] = 1.0,
+					["loseWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
+					["battleEnergyCost"] = 1,
+					["minGuildSize"] = 1,
+					["minActiveMembers"] = 1,
+					["minGuildPlays"] = 0
+				}
+			};
+			return new JObject { ["events"] = new JArray(war) };
+		}
+
+		// The war of the event the gamer asks about.
+		JObject GuildWarDetail(string token, GamerState gamer, JObject body)
+		{
+			long eventId = body == null || body["eventId"] == null ? 0 : (long)body["eventId"];
+			if (eventId != GuildWarEventId)
+			{
+				throw new Refusal(GuildErrors.GuildDoesNotExist, "no guild war event " + eventId);
+			}
+			return new JObject { ["war"] = GuildWarJson(Known(gamer)) };
 		}
 
 		// Every gamer a guild endpoint has seen, by id, so guilds can list their members.
@@ -85,6 +136,33 @@ namespace Pulse.GameServer
 			}
 		}
 
+		// The guilds whose name holds the text, in any case.
+		IEnumerable<GuildRecord> GuildsNamed(string name)
+		{
+			lock (guilds)
+			{
+				return string.IsNullOrWhiteSpace(name) ? new List<GuildRecord>() : guilds.Where(g => g.Name.IndexOf(name.Trim(), StringComparison.OrdinalIgnoreCase) >= 0).OrderBy(g => g.Name).ToList();
+			}
+		}
+
+		JObject GuildDetail(string token, GamerState gamer, JObject body)
+		{
+			long id = body == null || body["id"] == null ? 0 : (long)body["id"];
+			GuildRecord guild;
+			lock (guilds)
+			{
+				guild = guilds.FirstOrDefault(g => g.Id == id);
+			}
+			if (guild == null)
+			{
+				throw new Refusal(GuildErrors.GuildDoesNotExist, "no guild " + id);
+			}
+			lock (guild)
+			{
+				return new JObject { ["guild"] = GuildJson(guild), ["members"] = new JArray(guild.Members.Select(MemberJson)) };
+			}
+		}
+
 		JObject CreateGuild(string token, GamerState gamer, JObject body)
 		{
 			Known(gamer);
@@ -96,7 +174,11 @@ namespace Pulse.GameServer
 			GuildRecord guild;
 			lock (guilds)
 			{
-				if (string.IsNullOrWhiteSpace(name) || guilds.Any(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)))
+				if (string.IsNullOrWhiteSpace(name))
+				{
+					throw new Refusal(GuildErrors.InvalidFormat, "a guild needs a name");
+				}
+				if (guilds.Any(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase)))
 				{
 					throw new Refusal(GuildErrors.GuildAlreadyExists, "a guild named " + name + " exists already");
 				}
@@ -344,7 +426,7 @@ namespace Pulse.GameServer
 				}
 				state = opponent == null ? GuildWarConstants.GuildWarState.MATCH_NOT_FOUND : GuildWarConstants.GuildWarState.READY;
 			}
-			var war = new JObject { ["id"] = opponent == null ? string.Empty : Math.Min(guild.Id, opponent.Id) + "-" + Math.Max(guild.Id, opponent.Id), ["state"] = new JObject { ["code"] = (int)state }, ["winnerId"] = 0, ["epBonusClaimedBy"] = 0, ["epLoserPoints"] = 0 };
+			var war = new JObject { ["id"] = opponent == null ? string.Empty : GuildWarEventId + "-" + Math.Min(guild.Id, opponent.Id) + "-" + Math.Max(guild.Id, opponent.Id), ["state"] = new JObject { ["code"] = (int)state }, ["winnerId"] = 0, ["epBonusClaimedBy"] = 0, ["epLoserPoints"] = 0 };
 			if (opponent != null)
 			{
 				war["guilds"] = new JArray(WarGuildJson(guild), WarGuildJson(opponent));

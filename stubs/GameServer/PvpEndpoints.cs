@@ -1,11 +1,14 @@
-// Stand-in for the game server: PvP matches between gamers who ask for the same battle type. Each
+// Stand-in for the game server: PvP matches between gamers who ask for the same battle type (a direct
+// challenge: the gamer named by its tag), or against the server's own opponent when no one comes. Each
 // match has a real-time channel on the PubNub stand-in, where the server sends the match's events
-// (connection, game-ready, mulligan, canceled) as the game's own server would.
+// (connection, game-ready, mulligan, mulliganed, round-ready, action, round-result, end-game, canceled)
+// as the game's own server would; the battle is fought as the solo battle is.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using BridaFen.BridaFenPubnub;
+using BridaFen.Pulse.Domain.BattleModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 using Newtonsoft.Json.Linq;
@@ -19,22 +22,63 @@ namespace Pulse.GameServer
 		public string Channel;
 		public int BattleType;
 		public int SeasonId;
+		public string MatchOption;
 		public bool Connected;
 		public bool Canceled;
+		public GamerState Opponent;
+		public PvpGame Game;
+		public SoloBattleSide Side;
+		public bool Mulliganed;
+		public bool Ready;
+	}
+
+	// A match between two sides, both gamers or a gamer and the server's opponent, fought as the solo battle is.
+	public class PvpGame
+	{
+		public SoloBattle Battle;
 		public int Turn = -1;
 		public int Skirmish;
-		public GamerState Opponent;
+		public long BotId;
+		public readonly List<PvpMatch> Matches = new List<PvpMatch>();
 	}
 
 	public partial class GamerState
 	{
 		public PvpMatch Pvp;
 		public List<GamerState> RecentOpponents = new List<GamerState>();
+		public int PvpPoints;
+		public int PvpMatches;
+		public int PvpWins;
+		public int PvpWinStreak;
+		public int PvpLoseStreak;
+
+		public JObject PvpSeasonJson()
+		{
+			return new JObject
+			{
+				[MasterDataBuilder.PvpSeasonId.ToString()] = new JObject
+				{
+					["stat"] = (int)PvpConstants.PvpSeasonStat.OPEN,
+					["point"] = PvpPoints,
+					["streak"] = new JObject { ["win"] = PvpWinStreak, ["lose"] = PvpLoseStreak, ["live"] = PvpWinStreak },
+					["total"] = new JObject { ["match"] = PvpMatches, ["win"] = PvpWins }
+				}
+			};
+		}
+
+		public JObject PvpJson()
+		{
+			return new JObject { ["match"] = PvpMatches, ["win"] = PvpWins, ["tier"] = MasterDataBuilder.PvpTierFor(PvpPoints), ["deckId"] = 1 };
+		}
 	}
 
 	public partial class GameServer
 	{
 		public const int MaxRecentOpponents = 10;
+		public const long PvpBotId = 900000001;
+		public const int RankedWinPoints = 30;
+		public const int RankedLossPoints = 10;
+		public const int PvpBotWaitSeconds = 3;
 		const int ConnectionPingMilliseconds = 100;
 		const int ConnectionPingSeconds = 10;
 
@@ -48,6 +92,13 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new PvpConnectionReadyRequest().Path), PvpConnectionReady);
 			endpoints.Add(Route(new PvpCancelRequest().Path), CancelPvp);
 			endpoints.Add(Route(new PvpStartSkirmishRequest().Path), StartSkirmish);
+			endpoints.Add(Route(new PvpMulliganRequest(null).Path), PvpMulligan);
+			endpoints.Add(Route(new PvpRoundReadyRequest(0).Path), PvpRoundReady);
+			endpoints.Add(Route(new PvpSelectCardRequest(0, null, null).Path), PvpSelectCard);
+			endpoints.Add(Route(new PvpForfeitRequest().Path), PvpForfeit);
+			endpoints.Add(Route(new PvpEmotionRequest(0).Path), PvpEmotion);
+			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject { ["Gamer"] = gamer.GamerJson(), ["seasonResult"] = new JArray() });
+			endpoints.Add(Route(new PvpOpponentValidateRequest(string.Empty).Path), ValidateOpponent);
 			endpoints.Add(Route(new PvpOpponentListRequest().Path), (token, gamer, body) => new JObject
 			{
 				["members"] = new JArray(GuildMates(gamer).Select(MemberJson)),
@@ -68,6 +119,27 @@ namespace Pulse.GameServer
 			}
 		}
 
+		// A direct challenge names its opponent by gamer tag: found when such another gamer exists.
+		JObject ValidateOpponent(string token, GamerState gamer, JObject body)
+		{
+			string tag = body == null ? null : (string)body["identifier"];
+			GamerState found = ByTag(tag);
+			return new JObject { ["found"] = found != null && found != gamer, ["gamerTag"] = found == null ? string.Empty : Tag(found) };
+		}
+
+		GamerState ByTag(string tag)
+		{
+			lock (gamersById)
+			{
+				return string.IsNullOrEmpty(tag) ? null : gamersById.Values.FirstOrDefault(g => Tag(g) == tag.Trim());
+			}
+		}
+
+		static string Tag(GamerState gamer)
+		{
+			return gamer.Id.ToString("D9");
+		}
+
 		// A new match on a channel of its own; the server calls on the channel until the gamer's client says it listens.
 		JObject StartPvp(string token, GamerState gamer, JObject body)
 		{
@@ -79,7 +151,8 @@ namespace Pulse.GameServer
 				BattleId = "pvp-" + battle,
 				Channel = "pvp_" + gamer.Id + "_" + battle,
 				BattleType = (int)body["battleType"],
-				SeasonId = (int)body["seasonId"]
+				SeasonId = (int)body["seasonId"],
+				MatchOption = (string)body["matchOption"] ?? string.Empty
 			};
 			gamer.Pvp = match;
 			new Thread(() =>
@@ -94,7 +167,9 @@ namespace Pulse.GameServer
 			return new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = (int)body["deckId"], ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } };
 		}
 
-		// A listening gamer is paired with the first other gamer waiting for the same battle type, or waits.
+		// A listening gamer is paired with the first other gamer waiting for the same battle type (in a
+		// direct challenge, the gamer it names who names it back), or waits; a gamer no one joins within
+		// a few seconds meets the server's own opponent, but in a direct challenge.
 		JObject PvpConnectionReady(string token, GamerState gamer, JObject body)
 		{
 			PvpMatch match = gamer.Pvp;
@@ -103,35 +178,89 @@ namespace Pulse.GameServer
 				throw new Refusal(PvpErrors.PvpStateError, "the gamer has no match");
 			}
 			match.Connected = true;
+			bool direct = match.BattleType == (int)BattleConstants.BattleType.PVP_DIRECT;
 			GamerState opponent;
 			lock (waitingForPvp)
 			{
-				opponent = waitingForPvp.FirstOrDefault(w => w != gamer && w.Pvp != null && w.Pvp.BattleType == match.BattleType);
+				opponent = waitingForPvp.FirstOrDefault(w => w != gamer && w.Pvp != null && w.Pvp.BattleType == match.BattleType
+					&& (!direct || w.Pvp.MatchOption == Tag(gamer) && match.MatchOption == Tag(w)));
 				if (opponent == null)
 				{
 					waitingForPvp.Add(gamer);
-					return new JObject();
 				}
-				waitingForPvp.Remove(opponent);
+				else
+				{
+					waitingForPvp.Remove(opponent);
+				}
+			}
+			if (opponent == null)
+			{
+				if (!direct)
+				{
+					new Thread(() =>
+					{
+						Thread.Sleep(PvpBotWaitSeconds * 1000);
+						lock (waitingForPvp)
+						{
+							if (gamer.Pvp != match || match.Canceled || !waitingForPvp.Remove(gamer))
+							{
+								return;
+							}
+						}
+						lock (gamer)
+						{
+							Pair(match, null);
+						}
+					}) { IsBackground = true }.Start();
+				}
+				return new JObject();
 			}
 			match.Opponent = opponent;
 			opponent.Pvp.Opponent = gamer;
 			Meet(gamer, opponent);
 			Meet(opponent, gamer);
 			// The game is ready once this answer is out, as the server matches after it answers.
-			Later(() =>
-			{
-				match.Turn = opponent.Pvp.Turn = 0;
-				Send(match.Channel, "game-ready", SessionJson(gamer));
-				Send(opponent.Pvp.Channel, "game-ready", SessionJson(opponent));
-			});
+			Later(() => Pair(match, opponent.Pvp));
 			return new JObject();
+		}
+
+		// The battle of the two sides, each gamer's deck with its first card leading; the server's opponent plays the starter cards.
+		void Pair(PvpMatch match, PvpMatch other)
+		{
+			GamerState gamer = Owner(match);
+			var game = new PvpGame { Turn = PvpConstants.INITIAL_TURN_INDEX, BotId = other == null ? PvpBotId : 0 };
+			game.Battle = new SoloBattle
+			{
+				Id = match.BattleId,
+				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 1),
+				Enemy = other == null
+					? Side(PvpBotId.ToString(), MasterDataBuilder.StarterCharacterIds.Take(3).Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 101)
+					: Side(Owner(other).Id.ToString(), Owner(other).Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 101)
+			};
+			match.Game = game;
+			match.Side = game.Battle.Player;
+			game.Matches.Add(match);
+			if (other != null)
+			{
+				other.Game = game;
+				other.Side = game.Battle.Enemy;
+				game.Matches.Add(other);
+			}
+			Publish(game, "game-ready");
+		}
+
+		GamerState Owner(PvpMatch match)
+		{
+			lock (gamersById)
+			{
+				return gamersById.Values.First(g => g.Pvp == match);
+			}
 		}
 
 		JObject CancelPvp(string token, GamerState gamer, JObject body)
 		{
 			PvpMatch match = gamer.Pvp;
-			if (match == null || match.Opponent != null)
+			if (match == null || match.Opponent != null || match.Game != null)
 			{
 				throw new Refusal(PvpErrors.PvpStateError, "no match waiting to cancel");
 			}
@@ -140,18 +269,209 @@ namespace Pulse.GameServer
 			return new JObject();
 		}
 
-		// Each skirmish starts with the mulligan, on the next turn.
-		JObject StartSkirmish(string token, GamerState gamer, JObject body)
+		PvpMatch CurrentMatch(GamerState gamer)
 		{
 			PvpMatch match = gamer.Pvp;
-			if (match == null || match.Opponent == null)
+			if (match == null || match.Game == null)
 			{
 				throw new Refusal(PvpErrors.PvpStateError, "the gamer has no opponent");
 			}
-			match.Skirmish++;
-			match.Turn++;
-			Later(() => Send(match.Channel, "mulligan", SessionJson(gamer)));
+			return match;
+		}
+
+		// Each skirmish starts with the mulligan, on the next turn.
+		JObject StartSkirmish(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			PvpGame game = match.Game;
+			lock (game)
+			{
+				game.Skirmish = Math.Max(game.Skirmish, 1);
+				game.Turn++;
+				JObject session = PvpSessionJson(game, false);
+				Later(() => Send(match.Channel, "mulligan", session));
+			}
 			return new JObject();
+		}
+
+		// The gamer's discards are drawn again as in the solo battle; once every gamer of the match has
+		// kept a hand (the server's opponent keeps its own), the mulligan is over.
+		JObject PvpMulligan(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			if (match.Mulliganed)
+			{
+				throw new Refusal(PvpErrors.PvpStateError, "the mulligan is over");
+			}
+			int[] discards = body != null && body["discards"] is JArray list ? list.Select(t => (int)t).ToArray() : new int[0];
+			Redraw(match.Side, discards);
+			match.Mulliganed = true;
+			PublishWhenAll(match.Game, m => m.Mulliganed, "mulliganed");
+			return new JObject();
+		}
+
+		// A new round starts once every gamer of the match is ready for it.
+		JObject PvpRoundReady(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			match.Ready = true;
+			PublishWhenAll(match.Game, m => m.Ready, "round-ready");
+			return new JObject();
+		}
+
+		// A pick goes to the gamer's next slot (the server's opponent picks beside it); once every side
+		// has picked its three, or has no card left to play, the round is fought: its result, or the
+		// end of the match when a side has no card standing.
+		JObject PvpSelectCard(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			PvpGame game = match.Game;
+			SoloBattle battle = game.Battle;
+			lock (game)
+			{
+				if (battle.Winner != null)
+				{
+					throw new Refusal(PvpErrors.PvpStateError, "the match is over");
+				}
+				if (battle.RoundResolved)
+				{
+					battle.Player.Slots.Clear();
+					battle.Enemy.Slots.Clear();
+					battle.RoundResult = null;
+					battle.DeckSnapshot = null;
+					battle.RoundResolved = false;
+				}
+				int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
+				bool skill = body != null && body["skill"] != null && (bool)body["skill"];
+				if (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound)
+				{
+					throw new Refusal(PvpErrors.PvpStateError, "card " + selected + " cannot be played");
+				}
+				if (battle.DeckSnapshot == null)
+				{
+					battle.DeckSnapshot = new JObject { [battle.Player.Name] = battle.Player.DeckJson(), [battle.Enemy.Name] = battle.Enemy.DeckJson() };
+				}
+				match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
+				if (game.BotId != 0)
+				{
+					int pick = battle.Enemy.Playable.FirstOrDefault();
+					if (pick != 0)
+					{
+						battle.Enemy.Slots.Add(new JObject { ["id"] = pick, ["skill"] = battle.Enemy.Units[pick].SkillCounter == 0 });
+					}
+				}
+				bool done = new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == BattlePicksPerRound || !side.Playable.Any());
+				if (!done)
+				{
+					Publish(game, "action");
+					return new JObject();
+				}
+				ResolveRound(battle);
+				foreach (PvpMatch each in game.Matches)
+				{
+					each.Ready = false;
+				}
+				if (battle.Winner == null)
+				{
+					Publish(game, "round-result");
+				}
+				else
+				{
+					EndPvp(game, battle.Winner);
+				}
+			}
+			return new JObject();
+		}
+
+		// The gamer gives up: the other side wins.
+		JObject PvpForfeit(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			PvpGame game = match.Game;
+			lock (game)
+			{
+				if (game.Battle.Winner != null)
+				{
+					throw new Refusal(PvpErrors.PvpStateError, "the match is over");
+				}
+				EndPvp(game, match.Side == game.Battle.Player ? game.Battle.Enemy.Name : game.Battle.Player.Name);
+			}
+			return new JObject();
+		}
+
+		// An emotion reaches the other gamer of the match.
+		JObject PvpEmotion(string token, GamerState gamer, JObject body)
+		{
+			PvpMatch match = CurrentMatch(gamer);
+			var emotion = new JObject { ["emotion"] = (long)body["emotion"] };
+			foreach (PvpMatch other in match.Game.Matches.Where(m => m != match))
+			{
+				Later(() => Send(other.Channel, "emotion", emotion));
+			}
+			return new JObject();
+		}
+
+		// The match ends: each gamer's points, tier, gold and record change, and the result goes out on the channels.
+		void EndPvp(PvpGame game, string winner)
+		{
+			game.Battle.Winner = winner;
+			var results = new JObject();
+			foreach (PvpMatch match in game.Matches)
+			{
+				GamerState gamer = Owner(match);
+				bool won = match.Side.Name == winner;
+				int old = gamer.PvpPoints;
+				long oldTier = MasterDataBuilder.PvpTierFor(old);
+				if (match.BattleType == (int)BattleConstants.BattleType.PVP_RANKED)
+				{
+					gamer.PvpPoints = won ? old + RankedWinPoints : oldTier > 1 ? Math.Max(MasterDataBuilder.PvpTierRanges[(int)oldTier - 1].Item2, old - RankedLossPoints) : old;
+				}
+				int gold = won ? 100 * (int)oldTier : 50 * (int)oldTier;
+				gamer.Gold += gold;
+				gamer.PvpMatches++;
+				gamer.PvpWins += won ? 1 : 0;
+				gamer.PvpWinStreak = won ? gamer.PvpWinStreak + 1 : 0;
+				gamer.PvpLoseStreak = won ? 0 : gamer.PvpLoseStreak + 1;
+				results[gamer.Id.ToString()] = new JObject
+				{
+					["point"] = new JObject { ["old"] = old, ["now"] = gamer.PvpPoints },
+					["tier"] = new JObject { ["old"] = oldTier, ["now"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints), ["seasonRecord"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints) > oldTier },
+					["stars"] = new JObject { ["earned"] = won ? 3 : 0, ["growth"] = 0 },
+					["gold"] = new JObject { ["amount"] = gold, ["multi"] = 1 },
+					["ep"] = new JObject { ["old"] = gamer.GuildWarPoints, ["now"] = gamer.GuildWarPoints, ["baseAmount"] = 0, ["winnerBaseAmount"] = 0, ["multi"] = 1 },
+					["rewards"] = new JArray()
+				};
+			}
+			game.Turn++;
+			JObject session = PvpSessionJson(game, true);
+			session["endResult"] = new JObject { ["winner"] = winner, ["gamers"] = results };
+			foreach (PvpMatch match in game.Matches)
+			{
+				Later(() => Send(match.Channel, "end-game", session));
+			}
+		}
+
+		// Once every gamer of the match has done what the step asks, the step's event goes out and the marks are cleared.
+		void PublishWhenAll(PvpGame game, Func<PvpMatch, bool> done, string pvpEvent)
+		{
+			lock (game)
+			{
+				if (game.Matches.All(done))
+				{
+					Publish(game, pvpEvent);
+				}
+			}
+		}
+
+		// The event of the match's next turn, on every gamer's channel.
+		void Publish(PvpGame game, string pvpEvent)
+		{
+			game.Turn++;
+			JObject session = PvpSessionJson(game, pvpEvent != "game-ready" && pvpEvent != "mulliganed" && pvpEvent != "round-ready");
+			foreach (PvpMatch match in game.Matches)
+			{
+				Later(() => Send(match.Channel, pvpEvent, session));
+			}
 		}
 
 		void CancelWaiting(GamerState gamer)
@@ -160,7 +480,7 @@ namespace Pulse.GameServer
 			{
 				waitingForPvp.Remove(gamer);
 			}
-			if (gamer.Pvp != null && gamer.Pvp.Opponent == null)
+			if (gamer.Pvp != null && gamer.Pvp.Opponent == null && gamer.Pvp.Game == null)
 			{
 				gamer.Pvp.Canceled = true;
 			}
@@ -179,44 +499,53 @@ namespace Pulse.GameServer
 			}
 		}
 
-		JObject SessionJson(GamerState gamer)
+		// The match as both sides see it: the solo battle's session, its turn and skirmish, and a channel for each side.
+		JObject PvpSessionJson(PvpGame game, bool withRound)
 		{
-			PvpMatch match = gamer.Pvp;
-			return new JObject
+			JObject session = SessionJson(game.Battle, withRound);
+			PvpMatch first = game.Matches[0];
+			var channels = new JObject();
+			foreach (PvpMatch match in game.Matches)
 			{
-				["_id"] = match.BattleId,
-				["round"] = match.Skirmish,
-				["team"] = new JObject(),
-				["pvp"] = new JObject
+				channels[match.Side.Name] = ChannelJson(Owner(match), match);
+			}
+			if (game.BotId != 0)
+			{
+				channels[game.BotId.ToString()] = new JObject
 				{
-					["turn"] = match.Turn,
-					["battleType"] = match.BattleType,
-					["seasonId"] = match.SeasonId,
-					["skirmish"] = match.Skirmish,
-					["tierId"] = 0,
-					["suddenDeath"] = 0,
-					["channels"] = new JObject
-					{
-						[gamer.Id.ToString()] = ChannelJson(gamer),
-						[match.Opponent.Id.ToString()] = ChannelJson(match.Opponent)
-					}
-				}
+					["channelId"] = first.Channel,
+					["gamerId"] = 0,
+					["botId"] = game.BotId,
+					["stats"] = new JObject { ["nickname"] = MasterDataBuilder.PvpBotNameKey, ["streak"] = 0, ["point"] = 0, ["leaderCharId"] = MasterDataBuilder.StarterCharacterIds.First(), ["guildName"] = string.Empty, ["guildIcon"] = 0 }
+				};
+			}
+			session["round"] = game.Battle.Round;
+			session["pvp"] = new JObject
+			{
+				["turn"] = game.Turn,
+				["battleType"] = first.BattleType,
+				["seasonId"] = first.SeasonId,
+				["skirmish"] = game.Skirmish,
+				["tierId"] = 0,
+				["suddenDeath"] = 0,
+				["channels"] = channels
 			};
+			return session;
 		}
 
-		JObject ChannelJson(GamerState gamer)
+		JObject ChannelJson(GamerState gamer, PvpMatch match)
 		{
 			GuildRecord guild = GuildOf(gamer);
 			return new JObject
 			{
-				["channelId"] = gamer.Pvp.Channel,
+				["channelId"] = match.Channel,
 				["gamerId"] = gamer.Id,
 				["botId"] = 0,
 				["stats"] = new JObject
 				{
 					["nickname"] = gamer.Nickname,
-					["streak"] = 0,
-					["point"] = 0,
+					["streak"] = gamer.PvpWinStreak,
+					["point"] = gamer.PvpPoints,
 					["leaderCharId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0,
 					["guildName"] = guild == null ? string.Empty : guild.Name,
 					["guildIcon"] = guild == null ? 0 : guild.IconId
@@ -226,16 +555,31 @@ namespace Pulse.GameServer
 
 		static JObject OpponentJson(GamerState gamer)
 		{
-			return new JObject { ["id"] = gamer.Id, ["name"] = gamer.Nickname, ["cardId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0, ["pvpTier"] = 0, ["lastLoginAt"] = gamer.LastLoginAt };
+			return new JObject { ["id"] = gamer.Id, ["name"] = gamer.Nickname, ["cardId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0, ["pvpTier"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints), ["lastLoginAt"] = gamer.LastLoginAt };
 		}
 
-		static void Later(Action action)
+		readonly System.Collections.Concurrent.BlockingCollection<Action> later = new System.Collections.Concurrent.BlockingCollection<Action>();
+		Thread laterThread;
+
+		// Done a moment after the answer is out, in the order asked, so a channel's events keep their turns' order.
+		void Later(Action action)
 		{
-			new Thread(() =>
+			lock (later)
 			{
-				Thread.Sleep(ConnectionPingMilliseconds);
-				action();
-			}) { IsBackground = true }.Start();
+				if (laterThread == null)
+				{
+					laterThread = new Thread(() =>
+					{
+						foreach (Action next in later.GetConsumingEnumerable())
+						{
+							Thread.Sleep(ConnectionPingMilliseconds);
+							next();
+						}
+					}) { IsBackground = true, Name = "GameServer later" };
+					laterThread.Start();
+				}
+			}
+			later.Add(action);
 		}
 
 		// The match's events go out on the PubNub stand-in under the game's keys.

@@ -3,6 +3,8 @@ using BridaFen.GuildModule;
 using BridaFen.GuildModule.Constants;
 using BridaFen.GuildModule.Enums;
 using BridaFen.GuildModule.Models;
+using BridaFen.Pulse.Domain.EventModule.Services;
+using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Domain.GuildModule.Services;
 using BridaFen.Pulse.Domain.GuildWarModule.Aggregates;
 using BridaFen.Pulse.Domain.GuildWarModule.Constants;
@@ -134,7 +136,9 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(() => guilds.Guild != null));
 
 				IGuildWar war = null;
-				container.Resolve<IGuildWarService>().GetGuildWarDetail(1, w => war = w, null);
+				// The war of the guild-war event that the login's event status holds.
+				IEvent warEvent = container.Resolve<IEventService>().GetActiveArenaEventByType("GW");
+				container.Resolve<IGuildWarService>().GetGuildWarDetail(warEvent.Id, w => war = w, null);
 				Assert.True(TestGame.RunUntil(() => war != null));
 
 				Assert.Equal(GuildWarConstants.GuildWarState.READY, war.GuildWarState);

@@ -1,0 +1,73 @@
+// Stand-in for the game server: the master data of PvP, one open season and its tiers, with the
+// season's prize of each tier.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
+using ThriftMasterData;
+
+namespace Pulse.GameServer
+{
+	public static partial class MasterDataBuilder
+	{
+		public const long PvpSeasonId = 1;
+		public const int PvpRequiredMatches = 5;
+		public const int PvpSeasonRewardId = 1;
+		public const string PvpBotNameKey = "loc_pvp_bot_name";
+
+		// A tier: its name, its league points from and to, and the gold of its season prize.
+		public static readonly Tuple<string, int, int, int>[] PvpTierRanges =
+		{
+			Tuple.Create("Bronze", 0, 99, 500),
+			Tuple.Create("Silver", 100, 299, 1500),
+			Tuple.Create("Gold", 300, 999, 5000)
+		};
+
+		static void PvpData(MasterData data, Dictionary<string, LocalizeText> texts)
+		{
+			data.PvpSeason = new Dictionary<long, PvpSeason>
+			{
+				{ PvpSeasonId, new PvpSeason(PvpSeasonId, 0, "Season 1", Text(texts, "loc_pvp_season_1", "Season 1"), PvpRequiredMatches, PvpSeasonRewardId, StartTime, EndTime, false) }
+			};
+			data.PvpTiers = new Dictionary<long, PvpTiers>();
+			data.PvpSeasonReward = new List<PvpSeasonReward>();
+			if (data.Reward == null)
+			{
+				data.Reward = new List<Reward>();
+			}
+			for (int i = 0; i < PvpTierRanges.Length; i++)
+			{
+				long id = i + 1;
+				var range = PvpTierRanges[i];
+				// A win is worth 30 points, a loss costs 10 from silver up; each tier's win and loss prizes are gold.
+				data.PvpTiers[id] = new PvpTiers(id, range.Item1, Text(texts, "loc_pvp_tier_" + id, range.Item1), string.Empty, range.Item2, range.Item3, range.Item2, 100, i > 0, 10, 30, 100 * (i + 1), PvpTierRewardId(id), PvpTierRewardId(id), 0.5, 1.5, 2.0, 3, 2, 1.0, 0.0);
+				data.Reward.Add(new Reward(PvpTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, 100 * (i + 1), false));
+				data.Reward.Add(new Reward(PvpSeasonTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, range.Item4, false));
+				data.PvpSeasonReward.Add(new PvpSeasonReward(PvpSeasonRewardId, id, PvpSeasonTierRewardId(id)));
+			}
+			Text(texts, PvpBotNameKey, "Sparring Golem");
+			data.PvpEmotion = new Dictionary<long, PvpEmotion>
+			{
+				{ 1, new PvpEmotion(1) { Name = "Hello", NameLK = Text(texts, "loc_pvp_emotion_1", "Hello!") } },
+				{ 2, new PvpEmotion(2) { Name = "Well played", NameLK = Text(texts, "loc_pvp_emotion_2", "Well played!") } }
+			};
+		}
+
+		static long PvpTierRewardId(long tierId)
+		{
+			return 9200 + tierId;
+		}
+
+		static long PvpSeasonTierRewardId(long tierId)
+		{
+			return 9300 + tierId;
+		}
+
+		// The tier whose points hold the given ones.
+		public static long PvpTierFor(int points)
+		{
+			int index = Array.FindIndex(PvpTierRanges, r => r.Item2 <= points && points <= r.Item3);
+			return index < 0 ? PvpTierRanges.Length : index + 1;
+		}
+	}
+}
