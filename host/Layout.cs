@@ -77,8 +77,20 @@ namespace Pulse.Host
 			// showing its panel (the daily list on the daily tab).
 			{ "MainMenuPopupController", menu => Tabs(menu, "menus", entry => ((UnityEngine.UI.Button)entry.GetType().GetField("button").GetValue(entry)).onClick, MainMenuTabs) },
 			{ "QuestSceneStateController", tabs => TabStates(tabs, QuestTabs) },
-			// A news cell's looks when read and unread, each with its icon.
+			// A pin board's cells and details panel: one look per state.
+			{ "PinBoardAchievementCellStateController", cell => TabStates(cell, new Dictionary<string, string[]>()) },
+			{ "PinBoardDetailsController", details => TabStates(details, new Dictionary<string, string[]>()) },
+			// A news cell's looks when read and unread, each with its icon; an achievement cell's colours.
 			{ "NewsGridView", cell => Configs(cell, "readConfig", "unreadConfig") },
+			{ "AchievementGridView", cell => Configs(cell, "completeColor", "normalColor", "clearedColor") },
+			// The header shows the gamer's energy gauge.
+			{ "HeaderController", header => Placeholder(FindType("StaminaEnergyController"), "energy", header.transform, 1) },
+			// The nickname field checks the name once the player ends the edit.
+			{ "AssignNicknameController", nickname => ((UnityEngine.UI.InputField)nickname.GetType().GetField("inputField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(nickname)).onEndEdit.AddListener(text =>
+				{
+					foreach (Component shown in UnityEngine.Object.FindObjectsOfType(nickname.GetType()))
+						shown.GetType().GetMethod("HandleFinishedTextInput").Invoke(shown, null);
+				}) },
 			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
 		};
 
@@ -87,7 +99,7 @@ namespace Pulse.Host
 		{
 			{ "GIFT", new[] { "GiftsController" } },
 			{ "NEWS", new[] { "NewsController" } },
-			{ "SETTINGS", new[] { "MusicToggle", "SfxToggle", "GraphicsQualityToggle", "LanguagePickerPopupButton", "HelpShiftButton", "AppVersionText", "DataModelVersionText", "AssetBundleVersionText" } },
+			{ "SETTINGS", new[] { "GamerTagController", "GamerIdController", "MusicToggle", "SfxToggle", "GraphicsQualityToggle", "LanguagePickerPopupButton", "HelpShiftButton", "AppVersionText", "DataModelVersionText", "AssetBundleVersionText" } },
 		};
 
 		static readonly Dictionary<string, string[]> QuestTabs = new Dictionary<string, string[]>

@@ -185,7 +185,10 @@ namespace Pulse.Host
 					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
 				if (method != null)
 				{
-					method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType)).ToArray());
+					object result = method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType)).ToArray());
+					// A coroutine (a tutorial action's step) runs on its component, as the code that starts it would.
+					if (result is System.Collections.IEnumerator routine && target is MonoBehaviour behaviour)
+						behaviour.StartCoroutine(routine);
 					return;
 				}
 			}

@@ -36,7 +36,7 @@ namespace Pulse.GameServer
 			(data.ClassBoost = data.ClassBoost ?? new List<ClassBoost>()).AddRange(new[]
 			{
 				new ClassBoost(31, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
-				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "hp" }, new List<double> { 1.2 })
+				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "maxHp" }, new List<double> { 1.2 })
 			});
 			// The tutorial pin board's banner shows while its board runs and opens the quest screen on its
 			// tab (tab 1, board 1); the others show by date. The arena's banner shows the event world's
@@ -50,7 +50,8 @@ namespace Pulse.GameServer
 			data.Banner[25] = new Banner(25, BannerFiles[25], "URL", "", StartTime, EndTime) { SceneModel = AppConfig.GameServerUrl + "support" };
 
 			// The arena's news is also announced: a popup at home shows its page, from this server.
-			data.News[2] = new News(2, "Arena", Text(texts, "loc_news_2", "The Trial Arena is open"), StartTime, EndTime) { NewsList = true, Announcement = true, UrlLK = Text(texts, "loc_news_2_url", AppConfig.GameServerUrl + "news/2") };
+			texts["loc_news_2"] = new LocalizeText("loc_news_2", "The Trial Arena is open", "La Arena de Prueba está abierta", "L'Arène d'épreuve est ouverte", "L'Arena della Prova è aperta", "Die Prüfungsarena ist offen", "Арена испытаний открыта");
+			data.News[2] = new News(2, "Arena", "loc_news_2", StartTime, EndTime) { NewsList = true, Announcement = true, UrlLK = Text(texts, "loc_news_2_url", AppConfig.GameServerUrl + "news/2") };
 			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
 
 			// Rewards by id; an achievement names its reward and the slot it stands in.

@@ -240,7 +240,26 @@ namespace UnityEngine
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
-			return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (blankPrefabInstance ? AddToBlankPrefabInstance(type) : null);
+			GameObject blank = BlankInstanceBelow(includeInactive);
+			return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (blank != null ? blank.AddToBlankPrefabInstance(type) : null);
+		}
+
+		// This object or the first below it that is a blank prefab's instance (as a proxy holds the prefab it loaded).
+		GameObject BlankInstanceBelow(bool includeInactive)
+		{
+			if (blankPrefabInstance)
+			{
+				return this;
+			}
+			foreach (Transform child in transform)
+			{
+				GameObject blank = child.gameObject.activeSelf || includeInactive ? child.gameObject.BlankInstanceBelow(includeInactive) : null;
+				if (blank != null)
+				{
+					return blank;
+				}
+			}
+			return null;
 		}
 
 		public T[] GetComponentsInChildren<T>()
