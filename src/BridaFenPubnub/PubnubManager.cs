@@ -307,7 +307,7 @@ namespace BridaFen.BridaFenPubnub
             if (!string.IsNullOrEmpty(publishResult) && !string.IsNullOrEmpty(publishResult.Trim()))
             {
                 // Check auditObject, result should look like this on success: [1,"Sent","14743390714028535"]
-                var auditObject = pubnub.JsonPluggableLibrary.DeserializeToObject(publishResult) as object[];
+                var auditObject = (pubnub.JsonPluggableLibrary.DeserializeToObject(publishResult) as JArray)?.ToObject<object[]>();
                 if (auditObject is object[] && auditObject.Length > 1)
                 {
                     long status = long.Parse(auditObject[0].ToString());

@@ -119,6 +119,10 @@ namespace Pulse.GameServer
 				{
 					AnswerAssetBundles(context, path.Substring(AssetBundlesPath.Length));
 				}
+				else if (path.StartsWith(PubnubPath))
+				{
+					AnswerPubnub(context, path.Substring(PubnubPath.Length));
+				}
 				else
 				{
 					AnswerSupernova(context, path);

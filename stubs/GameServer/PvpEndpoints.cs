@@ -5,11 +5,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using BridaFen.BridaFenPubnub;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PubNubMessaging.Core;
 
 namespace Pulse.GameServer
 {
@@ -39,7 +38,6 @@ namespace Pulse.GameServer
 		const int ConnectionPingSeconds = 10;
 
 		readonly List<GamerState> waitingForPvp = new List<GamerState>();
-		Pubnub dataStream;
 		int nextBattle = 1;
 
 		void PvpEndpoints()
@@ -238,17 +236,10 @@ namespace Pulse.GameServer
 			}) { IsBackground = true }.Start();
 		}
 
-		// The match's events go out on the PubNub stand-in under the game's keys.
+		// The match's events go out on the stand-in's PubNub broker under the game's subscribe key.
 		void Send(string channel, string pvpEvent, JObject result)
 		{
-			lock (waitingForPvp)
-			{
-				if (dataStream == null)
-				{
-					dataStream = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false) { JsonPluggableLibrary = new JsonDotNetPubnubLibrary() };
-				}
-			}
-			dataStream.Publish<string>(channel, new JObject { ["event"] = pvpEvent, ["result"] = result }, sent => { }, error => Console.Error.WriteLine("[GameServer] " + channel + ": " + error.Message));
+			pubnub.Publish(AppConfig.PubnubSubscribeKey, channel, new JObject { ["event"] = pvpEvent, ["result"] = result }.ToString(Formatting.None));
 		}
 	}
 }

@@ -1,15 +1,24 @@
-// Stand-in for the PubNub client: publish, subscribe and history on the in-process broker, every callback on the main thread.
+// Stand-in for the PubNub client: publish, subscribe, history and unsubscribe over HTTP on the broker that the
+// game-server stand-in serves at the address AppConfig reads (PULSE_SERVER), every callback on the main thread.
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace PubNubMessaging.Core
 {
 	public class Pubnub
 	{
+		private static readonly HttpClient http = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
 		private readonly string publishKey;
 		private readonly string subscribeKey;
-		private readonly Dictionary<string, PubnubBroker.Subscription> subscriptions = new Dictionary<string, PubnubBroker.Subscription>();
+		private readonly string instanceUUID = Guid.NewGuid().ToString();
+		private readonly Dictionary<string, CancellationTokenSource> subscriptions = new Dictionary<string, CancellationTokenSource>();
 
 		public Pubnub(string publishKey, string subscribeKey, string secretKey, string cipherKey, bool sslOn)
 		{
@@ -40,8 +49,8 @@ namespace PubNubMessaging.Core
 		public IJsonPluggableLibrary JsonPluggableLibrary { get; set; }
 
 		/// <summary>
-		/// The connect callback gets [1, "Connected", channel]; each message published on the channel
-		/// afterwards reaches userCallback as [message, timetoken, channel].
+		/// The connect callback gets [1, "Connected", channel] once the broker has taken the subscriber;
+		/// each message published on the channel afterwards reaches userCallback as [message, timetoken, channel].
 		/// </summary>
 		public void Subscribe<T>(string channel, Action<T> userCallback, Action<T> connectCallback, Action<PubnubClientError> errorCallback)
 		{
@@ -54,22 +63,69 @@ namespace PubNubMessaging.Core
 				Fail(errorCallback, 409, PubnubErrorSeverity.Warn, PubnubMessageSource.Client, "Already subscribed", channel, ResponseType.Subscribe, null);
 				return;
 			}
-			PubnubBroker.Subscription subscription = null;
-			subscription = new PubnubBroker.Subscription((timetoken, messageJson) => EngineLoop.Post(() =>
-			{
-				if (subscription.Active)
-				{
-					object message = JsonPluggableLibrary.DeserializeToObject(messageJson);
-					userCallback(Result<T>(message, timetoken.ToString(), channel));
-				}
-			}));
+			CancellationTokenSource subscription = new CancellationTokenSource();
 			subscriptions.Add(channel, subscription);
-			PubnubBroker.Subscribe(subscribeKey, channel, subscription);
-			EngineLoop.Post(() => connectCallback(Result<T>(1, "Connected", channel)));
+			Task.Run(() => Listen(channel, subscription.Token, userCallback, connectCallback, errorCallback));
+		}
+
+		// Reads the channel from the broker, from its timetoken cursor on, until unsubscribed; a failed read
+		// is tried again NetworkCheckMaxRetries times, NetworkCheckRetryInterval seconds apart.
+		private async Task Listen<T>(string channel, CancellationToken unsubscribed, Action<T> userCallback, Action<T> connectCallback, Action<PubnubClientError> errorCallback)
+		{
+			long timetoken = 0;
+			int failures = 0;
+			while (!unsubscribed.IsCancellationRequested)
+			{
+				JObject answer;
+				try
+				{
+					using (CancellationTokenSource timeout = Deadline(SubscribeTimeout, unsubscribed))
+					{
+						answer = JObject.Parse(await http.GetStringAsync(BrokerUrl("subscribe", channel) + "?uuid=" + Uri.EscapeDataString(UUID) + "&timetoken=" + timetoken, timeout.Token));
+					}
+					failures = 0;
+				}
+				catch (Exception e)
+				{
+					if (unsubscribed.IsCancellationRequested)
+					{
+						return;
+					}
+					if (++failures > NetworkCheckMaxRetries)
+					{
+						Fail(errorCallback, 0, PubnubErrorSeverity.Critical, PubnubMessageSource.Client, e.Message, channel, ResponseType.Subscribe, e);
+						return;
+					}
+					await Task.Delay(TimeSpan.FromSeconds(NetworkCheckRetryInterval));
+					continue;
+				}
+				if (timetoken == 0)
+				{
+					EngineLoop.Post(() =>
+					{
+						if (!unsubscribed.IsCancellationRequested)
+						{
+							connectCallback(Result<T>(1, "Connected", channel));
+						}
+					});
+				}
+				timetoken = long.Parse((string)answer["timetoken"]);
+				foreach (JToken message in answer["messages"])
+				{
+					string result = message.ToString(Formatting.None);
+					EngineLoop.Post(() =>
+					{
+						if (!unsubscribed.IsCancellationRequested)
+						{
+							userCallback((T)(object)result);
+						}
+					});
+				}
+			}
 		}
 
 		/// <summary>
-		/// userCallback gets [1, "Sent", timetoken] once the broker holds the message.
+		/// userCallback gets the broker's answer, [1, "Sent", timetoken], once it holds the message.
 		/// </summary>
 		public void Publish<T>(string channel, object message, Action<T> userCallback, Action<PubnubClientError> errorCallback)
 		{
@@ -92,8 +148,7 @@ namespace PubNubMessaging.Core
 				Fail(errorCallback, 400, PubnubErrorSeverity.Critical, PubnubMessageSource.Client, "Message cannot be serialized", channel, ResponseType.Publish, e);
 				return;
 			}
-			long timetoken = PubnubBroker.Publish(subscribeKey, channel, messageJson);
-			EngineLoop.Post(() => userCallback(Result<T>(1, "Sent", timetoken.ToString())));
+			Request("publish", channel, string.Empty, messageJson, userCallback, errorCallback);
 		}
 
 		/// <summary>
@@ -105,34 +160,23 @@ namespace PubNubMessaging.Core
 			{
 				return;
 			}
-			List<KeyValuePair<long, string>> history = PubnubBroker.History(subscribeKey, channel, count);
-			EngineLoop.Post(() =>
-			{
-				List<object> messages = new List<object>();
-				foreach (KeyValuePair<long, string> entry in history)
-				{
-					messages.Add(JsonPluggableLibrary.DeserializeToObject(entry.Value));
-				}
-				long start = history.Count > 0 ? history[0].Key : 0;
-				long end = history.Count > 0 ? history[history.Count - 1].Key : 0;
-				userCallback(Result<T>(messages, start, end, channel));
-			});
+			Request("history", channel, "?count=" + count, null, userCallback, errorCallback);
 		}
 
 		/// <summary>
-		/// Delivery stops at once; the disconnect callback gets [0, "Unsubscribed", channel].
+		/// Delivery stops at once; the disconnect callback gets [0, "Unsubscribed", channel] once the broker has let go.
 		/// </summary>
 		public void Unsubscribe<T>(string channel, Action<T> userCallback, Action<T> connectCallback, Action<T> disconnectCallback, Action<PubnubClientError> errorCallback)
 		{
-			PubnubBroker.Subscription subscription;
+			CancellationTokenSource subscription;
 			if (!subscriptions.TryGetValue(channel, out subscription))
 			{
 				Fail(errorCallback, 404, PubnubErrorSeverity.Warn, PubnubMessageSource.Client, "Not subscribed", channel, ResponseType.Unsubscribe, null);
 				return;
 			}
 			subscriptions.Remove(channel);
-			PubnubBroker.Unsubscribe(subscribeKey, channel, subscription);
-			EngineLoop.Post(() => disconnectCallback(Result<T>(0, "Unsubscribed", channel)));
+			subscription.Cancel();
+			Request("unsubscribe", channel, "?uuid=" + Uri.EscapeDataString(UUID), null, disconnectCallback, errorCallback);
 		}
 
 		/// <summary>
@@ -140,11 +184,71 @@ namespace PubNubMessaging.Core
 		/// </summary>
 		public void CleanUp()
 		{
-			foreach (KeyValuePair<string, PubnubBroker.Subscription> entry in subscriptions)
+			foreach (KeyValuePair<string, CancellationTokenSource> entry in subscriptions)
 			{
-				PubnubBroker.Unsubscribe(subscribeKey, entry.Key, entry.Value);
+				entry.Value.Cancel();
+				Request<string>("unsubscribe", entry.Key, "?uuid=" + Uri.EscapeDataString(UUID), null, answer => { }, error => { });
 			}
 			subscriptions.Clear();
+		}
+
+		private string UUID
+		{
+			get { return string.IsNullOrEmpty(SessionUUID) ? instanceUUID : SessionUUID; }
+		}
+
+		// The broker the game-server stand-in serves: pubnub/<operation>/<subscribe key>/<channel>.
+		private string BrokerUrl(string operation, string channel)
+		{
+			return AppConfig.GameServerUrl + "pubnub/" + operation + "/" + Uri.EscapeDataString(subscribeKey) + "/" + Uri.EscapeDataString(channel);
+		}
+
+		private static CancellationTokenSource Deadline(int seconds, CancellationToken cancel)
+		{
+			CancellationTokenSource deadline = CancellationTokenSource.CreateLinkedTokenSource(cancel);
+			if (seconds > 0)
+			{
+				deadline.CancelAfter(TimeSpan.FromSeconds(seconds));
+			}
+			return deadline;
+		}
+
+		// One call to the broker, GET or with a body POST; its answer goes to answered on the main thread,
+		// a refusal or a failure to errorCallback.
+		private void Request<T>(string operation, string channel, string query, string body, Action<T> answered, Action<PubnubClientError> errorCallback)
+		{
+			string url = BrokerUrl(operation, channel) + query;
+			EngineLoop.BeginWork();
+			Task.Run(async () =>
+			{
+				try
+				{
+					using (HttpRequestMessage request = new HttpRequestMessage(body == null ? HttpMethod.Get : HttpMethod.Post, url))
+					using (CancellationTokenSource timeout = Deadline(NonSubscribeTimeout, CancellationToken.None))
+					{
+						if (body != null)
+						{
+							request.Content = new StringContent(body, Encoding.UTF8, "application/json");
+						}
+						using (HttpResponseMessage response = await http.SendAsync(request, timeout.Token))
+						{
+							string answer = await response.Content.ReadAsStringAsync();
+							if (response.IsSuccessStatusCode)
+							{
+								EngineLoop.PostWorkDone(() => answered((T)(object)answer));
+							}
+							else
+							{
+								EngineLoop.PostWorkDone(() => errorCallback(new PubnubClientError((int)response.StatusCode, PubnubErrorSeverity.Critical, PubnubMessageSource.Server, answer, channel, url, null)));
+							}
+						}
+					}
+				}
+				catch (Exception e)
+				{
+					EngineLoop.PostWorkDone(() => errorCallback(new PubnubClientError(0, PubnubErrorSeverity.Critical, PubnubMessageSource.Client, e.Message, channel, url, e)));
+				}
+			});
 		}
 
 		private T Result<T>(params object[] parts)
