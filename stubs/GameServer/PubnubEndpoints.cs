@@ -42,6 +42,10 @@ namespace Pulse.GameServer
 					Send(context, 200, "application/json", new JArray(1, "Sent", timetoken.ToString()).ToString(Formatting.None));
 					break;
 				case "subscribe":
+					if (query["timetoken"] == "0")
+					{
+						Console.WriteLine("[GameServer] pubnub " + channel + " joined by " + query["uuid"]);
+					}
 					_ = AnswerPubnubSubscribe(context, subscribeKey, channel, query["uuid"] ?? string.Empty, long.Parse(query["timetoken"]));
 					break;
 				case "history":
@@ -50,6 +54,7 @@ namespace Pulse.GameServer
 					Send(context, 200, "application/json", answer.ToString(Formatting.None));
 					break;
 				case "unsubscribe":
+					Console.WriteLine("[GameServer] pubnub " + channel + " left by " + query["uuid"]);
 					pubnub.Unsubscribe(subscribeKey, channel, query["uuid"] ?? string.Empty);
 					Send(context, 200, "application/json", new JArray(0, "Unsubscribed", channel).ToString(Formatting.None));
 					break;
