@@ -54,7 +54,7 @@ namespace Pulse.GameServer
 		}
 
 		/// <summary>
-		/// Stores the message with a new timetoken and wakes the channel's waiting subscribers.
+		/// Stores the message with a new timetoken, wakes the channel's waiting subscribers and prints it to the log.
 		/// </summary>
 		public long Publish(string subscribeKey, string channel, string messageJson)
 		{
@@ -68,6 +68,7 @@ namespace Pulse.GameServer
 					log.History.RemoveAt(0);
 				}
 				Changed(log);
+				Console.WriteLine("[GameServer] pubnub " + channel + " " + timetoken + ": " + messageJson);
 				return timetoken;
 			}
 		}

@@ -38,7 +38,6 @@ namespace Pulse.GameServer
 				case "publish":
 					string message = JToken.Parse(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd()).ToString(Formatting.None);
 					long timetoken = pubnub.Publish(subscribeKey, channel, message);
-					Console.WriteLine("[GameServer] pubnub " + channel + " " + timetoken + ": " + message);
 					Send(context, 200, "application/json", new JArray(1, "Sent", timetoken.ToString()).ToString(Formatting.None));
 					break;
 				case "subscribe":
