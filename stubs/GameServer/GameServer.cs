@@ -19,6 +19,7 @@ namespace Pulse.GameServer
 	{
 		const string TokenHeader = "lcd-token";
 		const int UnauthorizedErrorCode = 1001002;
+		const int SessionExpiredErrorCode = 1001001;
 
 		readonly HttpListener listener = new HttpListener();
 		readonly GamerStore gamers = new GamerStore();
@@ -191,7 +192,8 @@ namespace Pulse.GameServer
 			GamerState gamer = path == Route(new LoginRequest().Path) ? gamers.GetOrCreate(token, Now()) : gamers.Get(token);
 			if (gamer == null)
 			{
-				Send(context, 401, "application/json", Envelope(false, "not logged in", UnauthorizedErrorCode, null).ToString(Formatting.None));
+				// A token that never logged in here (the server restarted since) is a lost session, which the client restarts from.
+				Send(context, 401, "application/json", Envelope(false, "no session for this account token", SessionExpiredErrorCode, null).ToString(Formatting.None));
 				return;
 			}
 			JObject body = null;

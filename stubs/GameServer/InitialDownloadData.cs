@@ -21,6 +21,10 @@ namespace Pulse.GameServer
 			}
 			data.TutorialAction = data.TutorialAction ?? new List<TutorialAction>();
 			data.TutorialAction.Add(new TutorialAction(TutorialBattleActionGroup, 1, (int)TutorialActionType.StartBattle) { Param = FirstStageId.ToString() });
+			Text(texts, "initial_download_selection_title", "Download");
+			Text(texts, "initial_download_selection_desc", "Download all cards now, or only what the first battles need?");
+			Text(texts, "initial_download_selection_full_button", "All");
+			Text(texts, "initial_download_selection_min_button", "Minimal");
 		}
 	}
 }

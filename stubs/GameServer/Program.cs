@@ -1,5 +1,6 @@
 // Stand-in for the game server and CDN: the command line. With no argument it serves at the base
-// address AppConfig names (PULSE_SERVER) until Ctrl-C; "write-masterdata <file>" writes the master data file.
+// address AppConfig names (PULSE_SERVER) until Ctrl-C, in maintenance with PULSE_MAINTENANCE=1 and asking
+// older clients to update with PULSE_MIN_CLIENT_VERSION; "write-masterdata <file>" writes the master data file.
 using System;
 using System.IO;
 using System.Threading;
@@ -20,10 +21,13 @@ namespace Pulse.GameServer
 			}
 			using (var server = new GameServer(AppConfig.GameServerUrl))
 			{
+				server.Maintenance = Environment.GetEnvironmentVariable("PULSE_MAINTENANCE") == "1";
+				string minClientVersion = Environment.GetEnvironmentVariable("PULSE_MIN_CLIENT_VERSION");
+				server.MinClientVersion = string.IsNullOrEmpty(minClientVersion) ? null : Version.Parse(minClientVersion);
 				var stop = new ManualResetEvent(false);
 				Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
 				server.Start();
-				Console.WriteLine("game server and CDN at " + server.BaseUrl + " (Ctrl-C stops)");
+				Console.WriteLine("game server and CDN at " + server.BaseUrl + (server.Maintenance ? ", in maintenance" : "") + (server.MinClientVersion != null ? ", serving clients from " + server.MinClientVersion : "") + " (Ctrl-C stops)");
 				stop.WaitOne();
 			}
 			return 0;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the master data of guilds, guild wars and chat.
+// Stand-in for the game server: the master data of guilds, guild wars and chat, and the texts of the social sign-in.
 using System.Collections.Generic;
 using ThriftMasterData;
 
@@ -41,6 +41,8 @@ namespace Pulse.GameServer
 			});
 			Text(texts, "loc_chat_user_has_joined", "{0} has joined");
 			Text(texts, "loc_chat_broadcast_direct_pvp_victory", "{0} won against {1}");
+			Text(texts, "loc_social_login_error_title", "Sign-in failed");
+			Text(texts, "loc_social_login_error_message", "Google Play Games could not sign you in.");
 		}
 	}
 }

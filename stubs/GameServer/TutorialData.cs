@@ -1,5 +1,5 @@
 // Stand-in for the game server and CDN: a short tutorial. The required first sequence takes a new
-// player to the home screen and greets them; an on-demand one shows a hint on the world map.
+// player through the first download to the home screen and greets them; an on-demand one shows a hint on the world map.
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using ThriftMasterData;
@@ -24,9 +24,11 @@ namespace Pulse.GameServer
 			data.TutorialAction = data.TutorialAction ?? new List<TutorialAction>();
 			data.TutorialAction.AddRange(new[]
 			{
-				new TutorialAction(1, 1, (int)TutorialActionType.GoToScene) { Param = "HomeScene" },
-				new TutorialAction(1, 2, (int)TutorialActionType.Dialog) { Param = "1" },
-				new TutorialAction(1, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
+				new TutorialAction(1, 1, (int)TutorialActionType.GoToScene) { Param = "InitialDownloadScene" },
+				new TutorialAction(1, 2, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.INITIAL_DOWNLOAD_COMPLETE.ToString() },
+				new TutorialAction(1, 3, (int)TutorialActionType.GoToScene) { Param = "HomeScene" },
+				new TutorialAction(1, 4, (int)TutorialActionType.Dialog) { Param = "1" },
+				new TutorialAction(1, 5, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
 				new TutorialAction(2, 1, (int)TutorialActionType.Dialog) { Param = "2" },
 				new TutorialAction(2, 2, (int)TutorialActionType.MarkStepCompleted) { Param = "2" }
 			});

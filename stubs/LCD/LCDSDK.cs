@@ -1,6 +1,8 @@
-// Stand-in for the account/bank SDK: the session, its token and user; account services answer that they are not available here.
+// Stand-in for the account/bank SDK: the device's session, its token and user, kept in the persistent-data folder;
+// account services answer that they are not available here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using BridaFen.Users.Model;
 using LCD.User;
 using UnityEngine;
@@ -26,7 +28,13 @@ namespace LCD
 		static string accessToken;
 		static User.User currentUser;
 
-		/// Opens this run's session on the next frame and hands the token and user to the handler.
+		static string SessionFile
+		{
+			get { return Path.Combine(Application.persistentDataPath, "LCDSession.txt"); }
+		}
+
+		/// Opens the device's session on the next frame and hands the token and user to the handler: the
+		/// one kept on the device, or a new one that is kept from then on.
 		public static void Init(EventHandler handler)
 		{
 			Debug.Log("LCDSDK.Init");
@@ -34,8 +42,19 @@ namespace LCD
 			{
 				if (accessToken == null)
 				{
-					accessToken = Guid.NewGuid().ToString("N");
-					currentUser = new User.User(BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0) & long.MaxValue);
+					string[] kept = File.Exists(SessionFile) ? File.ReadAllLines(SessionFile) : new string[0];
+					long userId;
+					if (kept.Length >= 2 && kept[0].Length > 0 && long.TryParse(kept[1], out userId))
+					{
+						accessToken = kept[0];
+						currentUser = new User.User(userId);
+					}
+					else
+					{
+						accessToken = Guid.NewGuid().ToString("N");
+						currentUser = new User.User(BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0) & long.MaxValue);
+						File.WriteAllLines(SessionFile, new[] { accessToken, currentUser.userId.ToString() });
+					}
 				}
 				handler.OnSessionUpdate(accessToken, currentUser);
 			});

@@ -559,13 +559,20 @@ namespace UnityEngine
 		public static int vSyncCount { get; set; }
 	}
 
+	// Nothing beyond this machine is reached here: an address of this machine replies on the next frame,
+	// any other never does.
 	public sealed class Ping
 	{
 		readonly int startFrame;
+		readonly bool reply;
 
 		public Ping(string address)
 		{
 			startFrame = Time.frameCount;
+			System.Net.IPAddress ip;
+			reply = System.Net.IPAddress.TryParse(address, out ip) && (System.Net.IPAddress.IsLoopback(ip)
+				|| System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Any(n => n.GetIPProperties().UnicastAddresses.Any(a => a.Address.Equals(ip))));
+			Debug.Log("Ping " + address + (reply ? ": reply" : ": no reply"));
 		}
 
 		public bool isDone
@@ -575,7 +582,7 @@ namespace UnityEngine
 
 		public int time
 		{
-			get { return isDone ? 0 : -1; }
+			get { return isDone && reply ? 0 : -1; }
 		}
 	}
 }

@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using BridaFen.Pulse.App.Config;
 using UnityEngine;
 
 /// <summary>
 /// Build and server settings. Every server address derives from one base URL: the PULSE_SERVER
-/// environment variable, else the first line of pulse_server.txt beside the program, else
-/// http://127.0.0.1:8787/.
+/// environment variable, else http://127.0.0.1:8787/.
 /// </summary>
 public static class AppConfig
 {
 	const string ServerSettingVariable = "PULSE_SERVER";
-	const string ServerSettingFile = "pulse_server.txt";
 	const string DefaultServerBaseUrl = "http://127.0.0.1:8787/";
 
 	public static readonly string clientVersion = "1.0.0";
@@ -81,21 +78,6 @@ public static class AppConfig
 	static string ReadServerBaseUrl()
 	{
 		string url = Environment.GetEnvironmentVariable(ServerSettingVariable);
-		if (string.IsNullOrEmpty(url))
-		{
-			string file = Path.Combine(AppContext.BaseDirectory, ServerSettingFile);
-			if (File.Exists(file))
-			{
-				foreach (string line in File.ReadAllLines(file))
-				{
-					if (line.Trim().Length > 0)
-					{
-						url = line.Trim();
-						break;
-					}
-				}
-			}
-		}
 		if (string.IsNullOrEmpty(url))
 		{
 			url = DefaultServerBaseUrl;

@@ -8,12 +8,16 @@ using UnityEngine;
 namespace BridaFen.Pulse.App.Services
 {
     /// <summary>
-    /// Forwards device logging to its repository and offers a connectivity check by pinging a fixed
-    /// host.
+    /// Forwards device logging to its repository and offers a connectivity check by pinging the game
+    /// server's host.
     /// </summary>
     public class DeviceInfoService : IDeviceInfoService
     {
-        private const string PING_HOST = "8.8.8.8";
+        // The host of the game server address that AppConfig names.
+        private static string PING_HOST
+        {
+            get { return new Uri(AppConfig.GameServerHost).Host; }
+        }
 
         private IDeviceInfoRepository deviceInfoRepository;
 
