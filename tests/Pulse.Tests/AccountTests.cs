@@ -86,7 +86,43 @@ namespace Pulse.Tests
 				startup.Login(() => loggedIn = true);
 				Assert.True(TestGame.RunUntil(() => loggedIn));
 				Assert.Equal(server.Gamers.Get(token).Id, container.Resolve<IGamerService>().GetCurrentGamer().Id);
+
+				// The account that has played is an active user from then on: it logs in with no new game.
+				activeUser = null;
+				startup.PreLogin(active => activeUser = active);
+				Assert.True(TestGame.RunUntil(() => activeUser != null));
+				Assert.True(activeUser.Value);
 			}
+		}
+
+		[Fact]
+		public void ASessionTheRestartedServerDoesNotKnowAsksThePlayerToRestart()
+		{
+			var server = TestGame.StartServer();
+			try
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				Assert.Equal("Your session has ended. The game will restart.", MessageOnRefresh(container, () =>
+				{
+					server.Dispose();
+					server = TestGame.StartServer();
+				}));
+			}
+			finally
+			{
+				server.Dispose();
+			}
+		}
+
+		[Fact]
+		public void TheConnectionCheckPingsTheGameServersHost()
+		{
+			var container = TestGame.Load();
+			bool? replied = null;
+			container.Resolve<CoroutineFactory>().StartCoroutine(container.Resolve<IDeviceInfoService>().PingCoroutine(() => replied = true, () => replied = false));
+			Assert.True(TestGame.RunUntil(() => replied != null));
+			Assert.True(replied.Value);
 		}
 
 		[Fact]
