@@ -146,6 +146,7 @@ namespace Pulse.GameServer
 		// The same files under the reported asset version and under 0, the version the client asks for when it loads local assets.
 		void AnswerAssetBundles(HttpListenerContext context, string path)
 		{
+			Console.WriteLine("[GameServer] CDN " + path);
 			int slash = path.IndexOf('/');
 			byte[] bytes;
 			if (slash > 0 && (path.Substring(0, slash) == "0" || path.Substring(0, slash) == MasterDataBuilder.AssetVersion.ToString()) && assetBundles.TryGetValue(path.Substring(slash + 1), out bytes))
