@@ -19,7 +19,6 @@ namespace Pulse.GameServer
 			data.Errors.Add(new Errors(412, "A new version of the game is available", Text(texts, "loc_error_code_412", "A new version of the game is available"), (int)ErrorConstants.ErrorAction.SHOW_GAME_PAGE));
 			data.Errors.Add(new Errors(1001001, "Your session has ended. The game will restart.", Text(texts, "loc_error_code_1001001", "Your session has ended. The game will restart."), (int)ErrorConstants.ErrorAction.RESTART_APP));
 			Text(texts, "loc_error_title", "Error");
-			Text(texts, "loc_button_ok", "OK");
 			Text(texts, "loc_error_code_412_title", "Update available");
 		}
 	}

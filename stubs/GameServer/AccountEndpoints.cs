@@ -43,7 +43,6 @@ namespace Pulse.GameServer
 			if (Maintenance)
 			{
 				var closed = Envelope(false, "The server is under maintenance", MaintenanceErrorCode, null);
-				closed["message"] = closed["reason"];
 				Send(context, 503, "application/json", closed.ToString(Formatting.None));
 				return true;
 			}
@@ -51,7 +50,6 @@ namespace Pulse.GameServer
 			if (MinClientVersion != null && (!Version.TryParse(request.QueryString["clientVersion"], out client) || client < MinClientVersion))
 			{
 				var envelope = Envelope(false, "Client version " + request.QueryString["clientVersion"] + " is no longer served", InvalidClientVersionErrorCode, null);
-				envelope["message"] = envelope["reason"];
 				envelope["androidAppstoreUrl"] = "market://details?id=" + AppConfig.BundleId;
 				Send(context, 412, "application/json", envelope.ToString(Formatting.None));
 				return true;

@@ -231,7 +231,9 @@ namespace Pulse.GameServer
 			};
 			if (reason != null)
 			{
+				// The reason of a refused request; the message of an error status, which the client shows.
 				envelope["reason"] = reason;
+				envelope["message"] = reason;
 				envelope["errorCode"] = errorCode;
 			}
 			if (result != null)

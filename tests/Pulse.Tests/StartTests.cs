@@ -10,7 +10,7 @@ namespace Pulse.Tests
 	public class StartTests
 	{
 		[Fact]
-		public void ANewPlayerGoesFromTheEntrySceneThroughLoginToTheHomeScreenAndCompletesTheTutorialsFirstStep()
+		public void ANewPlayerGoesFromTheEntrySceneThroughLoginAndTheFirstDownloadToTheHomeScreenAndCompletesTheTutorialsFirstStep()
 		{
 			using (var server = TestGame.StartServer())
 			{
@@ -21,6 +21,8 @@ namespace Pulse.Tests
 					// A new account: pre-login and the master data done, the login scene offers a new game.
 					Assert.True(TestGame.RunUntil(() => GameObject.Find("newGameButton") != null, 60));
 					Assert.True(Pulse.Host.Program.Tap("LoginSceneController.OnStartNewGame"));
+					// The tutorial takes the new player to the first download, which fetches the chosen assets.
+					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<InitialDownloadSceneController>() != null && Pulse.Host.Program.Tap("MessagePopupController.OnButtonPressed(Minimal)"), 60));
 
 					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null, 60));
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeSceneController>());
