@@ -14,8 +14,23 @@ namespace Pulse.GameServer
 {
 	public partial class GamerState
 	{
+		// When the energy is full again; ExtraEnergy raises the maximum over the master data's default.
 		public int EnergyRecoverAt;
 		public Dictionary<int, long> Visits = new Dictionary<int, long>();
+
+		/// The energy now, as the client counts it: the maximum once EnergyRecoverAt is past, one point less
+		/// for each recovery period, begun, before it.
+		public int Energy(int now)
+		{
+			int missing = EnergyRecoverAt <= now ? 0 : (EnergyRecoverAt - now + MasterDataBuilder.EnergyRecoverRate - 1) / MasterDataBuilder.EnergyRecoverRate;
+			return Math.Max(0, MasterDataBuilder.DefaultEnergy + ExtraEnergy - missing);
+		}
+
+		/// Takes energy: the full recovery comes the cost's recovery time later.
+		public void TakeEnergy(int cost, int now)
+		{
+			EnergyRecoverAt = Math.Max(EnergyRecoverAt, now) + cost * MasterDataBuilder.EnergyRecoverRate;
+		}
 	}
 
 	public partial class GameServer

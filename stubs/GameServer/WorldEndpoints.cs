@@ -105,11 +105,11 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
 			}
-			if (gamer.ExtraEnergy < info.EnergyCost)
+			if (gamer.Energy(Now()) < info.EnergyCost)
 			{
 				throw new Refusal(EnergyShort, "not enough energy");
 			}
-			gamer.ExtraEnergy -= info.EnergyCost;
+			gamer.TakeEnergy(info.EnergyCost, Now());
 			gamer.CurrentStageId = stageId;
 			gamer.StageDifficulty = difficulty;
 			gamer.StageDeck = deckId;

@@ -4,6 +4,9 @@ using System.Text.RegularExpressions;
 using BridaFen.Infraestructure.LocalNotifications.Factories;
 using BridaFen.Infraestructure.LocalNotifications.Services;
 using BridaFen.Pulse.App.LocalNotifications.Controllers;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.GamerModule.Services;
+using BridaFen.Pulse.Domain.Services;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +37,26 @@ namespace Pulse.Tests
 				var device = container.Resolve<ILocalNotificationsRepositoryFactory>().GetNotificationsRepository();
 				Assert.Equal(AppConfig.BundleId, device.PackageName);
 				Assert.Equal(AssetPath.DefaultNotificationIconName, device.IconName);
+			}
+		}
+
+		[Fact]
+		public void TheEnergyReminderIsScheduledOnPauseOnlyWhileEnergyIsBelowTheMaximum()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
+				var controller = container.Resolve<LocalNotificationsController>();
+				controller.SetupLocalNotifications();
+				int full = Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true));
+
+				server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TakeEnergy(5, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				bool refreshed = false;
+				container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(r => refreshed = true, null);
+				Assert.True(TestGame.RunUntil(() => refreshed));
+				Assert.True(container.Resolve<IGamerService>().GetGamerCurrentEnergy() < container.Resolve<IGamerService>().GetGamerMaxEnergy());
+				Assert.Equal(full + 1, Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true)));
 			}
 		}
 

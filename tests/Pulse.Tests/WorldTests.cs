@@ -90,12 +90,14 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
+				int now = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				int energy = ServerGamer(server).Energy(now);
 				IErrors error;
 				var response = StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
 				Assert.Null(error);
 				Assert.Equal(new[] { StageConstants.StageEventType.START_STAGE, StageConstants.StageEventType.BATTLE }, response.StageEvents.Select(e => e.StageEventType));
 				Assert.Equal(1, ((StageEvent)response.StageEvents[1]).GetContents<BattleStageEvent>().WaveNum);
-				Assert.Equal(15, ServerGamer(server).ExtraEnergy);
+				Assert.Equal(energy - 5, ServerGamer(server).Energy(now));
 				Assert.Equal(MasterDataBuilder.FirstStageId, ServerGamer(server).CurrentStageId);
 			}
 		}
@@ -110,10 +112,11 @@ namespace Pulse.Tests
 				IErrors error;
 				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId + 1, out error));
 				Assert.Equal(1013003, error.ErrorCode);
-				ServerGamer(server).ExtraEnergy = 4;
+				int now = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				ServerGamer(server).EnergyRecoverAt = now + 100 * MasterDataBuilder.EnergyRecoverRate;
 				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId, out error));
 				Assert.Equal(1013005, error.ErrorCode);
-				Assert.Equal(4, ServerGamer(server).ExtraEnergy);
+				Assert.Equal(now + 100 * MasterDataBuilder.EnergyRecoverRate, ServerGamer(server).EnergyRecoverAt);
 				Assert.Equal(0, ServerGamer(server).CurrentStageId);
 			}
 		}
