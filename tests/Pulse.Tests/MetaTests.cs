@@ -98,8 +98,22 @@ namespace Pulse.Tests
 				Assert.Equal(10, events.GetEnergyCost(1, 10));
 				Assert.Equal(32, container.Resolve<IClassBoostService>().GetClassBoost(MasterDataBuilder.EventWorldId, ClassBoostConstants.GameType.PVE).Id);
 				// The running tutorial pin board's banner and the dated banner still on show.
-				Assert.Equal(new long[] { 21, 22 }, container.Resolve<IBannerService>().GetActiveBanners().Select(b => b.Id).Where(id => id > 20 && id < 30));
+				Assert.Equal(new long[] { 21, 22, 24, 25 }, container.Resolve<IBannerService>().GetActiveBanners().Select(b => b.Id).Where(id => id > 20 && id < 30));
 			}
+		}
+
+		[Fact]
+		public void TheBannerCarouselStepsOnToTheNextBannerEachTime()
+		{
+			var dragger = new UnityEngine.GameObject("carousel").AddComponent<BridaFen.Pulse.Presentation.Views.Dragger>();
+			int finished = 0;
+			dragger.OnFinishMovement += () => finished++;
+
+			dragger.MoveToLastDirection();
+			Assert.True(TestGame.RunUntil(() => finished == 1));
+			dragger.MoveToLastDirection();
+			Assert.True(TestGame.RunUntil(() => finished == 2));
+			Assert.Equal(2f, dragger.Position.x, 2);
 		}
 
 		[Fact]
