@@ -38,6 +38,10 @@ namespace Pulse.GameServer
 				new ClassBoost(31, 2, EventWorldId, StartTime - 200, StartTime - 100, 1, new List<string> { "atk" }, new List<double> { 1.5 }),
 				new ClassBoost(32, 2, EventWorldId, StartTime, EndTime, 2, new List<string> { "maxHp" }, new List<double> { 1.2 })
 			});
+			// No special dungeon runs now: the special campaigns list has no group to show.
+			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
+			Text(texts, "loc_no_events_popup_title", "Special campaigns");
+			Text(texts, "loc_no_events_popup_message", "No special campaign is running now.");
 			// The tutorial pin board's banner shows while its board runs and opens the quest screen on its
 			// tab (tab 1, board 1); the others show by date. The arena's banner shows the event world's
 			// reward and class boost; the invite banner opens the account SDK's invitation, the support
