@@ -15,6 +15,7 @@ namespace Pulse.Tests
 			using (var server = TestGame.StartServer())
 			{
 				TestGame.Load();
+				TestGame.NewDevice();
 				try
 				{
 					Pulse.Host.Program.StartEntryScene();

@@ -76,6 +76,13 @@ namespace Pulse.Tests
 			return scene;
 		}
 
+		// A device the account SDK has never opened a session on: the next start is a new player's.
+		public static void NewDevice()
+		{
+			File.Delete(Path.Combine(Application.persistentDataPath, "LCDSession.txt"));
+			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		}
+
 		// The app-wide container, loaded once per test run as host/ loads it.
 		public static DiContainer Load()
 		{
