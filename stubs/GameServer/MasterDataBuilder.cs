@@ -61,6 +61,13 @@ namespace Pulse.GameServer
 				{ GemItemId, new Currency(GemItemId) { Name = "Gems", NameLK = Text(texts, "loc_currency_gems", "Gems"), Desc = "Gems", DescLK = Text(texts, "loc_currency_gems_desc", "Spent on summons.") } }
 			};
 
+			// The currencies as items, which rewards of an item product name.
+			data.Item = new Dictionary<long, Item>
+			{
+				{ GoldItemId, new Item(GoldItemId, 0) { Name = "Gold", NameLK = "loc_currency_gold", Desc = "Gold", DescLK = "loc_currency_gold_desc", IconString = "icon_gold" } },
+				{ GemItemId, new Item(GemItemId, 0) { Name = "Gems", NameLK = "loc_currency_gems", Desc = "Gems", DescLK = "loc_currency_gems_desc", IconString = "icon_gems" } }
+			};
+
 			data.World = new Dictionary<long, World>
 			{
 				{ 1, new World(1, 0) { Name = "World 1", NameLK = Text(texts, "loc_world_1", "The Frontier"), UnlockedBy = new List<long>(), DefaultRegions = new List<long> { 11 } } }
