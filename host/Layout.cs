@@ -2,6 +2,7 @@
 // screens from, as the project's scene and prefab files would give them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Pulse.Host
@@ -46,6 +47,9 @@ namespace Pulse.Host
 			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
 			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
 			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
+			// PvP, guild, guild war and chat (issue 27): the prize lists.
+			{ "PvpPrizesSceneController.prefabs", new[] { new[] { "Title", "PvpTitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
+			{ "GuildWarPrizesSceneController.prefabs", new[] { new[] { "Title", "TitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};
 
@@ -67,6 +71,168 @@ namespace Pulse.Host
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// PvP, guild, guild war and chat (issue 27).
+			// The PvP main screen: a panel per radio menu, opened by its button, each holding its tab's
+			// controller and the battle-prep button of its battle type (the direct tab's input wired to it).
+			{ "PvpMainSceneController", screen => Tabs(screen, "menus", new Dictionary<string, string[]>
+				{
+					{ "RANKED", new[] { "PvpRankedController", "PushBattlePrepSceneButton:PVP_RANKED" } },
+					{ "UNRANKED", new[] { "PvpUnRankedController", "PushBattlePrepSceneButton:PVP_UNRANKED" } },
+					{ "DIRECT", new[] { "PvpDirectController" } },
+				}) },
+			{ "PvpDirectController", direct =>
+				{
+					var input = (UnityEngine.UI.InputField)Field(direct, "inputField");
+					input.onEndEdit.AddListener(text => ((BridaFen.Pulse.App.Controllers.Pvp.Direct.PvpDirectController)direct).OnInputTextChanged());
+					((BridaFen.Pulse.App.Controllers.Common.SceneButtons.PushBattlePrepSceneButton)Field(direct, "battleButton")).battleType = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.BattleType.PVP_DIRECT;
+				} },
+			// The guild screen: its tabs, the guild's info (the default in a guild), its members and the
+			// search (the default with no guild), each holding its sub-scene controller, listed by the tab
+			// map and the tab menu; a tab is chosen by name (RadioMenu.GotoSubMenuAndRefreshButtons(MembersTab)).
+			{ "GuildSceneController", screen =>
+				{
+					Component map = (Component)Field(screen, "tabEntryMap");
+					Component menu = (Component)Field(screen, "tabController");
+					Component[] views = ((Array)Field(map, "components")).Cast<Component>().ToArray();
+					var tabs = new[] { (Component)Field(screen, "inGuildDefaultSubMenu"), null, (Component)Field(screen, "noGuildDefaultSubMenu") };
+					tabs[1] = new GameObject().AddComponent(tabs[0].GetType());
+					tabs[1].transform.SetParent(menu.transform, false);
+					var names = new[] { "InfoTab", "MembersTab", "SearchTab" };
+					var tabViews = new[] { "GuildInfoController", "GuildMemberController", "GuildSearchController" }.Select(kind => views.First(v => v.GetType().Name == kind)).ToArray();
+					for (int i = 0; i < tabs.Length; i++)
+					{
+						tabs[i].gameObject.name = names[i];
+						tabViews[i].transform.SetParent(tabs[i].transform, false);
+					}
+					SetField(map, "keys", tabs);
+					SetField(map, "components", tabViews);
+					SetField(menu, "submenuList", tabs);
+				} },
+			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
+			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			// The guild war's presentation states colour each of their graphics: one colour per graphic.
+			{ "GraphicColorPresentationState", state =>
+				{
+					var colors = (Array)Field(state, "Colors");
+					if (colors == null || Field(state, "Graphics") == null)
+						return;
+					var sized = Array.CreateInstance(typeof(Color), ((Array)Field(state, "Graphics")).Length);
+					Array.Copy(colors, sized, Math.Min(colors.Length, sized.Length));
+					SetField(state, "Colors", sized);
+				} },
+			// A member's card is an instance of the card prefab.
+			{ "GuildMemberView", view => SetField(view, "cardPrefab", Resources.Load<GameObject>("Prefabs/GuildMemberView/cardPrefab").transform) },
+			{ "GuildMemberListDelegate", cells =>
+				{
+					var entries = (System.Collections.IList)Field(cells, "prefabs");
+					entries.Clear();
+					foreach (string[] kind in new[] { new[] { "DIVIDER", "GuildMemberItemDividerController" }, new[] { "MEMBER", "GuildMemberItemController" } })
+					{
+						object entry = Activator.CreateInstance(entries.GetType().GetGenericArguments()[0]);
+						entry.GetType().GetField("CellType").SetValue(entry, Enum.Parse(entry.GetType().GetField("CellType").FieldType, kind[0]));
+						entry.GetType().GetField("cellPrefab").SetValue(entry, CellPrefab(kind[1], kind[0]));
+						entries.Add(entry);
+					}
+				} },
 		};
+
+		// A serialized map of cell prefabs: one blank cell prefab per key, holding the view named for it.
+		static void CellMap(Component map, params string[] views)
+		{
+			Array keys = (Array)Field(map, "keys");
+			SetField(map, "components", views.Take(keys.Length).Select((view, i) => (Component)CellPrefab(view, keys.GetValue(i).ToString())).ToArray());
+		}
+
+		// A blank cell prefab holding the cell view, laid out by a RectTransform.
+		static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CellPrefab(string view, string identifier)
+		{
+			var cell = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + view, FindType(view));
+			cell.cellIdentifier = identifier;
+			if (cell.GetComponent<RectTransform>() == null)
+				cell.gameObject.AddComponent<RectTransform>();
+			return cell;
+		}
+
+		static void SetField(Component component, string name, object value)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+				{
+					field.SetValue(component, value);
+					return;
+				}
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
+		}
+
+		// Sets a field, giving an array field the components as an array of its element type.
+		static void SetField(Component component, string name, Component[] values)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field == null)
+					continue;
+				Array array = Array.CreateInstance(field.FieldType.GetElementType(), values.Length);
+				Array.Copy(values, array, values.Length);
+				field.SetValue(component, array);
+				return;
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
+		}
+
+		// Tabs: the entries of the screen's list field (each an object with an enum key and a button)
+		// each open a panel of their own under the screen, holding the parts named for the key
+		// ("Type" or "Type:BattleType" for a battle-prep button); the panels' fields of the screen's
+		// type hold the screen.
+		static void Tabs(Component screen, string listField, Dictionary<string, string[]> parts)
+		{
+			var panels = new List<GameObject>();
+			foreach (object entry in (System.Collections.IEnumerable)Field(screen, listField))
+			{
+				System.Reflection.FieldInfo key = entry.GetType().GetFields().First(f => f.FieldType.IsEnum);
+				string[] named;
+				if (!parts.TryGetValue(key.GetValue(entry).ToString(), out named))
+					continue;
+				var panel = new GameObject(key.GetValue(entry) + "Panel");
+				panel.SetActive(false);
+				panel.transform.SetParent(screen.transform, false);
+				panel.AddComponent<RectTransform>();
+				foreach (string part in named)
+				{
+					string[] typeAndKind = part.Split(':');
+					Component component = panel.AddComponent(FindType(typeAndKind[0]));
+					for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (System.Reflection.FieldInfo field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+							if (field.FieldType.IsInstanceOfType(screen))
+								field.SetValue(component, screen);
+					if (typeAndKind.Length > 1)
+						component.GetType().GetField("battleType").SetValue(component, Enum.Parse(component.GetType().GetField("battleType").FieldType, typeAndKind[1]));
+					GivePlaceholders(component);
+				}
+				// The scene shows its first tab until another is chosen.
+				panel.SetActive(panels.Count == 0);
+				panels.Add(panel);
+				var button = (UnityEngine.UI.Button)entry.GetType().GetFields().First(f => typeof(UnityEngine.UI.Button).IsAssignableFrom(f.FieldType)).GetValue(entry);
+				button.onClick.AddListener(() =>
+				{
+					panels.ForEach(other => other.SetActive(other == panel));
+				});
+			}
+		}
+
+		// A field of a component, public or serialized, by name.
+		static object Field(Component component, string name)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field.GetValue(component);
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
+		}
 	}
 }

@@ -184,7 +184,7 @@ namespace Pulse.Host
 					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
 				if (method != null)
 				{
-					method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType)).ToArray());
+					method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType, target)).ToArray());
 					return;
 				}
 			}
@@ -192,8 +192,11 @@ namespace Pulse.Host
 		}
 
 		// A literal argument: a number, true/false, an enum member's name, else a string.
-		static object Literal(string text, Type type)
+		static object Literal(string text, Type type, Component target)
 		{
+			// A component: the object of that name on the tapped screen (a tab, say).
+			if (typeof(Component).IsAssignableFrom(type))
+				return target.transform.root.GetComponentsInChildren(type, true).First(c => c.name == text);
 			if (type.IsEnum)
 				return Enum.Parse(type, text);
 			if (type == typeof(string) || type == typeof(object))

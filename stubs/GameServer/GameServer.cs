@@ -268,8 +268,7 @@ namespace Pulse.GameServer
 				gamer.TutorialSteps.Add(step);
 			}
 			// The client keeps the completed steps of its GamerSub from this patch (CompleteTutorialStepResponse holds no model).
-			var ops = new JArray { new JObject { ["op"] = "replace", ["path"] = "/tutorial", ["value"] = new JArray(gamer.TutorialSteps) } };
-			return new JObject { ["modelUpdatedPatch"] = new JObject { ["GamerSub"] = new JObject { [gamer.Id.ToString()] = ops } } };
+			return new JObject { ["modelUpdatedPatch"] = ModelPatch(Tuple.Create("GamerSub", gamer.Id, new[] { Replace("/tutorial", new JArray(gamer.TutorialSteps)) })) };
 		}
 
 		JObject BankTransactionDone(string token, GamerState gamer, JObject body)

@@ -427,7 +427,7 @@ namespace Pulse.GameServer
 					gamer.PvpPoints = won ? old + RankedWinPoints : oldTier > 1 ? Math.Max(MasterDataBuilder.PvpTierRanges[(int)oldTier - 1].Item2, old - RankedLossPoints) : old;
 				}
 				int gold = won ? 100 * (int)oldTier : 50 * (int)oldTier;
-				gamer.Gold += gold;
+				gamer.Grant(BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, gold);
 				gamer.PvpMatches++;
 				gamer.PvpWins += won ? 1 : 0;
 				gamer.PvpWinStreak = won ? gamer.PvpWinStreak + 1 : 0;

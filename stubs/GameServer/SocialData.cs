@@ -32,6 +32,8 @@ namespace Pulse.GameServer
 			data.KeyValue.AddRange(new[]
 			{
 				new KeyValue { Key = "cached_response_life_span", Value = "30" },
+				// A guild member's deck power is the deck's strength over this.
+				new KeyValue { Key = "deck_power_denominator", Value = "100" },
 				new KeyValue { Key = "chat_active", Value = "1" },
 				new KeyValue { Key = "chat_production_app_id", Value = AppConfig.PubnubSubscribeKey },
 				new KeyValue { Key = "chat_production_channel_id", Value = "global_1" },
