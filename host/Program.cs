@@ -75,9 +75,10 @@ namespace Pulse.Host
 			Directory.CreateDirectory(Application.persistentDataPath);
 			game = typeof(GlobalCompositionRoot).Assembly;
 			container = GlobalCompositionRoot.Instance.Container;
+			// Blank prefabs are filled from the start: installers instantiate some (RewardsInstaller's pools).
+			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
-			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 
 		public static void StartEntryScene()

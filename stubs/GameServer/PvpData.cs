@@ -41,11 +41,18 @@ namespace Pulse.GameServer
 				var range = PvpTierRanges[i];
 				// A win is worth 30 points, a loss costs 10 from silver up; each tier's win and loss prizes are gold.
 				data.PvpTiers[id] = new PvpTiers(id, range.Item1, Text(texts, "loc_pvp_tier_" + id, range.Item1), string.Empty, range.Item2, range.Item3, range.Item2, 100, i > 0, 10, 30, 100 * (i + 1), PvpTierRewardId(id), PvpTierRewardId(id), 0.5, 1.5, 2.0, 3, 2, 1.0, 0.0);
-				data.Reward.Add(new Reward(PvpTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, 100 * (i + 1), false));
-				data.Reward.Add(new Reward(PvpSeasonTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, range.Item4, false));
+				data.Reward.Add(new Reward(PvpTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, 100 * (i + 1), false) { DescLK = Text(texts, "loc_pvp_reward_match", "Gold for each match") });
+				data.Reward.Add(new Reward(PvpSeasonTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, range.Item4, false) { DescLK = Text(texts, "loc_pvp_reward_season", "Gold at the season's end") });
 				data.PvpSeasonReward.Add(new PvpSeasonReward(PvpSeasonRewardId, id, PvpSeasonTierRewardId(id)));
 			}
 			Text(texts, PvpBotNameKey, "Sparring Golem");
+			Text(texts, "loc_pvp_tier_prize", "Season prize of the tier");
+			Text(texts, "loc_pvp_you", " (you)");
+			Text(texts, "loc_pvp_battles_to_prices", "Battles left to earn the season prize: {0}");
+			Text(texts, "loc_pvp_search", "Search");
+			Text(texts, "loc_generic_pvp", "PvP");
+			Text(texts, "loc_pvp_loading_header", "Searching");
+			Text(texts, "loc_pvp_finding_opponent", "Finding an opponent...");
 			data.PvpEmotion = new Dictionary<long, PvpEmotion>
 			{
 				{ 1, new PvpEmotion(1) { Name = "Hello", NameLK = Text(texts, "loc_pvp_emotion_1", "Hello!") } },

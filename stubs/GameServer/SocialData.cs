@@ -19,9 +19,10 @@ namespace Pulse.GameServer
 			{
 				data.Reward = new List<Reward>();
 			}
-			data.Reward.Add(new Reward(9101, 1, GoldItemId, 500, false));
-			data.Reward.Add(new Reward(9102, 1, GoldItemId, 2000, false));
-			data.Reward.Add(new Reward(9103, 1, GemItemId, 20, false));
+			string warPrize = Text(texts, "loc_guild_war_reward", "Guild war prize");
+			data.Reward.Add(new Reward(9101, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = warPrize });
+			data.Reward.Add(new Reward(9102, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 2000, false) { DescLK = warPrize });
+			data.Reward.Add(new Reward(9103, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 20, false) { DescLK = warPrize });
 			data.GuildWarReward = new List<GuildWarReward>
 			{
 				new GuildWarReward(GuildWarRewardStructureId, 100, 9101),
