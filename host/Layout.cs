@@ -120,6 +120,25 @@ namespace Pulse.Host
 					Array.Copy(colors, sized, Math.Min(colors.Length, sized.Length));
 					SetField(state, "Colors", sized);
 				} },
+			// The chat popup: its message field (MessageInput) and the submit part, whose button sends it
+			// (ChatPopupSubmitComponent.Submit(MessageInput)).
+			{ "ChatConcretePopupController", popup =>
+				{
+					var field = new GameObject("MessageInput");
+					field.transform.SetParent(popup.transform, false);
+					field.AddComponent<RectTransform>();
+					var input = (UnityEngine.UI.InputField)field.AddComponent(FindType("InputFieldExtended"));
+					var holder = new GameObject("Submit");
+					holder.transform.SetParent(popup.transform, false);
+					holder.AddComponent<RectTransform>();
+					var submit = (BridaFen.Pulse.Presentation.Popups.Chat.ChatPopupSubmitComponent)holder.AddComponent(FindType("ChatPopupSubmitComponent"));
+					GivePlaceholders(submit);
+					((UnityEngine.UI.Button)Field(submit, "_submitButton")).onClick.AddListener(() => submit.Submit(input));
+					// A message sent counts toward the chat's page visit.
+					var sent = new UnityEngine.Events.UnityEvent();
+					SetField(submit, "onSubmit", sent);
+					sent.AddListener(((BridaFen.Pulse.Presentation.Popups.Chat.ChatConcretePopupController)popup).OnSubmit);
+				} },
 			// A member's card is an instance of the card prefab.
 			{ "GuildMemberView", view => SetField(view, "cardPrefab", Resources.Load<GameObject>("Prefabs/GuildMemberView/cardPrefab").transform) },
 			{ "GuildMemberListDelegate", cells =>

@@ -54,7 +54,7 @@ namespace Pulse.GameServer
 				new KeyValue { Key = "max_cardback_extra_slots", Value = "10" },
 				new KeyValue { Key = "inventory_max_item_sell", Value = "99" },
 				new KeyValue { Key = "max_initial_download_asset_chunk", Value = "4" },
-				new KeyValue { Key = "filter_chat_profanity", Value = "1" },
+				new KeyValue { Key = "filter_chat_profanity", Value = "true" },
 				new KeyValue { Key = "android_appstore_url", Value = "market://details?id=" + AppConfig.BundleId }
 			};
 
