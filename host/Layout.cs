@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Pulse.Host
 {
@@ -121,7 +122,9 @@ namespace Pulse.Host
 					SetField(state, "Colors", sized);
 				} },
 			// The chat popup: its message field (MessageInput) and the submit part, whose button sends it
-			// (ChatPopupSubmitComponent.Submit(MessageInput)).
+			// (ChatPopupSubmitComponent.Submit(MessageInput)), or the field's end of edit
+			// (ChatPopupSubmitComponent.MessageInput=text). The popup is an instance of its prefab, so its
+			// wiring finds the shown parts.
 			{ "ChatConcretePopupController", popup =>
 				{
 					var field = new GameObject("MessageInput");
@@ -131,13 +134,27 @@ namespace Pulse.Host
 					var holder = new GameObject("Submit");
 					holder.transform.SetParent(popup.transform, false);
 					holder.AddComponent<RectTransform>();
-					var submit = (BridaFen.Pulse.Presentation.Popups.Chat.ChatPopupSubmitComponent)holder.AddComponent(FindType("ChatPopupSubmitComponent"));
-					GivePlaceholders(submit);
-					((UnityEngine.UI.Button)Field(submit, "_submitButton")).onClick.AddListener(() => submit.Submit(input));
+					GivePlaceholders(holder.AddComponent(FindType("ChatPopupSubmitComponent")));
+					Action send = () => Shown<BridaFen.Pulse.Presentation.Popups.Chat.ChatPopupSubmitComponent>().Submit((UnityEngine.UI.InputField)Shown(FindType("InputFieldExtended")));
+					((UnityEngine.UI.Button)Field(holder.GetComponent(FindType("ChatPopupSubmitComponent")), "_submitButton")).onClick.AddListener(() => send());
+					// The field sends what is typed when its edit ends, as the keyboard's send key does.
+					input.onEndEdit.AddListener(text => send());
 					// A message sent counts toward the chat's page visit.
 					var sent = new UnityEngine.Events.UnityEvent();
-					SetField(submit, "onSubmit", sent);
-					sent.AddListener(((BridaFen.Pulse.Presentation.Popups.Chat.ChatConcretePopupController)popup).OnSubmit);
+					SetField(holder.GetComponent(FindType("ChatPopupSubmitComponent")), "onSubmit", sent);
+					sent.AddListener(() => Shown<BridaFen.Pulse.Presentation.Popups.Chat.ChatConcretePopupController>().OnSubmit());
+				} },
+			// The chat ticker shows the last message: its Message line, a message model with its text view.
+			{ "ChatTickerController", ticker =>
+				{
+					var line = new GameObject("Message");
+					line.transform.SetParent(ticker.transform, false);
+					line.AddComponent<RectTransform>();
+					Component model = line.AddComponent(FindType("ChatMessageModel"));
+					Text text = line.AddComponent<Text>();
+					Component view = line.AddComponent(FindType("ChatMessageMessageView"));
+					SetField(view, "_model", model);
+					SetField(view, "_uiComponent", text);
 				} },
 			// A member's card is an instance of the card prefab.
 			{ "GuildMemberView", view => SetField(view, "cardPrefab", Resources.Load<GameObject>("Prefabs/GuildMemberView/cardPrefab").transform) },
@@ -154,6 +171,17 @@ namespace Pulse.Host
 					}
 				} },
 		};
+
+		// The shown instance of a part (a popup is an instance of its prefab).
+		static T Shown<T>() where T : Component
+		{
+			return (T)Shown(typeof(T));
+		}
+
+		static Component Shown(Type type)
+		{
+			return (Component)UnityEngine.Object.FindObjectOfType(type);
+		}
 
 		// A serialized map of cell prefabs: one blank cell prefab per key, holding the view named for it.
 		static void CellMap(Component map, params string[] views)

@@ -211,9 +211,8 @@ namespace Pulse.Host
 			FieldInfo info = null;
 			for (Type t = target.GetType(); t != null && info == null; t = t.BaseType)
 				info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (info == null)
-				throw new MissingFieldException(target.GetType().Name, field);
-			var input = (InputField)info.GetValue(target);
+			// No such field: the screen's InputField of that name (a field no script names).
+			var input = info != null ? (InputField)info.GetValue(target) : (InputField)Literal(field, typeof(InputField), target);
 			input.OnSelect(null);
 			input.text = text;
 			input.OnDeselect(null);
