@@ -28,6 +28,14 @@ namespace Pulse.Host
 			{ "BlackScreenLoadingPopup", "LoadingPopupController" },
 		};
 
+		// Installers a scene's own context holds, whose bindings differ from the app-wide ones (PvP, issue 27:
+		// each screen of a match has its own PvP event handler factory).
+		static readonly Dictionary<string, string[]> SceneInstallers = new Dictionary<string, string[]>
+		{
+			{ "BattlePrepScene", new[] { "BattlePrepModuleInstaller" } },
+			{ "BattleScene", new[] { "BattleModuleInstaller" } },
+		};
+
 		// Prefab fields whose prefab holds a component the code reads from it, as the project's prefabs do.
 		static readonly Dictionary<string, string> PrefabContents = new Dictionary<string, string>
 		{

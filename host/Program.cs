@@ -300,6 +300,10 @@ namespace Pulse.Host
 			root.SetActive(false);
 			var sceneContainer = new DiContainer(container);
 			root.AddComponent<CompositionRoot>().Container = sceneContainer;
+			string[] installers;
+			if (SceneInstallers.TryGetValue(name, out installers))
+				foreach (string installer in installers)
+					Install(root, FindType(installer), sceneContainer);
 			if (controller != null)
 			{
 				Component component = root.AddComponent(controller);

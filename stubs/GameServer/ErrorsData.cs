@@ -13,14 +13,13 @@ namespace Pulse.GameServer
 	{
 		static void ErrorsData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
-			data.Errors = new List<Errors>();
+			// The account area's rows (maintenance, update, session) stand in AccountData.cs.
+			data.Errors = data.Errors ?? new List<Errors>();
 			var popup = ErrorConstants.ErrorAction.SHOW_POPUP;
-			// The server's own answers: a request it refuses, an old master data, an unknown endpoint, a lost session.
+			// The server's own answers: a request it refuses, an unknown endpoint, an old master data, a lost session.
 			Error(data, texts, 400, "The server refused the request.", popup);
 			Error(data, texts, 404, "The server does not know this request.", ErrorConstants.ErrorAction.RESTART_APP);
 			Error(data, texts, 409, "The game data is out of date.", ErrorConstants.ErrorAction.RESTART_APP);
-			Error(data, texts, 412, "A new version of the game is available.", ErrorConstants.ErrorAction.SHOW_GAME_PAGE);
-			Error(data, texts, 503, "The server is under maintenance.", popup);
 			Error(data, texts, 1001002, "Your session has ended.", ErrorConstants.ErrorAction.RESTART_APP);
 			// Stages and battles.
 			Error(data, texts, 1013001, "No stage is open.", popup);
