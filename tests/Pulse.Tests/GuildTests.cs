@@ -57,6 +57,31 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void TheGamerFindsAGuildByPartOfItsNameSeesItsMembersAndANamelessGuildIsRefusedForItsName()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				var rival = new OtherPlayer(server, "search-rival");
+				rival.Post("/guild/create", new CreateGuildRequest("Silver Wolves", "", "", 1, false, null));
+
+				Guild found = Assert.Single(Answer((ok, fail) => guilds.Search("wolves", ok, fail)).Guilds);
+				Assert.Empty(Answer((ok, fail) => guilds.Search("ravens", ok, fail)).Guilds);
+				GuildResponseBase detail = Answer((ok, fail) => guilds.Detail(found.Id, ok, fail));
+				Assert.Equal("Silver Wolves", detail.Guild.Name);
+				Assert.Equal(rival.Id, Assert.Single(detail.Members).GamerId);
+
+				IErrors error = null;
+				guilds.Create<GuildResponseBase>(" ", "", "", 1, false, null, r => { }, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null));
+				Assert.Equal(GuildErrors.InvalidFormat, error.ErrorCode);
+				Assert.Equal("A guild needs a name.", error.LocalizedName);
+			}
+		}
+
+		[Fact]
 		public void ANewGuildMakesTheGamerItsLeaderAndKeepsOnlyTheOfficersPermissions()
 		{
 			using (var server = TestGame.StartServer())

@@ -75,6 +75,24 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void TheRefreshShowsTheGamersOpenSeasonInItsFirstTier()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var pvp = container.Resolve<IPvpService>();
+				PvpRefreshResponse refreshed = null;
+				pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
+				Assert.True(TestGame.RunUntil(() => refreshed != null));
+				Assert.False(refreshed.IsSeasonEnd);
+				var season = container.Resolve<IGamerService>().GetCurrentGamer().CurrentPvp;
+				Assert.Equal("Bronze", pvp.GetTierForPoints(season.Point).Name);
+				Assert.Equal(Pulse.GameServer.MasterDataBuilder.PvpRequiredMatches, season.RemaningBattles);
+			}
+		}
+
+		[Fact]
 		public void CancelingWhileNoOneIsWaitingEndsTheSearch()
 		{
 			using (var server = TestGame.StartServer())
