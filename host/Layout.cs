@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Pulse.Host
 {
@@ -25,6 +26,14 @@ namespace Pulse.Host
 			{ "SimpleSpinnerLoadingPopup", "LoadingPopupController" },
 			{ "LoginScreenLoadingPopup", "LoadingPopupController" },
 			{ "BlackScreenLoadingPopup", "LoadingPopupController" },
+		};
+
+		// Installers a scene's own context holds, whose bindings differ from the app-wide ones (PvP, issue 27:
+		// each screen of a match has its own PvP event handler factory).
+		static readonly Dictionary<string, string[]> SceneInstallers = new Dictionary<string, string[]>
+		{
+			{ "BattlePrepScene", new[] { "BattlePrepModuleInstaller" } },
+			{ "BattleScene", new[] { "BattleModuleInstaller" } },
 		};
 
 		// Prefab fields whose prefab holds a component the code reads from it, as the project's prefabs do.
@@ -50,6 +59,9 @@ namespace Pulse.Host
 			// Home (issue 28): the main menu's news list and the quest screen's daily list.
 			{ "NewsController.prefabs", new[] { new[] { "newsItem", "NewsGridView" } } },
 			{ "AchievementController.prefabs", new[] { new[] { "achievementItem", "AchievementGridView" } } },
+			// PvP, guild, guild war and chat (issue 27): the prize lists.
+			{ "PvpPrizesSceneController.prefabs", new[] { new[] { "Title", "PvpTitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
+			{ "GuildWarPrizesSceneController.prefabs", new[] { new[] { "Title", "TitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};
 
@@ -75,7 +87,7 @@ namespace Pulse.Host
 			// its banners.
 			// The main menu's tabs, each a panel its tab button shows; the quest screen's tabs, each a state
 			// showing its panel (the daily list on the daily tab).
-			{ "MainMenuPopupController", menu => Tabs(menu, "menus", entry => ((UnityEngine.UI.Button)entry.GetType().GetField("button").GetValue(entry)).onClick, MainMenuTabs) },
+			{ "MainMenuPopupController", menu => MenuTabs(menu, "menus", entry => ((UnityEngine.UI.Button)entry.GetType().GetField("button").GetValue(entry)).onClick, MainMenuTabs) },
 			{ "QuestSceneStateController", tabs => TabStates(tabs, QuestTabs) },
 			// A pin board's cells and details panel: one look per state.
 			{ "PinBoardAchievementCellStateController", cell => TabStates(cell, new Dictionary<string, string[]>()) },
@@ -92,6 +104,104 @@ namespace Pulse.Host
 						shown.GetType().GetMethod("HandleFinishedTextInput").Invoke(shown, null);
 				}) },
 			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
+			// PvP, guild, guild war and chat (issue 27).
+			// The PvP main screen: a panel per radio menu, opened by its button, each holding its tab's
+			// controller and the battle-prep button of its battle type (the direct tab's input wired to it).
+			{ "PvpMainSceneController", screen => Tabs(screen, "menus", new Dictionary<string, string[]>
+				{
+					{ "RANKED", new[] { "PvpRankedController", "PushBattlePrepSceneButton:PVP_RANKED" } },
+					{ "UNRANKED", new[] { "PvpUnRankedController", "PushBattlePrepSceneButton:PVP_UNRANKED" } },
+					{ "DIRECT", new[] { "PvpDirectController" } },
+				}) },
+			{ "PvpDirectController", direct =>
+				{
+					var input = (UnityEngine.UI.InputField)Field(direct, "inputField");
+					input.onEndEdit.AddListener(text => ((BridaFen.Pulse.App.Controllers.Pvp.Direct.PvpDirectController)direct).OnInputTextChanged());
+					((BridaFen.Pulse.App.Controllers.Common.SceneButtons.PushBattlePrepSceneButton)Field(direct, "battleButton")).battleType = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.BattleType.PVP_DIRECT;
+				} },
+			// The guild screen: its tabs, the guild's info (the default in a guild), its members and the
+			// search (the default with no guild), each holding its sub-scene controller, listed by the tab
+			// map and the tab menu; a tab is chosen by name (RadioMenu.GotoSubMenuAndRefreshButtons(MembersTab)).
+			{ "GuildSceneController", screen =>
+				{
+					Component map = (Component)Field(screen, "tabEntryMap");
+					Component menu = (Component)Field(screen, "tabController");
+					Component[] views = ((Array)Field(map, "components")).Cast<Component>().ToArray();
+					var tabs = new[] { (Component)Field(screen, "inGuildDefaultSubMenu"), null, (Component)Field(screen, "noGuildDefaultSubMenu") };
+					tabs[1] = new GameObject().AddComponent(tabs[0].GetType());
+					tabs[1].transform.SetParent(menu.transform, false);
+					var names = new[] { "InfoTab", "MembersTab", "SearchTab" };
+					var tabViews = new[] { "GuildInfoController", "GuildMemberController", "GuildSearchController" }.Select(kind => views.First(v => v.GetType().Name == kind)).ToArray();
+					for (int i = 0; i < tabs.Length; i++)
+					{
+						tabs[i].gameObject.name = names[i];
+						tabViews[i].transform.SetParent(tabs[i].transform, false);
+					}
+					SetField(map, "keys", tabs);
+					SetField(map, "components", tabViews);
+					SetField(menu, "submenuList", tabs);
+				} },
+			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
+			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			// The guild war's presentation states colour each of their graphics: one colour per graphic.
+			{ "GraphicColorPresentationState", state =>
+				{
+					var colors = (Array)Field(state, "Colors");
+					if (colors == null || Field(state, "Graphics") == null)
+						return;
+					var sized = Array.CreateInstance(typeof(Color), ((Array)Field(state, "Graphics")).Length);
+					Array.Copy(colors, sized, Math.Min(colors.Length, sized.Length));
+					SetField(state, "Colors", sized);
+				} },
+			// The chat popup: its message field (MessageInput) and the submit part, whose button sends it
+			// (ChatPopupSubmitComponent.Submit(MessageInput)), or the field's end of edit
+			// (ChatPopupSubmitComponent.MessageInput=text). The popup is an instance of its prefab, so its
+			// wiring finds the shown parts.
+			{ "ChatConcretePopupController", popup =>
+				{
+					var field = new GameObject("MessageInput");
+					field.transform.SetParent(popup.transform, false);
+					field.AddComponent<RectTransform>();
+					var input = (UnityEngine.UI.InputField)field.AddComponent(FindType("InputFieldExtended"));
+					var holder = new GameObject("Submit");
+					holder.transform.SetParent(popup.transform, false);
+					holder.AddComponent<RectTransform>();
+					GivePlaceholders(holder.AddComponent(FindType("ChatPopupSubmitComponent")));
+					Action send = () => Shown<BridaFen.Pulse.Presentation.Popups.Chat.ChatPopupSubmitComponent>().Submit((UnityEngine.UI.InputField)Shown(FindType("InputFieldExtended")));
+					((UnityEngine.UI.Button)Field(holder.GetComponent(FindType("ChatPopupSubmitComponent")), "_submitButton")).onClick.AddListener(() => send());
+					// The field sends what is typed when its edit ends, as the keyboard's send key does.
+					input.onEndEdit.AddListener(text => send());
+					// A message sent counts toward the chat's page visit.
+					var sent = new UnityEngine.Events.UnityEvent();
+					SetField(holder.GetComponent(FindType("ChatPopupSubmitComponent")), "onSubmit", sent);
+					sent.AddListener(() => Shown<BridaFen.Pulse.Presentation.Popups.Chat.ChatConcretePopupController>().OnSubmit());
+				} },
+			// The chat ticker shows the last message: its Message line, a message model with its text view.
+			{ "ChatTickerController", ticker =>
+				{
+					var line = new GameObject("Message");
+					line.transform.SetParent(ticker.transform, false);
+					line.AddComponent<RectTransform>();
+					Component model = line.AddComponent(FindType("ChatMessageModel"));
+					Text text = line.AddComponent<Text>();
+					Component view = line.AddComponent(FindType("ChatMessageMessageView"));
+					SetField(view, "_model", model);
+					SetField(view, "_uiComponent", text);
+				} },
+			// A member's card is an instance of the card prefab.
+			{ "GuildMemberView", view => SetField(view, "cardPrefab", Resources.Load<GameObject>("Prefabs/GuildMemberView/cardPrefab").transform) },
+			{ "GuildMemberListDelegate", cells =>
+				{
+					var entries = (System.Collections.IList)Field(cells, "prefabs");
+					entries.Clear();
+					foreach (string[] kind in new[] { new[] { "DIVIDER", "GuildMemberItemDividerController" }, new[] { "MEMBER", "GuildMemberItemController" } })
+					{
+						object entry = Activator.CreateInstance(entries.GetType().GetGenericArguments()[0]);
+						entry.GetType().GetField("CellType").SetValue(entry, Enum.Parse(entry.GetType().GetField("CellType").FieldType, kind[0]));
+						entry.GetType().GetField("cellPrefab").SetValue(entry, CellPrefab(kind[1], kind[0]));
+						entries.Add(entry);
+					}
+				} },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
@@ -122,7 +232,7 @@ namespace Pulse.Host
 
 		// Tabs listed in a serialized list of entries, each a button that shows its panel and hides the
 		// others, on the screen that is up (a popup's prefab lends its entries to the copies it is shown in).
-		static void Tabs(Component screen, string field, Func<object, UnityEngine.Events.UnityEvent> button, Dictionary<string, string[]> contents)
+		static void MenuTabs(Component screen, string field, Func<object, UnityEngine.Events.UnityEvent> button, Dictionary<string, string[]> contents)
 		{
 			Type type = screen.GetType();
 			foreach (object entry in (System.Collections.IEnumerable)type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen))
@@ -138,6 +248,105 @@ namespace Pulse.Host
 								panel.gameObject.SetActive(panel.name == key);
 						}
 					}
+				});
+			}
+		}
+
+
+		// The shown instance of a part (a popup is an instance of its prefab).
+		static T Shown<T>() where T : Component
+		{
+			return (T)Shown(typeof(T));
+		}
+
+		static Component Shown(Type type)
+		{
+			return (Component)UnityEngine.Object.FindObjectOfType(type);
+		}
+
+		// A serialized map of cell prefabs: one blank cell prefab per key, holding the view named for it.
+		static void CellMap(Component map, params string[] views)
+		{
+			Array keys = (Array)Field(map, "keys");
+			SetField(map, "components", views.Take(keys.Length).Select((view, i) => (Component)CellPrefab(view, keys.GetValue(i).ToString())).ToArray());
+		}
+
+		// A blank cell prefab holding the cell view, laid out by a RectTransform.
+		static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CellPrefab(string view, string identifier)
+		{
+			var cell = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + view, FindType(view));
+			cell.cellIdentifier = identifier;
+			if (cell.GetComponent<RectTransform>() == null)
+				cell.gameObject.AddComponent<RectTransform>();
+			return cell;
+		}
+
+		static void SetField(Component component, string name, object value)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+				{
+					field.SetValue(component, value);
+					return;
+				}
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
+		}
+
+		// Sets a field, giving an array field the components as an array of its element type.
+		static void SetField(Component component, string name, Component[] values)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field == null)
+					continue;
+				Array array = Array.CreateInstance(field.FieldType.GetElementType(), values.Length);
+				Array.Copy(values, array, values.Length);
+				field.SetValue(component, array);
+				return;
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
+		}
+
+		// Tabs: the entries of the screen's list field (each an object with an enum key and a button)
+		// each open a panel of their own under the screen, holding the parts named for the key
+		// ("Type" or "Type:BattleType" for a battle-prep button); the panels' fields of the screen's
+		// type hold the screen.
+		static void Tabs(Component screen, string listField, Dictionary<string, string[]> parts)
+		{
+			var panels = new List<GameObject>();
+			foreach (object entry in (System.Collections.IEnumerable)Field(screen, listField))
+			{
+				System.Reflection.FieldInfo key = entry.GetType().GetFields().First(f => f.FieldType.IsEnum);
+				string[] named;
+				if (!parts.TryGetValue(key.GetValue(entry).ToString(), out named))
+					continue;
+				var panel = new GameObject(key.GetValue(entry) + "Panel");
+				panel.SetActive(false);
+				panel.transform.SetParent(screen.transform, false);
+				panel.AddComponent<RectTransform>();
+				foreach (string part in named)
+				{
+					string[] typeAndKind = part.Split(':');
+					Component component = panel.AddComponent(FindType(typeAndKind[0]));
+					for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (System.Reflection.FieldInfo field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+							if (field.FieldType.IsInstanceOfType(screen))
+								field.SetValue(component, screen);
+					if (typeAndKind.Length > 1)
+						component.GetType().GetField("battleType").SetValue(component, Enum.Parse(component.GetType().GetField("battleType").FieldType, typeAndKind[1]));
+					GivePlaceholders(component);
+				}
+				// The scene shows its first tab until another is chosen.
+				panel.SetActive(panels.Count == 0);
+				panels.Add(panel);
+				var button = (UnityEngine.UI.Button)entry.GetType().GetFields().First(f => typeof(UnityEngine.UI.Button).IsAssignableFrom(f.FieldType)).GetValue(entry);
+				button.onClick.AddListener(() =>
+				{
+					panels.ForEach(other => other.SetActive(other == panel));
 				});
 			}
 		}
@@ -169,6 +378,18 @@ namespace Pulse.Host
 				states.SetValue(state, i);
 			}
 			controller.GetType().GetField("States").SetValue(controller, states);
+		}
+
+		// A field of a component, public or serialized, by name.
+		static object Field(Component component, string name)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field.GetValue(component);
+			}
+			throw new MissingFieldException(component.GetType().Name, name);
 		}
 	}
 }

@@ -185,7 +185,7 @@ namespace Pulse.Host
 					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
 				if (method != null)
 				{
-					object result = method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType)).ToArray());
+					object result = method.Invoke(target, method.GetParameters().Select((p, i) => Literal(args[i].Trim(), p.ParameterType, target)).ToArray());
 					// A coroutine (a tutorial action's step) runs on its component, as the code that starts it would.
 					if (result is System.Collections.IEnumerator routine && target is MonoBehaviour behaviour)
 						behaviour.StartCoroutine(routine);
@@ -196,8 +196,11 @@ namespace Pulse.Host
 		}
 
 		// A literal argument: a number, true/false, an enum member's name, else a string.
-		static object Literal(string text, Type type)
+		static object Literal(string text, Type type, Component target)
 		{
+			// A component: the object of that name on the tapped screen (a tab, say).
+			if (typeof(Component).IsAssignableFrom(type))
+				return target.transform.root.GetComponentsInChildren(type, true).First(c => c.name == text);
 			if (type.IsEnum)
 				return Enum.Parse(type, text);
 			if (type == typeof(string) || type == typeof(object))
@@ -211,9 +214,8 @@ namespace Pulse.Host
 			FieldInfo info = null;
 			for (Type t = target.GetType(); t != null && info == null; t = t.BaseType)
 				info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (info == null)
-				throw new MissingFieldException(target.GetType().Name, field);
-			var input = (InputField)info.GetValue(target);
+			// No such field: the screen's InputField of that name (a field no script names).
+			var input = info != null ? (InputField)info.GetValue(target) : (InputField)Literal(field, typeof(InputField), target);
 			input.OnSelect(null);
 			input.text = text;
 			input.OnDeselect(null);
@@ -301,6 +303,10 @@ namespace Pulse.Host
 			root.SetActive(false);
 			var sceneContainer = new DiContainer(container);
 			root.AddComponent<CompositionRoot>().Container = sceneContainer;
+			string[] installers;
+			if (SceneInstallers.TryGetValue(name, out installers))
+				foreach (string installer in installers)
+					Install(root, FindType(installer), sceneContainer);
 			if (controller != null)
 			{
 				Component component = root.AddComponent(controller);

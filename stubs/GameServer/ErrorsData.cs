@@ -13,10 +13,10 @@ namespace Pulse.GameServer
 	{
 		static void ErrorsData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
+			// The account area's rows (maintenance, update, session) stand in AccountData.cs.
 			data.Errors = data.Errors ?? new List<Errors>();
 			var popup = ErrorConstants.ErrorAction.SHOW_POPUP;
-			// The server's own answers: a request it refuses, an old master data, an unknown endpoint, a lost session
-			// (maintenance and the forced update stand with the account's rows).
+			// The server's own answers: a request it refuses, an unknown endpoint, an old master data, a lost session.
 			Error(data, texts, 400, "The server refused the request.", popup);
 			Error(data, texts, 404, "The server does not know this request.", ErrorConstants.ErrorAction.RESTART_APP);
 			Error(data, texts, 409, "The game data is out of date.", ErrorConstants.ErrorAction.RESTART_APP);

@@ -19,9 +19,10 @@ namespace Pulse.GameServer
 			{
 				data.Reward = new List<Reward>();
 			}
-			data.Reward.Add(new Reward(9101, 1, GoldItemId, 500, false));
-			data.Reward.Add(new Reward(9102, 1, GoldItemId, 2000, false));
-			data.Reward.Add(new Reward(9103, 1, GemItemId, 20, false));
+			string warPrize = Text(texts, "loc_guild_war_reward", "Guild war prize");
+			data.Reward.Add(new Reward(9101, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = warPrize });
+			data.Reward.Add(new Reward(9102, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 2000, false) { DescLK = warPrize });
+			data.Reward.Add(new Reward(9103, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 20, false) { DescLK = warPrize });
 			data.GuildWarReward = new List<GuildWarReward>
 			{
 				new GuildWarReward(GuildWarRewardStructureId, 100, 9101),
@@ -32,6 +33,8 @@ namespace Pulse.GameServer
 			data.KeyValue.AddRange(new[]
 			{
 				new KeyValue { Key = "cached_response_life_span", Value = "30" },
+				// A guild member's deck power is the deck's strength over this.
+				new KeyValue { Key = "deck_power_denominator", Value = "100" },
 				new KeyValue { Key = "chat_active", Value = "1" },
 				new KeyValue { Key = "chat_production_app_id", Value = AppConfig.PubnubSubscribeKey },
 				new KeyValue { Key = "chat_production_channel_id", Value = "global_1" },
