@@ -15,7 +15,7 @@ public class DeckSelectionTabButton : TabButton
     private const float BLOCK_INPUT_DELAY = 0.6f;
     private LoadingType loadingType = LoadingType.BlockInput;
 
-	public int DeckSize { get; set; }
+    public int DeckSize { get; set; }
     
     /// <summary>
     /// Tags the child button with a per-index reference key so the tutorial can find it.

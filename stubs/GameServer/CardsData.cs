@@ -1,7 +1,9 @@
 // Stand-in for the game server and CDN: the tables the deck, card and collection-puzzle jobs read:
-// training costs by rarity, the skill-point budget of a deck, the puzzle boards and their rewards.
+// training costs by rarity, the skill-point budget of a deck, the puzzle boards and their rewards,
+// an evolution line, the runes (gear), essences (souls) and card backs, and what a new gamer owns of them.
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.PurchaseModule.Constants;
 using ThriftMasterData;
 
 namespace Pulse.GameServer
@@ -27,6 +29,18 @@ namespace Pulse.GameServer
 			new[] { 1, 2, 4, 5 }, new[] { 2, 3, 5, 6 }, new[] { 4, 5, 7, 8 }, new[] { 5, 6, 8, 9 }
 		};
 
+		// A short evolution line of its own rarity (one fusion, level 3 at most): Mira evolves into
+		// Mira Ascended; Orin is the rarity's Warrior, the fusion material.
+		public const long EvolutionRarity = 4;
+		public static readonly long[] EvolutionLineIds = { 1013, 1015 };
+		public const long EvolvedId = 1014;
+
+		// What a new gamer owns: runes by uuid (their gear id), essences and card backs with their count.
+		public static readonly Dictionary<long, long> StarterGear = new Dictionary<long, long> { { 1, 3001 }, { 2, 3002 }, { 3, 3003 }, { 4, 3004 }, { 5, 3005 } };
+		public static readonly Dictionary<long, int> StarterSouls = new Dictionary<long, int> { { 4001, 5 }, { 4002, 3 }, { 4003, 2 } };
+		public static readonly Dictionary<long, int> StarterCardBacks = new Dictionary<long, int> { { 5001, 1 }, { 5002, 1 }, { 5003, 1 } };
+		public const long StarterPrimaryBack = 5001;
+
 		public static long PuzzleRewardId(long boardId, int lockId)
 		{
 			return 9000 + boardId * 100 + lockId;
@@ -35,6 +49,48 @@ namespace Pulse.GameServer
 		static void CardsData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.KeyValue.Add(new KeyValue { Key = "deck_skill_points_medium", Value = DeckSkillPoints.ToString() });
+
+			data.Rarity[EvolutionRarity] = new Rarity(EvolutionRarity, "Legendary", 3, 3, 1, 1);
+			data.Character[1013] = EvolutionCharacter(texts, 1013, "Mira", 2, 1014);
+			data.Character[EvolvedId] = EvolutionCharacter(texts, EvolvedId, "Mira Ascended", 2, 0);
+			data.Character[1015] = EvolutionCharacter(texts, 1015, "Orin", 1, 0);
+			data.Character[EvolvedId].Evo = 1;
+
+			// Gear: rarity, icon, sell value, type (RuneType), minimum level and rarity, affinity (-1 any),
+			// class (0 any), then the stats it adds.
+			data.Gear = new Dictionary<long, Gear>
+			{
+				{ 3001, new Gear(3001, 1, 3001, 50, 1, 1, 1, -1, 0, 20, 0, 0, 0, 0, 0) { Name = "Bronze Helm", NameLK = Text(texts, "loc_gear_3001", "Bronze Helm") } },
+				{ 3002, new Gear(3002, 2, 3002, 80, 1, 1, 1, -1, 0, 40, 0, 5, 0, 0, 0) { Name = "Iron Helm", NameLK = Text(texts, "loc_gear_3002", "Iron Helm") } },
+				{ 3003, new Gear(3003, 1, 3003, 60, 2, 1, 1, -1, 0, 10, 0, 10, 0, 0, 0) { Name = "Leather Armor", NameLK = Text(texts, "loc_gear_3003", "Leather Armor") } },
+				{ 3004, new Gear(3004, 1, 3004, 70, 5, 1, 1, -1, 0, 0, 15, 0, 0, 0, 0) { Name = "Short Sword", NameLK = Text(texts, "loc_gear_3004", "Short Sword") } },
+				{ 3005, new Gear(3005, 1, 3005, 40, 4, 1, 1, -1, 0, 0, 0, 0, 0, 0, 5) { Name = "Swift Boots", NameLK = Text(texts, "loc_gear_3005", "Swift Boots") } }
+			};
+
+			// Essences: sell value, rarity, class, affinity. The Warrior essence trains skills.
+			data.Souls = new Dictionary<long, Souls>
+			{
+				{ 4001, Essence(texts, new Souls(4001, 30, 1, 1, -1), "Warrior Essence") },
+				{ 4002, Essence(texts, new Souls(4002, 30, 1, 2, -1), "Thief Essence") },
+				{ 4003, Essence(texts, new Souls(4003, 60, 2, 3, -1), "Mage Essence") },
+				{ 4004, Essence(texts, new Souls(4004, 120, 4, 2, -1), "Ascension Essence") }
+			};
+			data.Character[1013].EvoSoulId = 4004;
+			data.Character[EvolvedId].EvoSoulId = 4004;
+
+			data.CardBacks = new Dictionary<long, CardBacks>
+			{
+				{ 5001, CardBack(texts, new CardBacks(5001, 0, 1, true), "Classic") },
+				{ 5002, CardBack(texts, new CardBacks(5002, 100, 2, false), "Crimson") },
+				{ 5003, CardBack(texts, new CardBacks(5003, 150, 3, false), "Azure") }
+			};
+
+			// Inventory slots, each purchase's id its purchase type: ten slots for the premium currency.
+			data.Purchase = data.Purchase ?? new Dictionary<long, Purchase>();
+			foreach (var slots in new[] { PurchaseConstants.PurchaseTypes.CHAR_SLOTS, PurchaseConstants.PurchaseTypes.SOUL_SLOTS, PurchaseConstants.PurchaseTypes.GEAR_SLOTS, PurchaseConstants.PurchaseTypes.CARDBACK_SLOTS })
+			{
+				data.Purchase[(long)slots] = new Purchase((long)slots, 50, ItemProductType, 0, 10) { Name = "Slots", NameLK = Text(texts, "loc_purchase_" + (int)slots, "10 slots") };
+			}
 
 			data.TrainingCost = data.TrainingCost ?? new Dictionary<long, TrainingCost>();
 			foreach (long rarity in data.Rarity.Keys)
@@ -57,6 +113,31 @@ namespace Pulse.GameServer
 					data.Reward.Add(new Reward(PuzzleRewardId(id, l), 0, GoldItemId, 100 * PuzzleLocks[l - 1].Length, false));
 				}
 			}
+		}
+
+		static Character EvolutionCharacter(Dictionary<string, LocalizeText> texts, long id, string name, int cardClass, long evolvesInto)
+		{
+			int b = 150;
+			return new Character(id, 13, name, Text(texts, "loc_char_" + id, name), 0, evolvesInto, 0, 0, 3, EvolutionRarity, 1, 0, 1, cardClass, 0, 2001,
+				b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 20, 40, 5, 15, 400, 0.0, 100.0, 1.0, 10.0);
+		}
+
+		static Souls Essence(Dictionary<string, LocalizeText> texts, Souls soul, string name)
+		{
+			soul.Name = name;
+			soul.NameLK = Text(texts, "loc_soul_" + soul.Id, name);
+			soul.Description = name;
+			soul.DescriptionLK = Text(texts, "loc_soul_desc_" + soul.Id, "Fills a vessel of a card.");
+			return soul;
+		}
+
+		static CardBacks CardBack(Dictionary<string, LocalizeText> texts, CardBacks back, string name)
+		{
+			back.Name = name;
+			back.NameLK = Text(texts, "loc_cardback_" + back.Id, name);
+			back.Desc = name;
+			back.DescLK = Text(texts, "loc_cardback_desc_" + back.Id, "A card back.");
+			return back;
 		}
 	}
 }

@@ -24,11 +24,6 @@ namespace Pulse.GameServer
 
 		public JObject GamerJson()
 		{
-			var chars = new JObject();
-			foreach (long id in Characters)
-			{
-				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = XpOf(id), ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
-			}
 			var slots = new JObject();
 			for (int i = 0; i < Deck.Count; i++)
 			{
@@ -42,15 +37,15 @@ namespace Pulse.GameServer
 				["storeType"] = "android",
 				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
 				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
-				["cardbacks"] = new JObject(),
-				["primaryBack"] = 0,
-				["chars"] = chars,
+				["cardbacks"] = CardBacksJson(),
+				["primaryBack"] = PrimaryBack,
+				["chars"] = CharsJson(),
 				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
-				["souls"] = new JObject(),
-				["gear"] = new JObject(),
+				["souls"] = SoulsJson(),
+				["gear"] = GearJson(),
 				["highestStage"] = 0,
 				["events"] = new JObject(),
-				["extraSlots"] = new JObject(),
+				["extraSlots"] = JObject.FromObject(ExtraSlots),
 				["claimedTargetRewardIds"] = new JArray(),
 				["items"] = new JObject
 				{

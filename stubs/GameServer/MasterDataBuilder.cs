@@ -25,7 +25,7 @@ namespace Pulse.GameServer
 
 		public static IEnumerable<long> StarterCharacterIds
 		{
-			get { return Enumerable.Range(1, 5).Select(i => CharacterId(i)); }
+			get { return Enumerable.Range(1, 5).Select(i => CharacterId(i)).Concat(EvolutionLineIds); }
 		}
 
 		static long CharacterId(int index)

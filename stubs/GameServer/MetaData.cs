@@ -23,8 +23,8 @@ namespace Pulse.GameServer
 			data.ResearchTree[ResearchTreeId] = new ResearchTree(ResearchTreeId, (int)Const.ResearchUnlockType.Story, 0, 1) { Name = "Vigor", NameLK = Text(texts, "loc_research_tree_1", "Vigor") };
 			// Durations in hours: the first research of the tree is instant, the second takes two hours.
 			data.Research = data.Research ?? new Dictionary<long, Research>();
-			data.Research[11] = new Research(11, ResearchTreeId, 1, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 5, 0, 0, 0.0) { Requires = new List<long>(), Name = "Stamina I", NameLK = Text(texts, "loc_research_11", "Stamina I") };
-			data.Research[12] = new Research(12, ResearchTreeId, 2, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 10, 0, 0, 2.0) { Requires = new List<long> { 11 }, Name = "Stamina II", NameLK = Text(texts, "loc_research_12", "Stamina II") };
+			data.Research[11] = new Research(11, ResearchTreeId, 1, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 5, 0, 0, 0.0) { Requires = new List<long>(), Name = "Stamina I", NameLK = Text(texts, "loc_research_11", "Stamina I"), Desc = "Stamina I", DescLK = Text(texts, "loc_research_desc_11", "Adds 5 energy.") };
+			data.Research[12] = new Research(12, ResearchTreeId, 2, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 10, 0, 0, 2.0) { Requires = new List<long> { 11 }, Name = "Stamina II", NameLK = Text(texts, "loc_research_12", "Stamina II"), Desc = "Stamina II", DescLK = Text(texts, "loc_research_desc_12", "Adds 10 energy.") };
 
 			// Other areas may fill the same tables: add to them.
 			data.EventReward = data.EventReward ?? new Dictionary<long, EventReward>();

@@ -30,10 +30,8 @@ namespace Pulse.GameServer
 		{
 			data.ItemShop[2] = new ItemShop(2, Text(texts, "loc_shop_item_2", "Gem Pouch"));
 			// Gold bought with the premium currency.
-			data.Purchase = new Dictionary<long, Purchase>
-			{
-				{ 1, new Purchase(1, 10, ItemProductType, GoldItemId, 1000) }
-			};
+			data.Purchase = data.Purchase ?? new Dictionary<long, Purchase>();
+			data.Purchase[1] = new Purchase(1, 10, ItemProductType, GoldItemId, 1000);
 			Purchases = data.Purchase;
 		}
 	}

@@ -290,7 +290,7 @@ namespace BridaFen.Pulse.Domain.Repositories
 			Action<IErrors> onErrorCallback) where T : BaseResponse, new()
 		{
 			// Common cards are rejected on the client with error 400, and no request is sent.
-			if (card.CardClassEnum == CharacterConstants.CardClass.None)
+			if (card.RarityEnum == CharacterConstants.CardRarity.Common)
 			{
 				string msg = _localizationService.GetStringForKey("loc_error_code_400");
 				IErrors error = _errorService.GetErrorByCode(400, msg);
@@ -319,7 +319,7 @@ namespace BridaFen.Pulse.Domain.Repositories
 		{
 			// Rebirth uses the same client-side rejection for common cards. The request itself is
 			// sent as an absolve request.
-			if (card.CardClassEnum == CharacterConstants.CardClass.None)
+			if (card.RarityEnum == CharacterConstants.CardRarity.Common)
 			{
 				string msg = _localizationService.GetStringForKey("loc_error_code_400");
 				IErrors error = _errorService.GetErrorByCode(400, msg);

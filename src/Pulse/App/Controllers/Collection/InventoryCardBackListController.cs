@@ -217,9 +217,9 @@ namespace BridaFen.Pulse.App.Controllers.Collection
 			if (!proccessingClickedItem)
 			{
 				proccessingClickedItem = true;
-				// A click opens the details popup while editing and toggles the sale selection
+				// A click opens the details popup while listing and toggles the sale selection
 				// while selling; in any other state the flag stays set.
-				if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.SELLING)
+				if (inventoryController.CurrentInventoryState == InventoryController.InventoryState.LISTING)
 				{
 					OpenItemPopup(cardView.cardBackCellData.CardBack,
 						()=> { proccessingClickedItem = false; });

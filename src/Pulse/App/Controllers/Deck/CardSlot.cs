@@ -30,93 +30,98 @@ namespace BridaFen.Pulse.App.Controllers.Deck
         private Action<ICharacterProfileStats, int> onCharacterDropped;
         private Action onCardSlotClicked;
 
-		[NonSerialized]
-		public AbstractCardController card;
+        [NonSerialized]
+        public AbstractCardController card;
 
-		private Action<RectTransform> onCardSlotEnter;
-		private Action<RectTransform> onCardSlotExit;
-		private Action<DeckCardController, bool, int> onCardAdded;
-		private Action<ICharacter, bool, int> onCardRemoved;
-		private Action<DeckCardController, bool, int> onCardSwapped;
-		private bool graphicActive;
+        private Action<RectTransform> onCardSlotEnter;
+        private Action<RectTransform> onCardSlotExit;
+        private Action<DeckCardController, bool, int> onCardAdded;
+        private Action<ICharacter, bool, int> onCardRemoved;
+        private Action<DeckCardController, bool, int> onCardSwapped;
 
-		/// <summary>
-		/// The rect that cards in this slot are parented to.
-		/// </summary>
-		public RectTransform CardSlotTransform
-		{
-			get { return cardSlot; }
-		}
+        /// <summary>
+        /// The rect that cards in this slot are parented to.
+        /// </summary>
+        public RectTransform CardSlotTransform
+        {
+            get { return cardSlot; }
+        }
 
-		public void Initialize(int slotIndex, Action<RectTransform> onCardSlotEnter, Action<RectTransform> onCardSlotExit, Action<DeckCardController, bool, int> onCardAdded,
-							   Action<ICharacter, bool, int> onCardRemoved, Action<DeckCardController, bool, int> onCardSwapped, Action onCardSlotClicked, AbstractCardController card = null)
-		{
-			this.slotIndex = slotIndex;
-			this.onCardSlotEnter = onCardSlotEnter;
-			this.onCardSlotExit = onCardSlotExit;
-			this.onCardAdded = onCardAdded;
-			this.onCardRemoved = onCardRemoved;
-			this.onCardSwapped = onCardSwapped;
-			this.onCardSlotClicked = onCardSlotClicked;
-			this.card = card;
-		}
+        public void Initialize(int slotIndex, Action<RectTransform> onCardSlotEnter, Action<RectTransform> onCardSlotExit, Action<DeckCardController, bool, int> onCardAdded,
+                               Action<ICharacter, bool, int> onCardRemoved, Action<DeckCardController, bool, int> onCardSwapped, Action onCardSlotClicked, AbstractCardController card = null)
+        {
+            this.slotIndex = slotIndex;
+            this.onCardSlotEnter = onCardSlotEnter;
+            this.onCardSlotExit = onCardSlotExit;
+            this.onCardAdded = onCardAdded;
+            this.onCardRemoved = onCardRemoved;
+            this.onCardSwapped = onCardSwapped;
+            this.onCardSlotClicked = onCardSlotClicked;
+            this.card = card;
+        }
 
-		/// <summary>
-		/// Holds the card and points its draggable back at this slot, without notifying.
-		/// </summary>
-		public void SetCard(AbstractCardController card)
-		{
-			this.card = card;
-			card.GetComponent<CardDraggableController>().slot = this;
-		}
+        /// <summary>
+        /// Holds the card and points its draggable back at this slot, without notifying.
+        /// </summary>
+        public void SetCard(AbstractCardController card)
+        {
+            this.card = card;
+            card.GetComponent<CardDraggableController>().slot = this;
+        }
 
-		public void AddCardToSlot(AbstractCardController card, bool notify)
-		{
-			SetCard(card);
-			if (onCardAdded != null) onCardAdded(card as DeckCardController, notify, slotIndex);
-		}
+        public void AddCardToSlot(AbstractCardController card, bool notify)
+        {
+            SetCard(card);
+            if (onCardAdded != null) onCardAdded(card as DeckCardController, notify, slotIndex);
+        }
 
-		public void SwapCardOnSlot(AbstractCardController card, bool notify)
-		{
-			SetCard(card);
-			if (onCardSwapped != null) onCardSwapped(card as DeckCardController, notify, slotIndex);
-		}
+        public void SwapCardOnSlot(AbstractCardController card, bool notify)
+        {
+            SetCard(card);
+            if (onCardSwapped != null) onCardSwapped(card as DeckCardController, notify, slotIndex);
+        }
 
-		public void RemoveCardFromSlot(bool notify)
-		{
-			var removedCard = card as DeckCardController;
-			card = null;
-			removedCard.GetComponent<CardDraggableController>().slot = null;
-			if (onCardRemoved != null) onCardRemoved(removedCard.CharacterModel, notify, slotIndex);
-		}
+        public void RemoveCardFromSlot(bool notify)
+        {
+            var removedCard = card as DeckCardController;
+            card = null;
+            removedCard.GetComponent<CardDraggableController>().slot = null;
+            if (onCardRemoved != null) onCardRemoved(removedCard.CharacterModel, notify, slotIndex);
+        }
 
-		public void SetGraphicActive(bool active)
-		{
-			graphicActive = active;
-		}
+        /// <summary>
+        /// Shows or hides the slot's own graphics; the cards parented into it keep theirs.
+        /// </summary>
+        public void SetGraphicActive(bool active)
+        {
+            foreach (var graphic in GetComponents<UnityEngine.UI.Graphic>())
+            {
+                graphic.enabled = active;
+            }
+        }
 
-		/// <summary>
-		/// Empties the slot, destroying the card it holds.
-		/// </summary>
-		public void Reset()
-		{
-			if (card != null)
-			{
-				Destroy(card.gameObject);
-			}
-			card = null;
-			SetGraphicActive(false);
-		}
+        /// <summary>
+        /// Empties the slot, destroying the card it holds.
+        /// </summary>
+        public void Reset()
+        {
+            if (card != null)
+            {
+                Destroy(card.gameObject);
+            }
+            card = null;
+            SetGraphicActive(false);
+        }
 
-		private void OnTriggerEnter2D(Collider2D other)
-		{
-			if (onCardSlotEnter != null) onCardSlotEnter(cardSlot);
-		}
+        private void OnTriggerEnter2D(Collider2D other)
+        {
+            if (onCardSlotEnter != null) onCardSlotEnter(cardSlot);
+        }
 
-		private void OnTriggerExit2D(Collider2D other)
-		{
-			if (onCardSlotExit != null) onCardSlotExit(cardSlot);
-		}
+        private void OnTriggerExit2D(Collider2D other)
+        {
+            if (onCardSlotExit != null) onCardSlotExit(cardSlot);
+        }
 
         public void Initialize(DragGeneralController dragManager, int slotIndex, Action<ICharacterProfileStats, int> onCharacterDropped, Action onCardSlotClicked, IClassBoost classBoost,
                                ICharacterProfileStats character = null, IGamerDeckSlot deckSlot = null)

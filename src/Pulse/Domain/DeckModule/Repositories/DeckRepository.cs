@@ -191,40 +191,40 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
             gamerDecks[currentDeckIndex] = _deckFactory.ClearDeck(originalDeck);
         }
 
-		/// <summary>
-		/// Keeps the characters of the slots that fit the new size, then posts all the decks at
-		/// once with no callbacks.
-		/// </summary>
-		public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
-		{
-			var originalDeck = gamerDecks[currentDeckIndex];
-			var resizedDeck = new GamerDeck(newSize);
-			for (int i = 0; i < newSize && i < originalDeck.DeckLength; i++)
-			{
-				long characterId = originalDeck.GetCharacterAtIndex(i);
-				if (characterId != 0)
-					resizedDeck.AddCharacter(characterId, i);
-			}
-			gamerDecks[currentDeckIndex] = resizedDeck;
-			_serverCommunicationService.SupernovaPostRequest<T>(new SetDeckRequest(gamerDecks), null, null);
-		}
+        /// <summary>
+        /// Keeps the characters of the slots that fit the new size, then posts all the decks at
+        /// once with no callbacks.
+        /// </summary>
+        public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
+        {
+            var originalDeck = gamerDecks[currentDeckIndex];
+            var resizedDeck = new GamerDeck(newSize);
+            for (int i = 0; i < newSize && i < originalDeck.DeckLength; i++)
+            {
+                long characterId = originalDeck.GetCharacterAtIndex(i);
+                if (characterId != 0)
+                    resizedDeck.AddCharacter(characterId, i);
+            }
+            gamerDecks[currentDeckIndex] = resizedDeck;
+            _serverCommunicationService.SupernovaPostRequest<T>(new SetDeckRequest(gamerDecks), null, null);
+        }
 
-		/// <summary>
-		/// Fills a deck of the given size with the strongest characters, replacing the current
-		/// deck only when it differs.
-		/// </summary>
-		public void AutoDeck(int deckSize)
-		{
-			var characters = new List<ICharacterProfileStats>();
-			foreach (var characterId in _gamerService.GetGamerCharacterIdsList())
-			{
-				characters.Add(_characterService.GetCharacterProfileStatsById(characterId, false));
-			}
+        /// <summary>
+        /// Fills a deck of the given size with the strongest characters, replacing the current
+        /// deck only when it differs.
+        /// </summary>
+        public void AutoDeck(int deckSize)
+        {
+            var characters = new List<ICharacterProfileStats>();
+            foreach (var characterId in _gamerService.GetGamerCharacterIdsList())
+            {
+                characters.Add(_characterService.GetCharacterProfileStatsById(characterId, false));
+            }
 
-			var autoDeck = _deckFactory.FillDeck(new GamerDeck(deckSize), characters, DeckConstants.AutoDeckOptions.Any);
-			if (!CompareDecks(gamerDecks[currentDeckIndex], autoDeck))
-				gamerDecks[currentDeckIndex] = autoDeck;
-		}
+            var autoDeck = _deckFactory.FillDeck(new GamerDeck(deckSize), characters, DeckConstants.AutoDeckOptions.Any);
+            if (!CompareDecks(gamerDecks[currentDeckIndex], autoDeck))
+                gamerDecks[currentDeckIndex] = autoDeck;
+        }
 
         public void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost)
         {

@@ -102,15 +102,15 @@ namespace BridaFen.Pulse.Domain.DeckModule.Services
             }
         }
 
-		public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
-		{
-			_deckRepository.ResizeDeck<T>(newSize);
-		}
+        public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
+        {
+            _deckRepository.ResizeDeck<T>(newSize);
+        }
 
-		public void AutoDeck(int deckSize)
-		{
-			_deckRepository.AutoDeck(deckSize);
-		}
+        public void AutoDeck(int deckSize)
+        {
+            _deckRepository.AutoDeck(deckSize);
+        }
 
 		public void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost)
         {
