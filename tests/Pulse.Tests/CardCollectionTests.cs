@@ -1,11 +1,16 @@
 using System;
+using System.Linq;
+using BridaFen.Pulse.Domain.EssenceModule.Service;
+using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.RuneModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using Xunit;
 
 namespace Pulse.Tests
 {
-	// J11, card collection and details: training a card through the character service.
+	// J11, card collection and details: training, fusing, evolving a card, its runes and essences,
+	// through the game's services.
 	public class CardCollectionTests
 	{
 		[Fact]
@@ -56,6 +61,112 @@ namespace Pulse.Tests
 				var characters = container.Resolve<ICharacterService>();
 				// Level 2 to 3 is 400 - 100 xp, at the common rarity's multiplier of 2.
 				Assert.Equal(600, characters.GetCharacterLevelUpCost(characters.GetCharacterProfileStatsById(1001, false), 2));
+			}
+		}
+
+		[Fact]
+		public void ACardFusedAndTrainedToItsCapEvolvesAndKeepsItsPlaceAndTraining()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var characters = container.Resolve<ICharacterService>();
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+
+				CharacterFusionTrainResponse fused = null;
+				characters.TrainFusionLevel(1013, 1, r => fused = r);
+				Assert.True(TestGame.RunUntil(() => fused != null));
+				Assert.DoesNotContain(1015L, gamer.Characters);
+				CharacterTrainResponse trained = null;
+				characters.TrainCharacter<CharacterTrainResponse>(1013, 2, r => trained = r, e => { });
+				Assert.True(TestGame.RunUntil(() => trained != null));
+
+				var card = characters.GetCharacterProfileStatsById(1013, false);
+				Assert.True(card.IsEvolvable);
+				CharacterEvolveResponse evolved = null;
+				characters.EvolveCard<CharacterEvolveResponse>(card, r => evolved = r, e => { });
+				Assert.True(TestGame.RunUntil(() => evolved != null));
+				Assert.Equal(1014, evolved.ToUnitId);
+				Assert.Contains(1014L, gamer.Characters);
+				Assert.DoesNotContain(1013L, gamer.Characters);
+				Assert.Equal(1, gamer.Souls[4004]);
+				Assert.Equal(1, container.Resolve<IGamerService>().GetGamerCharacterById(1014).Fusion);
+			}
+		}
+
+		[Fact]
+		public void ACommonCardIsNotEvolvedOrAbsolvedAndNothingIsSent()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var characters = container.Resolve<ICharacterService>();
+				var common = characters.GetCharacterProfileStatsById(1001, false);
+
+				IErrors evolveError = null, absolveError = null;
+				characters.EvolveCard<CharacterEvolveResponse>(common, r => { }, e => evolveError = e);
+				characters.RebirthCard<CharacterAbsolveResponse>(common, r => { }, e => absolveError = e);
+				Assert.Equal(400, evolveError.ErrorCode);
+				Assert.Equal(400, absolveError.ErrorCode);
+				// A rare card goes to the server, which refuses it as not ready.
+				IErrors rareError = null;
+				characters.EvolveCard<CharacterEvolveResponse>(characters.GetCharacterProfileStatsById(1002, false), r => { }, e => rareError = e);
+				Assert.True(TestGame.RunUntil(() => rareError != null));
+				Assert.Equal(400, rareError.ErrorCode);
+			}
+		}
+
+		[Fact]
+		public void AutoFillEquipsTheStrongestRuneOfEachTypeAndClearingTakesThemOff()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				// The rune names are localized, as the startup's localization step sets them up.
+				container.Resolve<BridaFen.Pulse.Domain.LocalizationModule.Services.ILocalizationService>().Initialize();
+				var runes = container.Resolve<IRuneService>();
+				var characters = container.Resolve<ICharacterService>();
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+
+				BaseResponse filled = null;
+				runes.AutoFillRunes<BaseResponse>(characters.GetCharacterProfileStatsById(1001, false), r => filled = r, e => { });
+				Assert.True(TestGame.RunUntil(() => filled != null));
+				// The iron helm (uuid 2) beats the bronze one; one rune of each of the four types.
+				Assert.Equal(new long[] { 2, 3, 4, 5 }, gamer.Gear.Where(g => g.Value[1] == 1001).Select(g => g.Key).OrderBy(u => u));
+				Assert.Equal(4, container.Resolve<IGamerService>().GetGamerCharacterById(1001).Gear.Count);
+
+				BaseResponse cleared = null;
+				runes.ClearAllRunes<BaseResponse>(1001, r => cleared = r, e => { });
+				Assert.True(TestGame.RunUntil(() => cleared != null));
+				Assert.DoesNotContain(gamer.Gear.Values, g => g[1] != 0);
+			}
+		}
+
+		[Fact]
+		public void SoldEssencesPayTheirSellValueAndAnEssenceTheGamerLacksIsRefused()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var essences = container.Resolve<IEssenceService>();
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				long gold = gamer.Gold;
+
+				EssenceSellResponse sold = null;
+				essences.SellEssences<EssenceSellResponse>(new long[] { 4002, 4002 }, r => sold = r, e => { });
+				Assert.True(TestGame.RunUntil(() => sold != null));
+				Assert.Equal(60, sold.Gold);
+				Assert.Equal(gold + 60, gamer.Gold);
+				Assert.Equal(1, container.Resolve<IGamerService>().GetCurrentGamer().Souls[4002].Num);
+
+				IErrors error = null;
+				essences.SellEssences<EssenceSellResponse>(new long[] { 4004 }, r => { }, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null));
+				Assert.Equal(gold + 60, gamer.Gold);
 			}
 		}
 	}
