@@ -40,7 +40,7 @@ namespace Pulse.GameServer
 				["cardbacks"] = CardBacksJson(),
 				["primaryBack"] = PrimaryBack,
 				["chars"] = CharsJson(),
-				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
+				["decks"] = Decks ?? StarterDecks(slots),
 				["souls"] = SoulsJson(),
 				["gear"] = GearJson(),
 				["highestStage"] = 0,
@@ -59,6 +59,20 @@ namespace Pulse.GameServer
 				["pvpSeason"] = new JObject(),
 				["pinBoard"] = PinBoardJson()
 			};
+		}
+
+		// The game's decks (its deck tabs and battle-preparation deck holders): the starter deck
+		// first, the others empty, of the same size.
+		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
+
+		JObject StarterDecks(JObject slots)
+		{
+			var decks = new JObject();
+			for (int i = 0; i < DeckCount; i++)
+			{
+				decks[i.ToString()] = new JObject { ["slots"] = i == 0 ? slots : new JObject(), ["size"] = Deck.Count };
+			}
+			return decks;
 		}
 
 		public JObject SubJson()

@@ -51,16 +51,20 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheCurrentDeckIndexIsClampedToTheDecksTheGamerHas()
+		public void TheGamerHasTheGamesDecksAndAnIndexPastThemIsIgnored()
 		{
 			using (var server = TestGame.StartServer())
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				var decks = container.Resolve<IDeckService>();
-				decks.SetCurrentDeckIndex(2, false);
-				Assert.Equal(0, decks.GetCurrentDeckIndex());
+				decks.SetupDecksFromGamer();
+				Assert.Equal(DeckConstants.MAX_NUMBER_OF_DECKS, decks.GamerDecks.Length);
+				decks.SetCurrentDeckIndex(DeckConstants.MAX_NUMBER_OF_DECKS - 1, false);
+				decks.SetCurrentDeckIndex(DeckConstants.MAX_NUMBER_OF_DECKS, false);
+				int index = decks.GetCurrentDeckIndex();
 				decks.SetCurrentDeckIndex(0, false);
+				Assert.Equal(DeckConstants.MAX_NUMBER_OF_DECKS - 1, index);
 			}
 		}
 	}
