@@ -421,25 +421,32 @@ namespace Pulse.GameServer
 		JObject SellEssences(string token, GamerState gamer, JObject body)
 		{
 			long[] ids = body["soulIds"].ToObject<long[]>();
+			int gold = Sell(gamer, gamer.Souls, ids, 0, id => Served.Souls[id].SellValue);
+			return new JObject { ["ids"] = new JArray(ids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/souls", gamer.SoulsJson()), GoldOp(gamer)) };
+		}
+
+		// Takes one of each id sent from what the gamer owns, but the one it keeps in use, and pays the ids' sell value.
+		int Sell(GamerState gamer, Dictionary<long, int> owned, long[] ids, long inUse, Func<long, int> sellValue)
+		{
 			foreach (var group in ids.GroupBy(id => id))
 			{
-				int owned;
-				if (!gamer.Souls.TryGetValue(group.Key, out owned) || owned < group.Count())
+				int count;
+				if (!owned.TryGetValue(group.Key, out count) || count - (group.Key == inUse ? 1 : 0) < group.Count())
 				{
-					throw new Refusal(CardRefused, "the gamer has too few essences " + group.Key);
+					throw new Refusal(CardRefused, "the gamer cannot sell " + group.Count() + " of " + group.Key);
 				}
 			}
 			if (ids.Length == 0)
 			{
-				throw new Refusal(CardRefused, "no essences to sell");
+				throw new Refusal(CardRefused, "nothing to sell");
 			}
-			int gold = ids.Sum(id => Served.Souls[id].SellValue);
+			int gold = ids.Sum(sellValue);
 			foreach (long id in ids)
 			{
-				gamer.Souls[id]--;
+				owned[id]--;
 			}
 			gamer.Gold += gold;
-			return new JObject { ["ids"] = new JArray(ids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/souls", gamer.SoulsJson()), GoldOp(gamer)) };
+			return gold;
 		}
 
 		// Extra inventory slots cost the purchase's premium price (EVBERA); the premium currency is the
@@ -480,24 +487,7 @@ namespace Pulse.GameServer
 		JObject SellCardBacks(string token, GamerState gamer, JObject body)
 		{
 			long[] ids = body["ids"].ToObject<long[]>();
-			foreach (var group in ids.GroupBy(id => id))
-			{
-				int owned;
-				if (!gamer.CardBacks.TryGetValue(group.Key, out owned) || owned < group.Count() || (group.Key == gamer.PrimaryBack && owned == group.Count()))
-				{
-					throw new Refusal(CardRefused, "card back " + group.Key + " cannot be sold");
-				}
-			}
-			if (ids.Length == 0)
-			{
-				throw new Refusal(CardRefused, "no card backs to sell");
-			}
-			int gold = ids.Sum(id => Served.CardBacks[id].SellValue);
-			foreach (long id in ids)
-			{
-				gamer.CardBacks[id]--;
-			}
-			gamer.Gold += gold;
+			int gold = Sell(gamer, gamer.CardBacks, ids, gamer.PrimaryBack, id => Served.CardBacks[id].SellValue);
 			return new JObject { ["ids"] = new JArray(ids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/cardbacks", gamer.CardBacksJson()), GoldOp(gamer)) };
 		}
 
