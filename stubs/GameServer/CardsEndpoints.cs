@@ -7,39 +7,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.PurchaseModule.Constants;
 using Newtonsoft.Json.Linq;
-using Thrift.Protocol;
-using Thrift.Transport;
 using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
 	public partial class GameServer
 	{
-		MasterData served;
-
-		// The master data as served, read back from its own bytes.
-		MasterData Served
-		{
-			get
-			{
-				lock (masterData)
-				{
-					if (served == null)
-					{
-						var data = new MasterData();
-						data.Read(new TCompactProtocol(new TMemoryBuffer(masterData, false)));
-						served = data;
-					}
-					return served;
-				}
-			}
-		}
-
 		void CardsEndpoints()
 		{
 			endpoints.Add(Route(new SetDeckRequest(new BridaFen.Pulse.Domain.GamerModule.IGamerDeck[0]).Path), SyncDecks);
@@ -81,7 +60,7 @@ namespace Pulse.GameServer
 		Character OwnedCharacter(GamerState gamer, long charId)
 		{
 			Character character;
-			if (!gamer.Characters.Contains(charId) || !Served.Character.TryGetValue(charId, out character))
+			if (!gamer.Characters.Contains(charId) || !MasterDataBuilder.Tables.Character.TryGetValue(charId, out character))
 			{
 				throw new Refusal(CardRefused, "the gamer has no character " + charId);
 			}
@@ -91,13 +70,13 @@ namespace Pulse.GameServer
 		int LevelOf(GamerState gamer, long charId)
 		{
 			long xp = gamer.XpOf(charId);
-			return Served.CharacterLevel.Where(l => l.Xp <= xp).Max(l => l.Level);
+			return MasterDataBuilder.Tables.CharacterLevel.Where(l => l.Xp <= xp).Max(l => l.Level);
 		}
 
 		// The highest level a character reaches at its fusion, as the client's LevelMax counts it.
 		int LevelMaxOf(GamerState gamer, Character character)
 		{
-			var rarity = Served.Rarity[character.Rarity];
+			var rarity = MasterDataBuilder.Tables.Rarity[character.Rarity];
 			if (gamer.Absolved.Contains(character.Id))
 			{
 				return rarity.MaxMaxLevel;
@@ -107,19 +86,12 @@ namespace Pulse.GameServer
 
 		bool FullyTrained(GamerState gamer, Character character)
 		{
-			return gamer.FusionOf(character.Id) >= Served.Rarity[character.Rarity].FusionNumber && LevelOf(gamer, character.Id) == LevelMaxOf(gamer, character);
+			return gamer.FusionOf(character.Id) >= MasterDataBuilder.Tables.Rarity[character.Rarity].FusionNumber && LevelOf(gamer, character.Id) == LevelMaxOf(gamer, character);
 		}
 
 		bool Busy(GamerState gamer, long charId)
 		{
 			return gamer.InAnyDeck(charId) || gamer.ResearchInProgress.Values.Any(p => p.Assigned == charId);
-		}
-
-		void AddSoul(GamerState gamer, long soulId, int count)
-		{
-			int num;
-			gamer.Souls.TryGetValue(soulId, out num);
-			gamer.Souls[soulId] = num + count;
 		}
 
 		// A character leaves the gamer: its runes come off, its vessels and training go with it.
@@ -144,9 +116,9 @@ namespace Pulse.GameServer
 			long charId = (long)body["charId"];
 			int count = (int)body["fusionUpCount"];
 			var character = OwnedCharacter(gamer, charId);
-			var material = Served.Character.Values.LastOrDefault(c => c.Rarity == character.Rarity && c.CardClass == (int)CharacterConstants.CardClass.Warrior);
+			var material = MasterDataBuilder.Tables.Character.Values.LastOrDefault(c => c.Rarity == character.Rarity && c.CardClass == (int)CharacterConstants.CardClass.Warrior);
 			int before = gamer.FusionOf(charId);
-			if (count < 1 || before + count > Served.Rarity[character.Rarity].FusionNumber)
+			if (count < 1 || before + count > MasterDataBuilder.Tables.Rarity[character.Rarity].FusionNumber)
 			{
 				throw new Refusal(CardRefused, "character " + charId + " cannot fuse " + count + " more times");
 			}
@@ -178,7 +150,7 @@ namespace Pulse.GameServer
 			long charId = (long)body["charId"];
 			int count = (int)body["skillLevelCount"];
 			OwnedCharacter(gamer, charId);
-			var essence = Served.Souls.Values.LastOrDefault(s => s.CardClass == (int)CharacterConstants.CardClass.Warrior);
+			var essence = MasterDataBuilder.Tables.Souls.Values.LastOrDefault(s => s.CardClass == (int)CharacterConstants.CardClass.Warrior);
 			int before = gamer.SkillLevelOf(charId);
 			int owned;
 			if (count < 1 || before + count > 5 || essence == null || !gamer.Souls.TryGetValue(essence.Id, out owned) || owned < count)
@@ -201,7 +173,7 @@ namespace Pulse.GameServer
 			long charId = (long)body["charId"];
 			var character = OwnedCharacter(gamer, charId);
 			long to = character.EvolvesInto;
-			if (to == 0 || !Served.Character.ContainsKey(to) || gamer.Characters.Contains(to) || !FullyTrained(gamer, character))
+			if (to == 0 || !MasterDataBuilder.Tables.Character.ContainsKey(to) || gamer.Characters.Contains(to) || !FullyTrained(gamer, character))
 			{
 				throw new Refusal(CardRefused, "character " + charId + " cannot evolve");
 			}
@@ -225,7 +197,7 @@ namespace Pulse.GameServer
 			RemoveCharacter(gamer, charId);
 			if (character.EvoSoulId != 0)
 			{
-				AddSoul(gamer, character.EvoSoulId, 1);
+				gamer.Grant(BankConstants.ProductType.ESSENCE, character.EvoSoulId, 1);
 			}
 			return new JObject
 			{
@@ -248,7 +220,7 @@ namespace Pulse.GameServer
 			gamer.Absolved.Add(charId);
 			if (character.EvoSoulId != 0)
 			{
-				AddSoul(gamer, character.EvoSoulId, 1);
+				gamer.Grant(BankConstants.ProductType.ESSENCE, character.EvoSoulId, 1);
 			}
 			return new JObject
 			{
@@ -270,7 +242,7 @@ namespace Pulse.GameServer
 			foreach (var character in characters)
 			{
 				RemoveCharacter(gamer, character.Id);
-				gamer.Gold += character.DismissGold;
+				gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, character.DismissGold);
 				dismissed.Add(new JObject { ["charId"] = character.Id, ["gold"] = character.DismissGold });
 			}
 			return new JObject
@@ -298,7 +270,7 @@ namespace Pulse.GameServer
 			var character = OwnedCharacter(gamer, charId);
 			long[] uuids = OwnedRunes(gamer, body["uuids"]);
 			int level = LevelOf(gamer, charId);
-			var gear = uuids.Select(uuid => Served.Gear[gamer.Gear[uuid][0]]).ToList();
+			var gear = uuids.Select(uuid => MasterDataBuilder.Tables.Gear[gamer.Gear[uuid][0]]).ToList();
 			if (gear.Select(g => g.GearType).Distinct().Count() != gear.Count
 				|| gear.Any(g => g.MinLevel > level || g.MinRarity > character.Rarity || (g.CardClass != 0 && g.CardClass != character.CardClass) || (g.Affinity != -1 && g.Affinity != character.Affinity)))
 			{
@@ -361,12 +333,12 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(CardRefused, "a rune to sell is worn");
 			}
-			int gold = uuids.Sum(uuid => Served.Gear[gamer.Gear[uuid][0]].SellValue);
+			int gold = uuids.Sum(uuid => MasterDataBuilder.Tables.Gear[gamer.Gear[uuid][0]].SellValue);
 			foreach (long uuid in uuids)
 			{
 				gamer.Gear.Remove(uuid);
 			}
-			gamer.Gold += gold;
+			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, gold);
 			return new JObject { ["ids"] = new JArray(uuids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/gear", gamer.GearJson()), GoldOp(gamer)) };
 		}
 
@@ -379,19 +351,19 @@ namespace Pulse.GameServer
 			var vessels = gamer.SoulsOf(charId);
 			var sent = ((JArray)body["soul"]).Select(s => new { stat = (int)s["stat"], id = (long)s["id"] }).ToList();
 			SoulFusion fusion = null;
-			if (Served.SoulFusion != null)
+			if (MasterDataBuilder.Tables.SoulFusion != null)
 			{
-				Served.SoulFusion.TryGetValue(character.SoulFusionId, out fusion);
+				MasterDataBuilder.Tables.SoulFusion.TryGetValue(character.SoulFusionId, out fusion);
 			}
 			foreach (var group in sent.GroupBy(s => s.id))
 			{
 				int owned;
-				if (!gamer.Souls.TryGetValue(group.Key, out owned) || owned < group.Count() || !Served.Souls.ContainsKey(group.Key))
+				if (!gamer.Souls.TryGetValue(group.Key, out owned) || owned < group.Count() || !MasterDataBuilder.Tables.Souls.ContainsKey(group.Key))
 				{
 					throw new Refusal(CardRefused, "the gamer has too few essences " + group.Key);
 				}
 			}
-			if (sent.Count == 0 || sent.Any(s => s.stat < 1 || s.stat > 6 || vessels.ContainsKey(StatKeys[s.stat]) || !Fits(fusion, s.stat, Served.Souls[s.id])) || sent.Select(s => s.stat).Distinct().Count() != sent.Count)
+			if (sent.Count == 0 || sent.Any(s => s.stat < 1 || s.stat > 6 || vessels.ContainsKey(StatKeys[s.stat]) || !Fits(fusion, s.stat, MasterDataBuilder.Tables.Souls[s.id])) || sent.Select(s => s.stat).Distinct().Count() != sent.Count)
 			{
 				throw new Refusal(CardRefused, "the essences do not fit the vessels of character " + charId);
 			}
@@ -421,7 +393,7 @@ namespace Pulse.GameServer
 		JObject SellEssences(string token, GamerState gamer, JObject body)
 		{
 			long[] ids = body["soulIds"].ToObject<long[]>();
-			int gold = Sell(gamer, gamer.Souls, ids, 0, id => Served.Souls[id].SellValue);
+			int gold = Sell(gamer, gamer.Souls, ids, 0, id => MasterDataBuilder.Tables.Souls[id].SellValue);
 			return new JObject { ["ids"] = new JArray(ids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/souls", gamer.SoulsJson()), GoldOp(gamer)) };
 		}
 
@@ -445,7 +417,7 @@ namespace Pulse.GameServer
 			{
 				owned[id]--;
 			}
-			gamer.Gold += gold;
+			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, gold);
 			return gold;
 		}
 
@@ -453,10 +425,10 @@ namespace Pulse.GameServer
 		// account bank's, which holds nothing on these machines, so only a free purchase goes through.
 		JObject BuySlots(GamerState gamer, PurchaseConstants.PurchaseTypes type, string slots, string maxKey)
 		{
-			var purchase = Served.Purchase[(long)type];
+			var purchase = MasterDataBuilder.Tables.Purchase[(long)type];
 			int bought;
 			gamer.ExtraSlots.TryGetValue(slots, out bought);
-			if (bought + purchase.Quantity > int.Parse(Served.KeyValue.First(k => k.Key == maxKey).Value))
+			if (bought + purchase.Quantity > int.Parse(MasterDataBuilder.Tables.KeyValue.First(k => k.Key == maxKey).Value))
 			{
 				throw new Refusal(CardRefused, "no more " + slots + " slots to buy");
 			}
@@ -487,24 +459,8 @@ namespace Pulse.GameServer
 		JObject SellCardBacks(string token, GamerState gamer, JObject body)
 		{
 			long[] ids = body["ids"].ToObject<long[]>();
-			int gold = Sell(gamer, gamer.CardBacks, ids, gamer.PrimaryBack, id => Served.CardBacks[id].SellValue);
+			int gold = Sell(gamer, gamer.CardBacks, ids, gamer.PrimaryBack, id => MasterDataBuilder.Tables.CardBacks[id].SellValue);
 			return new JObject { ["ids"] = new JArray(ids), ["gold"] = gold, ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/cardbacks", gamer.CardBacksJson()), GoldOp(gamer)) };
-		}
-
-		static JObject Replace(string path, JToken value)
-		{
-			return new JObject { ["op"] = "replace", ["path"] = path, ["value"] = value };
-		}
-
-		// { model: { id: [ops] } } for each model given as (name, id, ops).
-		static JObject ModelPatch(params Tuple<string, long, JObject[]>[] models)
-		{
-			var patch = new JObject();
-			foreach (var model in models)
-			{
-				patch[model.Item1] = new JObject { [model.Item2.ToString()] = new JArray(model.Item3) };
-			}
-			return patch;
 		}
 
 		// The decks as the server keeps them: each deck's size and its slots' character, skill points and leader.
@@ -553,7 +509,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(CardRefused, "cannot train character " + charId);
 			}
-			var data = Served;
+			var data = MasterDataBuilder.Tables;
 			var character = data.Character[charId];
 			int maxLevel = data.Rarity[character.Rarity].MinMaxLevel;
 			int mult = data.TrainingCost[character.Rarity].TrainMult;
@@ -600,19 +556,8 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(400, "puzzle " + boardId + " reward " + lockId + " is not claimable");
 			}
-			var reward = Served.Reward.First(r => r.RewardId == MasterDataBuilder.PuzzleRewardId(boardId, lockId));
-			if (reward.ProductType != 0 || (reward.ProductId != MasterDataBuilder.GoldItemId && reward.ProductId != MasterDataBuilder.GemItemId))
-			{
-				throw new Refusal(400, "reward " + reward.RewardId + " is not a currency");
-			}
-			if (reward.ProductId == MasterDataBuilder.GoldItemId)
-			{
-				gamer.Gold += reward.Quantity;
-			}
-			else
-			{
-				gamer.Gems += reward.Quantity;
-			}
+			var reward = MasterDataBuilder.Tables.Reward.First(r => r.RewardId == MasterDataBuilder.PuzzleRewardId(boardId, lockId));
+			gamer.Grant((BankConstants.ProductType)reward.ProductType, reward.ProductId, reward.Quantity);
 			HashSet<int> claimed;
 			if (!gamer.PuzzleClaimed.TryGetValue(boardId, out claimed))
 			{
@@ -633,7 +578,7 @@ namespace Pulse.GameServer
 					["receivedAt"] = Now()
 				}),
 				["modelUpdatedPatch"] = ModelPatch(
-					Tuple.Create("Gamer", gamer.Id, new[] { Replace("/items/" + reward.ProductId + "/quantity", reward.ProductId == MasterDataBuilder.GoldItemId ? gamer.Gold : gamer.Gems) }),
+					Tuple.Create("Gamer", gamer.Id, new[] { Replace("/items/" + reward.ProductId + "/quantity", gamer.ItemQuantity(reward.ProductId)) }),
 					Tuple.Create("GamerCollection", gamer.Id, new[] { Replace("/puzzle/" + boardId + "/claimable", puzzle["claimable"]), Replace("/puzzle/" + boardId + "/claimed", puzzle["claimed"]) }))
 			};
 		}
