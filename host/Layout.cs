@@ -2,6 +2,7 @@
 // screens from, as the project's scene and prefab files would give them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Pulse.Host
@@ -55,6 +56,7 @@ namespace Pulse.Host
 		{
 			"DeckView.cardSlots",
 			"MasteryHubSceneController.nodeControllers",
+			"PuzzleGridView.stateColors",
 		};
 
 		// Components a view's object carries beside it, which its Awake or Start reads.
@@ -67,6 +69,66 @@ namespace Pulse.Host
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// Deck, collection and research: a card's six rune slots (one per rune type); a puzzle board's
+			// nine cards and twelve locks; the inventory opens on no tab until it is set up, and reads its
+			// art resolutions from an asset of the project.
+			{ "CardRuneDisplayView", view => LayOut(view, "runeSlots", 6) },
+			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
+			{ "InventoryController", LayOutInventory },
 		};
+
+		// The inventory's tabs, in the order of their types (cards, card backs, runes, essences), each with
+		// its button, named for it; the cards tab is the default.
+		static void LayOutInventory(Component component)
+		{
+			var inventory = (BridaFen.Pulse.App.Controllers.Collection.InventoryController)component;
+			var kinds = new[] { "InventoryCardListController", "InventoryCardBackListController", "InventoryRuneListController", "InventoryEssenceListController" };
+			var tabs = ((BridaFen.Pulse.App.Controllers.Collection.InventoryTabController[])Field(inventory, "submenuList").GetValue(inventory)).OrderBy(tab => Array.IndexOf(kinds, tab.GetType().Name)).ToArray();
+			var buttons = (UnityEngine.UI.Button[])Field(Field(inventory, "radioButtons").GetValue(inventory) as Component, "buttons").GetValue(Field(inventory, "radioButtons").GetValue(inventory));
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				var tab = tabs[i];
+				tab.InventoryType = (BridaFen.Pulse.App.Controllers.Collection.InventoryController.InventoryType)i;
+				buttons[i].name = tab.InventoryType + "Tab";
+				buttons[i].onClick.AddListener(() => inventory.GotoSubMenuAndRefreshButtons(tab));
+			}
+			Field(inventory, "submenuList").SetValue(inventory, tabs);
+			Field(inventory, "defaultTab").SetValue(inventory, tabs[0]);
+			((UnityEngine.UI.Button)Field(inventory, "defaultTabButton").GetValue(inventory)).onClick.AddListener(() => inventory.GoToSubmenu(tabs[0]));
+			Field(inventory, "rootSubmenu").SetValue(inventory, null);
+			Field(inventory, "assetsResolutionConfiguration").SetValue(inventory, Asset(Field(inventory, "assetsResolutionConfiguration").FieldType));
+		}
+
+		static System.Reflection.FieldInfo Field(Component component, string name)
+		{
+			for (Type t = component.GetType(); t != null; t = t.BaseType)
+			{
+				var field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field;
+			}
+			return null;
+		}
+
+		// A list or array the layout holds so many objects in, in place of the few a placeholder has.
+		static void LayOut(Component component, string name, int count)
+		{
+			var field = Field(component, name);
+			foreach (object old in (System.Collections.IEnumerable)field.GetValue(component) ?? new object[0])
+				UnityEngine.Object.DestroyImmediate(((Component)old).gameObject);
+			field.SetValue(component, Placeholder(field.FieldType, name, component.transform, 1, count));
+		}
+
+		// A project asset: its serialized classes are never empty, as the engine loads them.
+		static ScriptableObject Asset(Type type)
+		{
+			ScriptableObject asset = ScriptableObject.CreateInstance(type);
+			foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+			{
+				if (field.FieldType.IsClass && field.FieldType.IsSerializable && field.FieldType.Assembly == type.Assembly && field.GetValue(asset) == null)
+					field.SetValue(asset, Activator.CreateInstance(field.FieldType, true));
+			}
+			return asset;
+		}
 	}
 }
