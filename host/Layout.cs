@@ -56,7 +56,6 @@ namespace Pulse.Host
 		{
 			"DeckView.cardSlots",
 			"MasteryHubSceneController.nodeControllers",
-			"PuzzleGridView.stateColors",
 		};
 
 		// Components a view's object carries beside it, which its Awake or Start reads.
