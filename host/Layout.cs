@@ -54,7 +54,6 @@ namespace Pulse.Host
 		// lists of objects are empty.
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
-			"DeckView.cardSlots",
 			"MasteryHubSceneController.nodeControllers",
 		};
 
@@ -62,6 +61,8 @@ namespace Pulse.Host
 		static readonly Dictionary<string, string[]> CarriedParts = new Dictionary<string, string[]>
 		{
 			{ "GachaRevealSlotView", new[] { "Canvas" } },
+			// The deck screen's auto-fill drop-down is pressed as a button.
+			{ "DropDownController", new[] { "Button" } },
 		};
 
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
@@ -72,6 +73,9 @@ namespace Pulse.Host
 			// nine cards and twelve locks; the inventory opens on no tab until it is set up, and reads its
 			// art resolutions from an asset of the project.
 			{ "CardRuneDisplayView", view => LayOut(view, "runeSlots", 6) },
+			// The deck screen: a slot for each card of the largest deck; its collection's card cell.
+			{ "DeckView", view => LayOut(view, "cardSlots", BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MEDIUM_SIZE_DECK) },
+			{ "CollectionController", list => Field(list, "cardPrefab").SetValue(list, ((System.Collections.IList)CellPrefabList(typeof(List<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>), new[] { new[] { "Card", "DeckListCardController" } }))[0]) },
 			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
 			{ "InventoryController", LayOutInventory },
 		};

@@ -448,7 +448,10 @@ namespace Pulse.Host
 			// an engine value (colours, positions); one object of each kind of an abstract component; a few
 			// blank objects, with as many plain values beside them; and for serialized classes keyed by an
 			// enum field, one entry per value.
-			if (IsList(type) && depth < 10)
+			// A serialized list is never missing, only empty, however deep it lies.
+			if (IsList(type) && depth >= 10)
+				return type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type);
+			if (IsList(type))
 			{
 				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 				var items = new List<object>();
@@ -473,6 +476,7 @@ namespace Pulse.Host
 						items.Add(item);
 					}
 				}
+				items.RemoveAll(item => item == null);
 				if (type.IsArray)
 				{
 					Array array = Array.CreateInstance(element, items.Count);
