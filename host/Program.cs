@@ -75,9 +75,10 @@ namespace Pulse.Host
 			Directory.CreateDirectory(Application.persistentDataPath);
 			game = typeof(GlobalCompositionRoot).Assembly;
 			container = GlobalCompositionRoot.Instance.Container;
+			// Installers make prefab instances (the reward pools) as they bind: blank prefabs are filled from the start.
+			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
-			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 
 		public static void StartEntryScene()
