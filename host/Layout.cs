@@ -77,6 +77,7 @@ namespace Pulse.Host
 			{ "DeckView", view => LayOut(view, "cardSlots", BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MEDIUM_SIZE_DECK) },
 			{ "CollectionController", list => Field(list, "cardPrefab").SetValue(list, ((System.Collections.IList)CellPrefabList(typeof(List<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>), new[] { new[] { "Card", "DeckListCardController" } }))[0]) },
 			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
+			{ "PuzzleView", view => LayOut(view, "rewardNodes", 12) },
 			{ "InventoryController", LayOutInventory },
 		};
 

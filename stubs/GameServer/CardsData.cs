@@ -98,6 +98,10 @@ namespace Pulse.GameServer
 				data.TrainingCost[rarity] = new TrainingCost(rarity, (int)rarity + 1);
 			}
 
+			// The puzzle's rewards are gold, an item the reward cut-in shows.
+			data.Item = data.Item ?? new Dictionary<long, Item>();
+			data.Item[GoldItemId] = new Item(GoldItemId, 0) { Name = "Gold", NameLK = "loc_currency_gold", Desc = "Gold", DescLK = "loc_currency_gold_desc", IconString = "icon_gold" };
+
 			data.PuzzleBoard = data.PuzzleBoard ?? new Dictionary<long, PuzzleBoard>();
 			data.Reward = data.Reward ?? new List<Reward>();
 			foreach (var board in PuzzleCards)
@@ -110,7 +114,7 @@ namespace Pulse.GameServer
 				for (int l = 1; l <= PuzzleLocks.Length; l++)
 				{
 					// ProductType 0 is an item: gold, more for the locks that need more cards.
-					data.Reward.Add(new Reward(PuzzleRewardId(id, l), 0, GoldItemId, 100 * PuzzleLocks[l - 1].Length, false));
+					data.Reward.Add(new Reward(PuzzleRewardId(id, l), 0, GoldItemId, 100 * PuzzleLocks[l - 1].Length, false) { DescLK = Text(texts, "loc_puzzle_reward", "Gold for the cards of a line") });
 				}
 			}
 		}
