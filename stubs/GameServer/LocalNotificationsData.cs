@@ -20,6 +20,13 @@ namespace Pulse.GameServer
 			string[] screens = { "WorldMapScene", "PvPMainScene", "GachaScene", "HomeScene", "MasteryHubScene" };
 			// The mastery reminders walk the research trees, which this server offers none of unless another area adds them.
 			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
+			// The question asked once when a research starts: remind the player when it is done?
+			data.NotificationPopup = data.NotificationPopup ?? new Dictionary<long, NotificationPopup>();
+			data.NotificationPopup[3] = new NotificationPopup(3)
+			{
+				Title = "Research reminders", TitleLK = Text(texts, "loc_notification_popup_3", "Research reminders"),
+				Desc = "Remind you when a research is done?", DescLK = Text(texts, "loc_notification_popup_desc_3", "Remind you when a research is done?")
+			};
 			data.Notification = new Dictionary<long, Notification>();
 			for (int i = 0; i < messages.Length; i++)
 			{
