@@ -18,6 +18,7 @@ namespace Pulse.Host
 			{ "ChatPopup", "ChatConcretePopupController" },
 			{ "CardVesselActivationCutInPopup", "CardVesselActivationCutInController" },
 			{ "FullVesselActivationCutInPopup", "FullVesselActivationCutInController" },
+			{ "RuneSwapConfirmPopup", "RuneSwapPopupController" },
 			// The loading popups of Loading/ share one controller; the same-screen one has its own.
 			{ "FullScreenLoadingPopup", "LoadingPopupController" },
 			{ "SpinnerOverlayLoadingPopup", "LoadingPopupController" },
@@ -75,7 +76,17 @@ namespace Pulse.Host
 			{ "CardRuneDisplayView", view => LayOut(view, "runeSlots", 6) },
 			// The deck screen: a slot for each card of the largest deck; its collection's card cell.
 			{ "DeckView", view => LayOut(view, "cardSlots", BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MEDIUM_SIZE_DECK) },
-			{ "CollectionController", list => Field(list, "cardPrefab").SetValue(list, ((System.Collections.IList)CellPrefabList(typeof(List<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>), new[] { new[] { "Card", "DeckListCardController" } }))[0]) },
+			{ "CollectionController", list => Field(list, "cardPrefab").SetValue(list, CellPrefab("Card", "DeckListCardController")) },
+			// A card's six vessels, one per stat.
+			{ "CardEssencesDisplayView", view =>
+				{
+					LayOut(view, "vesselSlots", 6);
+					var vessels = (System.Collections.IList)Field(view, "vesselSlots").GetValue(view);
+					for (int i = 0; i < vessels.Count; i++)
+						Field((Component)vessels[i], "vesselStat").SetValue(vessels[i], (BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType)(i + 1));
+				} },
+			// A card's essence tab: its essence cell.
+			{ "EssenceTabController", tab => Field(tab, "essencePrefab").SetValue(tab, CellPrefab("Essence", "EssenceCellController")) },
 			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
 			{ "PuzzleView", view => LayOut(view, "rewardNodes", 12) },
 			{ "InventoryController", LayOutInventory },
@@ -101,6 +112,11 @@ namespace Pulse.Host
 			((UnityEngine.UI.Button)Field(inventory, "defaultTabButton").GetValue(inventory)).onClick.AddListener(() => inventory.GoToSubmenu(tabs[0]));
 			Field(inventory, "rootSubmenu").SetValue(inventory, null);
 			Field(inventory, "assetsResolutionConfiguration").SetValue(inventory, Asset(Field(inventory, "assetsResolutionConfiguration").FieldType));
+		}
+
+		static object CellPrefab(string identifier, string view)
+		{
+			return ((System.Collections.IList)CellPrefabList(typeof(List<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>), new[] { new[] { identifier, view } }))[0];
 		}
 
 		static System.Reflection.FieldInfo Field(Component component, string name)

@@ -78,6 +78,21 @@ namespace Pulse.GameServer
 			data.Character[1013].EvoSoulId = 4004;
 			data.Character[EvolvedId].EvoSoulId = 4004;
 
+			// Every card's six vessels take an essence of the common rarity or higher, of any class and affinity;
+			// each filled one adds 5% to its stat.
+			data.SoulFusion = new Dictionary<long, SoulFusion>
+			{
+				{ 1, new SoulFusion(1, 0.05, 1, 0.05, 1, 0.05, 1, 0.05, 1, 0.05, 1, 0.05, 1)
+					{
+						HpClassReq = 0, AttackClassReq = 0, DefenseClassReq = 0, MagicAttackClassReq = 0, MagicDefenseClassReq = 0, SpeedClassReq = 0,
+						HpAffinityReq = -1, AttackAffinityReq = -1, DefenseAffinityReq = -1, MagicAttackAffinityReq = -1, MagicDefenseAffinityReq = -1, SpeedAffinityReq = -1
+					} }
+			};
+			foreach (var character in data.Character.Values)
+			{
+				character.SoulFusionId = 1;
+			}
+
 			data.CardBacks = new Dictionary<long, CardBacks>
 			{
 				{ 5001, CardBack(texts, new CardBacks(5001, 0, 1, true), "Classic") },

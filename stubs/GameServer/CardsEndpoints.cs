@@ -45,7 +45,6 @@ namespace Pulse.GameServer
 
 		const int CardRefused = 400;
 		const int NotEnoughFunds = ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE;
-		static readonly string[] StatKeys = { null, "hp", "atk", "def", "mag_atk", "mag_def", "agi" };
 
 		static JObject GamerModelPatch(GamerState gamer, params JObject[] ops)
 		{
@@ -343,7 +342,7 @@ namespace Pulse.GameServer
 		}
 
 		// Each essence sent fills the character's vessel of its stat, once, if it meets the vessel's
-		// rarity and class (the character's soul fusion); all six filled awaken the card.
+		// rarity, class and affinity (the character's soul fusion); all six filled awaken the card.
 		JObject SacrificeEssences(string token, GamerState gamer, JObject body)
 		{
 			long charId = (long)body["charId"];
@@ -363,14 +362,14 @@ namespace Pulse.GameServer
 					throw new Refusal(CardRefused, "the gamer has too few essences " + group.Key);
 				}
 			}
-			if (sent.Count == 0 || sent.Any(s => s.stat < 1 || s.stat > 6 || vessels.ContainsKey(StatKeys[s.stat]) || !Fits(fusion, s.stat, MasterDataBuilder.Tables.Souls[s.id])) || sent.Select(s => s.stat).Distinct().Count() != sent.Count)
+			if (sent.Count == 0 || sent.Any(s => s.stat < 1 || s.stat > 6 || vessels.ContainsKey(s.stat.ToString()) || !Fits(fusion, s.stat, MasterDataBuilder.Tables.Souls[s.id])) || sent.Select(s => s.stat).Distinct().Count() != sent.Count)
 			{
 				throw new Refusal(CardRefused, "the essences do not fit the vessels of character " + charId);
 			}
 			foreach (var s in sent)
 			{
 				gamer.Souls[s.id]--;
-				vessels[StatKeys[s.stat]] = s.id;
+				vessels[s.stat.ToString()] = s.id;
 			}
 			return new JObject
 			{
@@ -385,8 +384,9 @@ namespace Pulse.GameServer
 			{
 				return true;
 			}
-			long[] rarity = { 0, fusion.HpRarityReq, fusion.AttackRarityReq, fusion.DefenseRarityReq, fusion.MagicAttackRarityReq, fusion.MagicDefenseRarityReq, fusion.SpeedRarityReq };
-			return soul.Rarity >= rarity[stat];
+			var type = (CharacterConstants.StatsType)stat;
+			long classReq = fusion.GetClassRequirement(type), affinityReq = fusion.GetAffinityRequirement(type);
+			return soul.Rarity >= fusion.GetRarityRequirement(type) && (classReq <= 0 || soul.CardClass == classReq) && (affinityReq == -1 || soul.Affinity == affinityReq);
 		}
 
 		// Essences are sold one for each time their id is sent, for their sell value.

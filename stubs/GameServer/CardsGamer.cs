@@ -14,7 +14,7 @@ namespace Pulse.GameServer
 		public Dictionary<long, HashSet<int>> PuzzleClaimed = new Dictionary<long, HashSet<int>>();
 		public Dictionary<long, int> CharacterFusion = new Dictionary<long, int>();
 		public Dictionary<long, int> CharacterSkillLevel = new Dictionary<long, int>();
-		// A character's filled vessels: the stat's key ("hp", "atk"...) and the essence put in it.
+		// A character's filled vessels: the stat (its number) and the essence put in it.
 		public Dictionary<long, Dictionary<string, long>> CharacterSouls = new Dictionary<long, Dictionary<string, long>>();
 		public HashSet<long> Absolved = new HashSet<long>();
 		// The runes by uuid: the gear id, the character that wears it (0 for none) and the slot (its gear type).
