@@ -19,6 +19,7 @@ namespace Pulse.GameServer
 	{
 		const string TokenHeader = "lcd-token";
 		const int UnauthorizedErrorCode = 1001002;
+		const int SessionExpiredErrorCode = 1001001;
 
 		readonly HttpListener listener = new HttpListener();
 		readonly GamerStore gamers = new GamerStore();
@@ -119,6 +120,10 @@ namespace Pulse.GameServer
 				{
 					AnswerAssetBundles(context, path.Substring(AssetBundlesPath.Length));
 				}
+				else if (path.StartsWith(PubnubPath))
+				{
+					AnswerPubnub(context, path.Substring(PubnubPath.Length));
+				}
 				else
 				{
 					AnswerSupernova(context, path);
@@ -145,6 +150,7 @@ namespace Pulse.GameServer
 		// The same files under the reported asset version and under 0, the version the client asks for when it loads local assets.
 		void AnswerAssetBundles(HttpListenerContext context, string path)
 		{
+			Console.WriteLine("[GameServer] CDN " + path);
 			int slash = path.IndexOf('/');
 			byte[] bytes;
 			if (slash > 0 && (path.Substring(0, slash) == "0" || path.Substring(0, slash) == MasterDataBuilder.AssetVersion.ToString()) && assetBundles.TryGetValue(path.Substring(slash + 1), out bytes))
@@ -191,7 +197,8 @@ namespace Pulse.GameServer
 			GamerState gamer = path == Route(new LoginRequest().Path) ? gamers.GetOrCreate(token, Now()) : gamers.Get(token);
 			if (gamer == null)
 			{
-				Send(context, 401, "application/json", Envelope(false, "not logged in", UnauthorizedErrorCode, null).ToString(Formatting.None));
+				// A token that never logged in here (the server restarted since) is a lost session, which the client restarts from.
+				Send(context, 401, "application/json", Envelope(false, "no session for this account token", SessionExpiredErrorCode, null).ToString(Formatting.None));
 				return;
 			}
 			JObject body = null;
@@ -228,7 +235,9 @@ namespace Pulse.GameServer
 			};
 			if (reason != null)
 			{
+				// The reason of a refused request; the message of an error status, which the client shows.
 				envelope["reason"] = reason;
+				envelope["message"] = reason;
 				envelope["errorCode"] = errorCode;
 			}
 			if (result != null)
