@@ -25,7 +25,7 @@ namespace Pulse.GameServer
 			var files = new Dictionary<string, byte[]>();
 			var entries = new List<AssetEntry>();
 			var manifestEntries = new List<AssetBundleManifestEntry>();
-			foreach (long id in MasterDataBuilder.StarterCharacterIds)
+			foreach (long id in MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds))
 			{
 				foreach (var resolution in new[] { CharacterConstants.CardResolution.Low_Res, CharacterConstants.CardResolution.High_Res })
 				{

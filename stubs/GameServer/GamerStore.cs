@@ -150,7 +150,7 @@ namespace Pulse.GameServer
 				if (!gamers.TryGetValue(token, out gamer))
 				{
 					gamer = new GamerState { Id = nextId++, CreatedAt = now };
-					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds);
+					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds));
 					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
 					gamers[token] = gamer;
 				}

@@ -28,7 +28,7 @@ namespace Pulse.GameServer
 
 		public static IEnumerable<long> StarterCharacterIds
 		{
-			get { return Enumerable.Range(1, 5).Select(i => CharacterId(i)).Concat(EvolutionLineIds); }
+			get { return Enumerable.Range(1, 5).Select(i => CharacterId(i)); }
 		}
 
 		static long CharacterId(int index)
