@@ -19,6 +19,7 @@ namespace Pulse.Host
 			{ "ChatPopup", "ChatConcretePopupController" },
 			{ "CardVesselActivationCutInPopup", "CardVesselActivationCutInController" },
 			{ "FullVesselActivationCutInPopup", "FullVesselActivationCutInController" },
+			{ "RuneSwapConfirmPopup", "RuneSwapPopupController" },
 			// The loading popups of Loading/ share one controller; the same-screen one has its own.
 			{ "FullScreenLoadingPopup", "LoadingPopupController" },
 			{ "SpinnerOverlayLoadingPopup", "LoadingPopupController" },
@@ -69,7 +70,6 @@ namespace Pulse.Host
 		// lists of objects are empty.
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
-			"DeckView.cardSlots",
 			"MasteryHubSceneController.nodeControllers",
 		};
 
@@ -77,6 +77,8 @@ namespace Pulse.Host
 		static readonly Dictionary<string, string[]> CarriedParts = new Dictionary<string, string[]>
 		{
 			{ "GachaRevealSlotView", new[] { "Canvas" } },
+			// The deck screen's auto-fill drop-down is pressed as a button.
+			{ "DropDownController", new[] { "Button" } },
 		};
 
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
@@ -202,6 +204,26 @@ namespace Pulse.Host
 						entries.Add(entry);
 					}
 				} },
+			// Deck, collection and research: a card's six rune slots (one per rune type); a puzzle board's
+			// nine cards and twelve locks; the inventory opens on no tab until it is set up, and reads its
+			// art resolutions from an asset of the project.
+			{ "CardRuneDisplayView", view => LayOut(view, "runeSlots", 6) },
+			// The deck screen: a slot for each card of the largest deck; its collection's card cell.
+			{ "DeckView", view => LayOut(view, "cardSlots", BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MEDIUM_SIZE_DECK) },
+			{ "CollectionController", list => SetField(list, "cardPrefab", CellPrefab("DeckListCardController", "Card")) },
+			// A card's six vessels, one per stat.
+			{ "CardEssencesDisplayView", view =>
+				{
+					LayOut(view, "vesselSlots", 6);
+					var vessels = (System.Collections.IList)Field(view, "vesselSlots");
+					for (int i = 0; i < vessels.Count; i++)
+						SetField((Component)vessels[i], "vesselStat", (BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.StatsType)(i + 1));
+				} },
+			// A card's essence tab: its essence cell.
+			{ "EssenceTabController", tab => SetField(tab, "essencePrefab", CellPrefab("EssenceCellController", "Essence")) },
+			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
+			{ "PuzzleView", view => LayOut(view, "rewardNodes", 12) },
+			{ "InventoryController", LayOutInventory },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
@@ -283,32 +305,16 @@ namespace Pulse.Host
 
 		static void SetField(Component component, string name, object value)
 		{
-			for (Type t = component.GetType(); t != null; t = t.BaseType)
-			{
-				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					field.SetValue(component, value);
-					return;
-				}
-			}
-			throw new MissingFieldException(component.GetType().Name, name);
+			FieldOf(component, name).SetValue(component, value);
 		}
 
 		// Sets a field, giving an array field the components as an array of its element type.
 		static void SetField(Component component, string name, Component[] values)
 		{
-			for (Type t = component.GetType(); t != null; t = t.BaseType)
-			{
-				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-				if (field == null)
-					continue;
-				Array array = Array.CreateInstance(field.FieldType.GetElementType(), values.Length);
-				Array.Copy(values, array, values.Length);
-				field.SetValue(component, array);
-				return;
-			}
-			throw new MissingFieldException(component.GetType().Name, name);
+			System.Reflection.FieldInfo field = FieldOf(component, name);
+			Array array = Array.CreateInstance(field.FieldType.GetElementType(), values.Length);
+			Array.Copy(values, array, values.Length);
+			field.SetValue(component, array);
 		}
 
 		// Tabs: the entries of the screen's list field (each an object with an enum key and a button)
@@ -383,13 +389,62 @@ namespace Pulse.Host
 		// A field of a component, public or serialized, by name.
 		static object Field(Component component, string name)
 		{
+			return FieldOf(component, name).GetValue(component);
+		}
+
+		static System.Reflection.FieldInfo FieldOf(Component component, string name)
+		{
 			for (Type t = component.GetType(); t != null; t = t.BaseType)
 			{
 				System.Reflection.FieldInfo field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 				if (field != null)
-					return field.GetValue(component);
+					return field;
 			}
 			throw new MissingFieldException(component.GetType().Name, name);
+		}
+
+
+		// The inventory's tabs, in the order of their types (cards, card backs, runes, essences), each with
+		// its button, named for it; the cards tab is the default.
+		static void LayOutInventory(Component component)
+		{
+			var inventory = (BridaFen.Pulse.App.Controllers.Collection.InventoryController)component;
+			var kinds = new[] { "InventoryCardListController", "InventoryCardBackListController", "InventoryRuneListController", "InventoryEssenceListController" };
+			var tabs = ((BridaFen.Pulse.App.Controllers.Collection.InventoryTabController[])Field(inventory, "submenuList")).OrderBy(tab => Array.IndexOf(kinds, tab.GetType().Name)).ToArray();
+			var buttons = (UnityEngine.UI.Button[])Field(Field(inventory, "radioButtons") as Component, "buttons");
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				var tab = tabs[i];
+				tab.InventoryType = (BridaFen.Pulse.App.Controllers.Collection.InventoryController.InventoryType)i;
+				buttons[i].name = tab.InventoryType + "Tab";
+				buttons[i].onClick.AddListener(() => inventory.GotoSubMenuAndRefreshButtons(tab));
+			}
+			SetField(inventory, "submenuList", tabs);
+			SetField(inventory, "defaultTab", tabs[0]);
+			((UnityEngine.UI.Button)Field(inventory, "defaultTabButton")).onClick.AddListener(() => inventory.GoToSubmenu(tabs[0]));
+			SetField(inventory, "rootSubmenu", (object)null);
+			SetField(inventory, "assetsResolutionConfiguration", Asset(FieldOf(inventory, "assetsResolutionConfiguration").FieldType));
+		}
+
+		// A list or array the layout holds so many objects in, in place of the few a placeholder has.
+		static void LayOut(Component component, string name, int count)
+		{
+			var field = FieldOf(component, name);
+			foreach (object old in (System.Collections.IEnumerable)field.GetValue(component) ?? new object[0])
+				UnityEngine.Object.DestroyImmediate(((Component)old).gameObject);
+			field.SetValue(component, Placeholder(field.FieldType, name, component.transform, 1, count));
+		}
+
+		// A project asset: its serialized classes are never empty, as the engine loads them.
+		static ScriptableObject Asset(Type type)
+		{
+			ScriptableObject asset = ScriptableObject.CreateInstance(type);
+			foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+			{
+				if (field.FieldType.IsClass && field.FieldType.IsSerializable && field.FieldType.Assembly == type.Assembly && field.GetValue(asset) == null)
+					field.SetValue(asset, Activator.CreateInstance(field.FieldType, true));
+			}
+			return asset;
 		}
 	}
 }

@@ -487,6 +487,7 @@ namespace Pulse.Host
 						items.Add(item);
 					}
 				}
+				items.RemoveAll(item => item == null);
 				if (type.IsArray)
 				{
 					Array array = Array.CreateInstance(element, items.Count);

@@ -24,11 +24,6 @@ namespace Pulse.GameServer
 
 		public JObject GamerJson()
 		{
-			var chars = new JObject();
-			foreach (long id in Characters)
-			{
-				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = XpOf(id), ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
-			}
 			var slots = new JObject();
 			for (int i = 0; i < Deck.Count; i++)
 			{
@@ -42,15 +37,15 @@ namespace Pulse.GameServer
 				["storeType"] = "android",
 				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
 				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
-				["cardbacks"] = new JObject(),
-				["primaryBack"] = 0,
-				["chars"] = chars,
-				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
-				["souls"] = new JObject(),
-				["gear"] = new JObject(),
+				["cardbacks"] = CardBacksJson(),
+				["primaryBack"] = PrimaryBack,
+				["chars"] = CharsJson(),
+				["decks"] = Decks ?? StarterDecks(slots),
+				["souls"] = SoulsJson(),
+				["gear"] = GearJson(),
 				["highestStage"] = 0,
 				["events"] = new JObject(),
-				["extraSlots"] = new JObject(),
+				["extraSlots"] = JObject.FromObject(ExtraSlots),
 				["claimedTargetRewardIds"] = new JArray(),
 				["items"] = new JObject
 				{
@@ -65,6 +60,20 @@ namespace Pulse.GameServer
 				["pvp"] = PvpJson(),
 				["pinBoard"] = PinBoardJson()
 			};
+		}
+
+		// The game's decks (its deck tabs and battle-preparation deck holders): the starter deck
+		// first, the others empty, of the same size.
+		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
+
+		JObject StarterDecks(JObject slots)
+		{
+			var decks = new JObject();
+			for (int i = 0; i < DeckCount; i++)
+			{
+				decks[i.ToString()] = new JObject { ["slots"] = i == 0 ? slots : new JObject(), ["size"] = Deck.Count };
+			}
+			return decks;
 		}
 
 		public JObject SubJson()
@@ -142,7 +151,7 @@ namespace Pulse.GameServer
 				if (!gamers.TryGetValue(token, out gamer))
 				{
 					gamer = new GamerState { Id = nextId++, CreatedAt = now };
-					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds);
+					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds));
 					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
 					gamers[token] = gamer;
 				}

@@ -27,6 +27,12 @@ namespace Pulse.GameServer
 				if (!Characters.Contains(productId))
 					Characters.Add(productId);
 			}
+			else if (type == BankConstants.ProductType.ESSENCE && MasterDataBuilder.Tables.Souls.ContainsKey(productId))
+			{
+				int num;
+				Souls.TryGetValue(productId, out num);
+				Souls[productId] = num + (int)quantity;
+			}
 			else
 				throw new GameServer.Refusal(4000, "no product " + type + " " + productId);
 		}
