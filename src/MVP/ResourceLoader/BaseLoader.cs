@@ -51,9 +51,13 @@ namespace BridaFen.MVP.ResourceLoader
             StartCoroutine(ProcessLoad(pair.LoadRequest, pair.LoadResponse));
         }
 
+		/// <summary>
+		/// A resource destroyed since it was loaded (a template closed with its scene) is loaded no
+		/// more: it is loaded again on the next request.
+		/// </summary>
 		public bool IsResourceLoaded(string name)
         {
-			return _resourcesLoaded.ContainsKey(name);
+			return _resourcesLoaded.ContainsKey(name) && _resourcesLoaded[name] != null;
 		}
 
         public UnityEngine.Object GetResource(string name)
@@ -69,8 +73,8 @@ namespace BridaFen.MVP.ResourceLoader
 		/// </summary>
 		protected void AddToResourceLoaded(string name, T resource)
         {
-			if (!_resourcesLoaded.ContainsKey(name))
-				_resourcesLoaded.Add(name, resource);
+			if (!IsResourceLoaded(name))
+				_resourcesLoaded[name] = resource;
 
             FinalizeLoadRequest(name);
         }
