@@ -25,6 +25,8 @@ namespace Pulse.GameServer
 		public int SkillCounter;
 		public int SkillResetTo;
 		public long SkillId;
+		// The share (0 to 1) of falls that capture it.
+		public double CaptureRate;
 
 		public JObject Json()
 		{
@@ -72,10 +74,10 @@ namespace Pulse.GameServer
 			return new JObject { ["deck"] = DeckJson(), ["domination"] = new JArray(), ["slot"] = new JArray(Slots), ["chars"] = chars };
 		}
 
-		// Dead hand cards go to the graveyard and their slots are refilled from the top of the pile.
-		public void Refill()
+		// Dead hand cards of the slots go to the graveyard and the slots are refilled from the top of the pile.
+		public void Refill(IEnumerable<int> slots)
 		{
-			for (int i = 0; i < Hand.Length; i++)
+			foreach (int i in slots)
 			{
 				if (Hand[i] != 0 && Units[Hand[i]].Hp <= 0)
 				{
@@ -95,6 +97,7 @@ namespace Pulse.GameServer
 	{
 		public string Id;
 		public int Round;
+		public bool Tutorial;
 		public bool Mulliganed;
 		public bool RoundResolved;
 		public string Winner;
@@ -102,6 +105,8 @@ namespace Pulse.GameServer
 		public SoloBattleSide Enemy;
 		public JArray RoundResult;
 		public JObject DeckSnapshot;
+		// The fallen enemies by battle id: captured or escaped.
+		public JObject Captured = new JObject();
 	}
 
 	public partial class GamerState
@@ -116,13 +121,14 @@ namespace Pulse.GameServer
 		const string EnemyTeamName = "enemy";
 		const int BattleRefused = 400;
 		int nextBattleId = 1;
+		readonly Random captureRoll = new Random();
 
 		void BattleEndpoints()
 		{
 			endpoints.Add(Route(new StartBattleRequest().Path), StartBattle);
 			endpoints.Add(Route(new MulliganRequest(null).Path), Mulligan);
 			endpoints.Add(Route(new SelectCardRequest(0, false).Path), SelectCard);
-			endpoints.Add(Route(new UpdateHandRequest(null).Path), (token, gamer, body) => SessionJson(CurrentBattle(gamer), false));
+			endpoints.Add(Route(new UpdateHandRequest(null).Path), UpdateHand);
 			endpoints.Add(Route(new BattleRoundRequest().Path), (token, gamer, body) => SessionJson(CurrentBattle(gamer), true));
 		}
 
@@ -135,25 +141,26 @@ namespace Pulse.GameServer
 			return gamer.SoloBattle;
 		}
 
-		// A unit with the character's stats at its level, grown from the master data's least to its most by level 50.
+		// A unit with the served character's stats at its level, grown from their least to their most by level 50.
 		static SoloBattleUnit Unit(int battleId, long charId, bool leader, int level)
 		{
-			int index = (int)(charId - 1000);
-			int b = 100 + index * 5;
-			int grown = b + 2 * b * (level - 1) / 49;
+			var c = MasterDataBuilder.Tables.Character[charId];
+			Func<int, int, int> grown = (least, most) => least + (most - least) * (level - 1) / 49;
 			return new SoloBattleUnit
 			{
-				Id = battleId, CharId = charId, Leader = leader, Level = level, Hp = grown * 5, MaxHp = grown * 5, Atk = grown, Def = grown, MagAtk = grown, MagDef = grown,
-				Speed = 10 + index, SkillCounter = 3, SkillResetTo = 3, SkillId = 2000 + index
+				Id = battleId, CharId = charId, Leader = leader, Level = level, Hp = grown(c.MinHP, c.MaxHP), MaxHp = grown(c.MinHP, c.MaxHP),
+				Atk = grown(c.MinAttack, c.MaxAttack), Def = grown(c.MinDefense, c.MaxDefense), MagAtk = grown(c.MinMagicAttack, c.MaxMagicAttack),
+				MagDef = grown(c.MinMagicDefense, c.MaxMagicDefense), Speed = grown(c.MinSpeed, c.MaxSpeed), SkillCounter = c.SkillCounter, SkillResetTo = c.SkillCounter, SkillId = c.ActiveSkillId
 			};
 		}
 
-		static SoloBattleSide Side(string name, IList<Tuple<long, bool, int>> cards, int firstBattleId)
+		static SoloBattleSide Side(string name, IList<Tuple<long, bool, int, double>> cards, int firstBattleId)
 		{
 			var side = new SoloBattleSide { Name = name, Hand = new int[BattleHandSize] };
 			for (int i = 0; i < cards.Count; i++)
 			{
 				SoloBattleUnit unit = Unit(firstBattleId + i, cards[i].Item1, cards[i].Item2, cards[i].Item3);
+				unit.CaptureRate = cards[i].Item4;
 				side.Units[unit.Id] = unit;
 				if (i < BattleHandSize)
 				{
@@ -167,7 +174,7 @@ namespace Pulse.GameServer
 			return side;
 		}
 
-		// The battle of the open stage's current wave: the gamer's deck, its first card leading, against the wave's cards in hand order.
+		// The battle of the open stage's current wave: the stage's deck, its first card leading, against the wave's cards in hand order.
 		JObject StartBattle(string token, GamerState gamer, JObject body)
 		{
 			if (gamer.CurrentStageId == 0 || gamer.StageState != GamerState.StageOpen)
@@ -178,8 +185,9 @@ namespace Pulse.GameServer
 			gamer.SoloBattle = new SoloBattle
 			{
 				Id = "battle" + nextBattleId++,
-				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 1),
-				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel)).ToList(), 101)
+				Tutorial = gamer.CurrentStageId == MasterDataBuilder.TutorialStageId,
+				Player = Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
+				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
 			return SessionJson(gamer.SoloBattle, false);
 		}
@@ -211,6 +219,19 @@ namespace Pulse.GameServer
 			}
 			player.Pile.InsertRange(0, drawn);
 			battle.Mulliganed = true;
+			return SessionJson(battle, false);
+		}
+
+		// The hand slots the client keeps active ("units"): each is refilled from the pile if its card has fallen.
+		JObject UpdateHand(string token, GamerState gamer, JObject body)
+		{
+			SoloBattle battle = CurrentBattle(gamer);
+			int[] units = body != null && body["units"] is JArray list ? list.Select(t => (int)t).ToArray() : new int[0];
+			if (units.Any(slot => slot < 0 || slot >= BattleHandSize))
+			{
+				throw new Refusal(BattleRefused, "no hand slot " + string.Join(",", units));
+			}
+			battle.Player.Refill(units);
 			return SessionJson(battle, false);
 		}
 
@@ -253,17 +274,19 @@ namespace Pulse.GameServer
 			}
 			if (player.Slots.Count == BattlePicksPerRound || !player.Playable.Any())
 			{
-				ResolveRound(battle);
+				gamer.StageCaptured.AddRange(ResolveRound(battle));
 				EndWave(gamer, battle);
 			}
 			return SessionJson(battle, true);
 		}
 
 		// Slot by slot, the faster card strikes first and a card still standing strikes back; a
-		// skill hits twice as hard and resets its counter. Then the counters tick, hands refill, and
-		// a side with no living card loses.
-		static void ResolveRound(SoloBattle battle)
+		// skill hits twice as hard and resets its counter. An enemy that falls is captured by its
+		// capture rate. Then the counters tick, hands refill, and a side with no living card loses.
+		// Returns the characters captured this round.
+		List<long> ResolveRound(SoloBattle battle)
 		{
+			var standing = battle.Enemy.Units.Values.Where(u => u.Hp > 0).ToList();
 			var actions = new JArray();
 			for (int i = 0; i < battle.Player.Slots.Count; i++)
 			{
@@ -296,8 +319,18 @@ namespace Pulse.GameServer
 			{
 				unit.SkillCounter--;
 			}
-			battle.Player.Refill();
-			battle.Enemy.Refill();
+			var captured = new List<long>();
+			foreach (SoloBattleUnit fallen in standing.Where(u => u.Hp <= 0))
+			{
+				bool success = captureRoll.NextDouble() < fallen.CaptureRate;
+				battle.Captured[fallen.Id.ToString()] = new JObject { ["charId"] = fallen.CharId, ["success"] = success };
+				if (success)
+				{
+					captured.Add(fallen.CharId);
+				}
+			}
+			battle.Player.Refill(Enumerable.Range(0, BattleHandSize));
+			battle.Enemy.Refill(Enumerable.Range(0, BattleHandSize));
 			battle.RoundResult = actions;
 			battle.RoundResolved = true;
 			battle.Round++;
@@ -309,6 +342,7 @@ namespace Pulse.GameServer
 			{
 				battle.Winner = battle.Enemy.Name;
 			}
+			return captured;
 		}
 
 		// The stage run counts the round; a fallen wave opens the next one or wins the stage, a fallen deck loses it.
@@ -355,7 +389,7 @@ namespace Pulse.GameServer
 				["_id"] = battle.Id,
 				["round"] = battle.Round,
 				["attacker"] = battle.Player.Name,
-				["tutorial"] = false,
+				["tutorial"] = battle.Tutorial,
 				["team"] = new JObject { [battle.Player.Name] = battle.Player.Json(), [battle.Enemy.Name] = battle.Enemy.Json() },
 				["skillPoints"] = new JObject { ["previous"] = 0, ["current"] = 0 }
 			};
@@ -364,6 +398,7 @@ namespace Pulse.GameServer
 				session["roundResult"] = battle.RoundResult;
 				session["deckSnapshot"] = battle.DeckSnapshot;
 				session["winner"] = battle.Winner;
+				session["captured"] = new JObject { [battle.Enemy.Name] = battle.Captured };
 			}
 			return session;
 		}

@@ -8,10 +8,35 @@ namespace Pulse.GameServer
 {
 	public partial class GamerState
 	{
-		// The decks as the last deck sync sent them; null until then, when the one starter deck stands.
+		// As many decks as the deck screen has deck tabs (DeckSelectionTabButton) and battle preparation deck holders.
+		public const int DeckCount = 4;
+
+		// The decks by index, as the last deck sync sent them; at first the starter deck and empty ones of its size.
 		public JObject Decks;
 		public Dictionary<long, long> CharacterXp = new Dictionary<long, long>();
 		public Dictionary<long, HashSet<int>> PuzzleClaimed = new Dictionary<long, HashSet<int>>();
+
+		public JObject StarterDecks()
+		{
+			var decks = new JObject();
+			for (int deck = 0; deck < DeckCount; deck++)
+			{
+				var slots = new JObject();
+				for (int i = 0; deck == 0 && i < Deck.Count; i++)
+				{
+					slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
+				}
+				decks[deck.ToString()] = new JObject { ["slots"] = slots, ["size"] = Deck.Count };
+			}
+			return decks;
+		}
+
+		// The characters of the deck at an index, in slot order; empty for a deck the gamer does not have.
+		public List<long> DeckCards(int index)
+		{
+			var slots = Decks[index.ToString()]?["slots"] as JObject;
+			return slots == null ? new List<long>() : slots.Properties().OrderBy(slot => int.Parse(slot.Name)).Select(slot => (long)slot.Value["id"]).ToList();
+		}
 
 		public long XpOf(long characterId)
 		{

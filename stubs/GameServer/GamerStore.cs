@@ -29,11 +29,6 @@ namespace Pulse.GameServer
 			{
 				chars[id.ToString()] = new JObject { ["fusion"] = 0, ["xp"] = XpOf(id), ["gear"] = new JObject(), ["souls"] = new JObject(), ["awakened"] = false, ["absolved"] = false, ["obtainedAt"] = CreatedAt };
 			}
-			var slots = new JObject();
-			for (int i = 0; i < Deck.Count; i++)
-			{
-				slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
-			}
 			return new JObject
 			{
 				["_id"] = Id,
@@ -45,10 +40,10 @@ namespace Pulse.GameServer
 				["cardbacks"] = new JObject(),
 				["primaryBack"] = 0,
 				["chars"] = chars,
-				["decks"] = Decks ?? new JObject { ["0"] = new JObject { ["slots"] = slots, ["size"] = Deck.Count } },
+				["decks"] = Decks,
 				["souls"] = new JObject(),
 				["gear"] = new JObject(),
-				["highestStage"] = 0,
+				["highestStage"] = StageStatus.Where(stage => stage.Value == StatusCleared).Select(stage => stage.Key).DefaultIfEmpty().Max(),
 				["events"] = new JObject(),
 				["extraSlots"] = new JObject(),
 				["claimedTargetRewardIds"] = new JArray(),
@@ -88,7 +83,7 @@ namespace Pulse.GameServer
 				["worlds"] = new JObject(),
 				["regions"] = new JObject(),
 				["stages"] = StagesJson(),
-				["lastStartedStageId"] = 0,
+				["lastStartedStageId"] = LastStartedStageId,
 				["lastClearedStageId"] = LastClearedStageId
 			};
 		}
@@ -101,7 +96,7 @@ namespace Pulse.GameServer
 				["state"] = StageState,
 				["wave"] = StageWave,
 				["difficulty"] = StageDifficulty,
-				["captured"] = new JArray(),
+				["captured"] = new JArray(StageCaptured),
 				["queue"] = new JArray(),
 				["eventRecords"] = new JArray(),
 				["chars"] = new JObject()
@@ -143,6 +138,7 @@ namespace Pulse.GameServer
 					gamer = new GamerState { Id = nextId++, CreatedAt = now };
 					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds);
 					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
+					gamer.Decks = gamer.StarterDecks();
 					gamers[token] = gamer;
 				}
 				return gamer;

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 
@@ -24,6 +25,9 @@ namespace Pulse.GameServer
 		public int StageRounds;
 		public int StageDeck;
 		public long LastClearedStageId;
+		public long LastStartedStageId;
+		// The characters the open stage's battles captured so far.
+		public List<long> StageCaptured = new List<long>();
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
 		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
@@ -80,9 +84,10 @@ namespace Pulse.GameServer
 		const int EnergyShort = 1013005;
 		const int StageNotFinished = 1013006;
 
+		// The stage that unlocks this one, as the served Stage table has it (0 for none).
 		static long Prerequisite(long stageId)
 		{
-			return stageId == MasterDataBuilder.FirstStageId ? 0 : stageId - 1;
+			return MasterDataBuilder.Tables.Stage[stageId].UnlockedBy.FirstOrDefault();
 		}
 
 		JObject StartStage(string token, GamerState gamer, JObject body)
@@ -100,8 +105,9 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageLocked, "stage " + stageId + " is locked");
 			}
-			// Deck numbers start at 1; the gamer has one deck.
-			if (deckId != 1 || gamer.Deck.Count == 0 || gamer.Deck.Count > info.DeckSize)
+			// Deck numbers start at 1.
+			List<long> deck = gamer.DeckCards(deckId - 1);
+			if (deck.Count == 0 || deck.Count > info.DeckSize)
 			{
 				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
 			}
@@ -111,6 +117,8 @@ namespace Pulse.GameServer
 			}
 			gamer.ExtraEnergy -= info.EnergyCost;
 			gamer.CurrentStageId = stageId;
+			gamer.LastStartedStageId = stageId;
+			gamer.StageCaptured.Clear();
 			gamer.StageDifficulty = difficulty;
 			gamer.StageDeck = deckId;
 			gamer.StageState = GamerState.StageOpen;
@@ -149,14 +157,15 @@ namespace Pulse.GameServer
 			double multi = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
 			double xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
 			var chars = new JArray();
-			foreach (long id in gamer.Deck)
+			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
 				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = false, ["before"] = new JObject { ["xp"] = gamer.XpOf(id) }, ["after"] = new JObject { ["xp"] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti) } });
 			}
 			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
+			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
 			var clear = new JObject
 			{
-				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = 11, ["worldId"] = 1, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
 				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
 				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
@@ -203,12 +212,26 @@ namespace Pulse.GameServer
 				gamer.LastClearedStageId = gamer.CurrentStageId;
 			}
 			gamer.Gold += (long)(info.GoldReward * goldMulti);
-			foreach (long id in gamer.Deck)
+			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
 				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
 			}
+			// A won stage persuades the characters its battles captured to join; one already held fuses instead.
+			var persuade = new JArray();
+			foreach (long charId in gamer.StageState == GamerState.StageWon ? gamer.StageCaptured : new List<long>())
+			{
+				var character = MasterDataBuilder.Tables.Character[charId];
+				bool held = gamer.Characters.Contains(charId);
+				gamer.Grant(BankConstants.ProductType.CHARACTER, charId, 1);
+				persuade.Add(new JObject
+				{
+					["success"] = true, ["charId"] = charId, ["maxFriendliness"] = character.MaxFriendliness, ["before"] = character.BaseFriendliness, ["after"] = character.MaxFriendliness,
+					["addCharaResult"] = new JObject { ["type"] = held ? "fusion" : "add", ["charId"] = charId, ["value"] = 1 }
+				});
+			}
+			gamer.StageCaptured.Clear();
 			gamer.CurrentStageId = 0;
-			return new JObject { ["persuade"] = new JArray() };
+			return new JObject { ["persuade"] = persuade };
 		}
 	}
 }
