@@ -181,7 +181,8 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageNotActive, "no stage is open");
 			}
-			var wave = MasterDataBuilder.Waves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder);
+			var wave = MasterDataBuilder.Waves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder).ToList();
+			gamer.BattleWaveId = wave[0].WaveId;
 			gamer.SoloBattle = new SoloBattle
 			{
 				Id = "battle" + nextBattleId++,
@@ -189,7 +190,9 @@ namespace Pulse.GameServer
 				Player = Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
 				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
-			return SessionJson(gamer.SoloBattle, false);
+			JObject started = SessionJson(gamer.SoloBattle, false);
+			started["modelUpdatedPatch"] = StagePatch(gamer);
+			return started;
 		}
 
 		// The discarded cards go to the bottom of the pile; their hand slots take the top of the pile as it was.
@@ -276,6 +279,9 @@ namespace Pulse.GameServer
 			{
 				gamer.StageCaptured.AddRange(ResolveRound(battle));
 				EndWave(gamer, battle);
+				JObject resolved = SessionJson(battle, true);
+				resolved["modelUpdatedPatch"] = StagePatch(gamer);
+				return resolved;
 			}
 			return SessionJson(battle, true);
 		}
@@ -349,6 +355,10 @@ namespace Pulse.GameServer
 		static void EndWave(GamerState gamer, SoloBattle battle)
 		{
 			gamer.StageRounds++;
+			if (battle.Winner != null)
+			{
+				gamer.BattleWaveId = 0;
+			}
 			if (battle.Winner == battle.Player.Name)
 			{
 				if (MasterDataBuilder.Waves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))

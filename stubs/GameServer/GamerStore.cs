@@ -35,7 +35,7 @@ namespace Pulse.GameServer
 				["gamerTag"] = Id.ToString("D9"),
 				["nickname"] = Nickname,
 				["storeType"] = "android",
-				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
+				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = CurrentStageId == 0 ? 0 : StageDeck },
 				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
 				["cardbacks"] = new JObject(),
 				["primaryBack"] = 0,
@@ -92,10 +92,12 @@ namespace Pulse.GameServer
 		{
 			return new JObject
 			{
-				["_id"] = CurrentStageId,
+				["_id"] = Id,
 				["state"] = StageState,
 				["wave"] = StageWave,
 				["difficulty"] = StageDifficulty,
+				["rounds"] = StageRounds,
+				["contextBattle"] = new JObject { ["waveId"] = BattleWaveId },
 				["captured"] = new JArray(StageCaptured),
 				["queue"] = new JArray(),
 				["eventRecords"] = new JArray(),

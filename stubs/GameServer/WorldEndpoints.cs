@@ -26,6 +26,8 @@ namespace Pulse.GameServer
 		public int StageDeck;
 		public long LastClearedStageId;
 		public long LastStartedStageId;
+		// The wave whose battle is being fought (0 between battles).
+		public long BattleWaveId;
 		// The characters the open stage's battles captured so far.
 		public List<long> StageCaptured = new List<long>();
 		// Stage id to its status and to its stars per difficulty.
@@ -66,13 +68,13 @@ namespace Pulse.GameServer
 		void WorldEndpoints()
 		{
 			endpoints.Add(Route(new StageInitRequest(0, 0, 0, false).Path), StartStage);
-			endpoints.Add(Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["GamerCurrentStage"] = gamer.CurrentStageJson() });
+			endpoints.Add(Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["modelUpdatedPatch"] = StagePatch(gamer) });
 			endpoints.Add(Route(new StageRetreatRequest().Path), RetreatStage);
 			endpoints.Add(Route(new StageCompleteRequest().Path), CompleteStage);
 			endpoints.Add(Route(new StageKickoutRequest().Path), (token, gamer, body) =>
 			{
 				gamer.CurrentStageId = 0;
-				return new JObject();
+				return new JObject { ["modelUpdatedPatch"] = StagePatch(gamer) };
 			});
 		}
 
@@ -133,7 +135,20 @@ namespace Pulse.GameServer
 			{
 				events.Add(e);
 			}
-			return new JObject { ["events"] = events };
+			return new JObject { ["events"] = events, ["modelUpdatedPatch"] = StagePatch(gamer) };
+		}
+
+		// What a stage run changes in the client's models: the gamer's stage, energy, currencies and cards,
+		// the run itself and the progress.
+		static JObject StagePatch(GamerState gamer)
+		{
+			JObject models = gamer.GamerJson();
+			var run = gamer.CurrentStageJson().Properties().Where(p => p.Name != "_id").Select(p => Replace("/" + p.Name, p.Value));
+			var progress = gamer.ProgressJson().Properties().Where(p => p.Name != "_id").Select(p => Replace("/" + p.Name, p.Value));
+			return ModelPatch(
+				Tuple.Create("Gamer", gamer.Id, new[] { "stage", "stats", "items", "chars", "highestStage" }.Select(name => Replace("/" + name, models[name])).ToArray()),
+				Tuple.Create("GamerCurrentStage", gamer.Id, run.ToArray()),
+				Tuple.Create("GamerProgress", gamer.Id, progress.ToArray()));
 		}
 
 		// Where the run stands: its battle wave while open, the clear with its rewards once won, the failure once lost.
@@ -179,8 +194,9 @@ namespace Pulse.GameServer
 			if (gamer.CurrentStageId != 0 && gamer.StageState == GamerState.StageOpen)
 			{
 				gamer.StageState = GamerState.StageLost;
+				gamer.BattleWaveId = 0;
 			}
-			return new JObject { ["events"] = StageEvents(gamer) };
+			return new JObject { ["events"] = StageEvents(gamer), ["modelUpdatedPatch"] = StagePatch(gamer) };
 		}
 
 		// Closes the run: a won one pays what its clear event showed and records the stars, a lost one the defeat share of gold and xp.
@@ -231,7 +247,7 @@ namespace Pulse.GameServer
 			}
 			gamer.StageCaptured.Clear();
 			gamer.CurrentStageId = 0;
-			return new JObject { ["persuade"] = persuade };
+			return new JObject { ["persuade"] = persuade, ["modelUpdatedPatch"] = StagePatch(gamer) };
 		}
 	}
 }
