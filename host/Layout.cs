@@ -54,6 +54,8 @@ namespace Pulse.Host
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
 			"DeckView.cardSlots",
+			// Battle preparation: a deck holder per deck.
+			"BattlePrepSceneController.deckHolderIcons",
 			"MasteryHubSceneController.nodeControllers",
 		};
 
@@ -63,10 +65,59 @@ namespace Pulse.Host
 			{ "GachaRevealSlotView", new[] { "Canvas" } },
 		};
 
+		// A map's nodes, as its prefab lays them out: NodeRoot/Node-1... (a few), each holding the node's
+		// view, if the map has one.
+		static void MapNodes(Component map, Type view = null)
+		{
+			var nodes = new GameObject("NodeRoot");
+			nodes.transform.SetParent(map.transform);
+			for (int i = 1; i <= 4; i++)
+			{
+				var node = new GameObject("Node-" + i);
+				node.transform.SetParent(nodes.transform);
+				if (view != null)
+					Placeholder(view, view.Name, node.transform, 1);
+			}
+		}
+
+		// A node loader's prefab holds the node its loader hands out.
+		static void NodePrefabContent(Component loader)
+		{
+			var prefab = (GameObject)typeof(BridaFen.Pulse.App.Controllers.Common.NodeLoader).GetField("nodePrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
+			Type node = loader.GetType().BaseType.GetGenericArguments()[0];
+			if (prefab != null && prefab.GetComponent(node) == null)
+				GivePlaceholders(prefab.AddComponent(node));
+		}
+
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// World map: the world prefab holds its region nodes under NodeRoot (Node-1...), laid out on
+			// the 3D map; the first world is no special campaign, so it has no stage map view of its own,
+			// and its region nodes show no screen-space UI node.
+			{ "WorldView", view =>
+				{
+					var world = view as BridaFen.Pulse.Presentation.Views.Maps.WorldView;
+					if (world == null)
+						return;
+					world.customStagMapView = null;
+					world.regionUiNodeRoot = null;
+					MapNodes(world);
+				} },
+			// A region's stage map prefab holds its stage nodes the same way.
+			{ "StageMapController", map => MapNodes(map, FindType("StageMapNodeView")) },
+			// A node loader's prefab holds the node its loader hands out (a card, a stage node).
+			{ "CardNodeLoader", NodePrefabContent },
+			{ "StageNodeLoader", NodePrefabContent },
+			// A region node's highlight is a mesh the fade effect draws on.
+			{ "RegionMap3dNodeView", view => ((BridaFen.Pulse.Presentation.Views.Maps.RegionMap3dNodeView)view).highlightOverlay.AddComponent<MeshRenderer>() },
+			// The world map scene holds the stage map and the stage details views.
+			{ "WorldMapSceneController", scene =>
+				{
+					Placeholder(FindType("StageMapView"), "StageMapView", scene.transform, 1);
+					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
+				} },
 		};
 	}
 }
