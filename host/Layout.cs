@@ -2,7 +2,9 @@
 // screens from, as the project's scene and prefab files would give them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Pulse.Host
 {
@@ -80,13 +82,22 @@ namespace Pulse.Host
 			}
 		}
 
+		// The prefab a field of the component holds, with the script it carries and the components that
+		// requires, their fields filled.
+		static void PrefabHolds(Component owner, Type declaring, string field, Type script)
+		{
+			var prefab = (GameObject)declaring.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+			if (prefab == null || prefab.GetComponent(script) != null)
+				return;
+			prefab.AddComponent(script);
+			foreach (Component component in prefab.GetComponents<Component>())
+				GivePlaceholders(component);
+		}
+
 		// A node loader's prefab holds the node its loader hands out.
 		static void NodePrefabContent(Component loader)
 		{
-			var prefab = (GameObject)typeof(BridaFen.Pulse.App.Controllers.Common.NodeLoader).GetField("nodePrefab", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(loader);
-			Type node = loader.GetType().BaseType.GetGenericArguments()[0];
-			if (prefab != null && prefab.GetComponent(node) == null)
-				GivePlaceholders(prefab.AddComponent(node));
+			PrefabHolds(loader, typeof(BridaFen.Pulse.App.Controllers.Common.NodeLoader), "nodePrefab", loader.GetType().BaseType.GetGenericArguments()[0]);
 		}
 
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
@@ -112,6 +123,43 @@ namespace Pulse.Host
 			{ "StageNodeLoader", NodePrefabContent },
 			// A region node's highlight is a mesh the fade effect draws on.
 			{ "RegionMap3dNodeView", view => ((BridaFen.Pulse.Presentation.Views.Maps.RegionMap3dNodeView)view).highlightOverlay.AddComponent<MeshRenderer>() },
+			// Battle: the scene's two decks are the player's and the enemy's, its animation times an asset;
+			// each turn indicator pair is laid out as its offensive and defensive objects.
+			{ "BattleSceneProperties", scene =>
+				{
+					var properties = typeof(BridaFen.Pulse.App.Battle.BattleSceneProperties);
+					var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("playerDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Player;
+					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("enemyDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Enemy;
+					properties.GetField("animationsParams", flags).SetValue(scene, ScriptableObject.CreateInstance<BridaFen.Pulse.App.Battle.AnimationTimes.BattleAnimationTimes>());
+				} },
+			// The mulligan's speed panels: the player's team, then the enemy's.
+			{ "MulliganPhaseViewController", view =>
+				{
+					var field = view.GetType().GetField("teamComponents", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					Type team = field.FieldType.GetElementType();
+					var teams = Array.CreateInstance(team, 2);
+					for (int i = 0; i < teams.Length; i++)
+					{
+						object components = Activator.CreateInstance(team);
+						foreach (var part in team.GetFields())
+							part.SetValue(components, Placeholder(part.FieldType, part.Name + i, view.transform, 1));
+						((Text)team.GetField("speedText").GetValue(components)).text = "0";
+						teams.SetValue(components, i);
+					}
+					field.SetValue(view, teams);
+				} },
+			// The battle units' pool copies a battle unit's prefab.
+			{ "GameObjectAsyncPool", pool => PrefabHolds(pool, pool.GetType(), "prefab", FindType("BattleUnit")) },
+			{ "TurnIndicatorController", indicators =>
+				{
+					foreach (var field in indicators.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(GameObject[])))
+					{
+						var pair = (GameObject[])field.GetValue(indicators);
+						for (int i = 0; i < pair.Length; i++)
+							pair[i] = (GameObject)Placeholder(typeof(GameObject), field.Name + i, indicators.transform, 1);
+					}
+				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>
 				{

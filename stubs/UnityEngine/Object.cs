@@ -176,6 +176,14 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject clone = CloneTree(sourceRoot, map);
 			clone.name = sourceRoot.name + "(Clone)";
+			// The copy holds the original's data before it is placed under its parent and wakes there.
+			foreach (KeyValuePair<Object, Object> pair in map)
+			{
+				if (pair.Key is Component && !(pair.Key is Transform))
+				{
+					CopyFields(pair.Key, pair.Value, map);
+				}
+			}
 			if (parent != null)
 			{
 				clone.transform.SetParent(parent, worldStays);
@@ -187,13 +195,6 @@ namespace UnityEngine
 			if (rotation.HasValue)
 			{
 				clone.transform.rotation = rotation.Value;
-			}
-			foreach (KeyValuePair<Object, Object> pair in map)
-			{
-				if (pair.Key is Component && !(pair.Key is Transform))
-				{
-					CopyFields(pair.Key, pair.Value, map);
-				}
 			}
 			clone.blankPrefabInstance = clone.fromBlankPrefab = sourceRoot.isAsset && sourceRoot.ComponentList.All(c => c is Transform);
 			clone.isAsset = false;
