@@ -58,6 +58,8 @@ namespace Pulse.Host
 			"DeckView.cardSlots",
 			// Battle preparation: a deck holder per deck.
 			"BattlePrepSceneController.deckHolderIcons",
+			// Battle: the positions of a hand's and a board's cards.
+			"SlotController.slots",
 			"MasteryHubSceneController.nodeControllers",
 		};
 
