@@ -46,6 +46,8 @@ namespace Pulse.GameServer
 				Name = "Tutorial", NameLK = Text(texts, "loc_stage_" + TutorialStageId, "First Battle"), UnlockedBy = new List<long>()
 			};
 			Text(texts, "loc_generic_stage", "Stage");
+			// No special campaign is running.
+			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
 			data.StageInfo = StageInfos;
 			data.StageWaves = Waves;
 		}

@@ -17,7 +17,7 @@ namespace Pulse.Tests
 	{
 		// The first stage opened as battle preparation opens it, then its battle set up and started as
 		// BattleController and IntroPhase do, in the battle scene's container; extra cards put in the
-		// server's deck after the stage opened fill the pile.
+		// server's first deck after the stage opened fill the pile.
 		static IBattleService StartBattle(GameServer.GameServer server, params long[] extraCards)
 		{
 			var container = TestGame.Load();
@@ -27,7 +27,11 @@ namespace Pulse.Tests
 			StageEventsResponse stage = null;
 			container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, decks.GetCurrentDeckIndex() + 1, MasterDataBuilder.NormalDifficulty, false, 0, r => stage = r, null);
 			Assert.True(TestGame.RunUntil(() => stage != null));
-			server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck.AddRange(extraCards);
+			var slots = (Newtonsoft.Json.Linq.JObject)server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Decks["0"]["slots"];
+			foreach (long card in extraCards)
+			{
+				slots[slots.Count.ToString()] = new Newtonsoft.Json.Linq.JObject { ["id"] = card };
+			}
 
 			var scene = TestGame.InstallScene(container, new GameObject("BattleScene").AddComponent<BattleModuleInstaller>());
 			var battles = scene.Resolve<IBattleService>();

@@ -171,6 +171,49 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void AWonStagePersuadesTheCharactersItsBattlesCapturedAndTheGamerHoldsThem()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				StartFirstStage(container);
+				// The battle, another job, captured the first wave's card and won.
+				ServerGamer(server).StageCaptured.Add(1006);
+				ServerGamer(server).StageState = GamerState.StageWon;
+				StageCompleteResponse completed = null;
+				container.Resolve<IStageService>().CompleteStage<StageCompleteResponse>(r => completed = r);
+				Assert.True(TestGame.RunUntil(() => completed != null));
+				var persuaded = Assert.Single(completed.PersuadeCharacters);
+				Assert.Equal(1006, persuaded.CharacterId);
+				Assert.True(persuaded.Success);
+				Assert.Equal(ResultType.ADDED, persuaded.AddCharacterResult.CharacterResultType);
+				Assert.Contains(1006L, ServerGamer(server).Characters);
+				// The progress the client keeps: the cleared stage is the highest, the last started one the same.
+				Assert.Equal((int)MasterDataBuilder.FirstStageId, container.Resolve<IGamerService>().GetCurrentGamer().HighestStage);
+				Assert.Equal((int)MasterDataBuilder.FirstStageId, container.Resolve<IGamerService>().GetGamerProgress().LastStartedStageId);
+			}
+		}
+
+		[Fact]
+		public void TheGamerHasADeckPerDeckTabAndAStageRefusesAnEmptyOne()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var decks = container.Resolve<IDeckService>();
+				decks.SetupDecksFromGamer();
+				Assert.Equal(GamerState.DeckCount, decks.GamerDecks.Length);
+				StageEventsResponse response = null;
+				IErrors error = null;
+				container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, 2, MasterDataBuilder.NormalDifficulty, false, 0, r => response = r, e => error = e);
+				Assert.True(TestGame.RunUntil(() => response != null || error != null));
+				Assert.Equal(1013004, error.ErrorCode);
+			}
+		}
+
+		[Fact]
 		public void AStageLeftInItsResultIsCompletedWhenThePlayerStateIsRecovered()
 		{
 			using (var server = TestGame.StartServer())
