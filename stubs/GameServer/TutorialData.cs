@@ -11,7 +11,7 @@ namespace Pulse.GameServer
 {
 	public static partial class MasterDataBuilder
 	{
-		public const long NicknameStepId = 7;
+		public const long NicknameStepId = 4;
 
 		static void TutorialData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
@@ -26,9 +26,6 @@ namespace Pulse.GameServer
 				new TutorialSequence(1, 1, true, 1, 1) { SceneAt = "HomeScene" },
 				new TutorialSequence(2, 2, false, 2, 1) { SceneAt = "WorldMapScene" },
 				new TutorialSequence(3, 3, false, 3, 1) { SceneAt = "HomeScene" },
-				new TutorialSequence(3, 3, false, 4, 2) { SceneAt = "HomeScene" },
-				new TutorialSequence(3, 3, false, 5, 3) { SceneAt = "HomeScene" },
-				new TutorialSequence(3, 3, false, 6, 4) { SceneAt = "HomeScene" },
 				new TutorialSequence(4, 4, false, NicknameStepId, 1) { SceneAt = "HomeScene" }
 			};
 			data.TutorialCondition = new List<TutorialCondition>
@@ -38,11 +35,8 @@ namespace Pulse.GameServer
 				// The first battle once the world map's hint was seen, the nickname once the battle is over.
 				new TutorialCondition(3, (int)TutorialConditionType.SpecificScene) { Param = "HomeScene" },
 				new TutorialCondition(3, (int)TutorialConditionType.TutorialStepFinished) { Param = "2" },
-				new TutorialCondition(4, (int)TutorialConditionType.AlwaysTrue),
-				new TutorialCondition(5, (int)TutorialConditionType.AlwaysTrue),
-				new TutorialCondition(6, (int)TutorialConditionType.AlwaysTrue),
 				new TutorialCondition(NicknameStepId, (int)TutorialConditionType.SpecificScene) { Param = "HomeScene" },
-				new TutorialCondition(NicknameStepId, (int)TutorialConditionType.TutorialStepFinished) { Param = "6" }
+				new TutorialCondition(NicknameStepId, (int)TutorialConditionType.TutorialStepFinished) { Param = "3" }
 			};
 			data.TutorialAction = data.TutorialAction ?? new List<TutorialAction>();
 			data.TutorialAction.AddRange(new[]
@@ -52,18 +46,17 @@ namespace Pulse.GameServer
 				new TutorialAction(1, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
 				new TutorialAction(2, 1, (int)TutorialActionType.Dialog) { Param = "2" },
 				new TutorialAction(2, 2, (int)TutorialActionType.MarkStepCompleted) { Param = "2" },
-				// The first battle: the tutorial's stage with the first deck ("stageId,deckId").
+				// The first battle, one step: the tutorial's stage with the first deck ("stageId,deckId"), a word
+				// at the mulligan, the arrow to the hand at the first pick, then the results; marking the step
+				// done in the battle ends the sequence.
 				new TutorialAction(3, 1, (int)TutorialActionType.Dialog) { Param = "3" },
 				new TutorialAction(3, 2, (int)TutorialActionType.StartBattle) { Param = TutorialStageId + ",1" },
-				new TutorialAction(3, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "3" },
-				new TutorialAction(4, 1, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.MULLIGAN.ToString() },
-				new TutorialAction(4, 2, (int)TutorialActionType.Dialog) { Param = "4" },
-				new TutorialAction(4, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "4" },
-				new TutorialAction(5, 1, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.PLAYER_DECISION.ToString() },
-				new TutorialAction(5, 2, (int)TutorialActionType.ForcedArrowPointer) { Param = TutorialConstants.ReferenceKeys.PlayerHandSlot },
-				new TutorialAction(5, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "5" },
-				new TutorialAction(6, 1, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.BATTLE_RESULTS.ToString() },
-				new TutorialAction(6, 2, (int)TutorialActionType.MarkStepCompleted) { Param = "6" },
+				new TutorialAction(3, 3, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.MULLIGAN.ToString() },
+				new TutorialAction(3, 4, (int)TutorialActionType.Dialog) { Param = "4" },
+				new TutorialAction(3, 5, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.PLAYER_DECISION.ToString() },
+				new TutorialAction(3, 6, (int)TutorialActionType.ForcedArrowPointer) { Param = TutorialConstants.ReferenceKeys.PlayerHandSlot },
+				new TutorialAction(3, 7, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.BATTLE_RESULTS.ToString() },
+				new TutorialAction(3, 8, (int)TutorialActionType.MarkStepCompleted) { Param = "3" },
 				new TutorialAction(NicknameStepId, 1, (int)TutorialActionType.DisplayNicknamePrompt),
 				new TutorialAction(NicknameStepId, 2, (int)TutorialActionType.MarkStepCompleted) { Param = NicknameStepId.ToString() }
 			});
