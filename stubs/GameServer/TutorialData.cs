@@ -1,7 +1,7 @@
 // Stand-in for the game server and CDN: a short tutorial. The required first sequence takes a new
-// player to the home screen and greets them; the others are played on demand: a hint on the world map,
-// then, back home, the first battle on the tutorial's stage (the mulligan, a card to play, the results)
-// and after it the nickname prompt.
+// player through the first download to the home screen and greets them; the others are played on
+// demand: a hint on the world map, then, back home, the first battle on the tutorial's stage (the
+// mulligan, a card to play, the results) and after it the nickname prompt.
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.TutorialModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
@@ -41,9 +41,11 @@ namespace Pulse.GameServer
 			data.TutorialAction = data.TutorialAction ?? new List<TutorialAction>();
 			data.TutorialAction.AddRange(new[]
 			{
-				new TutorialAction(1, 1, (int)TutorialActionType.GoToScene) { Param = "HomeScene" },
-				new TutorialAction(1, 2, (int)TutorialActionType.Dialog) { Param = "1" },
-				new TutorialAction(1, 3, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
+				new TutorialAction(1, 1, (int)TutorialActionType.GoToScene) { Param = "InitialDownloadScene" },
+				new TutorialAction(1, 2, (int)TutorialActionType.WaitForBattlePhase) { Param = TutorialBattlePhase.INITIAL_DOWNLOAD_COMPLETE.ToString() },
+				new TutorialAction(1, 3, (int)TutorialActionType.GoToScene) { Param = "HomeScene" },
+				new TutorialAction(1, 4, (int)TutorialActionType.Dialog) { Param = "1" },
+				new TutorialAction(1, 5, (int)TutorialActionType.MarkStepCompleted) { Param = "1" },
 				new TutorialAction(2, 1, (int)TutorialActionType.Dialog) { Param = "2" },
 				new TutorialAction(2, 2, (int)TutorialActionType.MarkStepCompleted) { Param = "2" },
 				// The first battle, one step: the tutorial's stage with the first deck ("stageId,deckId"), a word
