@@ -56,8 +56,6 @@ namespace Pulse.Host
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
 			"DeckView.cardSlots",
-			// Battle preparation: a deck holder per deck.
-			"BattlePrepSceneController.deckHolderIcons",
 			// Battle: the positions of a hand's and a board's cards.
 			"SlotController.slots",
 			"MasteryHubSceneController.nodeControllers",
@@ -161,6 +159,15 @@ namespace Pulse.Host
 						for (int i = 0; i < pair.Length; i++)
 							pair[i] = (GameObject)Placeholder(typeof(GameObject), field.Name + i, indicators.transform, 1);
 					}
+				} },
+			// Battle preparation: a deck holder per deck the game has.
+			{ "BattlePrepSceneController", scene =>
+				{
+					var field = scene.GetType().GetField("deckHolderIcons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					var holders = Array.CreateInstance(field.FieldType.GetElementType(), BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS);
+					for (int i = 0; i < holders.Length; i++)
+						holders.SetValue(Placeholder(field.FieldType.GetElementType(), "deckHolderIcons" + i, scene.transform, 1), i);
+					field.SetValue(scene, holders);
 				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>

@@ -8,8 +8,8 @@ namespace Pulse.GameServer
 {
 	public partial class GamerState
 	{
-		// As many decks as the deck screen has deck tabs (DeckSelectionTabButton) and battle preparation deck holders.
-		public const int DeckCount = 4;
+		// As many decks as the game has deck tabs (DeckSelectionTabButton) and battle preparation deck holders.
+		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
 
 		// The decks by index, as the last deck sync sent them; at first the starter deck and empty ones of its size.
 		public JObject Decks;

@@ -58,9 +58,10 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				var decks = container.Resolve<IDeckService>();
-				decks.SetCurrentDeckIndex(2, false);
-				Assert.Equal(0, decks.GetCurrentDeckIndex());
+				decks.SetCurrentDeckIndex(Pulse.GameServer.GamerState.DeckCount - 1, false);
+				int last = decks.GetCurrentDeckIndex();
 				decks.SetCurrentDeckIndex(0, false);
+				Assert.Equal(Pulse.GameServer.GamerState.DeckCount - 1, last);
 			}
 		}
 	}
