@@ -70,6 +70,8 @@ namespace Pulse.Host
 		// lists of objects are empty.
 		static readonly HashSet<string> FilledLists = new HashSet<string>
 		{
+			// Battle: the positions of a hand's and a board's cards.
+			"SlotController.slots",
 			"MasteryHubSceneController.nodeControllers",
 		};
 
@@ -80,6 +82,39 @@ namespace Pulse.Host
 			// The deck screen's auto-fill drop-down is pressed as a button.
 			{ "DropDownController", new[] { "Button" } },
 		};
+
+		// A map's nodes, as its prefab lays them out: NodeRoot/Node-1... (a few), each holding the node's
+		// view, if the map has one.
+		static void MapNodes(Component map, Type view = null)
+		{
+			var nodes = new GameObject("NodeRoot");
+			nodes.transform.SetParent(map.transform);
+			for (int i = 1; i <= 4; i++)
+			{
+				var node = new GameObject("Node-" + i);
+				node.transform.SetParent(nodes.transform);
+				if (view != null)
+					Placeholder(view, view.Name, node.transform, 1);
+			}
+		}
+
+		// The prefab a field of the component holds, with the script it carries and the components that
+		// requires, their fields filled.
+		static void PrefabHolds(Component owner, Type declaring, string field, Type script)
+		{
+			var prefab = (GameObject)declaring.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+			if (prefab == null || prefab.GetComponent(script) != null)
+				return;
+			prefab.AddComponent(script);
+			foreach (Component component in prefab.GetComponents<Component>())
+				GivePlaceholders(component);
+		}
+
+		// A node loader's prefab holds the node its loader hands out.
+		static void NodePrefabContent(Component loader)
+		{
+			PrefabHolds(loader, typeof(BridaFen.Pulse.App.Controllers.Common.NodeLoader), "nodePrefab", loader.GetType().BaseType.GetGenericArguments()[0]);
+		}
 
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
@@ -224,6 +259,77 @@ namespace Pulse.Host
 			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
 			{ "PuzzleView", view => LayOut(view, "rewardNodes", 12) },
 			{ "InventoryController", LayOutInventory },
+			// World map: the world prefab holds its region nodes under NodeRoot (Node-1...), laid out on
+			// the 3D map; the first world is no special campaign, so it has no stage map view of its own,
+			// and its region nodes show no screen-space UI node.
+			{ "WorldView", view =>
+				{
+					var world = view as BridaFen.Pulse.Presentation.Views.Maps.WorldView;
+					if (world == null)
+						return;
+					world.customStagMapView = null;
+					world.regionUiNodeRoot = null;
+					MapNodes(world);
+				} },
+			// A region's stage map prefab holds its stage nodes the same way.
+			{ "StageMapController", map => MapNodes(map, FindType("StageMapNodeView")) },
+			// A node loader's prefab holds the node its loader hands out (a card, a stage node).
+			{ "CardNodeLoader", NodePrefabContent },
+			{ "StageNodeLoader", NodePrefabContent },
+			// A region node's highlight is a mesh the fade effect draws on.
+			{ "RegionMap3dNodeView", view => ((BridaFen.Pulse.Presentation.Views.Maps.RegionMap3dNodeView)view).highlightOverlay.AddComponent<MeshRenderer>() },
+			// Battle: the scene's two decks are the player's and the enemy's, its animation times an asset;
+			// each turn indicator pair is laid out as its offensive and defensive objects.
+			{ "BattleSceneProperties", scene =>
+				{
+					var properties = typeof(BridaFen.Pulse.App.Battle.BattleSceneProperties);
+					var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("playerDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Player;
+					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("enemyDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Enemy;
+					properties.GetField("animationsParams", flags).SetValue(scene, ScriptableObject.CreateInstance<BridaFen.Pulse.App.Battle.AnimationTimes.BattleAnimationTimes>());
+				} },
+			// The mulligan's speed panels: the player's team, then the enemy's.
+			{ "MulliganPhaseViewController", view =>
+				{
+					var field = view.GetType().GetField("teamComponents", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					Type team = field.FieldType.GetElementType();
+					var teams = Array.CreateInstance(team, 2);
+					for (int i = 0; i < teams.Length; i++)
+					{
+						object components = Activator.CreateInstance(team);
+						foreach (var part in team.GetFields())
+							part.SetValue(components, Placeholder(part.FieldType, part.Name + i, view.transform, 1));
+						((Text)team.GetField("speedText").GetValue(components)).text = "0";
+						teams.SetValue(components, i);
+					}
+					field.SetValue(view, teams);
+				} },
+			// The battle units' pool copies a battle unit's prefab.
+			{ "GameObjectAsyncPool", pool => PrefabHolds(pool, pool.GetType(), "prefab", FindType("BattleUnit")) },
+			{ "TurnIndicatorController", indicators =>
+				{
+					foreach (var field in indicators.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(GameObject[])))
+					{
+						var pair = (GameObject[])field.GetValue(indicators);
+						for (int i = 0; i < pair.Length; i++)
+							pair[i] = (GameObject)Placeholder(typeof(GameObject), field.Name + i, indicators.transform, 1);
+					}
+				} },
+			// Battle preparation: a deck holder per deck the game has.
+			{ "BattlePrepSceneController", scene =>
+				{
+					var field = scene.GetType().GetField("deckHolderIcons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					var holders = Array.CreateInstance(field.FieldType.GetElementType(), BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS);
+					for (int i = 0; i < holders.Length; i++)
+						holders.SetValue(Placeholder(field.FieldType.GetElementType(), "deckHolderIcons" + i, scene.transform, 1), i);
+					field.SetValue(scene, holders);
+				} },
+			// The world map scene holds the stage map and the stage details views.
+			{ "WorldMapSceneController", scene =>
+				{
+					Placeholder(FindType("StageMapView"), "StageMapView", scene.transform, 1);
+					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
+				} },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.

@@ -8,7 +8,10 @@ namespace Pulse.GameServer
 {
 	public partial class GamerState
 	{
-		// The decks as the last deck sync sent them; null until then, when the one starter deck stands.
+		// As many decks as the game has deck tabs (DeckSelectionTabButton) and battle preparation deck holders.
+		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
+
+		// The decks by index, as the last deck sync sent them; at first the starter deck and empty ones of its size.
 		public JObject Decks;
 		public Dictionary<long, long> CharacterXp = new Dictionary<long, long>();
 		public Dictionary<long, HashSet<int>> PuzzleClaimed = new Dictionary<long, HashSet<int>>();
@@ -24,6 +27,28 @@ namespace Pulse.GameServer
 		public long PrimaryBack = MasterDataBuilder.StarterPrimaryBack;
 		// Extra inventory slots bought, by the key the client reads ("chars", "soul", "gear", "cardback").
 		public Dictionary<string, int> ExtraSlots = new Dictionary<string, int>();
+
+		public JObject StarterDecks()
+		{
+			var decks = new JObject();
+			for (int deck = 0; deck < DeckCount; deck++)
+			{
+				var slots = new JObject();
+				for (int i = 0; deck == 0 && i < Deck.Count; i++)
+				{
+					slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
+				}
+				decks[deck.ToString()] = new JObject { ["slots"] = slots, ["size"] = Deck.Count };
+			}
+			return decks;
+		}
+
+		// The characters of the deck at an index, in slot order; empty for a deck the gamer does not have.
+		public List<long> DeckCards(int index)
+		{
+			var slots = Decks[index.ToString()]?["slots"] as JObject;
+			return slots == null ? new List<long>() : slots.Properties().OrderBy(slot => int.Parse(slot.Name)).Select(slot => (long)slot.Value["id"]).ToList();
+		}
 
 		public long XpOf(long characterId)
 		{

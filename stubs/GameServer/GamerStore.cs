@@ -24,26 +24,21 @@ namespace Pulse.GameServer
 
 		public JObject GamerJson()
 		{
-			var slots = new JObject();
-			for (int i = 0; i < Deck.Count; i++)
-			{
-				slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
-			}
 			return new JObject
 			{
 				["_id"] = Id,
 				["gamerTag"] = Id.ToString("D9"),
 				["nickname"] = Nickname,
 				["storeType"] = "android",
-				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
+				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = CurrentStageId == 0 ? 0 : StageDeck },
 				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
 				["cardbacks"] = CardBacksJson(),
 				["primaryBack"] = PrimaryBack,
 				["chars"] = CharsJson(),
-				["decks"] = Decks ?? StarterDecks(slots),
+				["decks"] = Decks,
 				["souls"] = SoulsJson(),
 				["gear"] = GearJson(),
-				["highestStage"] = 0,
+				["highestStage"] = StageStatus.Where(stage => stage.Value == StatusCleared).Select(stage => stage.Key).DefaultIfEmpty().Max(),
 				["events"] = new JObject(),
 				["extraSlots"] = JObject.FromObject(ExtraSlots),
 				["claimedTargetRewardIds"] = new JArray(),
@@ -60,20 +55,6 @@ namespace Pulse.GameServer
 				["pvp"] = PvpJson(),
 				["pinBoard"] = PinBoardJson()
 			};
-		}
-
-		// The game's decks (its deck tabs and battle-preparation deck holders): the starter deck
-		// first, the others empty, of the same size.
-		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
-
-		JObject StarterDecks(JObject slots)
-		{
-			var decks = new JObject();
-			for (int i = 0; i < DeckCount; i++)
-			{
-				decks[i.ToString()] = new JObject { ["slots"] = i == 0 ? slots : new JObject(), ["size"] = Deck.Count };
-			}
-			return decks;
 		}
 
 		public JObject SubJson()
@@ -98,7 +79,7 @@ namespace Pulse.GameServer
 				["worlds"] = new JObject(),
 				["regions"] = new JObject(),
 				["stages"] = StagesJson(),
-				["lastStartedStageId"] = 0,
+				["lastStartedStageId"] = LastStartedStageId,
 				["lastClearedStageId"] = LastClearedStageId
 			};
 		}
@@ -107,11 +88,13 @@ namespace Pulse.GameServer
 		{
 			return new JObject
 			{
-				["_id"] = CurrentStageId,
+				["_id"] = Id,
 				["state"] = StageState,
 				["wave"] = StageWave,
 				["difficulty"] = StageDifficulty,
-				["captured"] = new JArray(),
+				["rounds"] = StageRounds,
+				["contextBattle"] = new JObject { ["waveId"] = BattleWaveId },
+				["captured"] = new JArray(StageCaptured),
 				["queue"] = new JArray(),
 				["eventRecords"] = new JArray(),
 				["chars"] = new JObject()
@@ -153,6 +136,7 @@ namespace Pulse.GameServer
 					gamer = new GamerState { Id = nextId++, CreatedAt = now };
 					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds));
 					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
+					gamer.Decks = gamer.StarterDecks();
 					gamers[token] = gamer;
 				}
 				return gamer;

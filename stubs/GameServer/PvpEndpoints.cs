@@ -230,10 +230,10 @@ namespace Pulse.GameServer
 			game.Battle = new SoloBattle
 			{
 				Id = match.BattleId,
-				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 1),
+				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
 				Enemy = other == null
-					? Side(PvpBotId.ToString(), MasterDataBuilder.StarterCharacterIds.Take(3).Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 101)
-					: Side(Owner(other).Id.ToString(), Owner(other).Deck.Select((id, i) => Tuple.Create(id, i == 0, 1)).ToList(), 101)
+					? Side(PvpBotId.ToString(), MasterDataBuilder.StarterCharacterIds.Take(3).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 101)
+					: Side(Owner(other).Id.ToString(), Owner(other).Deck.Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 101)
 			};
 			match.Game = game;
 			match.Side = game.Battle.Player;

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 
@@ -24,6 +25,11 @@ namespace Pulse.GameServer
 		public int StageRounds;
 		public int StageDeck;
 		public long LastClearedStageId;
+		public long LastStartedStageId;
+		// The wave whose battle is being fought (0 between battles).
+		public long BattleWaveId;
+		// The characters the open stage's battles captured so far.
+		public List<long> StageCaptured = new List<long>();
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
 		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
@@ -62,13 +68,13 @@ namespace Pulse.GameServer
 		void WorldEndpoints()
 		{
 			endpoints.Add(Route(new StageInitRequest(0, 0, 0, false).Path), StartStage);
-			endpoints.Add(Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["GamerCurrentStage"] = gamer.CurrentStageJson() });
+			endpoints.Add(Route(new StageRefreshRequest().Path), (token, gamer, body) => new JObject { ["events"] = StageEvents(gamer), ["modelUpdatedPatch"] = StagePatch(gamer) });
 			endpoints.Add(Route(new StageRetreatRequest().Path), RetreatStage);
 			endpoints.Add(Route(new StageCompleteRequest().Path), CompleteStage);
 			endpoints.Add(Route(new StageKickoutRequest().Path), (token, gamer, body) =>
 			{
 				gamer.CurrentStageId = 0;
-				return new JObject();
+				return new JObject { ["modelUpdatedPatch"] = StagePatch(gamer) };
 			});
 		}
 
@@ -80,9 +86,10 @@ namespace Pulse.GameServer
 		const int EnergyShort = 1013005;
 		const int StageNotFinished = 1013006;
 
+		// The stage that unlocks this one, as the served Stage table has it (0 for none).
 		static long Prerequisite(long stageId)
 		{
-			return stageId == MasterDataBuilder.FirstStageId ? 0 : stageId - 1;
+			return MasterDataBuilder.Tables.Stage[stageId].UnlockedBy.FirstOrDefault();
 		}
 
 		JObject StartStage(string token, GamerState gamer, JObject body)
@@ -100,8 +107,9 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageLocked, "stage " + stageId + " is locked");
 			}
-			// Deck numbers start at 1; the gamer has one deck.
-			if (deckId != 1 || gamer.Deck.Count == 0 || gamer.Deck.Count > info.DeckSize)
+			// Deck numbers start at 1.
+			List<long> deck = gamer.DeckCards(deckId - 1);
+			if (deck.Count == 0 || deck.Count > info.DeckSize)
 			{
 				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
 			}
@@ -111,6 +119,8 @@ namespace Pulse.GameServer
 			}
 			gamer.TakeEnergy(info.EnergyCost, Now());
 			gamer.CurrentStageId = stageId;
+			gamer.LastStartedStageId = stageId;
+			gamer.StageCaptured.Clear();
 			gamer.StageDifficulty = difficulty;
 			gamer.StageDeck = deckId;
 			gamer.StageState = GamerState.StageOpen;
@@ -125,7 +135,20 @@ namespace Pulse.GameServer
 			{
 				events.Add(e);
 			}
-			return new JObject { ["events"] = events };
+			return new JObject { ["events"] = events, ["modelUpdatedPatch"] = StagePatch(gamer) };
+		}
+
+		// What a stage run changes in the client's models: the gamer's stage, energy, currencies and cards,
+		// the run itself and the progress.
+		static JObject StagePatch(GamerState gamer)
+		{
+			JObject models = gamer.GamerJson();
+			var run = gamer.CurrentStageJson().Properties().Where(p => p.Name != "_id").Select(p => Replace("/" + p.Name, p.Value));
+			var progress = gamer.ProgressJson().Properties().Where(p => p.Name != "_id").Select(p => Replace("/" + p.Name, p.Value));
+			return ModelPatch(
+				Tuple.Create("Gamer", gamer.Id, new[] { "stage", "stats", "items", "chars", "highestStage" }.Select(name => Replace("/" + name, models[name])).ToArray()),
+				Tuple.Create("GamerCurrentStage", gamer.Id, run.ToArray()),
+				Tuple.Create("GamerProgress", gamer.Id, progress.ToArray()));
 		}
 
 		// Where the run stands: its battle wave while open, the clear with its rewards once won, the failure once lost.
@@ -149,14 +172,15 @@ namespace Pulse.GameServer
 			double multi = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
 			double xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
 			var chars = new JArray();
-			foreach (long id in gamer.Deck)
+			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
 				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = false, ["before"] = new JObject { ["xp"] = gamer.XpOf(id) }, ["after"] = new JObject { ["xp"] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti) } });
 			}
 			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
+			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
 			var clear = new JObject
 			{
-				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = 11, ["worldId"] = 1, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
 				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
 				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
@@ -170,8 +194,9 @@ namespace Pulse.GameServer
 			if (gamer.CurrentStageId != 0 && gamer.StageState == GamerState.StageOpen)
 			{
 				gamer.StageState = GamerState.StageLost;
+				gamer.BattleWaveId = 0;
 			}
-			return new JObject { ["events"] = StageEvents(gamer) };
+			return new JObject { ["events"] = StageEvents(gamer), ["modelUpdatedPatch"] = StagePatch(gamer) };
 		}
 
 		// Closes the run: a won one pays what its clear event showed and records the stars, a lost one the defeat share of gold and xp.
@@ -203,12 +228,26 @@ namespace Pulse.GameServer
 				gamer.LastClearedStageId = gamer.CurrentStageId;
 			}
 			gamer.Gold += (long)(info.GoldReward * goldMulti);
-			foreach (long id in gamer.Deck)
+			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
 				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
 			}
+			// A won stage persuades the characters its battles captured to join; one already held fuses instead.
+			var persuade = new JArray();
+			foreach (long charId in gamer.StageState == GamerState.StageWon ? gamer.StageCaptured : new List<long>())
+			{
+				var character = MasterDataBuilder.Tables.Character[charId];
+				bool held = gamer.Characters.Contains(charId);
+				gamer.Grant(BankConstants.ProductType.CHARACTER, charId, 1);
+				persuade.Add(new JObject
+				{
+					["success"] = true, ["charId"] = charId, ["maxFriendliness"] = character.MaxFriendliness, ["before"] = character.BaseFriendliness, ["after"] = character.MaxFriendliness,
+					["addCharaResult"] = new JObject { ["type"] = held ? "fusion" : "add", ["charId"] = charId, ["value"] = 1 }
+				});
+			}
+			gamer.StageCaptured.Clear();
 			gamer.CurrentStageId = 0;
-			return new JObject { ["persuade"] = new JArray() };
+			return new JObject { ["persuade"] = persuade, ["modelUpdatedPatch"] = StagePatch(gamer) };
 		}
 	}
 }
