@@ -41,12 +41,12 @@ namespace BridaFen.Pulse.App.Controllers.Common
         {
             AudioModule.AudioTriggerExtensions.PlaySfx(Domain.AudioModule.AudioTrigger.Error);
 
-            // Product types other than EVBERA and Currency only get the error sound, with no popup.
+            // Product types other than EVBERA and ITEM (a currency) only get the error sound, with no popup.
             if (currentItemPrice.ProductType == BankConstants.ProductType.EVBERA)
             {
                 OpenShopPopup(ShopPopupRequestData.RequestType.EVBERA);
             }
-            else if(currentItemPrice.ProductType == BankConstants.ProductType.EVBERA)
+            else if(currentItemPrice.ProductType == BankConstants.ProductType.ITEM)
             {
                 // Currency item id 1 opens the gold shop; every other currency id opens its info
                 // popup instead.
