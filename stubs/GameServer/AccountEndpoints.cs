@@ -93,12 +93,13 @@ namespace Pulse.GameServer
 
 		JObject GamerRefresh(string token, GamerState gamer, JObject body)
 		{
+			JObject dailyBonus = DailyBonusOnRefresh(gamer);
 			return new JObject
 			{
 				["Gamer"] = gamer.GamerJson(),
 				["GamerSub"] = gamer.SubJson(),
-				["GamerSync"] = new JObject { ["giftCount"] = 0 },
-				["dailyBonus"] = new JObject { ["claim"] = new JArray(), ["gifts"] = new JArray() },
+				["GamerSync"] = GiftSync(gamer),
+				["dailyBonus"] = dailyBonus,
 				["modelUpdatedPatch"] = GamerPatch(gamer)
 			};
 		}

@@ -19,6 +19,20 @@ namespace Pulse.GameServer
 			};
 		}
 
+		// A refresh gives the bonus of a day that began since the last one, and answers the
+		// campaign's day the gamer is on; the day has changed for the first answer after a bonus.
+		static JObject DailyBonusOnRefresh(GamerState gamer)
+		{
+			GiveDailyBonus(gamer);
+			var claims = new JArray();
+			if (gamer.DailyBonusDay > 0)
+			{
+				claims.Add(new JObject { ["hasDayChanged"] = gamer.DailyBonusToldDay < gamer.DailyBonusLastClaimDay, ["campaignId"] = MasterDataBuilder.DailyBonusCampaignId, ["days"] = new JArray(gamer.DailyBonusDay) });
+				gamer.DailyBonusToldDay = gamer.DailyBonusLastClaimDay;
+			}
+			return new JObject { ["claim"] = claims, ["gifts"] = new JArray() };
+		}
+
 		// The next day of the campaign, once a day, from day 1 again after its last day.
 		static void GiveDailyBonus(GamerState gamer)
 		{
@@ -49,6 +63,7 @@ namespace Pulse.GameServer
 		public int DailyBonusDay;
 		public int DailyBonusStartAt;
 		public int DailyBonusLastClaimDay;
+		public int DailyBonusToldDay;
 
 		JObject DailyBonusesJson()
 		{

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
 using ThriftMasterData;
@@ -26,11 +27,11 @@ namespace Pulse.GameServer
 			GachaOffer offer;
 			if (!MasterDataBuilder.Tables.GachaOffer.TryGetValue(offerId, out offer) || !IsOpen(offer))
 			{
-				throw new InvalidOperationException("no open gacha offer " + offerId);
+				throw new Refusal(ErrorConstants.EVENT_EXPIRED_ERROR_CODE, "no open gacha offer " + offerId);
 			}
 			if (gamer.ItemQuantity(offer.CurrencyId) < offer.Price)
 			{
-				throw new InvalidOperationException("not enough of item " + offer.CurrencyId + " for offer " + offerId);
+				throw new Refusal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, "not enough of item " + offer.CurrencyId + " for offer " + offerId);
 			}
 			gamer.Grant(BankConstants.ProductType.ITEM, offer.CurrencyId, -offer.Price);
 			var bucket = MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
@@ -41,13 +42,20 @@ namespace Pulse.GameServer
 				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
 				results.Add(new JObject { ["productType"] = drawn.ProductType, ["productId"] = drawn.ProductId, ["quantity"] = drawn.Quantity, ["extraResults"] = new JArray() });
 			}
-			return new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() };
+			return MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
 		}
 
 		static bool IsOpen(GachaOffer offer)
 		{
 			int now = Now();
 			return offer.StartAt <= now && now < offer.EndAt;
+		}
+
+		// The cards the offer's buckets hold.
+		static JArray PreviewProducts(GachaOffer offer)
+		{
+			return new JArray(MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId))
+				.Select(b => new JObject { ["productType"] = b.ProductType, ["productId"] = b.ProductId }));
 		}
 
 		// One banner per gacha with open offers, each offer spinnable while the gamer holds its price.
@@ -67,7 +75,7 @@ namespace Pulse.GameServer
 						["startAt"] = offer.StartAt, ["endAt"] = offer.EndAt, ["startHour"] = offer.StartHour, ["endHour"] = offer.EndHour,
 						["primary"] = offer == group.First(), ["displayOrder"] = offer.DisplayOrder, ["nextOfferId"] = offer.NextOfferId,
 						["isSpinnable"] = gamer.ItemQuantity(offer.CurrencyId) >= offer.Price, ["availableSpinCount"] = offer.SpinCount,
-						["minRarity"] = 1, ["previewsProducts"] = new JArray(), ["extras"] = new JArray(),
+						["minRarity"] = 1, ["previewsProducts"] = PreviewProducts(offer), ["extras"] = new JArray(),
 						["productType"] = 0, ["productId"] = offer.CurrencyId
 					});
 				}

@@ -248,7 +248,7 @@ namespace Pulse.GameServer
 				["GamerCurrentStage"] = gamer.CurrentStageJson(),
 				["GamerCollection"] = gamer.CollectionJson(),
 				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
-				["GamerSync"] = new JObject { ["giftCount"] = 0 },
+				["GamerSync"] = GiftSync(gamer),
 				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
 				["EventStatus"] = new JObject { ["events"] = new JArray() }
 			};

@@ -41,7 +41,7 @@ namespace Pulse.GameServer
 				["nickname"] = Nickname,
 				["storeType"] = "android",
 				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = 0 },
-				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = 0, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
+				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = ExtraPvp, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
 				["cardbacks"] = new JObject(),
 				["primaryBack"] = 0,
 				["chars"] = chars,

@@ -88,7 +88,8 @@ namespace Pulse.GameServer
 			{
 				{ 1, new Rarity(1, "Common", 20, 30, 2, 5) },
 				{ 2, new Rarity(2, "Rare", 30, 40, 3, 5) },
-				{ 3, new Rarity(3, "Epic", 40, 50, 4, 5) }
+				{ 3, new Rarity(3, "Epic", 40, 50, 4, 5) },
+				{ 4, new Rarity(4, "Legend", 50, 60, 5, 5) }
 			};
 			data.CharacterLevel = Enumerable.Range(1, 50).Select(level => new CharacterLevel(level, (level - 1) * (level - 1) * 100)).ToList();
 			data.ActiveSkill = new Dictionary<long, ActiveSkill>();

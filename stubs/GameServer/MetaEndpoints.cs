@@ -96,12 +96,11 @@ namespace Pulse.GameServer
 			return new JObject { ["giftCount"] = gamer.Gifts.Count(g => g.ExpireAt > Now()) };
 		}
 
+		// Claims the gifts that have not expired; none left to claim answers an empty result, as the gift box expects.
 		JObject ClaimGifts(GamerState gamer, List<Gift> gifts)
 		{
-			if (gifts.Count == 0 || gifts.Any(g => g.ExpireAt <= Now()))
-				throw new Refusal(4101, "no such gift to claim");
 			var claimed = new JArray();
-			foreach (Gift gift in gifts)
+			foreach (Gift gift in gifts.Where(g => g.ExpireAt > Now()))
 			{
 				gamer.Grant(gift.Type, gift.Value, gift.Quantity);
 				gamer.Gifts.Remove(gift);

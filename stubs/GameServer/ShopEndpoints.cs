@@ -1,8 +1,11 @@
-// Stand-in for the game server and CDN: the item shop, sold for the gamer's items within a daily limit.
-using System;
+// Stand-in for the game server and CDN: the item shop, sold for the gamer's items within a daily limit, the
+// bundle campaigns, and the purchases paid in the premium currency.
+using System.Linq;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json.Linq;
+using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
@@ -12,8 +15,56 @@ namespace Pulse.GameServer
 		{
 			endpoints.Add(Route(new ShopItemListRequest().Path), (token, gamer, body) => new JObject { ["list"] = ShopItemList(gamer) });
 			endpoints.Add(Route(new ShopItemPurchaseRequest(0).Path), BuyShopItem);
-			// No bundle campaign runs on the stand-in: the home screen's bundle widget gets an empty list.
-			endpoints.Add(Route(new BundleCampaignListRequest().Path), (token, gamer, body) => new JObject { ["list"] = new JArray() });
+			endpoints.Add(Route(new BundleCampaignListRequest().Path), (token, gamer, body) => new JObject { ["list"] = BundleCampaignList() });
+			endpoints.Add(Route(new PurchaseRequest(0).Path), (token, gamer, body) => Purchase(gamer, body != null && body["purchaseId"] != null ? (long)body["purchaseId"] : 0));
+			endpoints.Add(Route(new PurchaseEnergyRequest().Path), (token, gamer, body) => Purchase(gamer, MasterDataBuilder.EnergyPurchaseId));
+			endpoints.Add(Route(new PurchaseBattleEnergyRequest().Path), (token, gamer, body) => Purchase(gamer, MasterDataBuilder.BattleEnergyPurchaseId));
+			endpoints.Add(Route(new PurchaseContinueRequest().Path), (token, gamer, body) => Purchase(gamer, MasterDataBuilder.ContinuePurchaseId));
+		}
+
+		// None is bought yet: the bank stand-in sells no bundle.
+		static JArray BundleCampaignList()
+		{
+			var list = new JArray();
+			foreach (var campaign in MasterDataBuilder.BundleCampaigns.Where(c => MasterDataBuilder.Tables.BundleShop.Any(b => b.BundleId == c.BundleId)))
+			{
+				list.Add(new JObject
+				{
+					["id"] = campaign.BundleId, ["startAt"] = MasterDataBuilder.StartTime, ["endAt"] = MasterDataBuilder.EndTime, ["limit"] = campaign.Limit,
+					["rewardId"] = campaign.RewardId, ["androidSKU"] = campaign.Sku, ["iosSKU"] = campaign.Sku, ["unitySKU"] = campaign.Sku, ["purchased"] = 0
+				});
+			}
+			return list;
+		}
+
+		// Takes the purchase's premium-currency cost and gives what it buys: its product, energy,
+		// battle energy or a continue of the stage the gamer plays.
+		JObject Purchase(GamerState gamer, long purchaseId)
+		{
+			Purchase purchase;
+			if (!MasterDataBuilder.Tables.Purchase.TryGetValue(purchaseId, out purchase))
+			{
+				throw new Refusal(ErrorConstants.EVENT_EXPIRED_ERROR_CODE, "no purchase " + purchaseId);
+			}
+			if (gamer.Evbera < purchase.EvberaCost)
+			{
+				throw new Refusal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, "not enough premium currency for purchase " + purchaseId);
+			}
+			gamer.Evbera -= purchase.EvberaCost;
+			switch (purchaseId)
+			{
+				case MasterDataBuilder.EnergyPurchaseId:
+					gamer.ExtraEnergy += purchase.Quantity;
+					return MetaPatch(new JObject(), gamer, true, "stats");
+				case MasterDataBuilder.BattleEnergyPurchaseId:
+					gamer.ExtraPvp += purchase.Quantity;
+					return MetaPatch(new JObject(), gamer, true, "stats");
+				case MasterDataBuilder.ContinuePurchaseId:
+					return new JObject { ["GamerCurrentStage"] = gamer.CurrentStageJson() };
+				default:
+					gamer.Grant((BankConstants.ProductType)purchase.ProductType, purchase.ProductId, purchase.Quantity);
+					return MetaPatch(new JObject(), gamer, true, "items", "chars");
+			}
 		}
 
 		static int Today()
@@ -45,23 +96,23 @@ namespace Pulse.GameServer
 			MasterDataBuilder.ShopItemTerms terms;
 			if (!MasterDataBuilder.ShopItems.TryGetValue(id, out terms) || quantity < 1)
 			{
-				throw new InvalidOperationException("no shop item " + id);
+				throw new Refusal(ErrorConstants.EVENT_EXPIRED_ERROR_CODE, "no shop item " + id);
 			}
 			if (gamer.ShopItemsBoughtToday(id, Today()) + quantity > terms.DailyLimit)
 			{
-				throw new InvalidOperationException("shop item " + id + " is sold out today");
+				throw new Refusal(ErrorConstants.EVENT_EXPIRED_ERROR_CODE, "shop item " + id + " is sold out today");
 			}
 			if (gamer.ItemQuantity(terms.CurrencyId) < (long)terms.Price * quantity)
 			{
-				throw new InvalidOperationException("not enough of item " + terms.CurrencyId + " for shop item " + id);
+				throw new Refusal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, "not enough of item " + terms.CurrencyId + " for shop item " + id);
 			}
 			gamer.Grant(BankConstants.ProductType.ITEM, terms.CurrencyId, -(long)terms.Price * quantity);
 			gamer.Grant(BankConstants.ProductType.ITEM, terms.ProductId, (long)terms.Quantity * quantity);
 			gamer.CountShopItemBought(id, Today(), quantity);
-			return new JObject
+			return MetaPatch(new JObject
 			{
 				["item"] = new JObject { ["productType"] = MasterDataBuilder.ItemProductType, ["productId"] = terms.ProductId, ["quantity"] = terms.Quantity * quantity, ["extraResults"] = new JArray() }
-			};
+			}, gamer, true, "items");
 		}
 	}
 }

@@ -8,6 +8,9 @@ namespace Pulse.GameServer
 	public partial class GamerState
 	{
 		public int ShopDay;
+		// The premium currency the bank holds for the gamer: none, as the bank stand-in sells nothing.
+		public long Evbera;
+		public int ExtraPvp;
 		public Dictionary<long, int> ShopItemsBought = new Dictionary<long, int>();
 
 		public long ItemQuantity(long itemId)
