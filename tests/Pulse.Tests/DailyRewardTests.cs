@@ -1,5 +1,7 @@
 using BridaFen.Pulse.Domain.DailyReward.Services;
+using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
 using Xunit;
 
@@ -21,6 +23,31 @@ namespace Pulse.Tests
 				Assert.Equal(7, dailyRewards.GetLastBonusRewardDay());
 				IReward reward = Assert.Single(dailyRewards.GetDailyBonusRewardsByDay(day));
 				Assert.Equal(new Pulse.GameServer.GamerState().Gold + reward.Quantity, gamers.GetCurrentGamer().GetItemQuantity(reward.ProductId));
+			}
+		}
+
+		[Fact]
+		public void TheRefreshTellsTheDaysBonusOnceAndASecondLoginGivesNoMore()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				long gold = gamer.Gold;
+				var sync = container.Resolve<IGamerSyncService>();
+				GamerRefreshResponse first = null, second = null;
+				sync.Refresh<GamerRefreshResponse>(r => first = r, null);
+				Assert.True(TestGame.RunUntil(() => first != null));
+				sync.Refresh<GamerRefreshResponse>(r => second = r, null);
+				Assert.True(TestGame.RunUntil(() => second != null));
+				Assert.True(Assert.Single(first.DailyBonus.ClaimResults).HasDayChanged);
+				Assert.Equal(new[] { 1 }, first.DailyBonus.ClaimResults[0].Days);
+				Assert.False(Assert.Single(second.DailyBonus.ClaimResults).HasDayChanged);
+
+				TestGame.LogIn(container);
+				Assert.Equal(gold, gamer.Gold);
+				Assert.Equal(1, container.Resolve<IGamerService>().GetCurrentGamerSub().DailyBonus[1].Day);
 			}
 		}
 

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using BridaFen.Pulse.App.LocalNotifications.Controllers;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.RewardsModule;
+using Pulse.GameServer;
 using Xunit;
 
 namespace Pulse.Tests
@@ -35,6 +38,37 @@ namespace Pulse.Tests
 				Assert.Equal(BankConstants.ProductType.CHARACTER, Assert.Single(results).ProductTypeEnum);
 				Assert.Contains(results[0].ProductId, gamer.Characters);
 				Assert.Equal(gems - offer.Price, gamer.Gems);
+			}
+		}
+
+		[Fact]
+		public void ASpinTheGamerCannotAffordIsRefusedWithTheGamesCodeAndTheGachaStillLoads()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				gamer.Gems = 0;
+				var gachas = container.Resolve<IGachaService>();
+				IGamerGacha gacha = null;
+				gachas.GetGamerGacha(1, g => gacha = g, null);
+				Assert.True(TestGame.RunUntil(() => gacha != null));
+				Assert.Equal(MasterDataBuilder.PremiumGachaGroup, gacha.GachaDetail.GachaGroup.Id);
+				Assert.Null(gacha.GetCheapestOffer());
+				// The daily summon reminder reads the cheapest offer the gamer can afford: none.
+				var reminders = container.Resolve<LocalNotificationsController>();
+				Assert.DoesNotContain("NullReferenceException", TestGame.Printed(() =>
+				{
+					reminders.SetupLocalNotifications();
+					TestGame.RunUntil(() => false, 2);
+				}));
+
+				IErrors error = null;
+				gachas.GachaSpin(gacha.GetPrimaryOffer().GachaOffer, () => { }, e => error = e);
+				Assert.True(TestGame.RunUntil(() => error != null));
+				Assert.Equal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, error.ErrorCode);
+				Assert.Equal(0, gamer.Gems);
 			}
 		}
 	}

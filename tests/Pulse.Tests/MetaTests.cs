@@ -6,6 +6,7 @@ using BridaFen.Pulse.Domain.BannerModule.Services;
 using BridaFen.Pulse.Domain.ClassBoostModule.Constants;
 using BridaFen.Pulse.Domain.ClassBoostModule.Services;
 using BridaFen.Pulse.Domain.EventModule.Services;
+using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.GiftsModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.NewsModule.Services;
@@ -119,8 +120,26 @@ namespace Pulse.Tests
 				Assert.Equal(MasterDataBuilder.GemItemId, Assert.Single(claim.ClaimedGifts).ProductId);
 				Assert.Equal(gems + MasterDataBuilder.GemsGiftQuantity, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
 				Assert.Single(Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail)).Gifts);
-				// A gift claims once.
-				Refused<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail));
+				// A gift claims once: claimed again, it answers nothing claimed.
+				Assert.Empty(Call<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail)).ClaimedGifts);
+			}
+		}
+
+		[Fact]
+		public void TheLoginCountsTheGiftsAndClaimingAllEmptiesTheBoxOnce()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var gifts = container.Resolve<IGiftsService>();
+				Assert.Equal(2, container.Resolve<IGamerSyncService>().GetCurrentGamerSync().GiftCount);
+				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
+
+				Assert.Equal(2, Call<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts.Length);
+				Assert.Equal(gold + MasterDataBuilder.GoldGiftQuantity, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(0, container.Resolve<IGamerSyncService>().GetCurrentGamerSync().GiftCount);
+				Assert.Empty(Call<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts);
 			}
 		}
 

@@ -1,9 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using BridaFen.Pulse.App.Installers;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.BankModule.Services;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.PurchaseModule.Constants;
+using BridaFen.Pulse.Domain.PurchaseModule.Services;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Pulse.Domain.ShopModule.Models;
 using BridaFen.Pulse.Domain.ShopModule.Services;
@@ -72,12 +77,57 @@ namespace Pulse.Tests
 			{
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
-				IPurchase purchase = container.Resolve<IDataModelService>().GetMasterDataModelEntryById<IPurchase>(1);
+				IPurchase purchase = container.Resolve<IDataModelService>().GetListMasterDataModel<IGoldShop>()[0].Purchase;
 				bool cannotAfford = false, bought = false;
 				IErrors error = null;
 				Shop(container).PurchaseGold(purchase, () => bought = true, () => cannotAfford = true, e => error = e);
 				Assert.True(TestGame.RunUntil(() => cannotAfford || bought || error != null));
 				Assert.True(cannotAfford);
+			}
+		}
+
+		[Fact]
+		public void AnEnergyRefillTakesItsPremiumCostFromTheGamerAndIsRefusedWhenItIsShort()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var purchases = container.Resolve<IPurchaseService>();
+				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				IPurchase refill = container.Resolve<IDataModelService>().GetMasterDataModelEntryById<IPurchase>((long)PurchaseConstants.PurchaseTypes.STAMINA);
+				int energy = gamer.ExtraEnergy;
+				IErrors error = null;
+				bool bought = false;
+				purchases.Purchase<BaseResponse>(PurchaseConstants.PurchaseTypes.STAMINA, r => bought = true, e => error = e);
+				Assert.True(TestGame.RunUntil(() => bought || error != null));
+				Assert.Equal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, error.ErrorCode);
+
+				// The bank's premium currency for the gamer, as only a test sets it.
+				gamer.Evbera = refill.EvberaCost;
+				error = null;
+				purchases.Purchase<BaseResponse>(PurchaseConstants.PurchaseTypes.STAMINA, r => bought = true, e => error = e);
+				Assert.True(TestGame.RunUntil(() => bought || error != null));
+				Assert.Null(error);
+				Assert.Equal(energy + refill.Quantity, gamer.ExtraEnergy);
+				Assert.Equal(0, gamer.Evbera);
+			}
+		}
+
+		[Fact]
+		public void TheBundleCampaignOfTheMasterDataIsListedWithTheBanksBundleAndItsRewards()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				List<IGamerBundleCampaign> bundles = null;
+				Shop(container).GetBundleCampaignItems(list => bundles = list, null, true);
+				Assert.True(TestGame.RunUntil(() => bundles != null));
+				IGamerBundleCampaign bundle = Assert.Single(bundles);
+				Assert.Equal(bundle.SKU, bundle.EVBERABundle.sku);
+				Assert.Equal(bundle.Id, bundle.BundleShop.BundleId);
+				Assert.Equal(new[] { BankConstants.ProductType.EVBERA, BankConstants.ProductType.ITEM, BankConstants.ProductType.CHARACTER }, bundle.Rewards.Select(r => (BankConstants.ProductType)r.ProductType));
 			}
 		}
 
