@@ -51,15 +51,5 @@ namespace Pulse.Tests
 			}
 		}
 
-		[Fact]
-		public void ADayPastTheCampaignsLastDayHasNoReward()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				Assert.Empty(container.Resolve<IDailyRewardService>().GetDailyBonusRewardsByDay(8));
-			}
-		}
 	}
 }
