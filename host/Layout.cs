@@ -46,6 +46,8 @@ namespace Pulse.Host
 			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
 			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
 			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
+			// Shop and gacha: a spin's results.
+			{ "GachaResultsView.prefabs", new[] { new[] { "Card", "GachaResultsCardItemView" }, new[] { "Bonus", "GachaResultsBonusItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};
 
@@ -55,18 +57,44 @@ namespace Pulse.Host
 		{
 			"DeckView.cardSlots",
 			"MasteryHubSceneController.nodeControllers",
+			// Shop and gacha: the reveal animation's entries, one per animation type.
+			"GachaRevealAnimationPrefabSceneView.animationEntries",
 		};
 
 		// Components a view's object carries beside it, which its Awake or Start reads.
 		static readonly Dictionary<string, string[]> CarriedParts = new Dictionary<string, string[]>
 		{
 			{ "GachaRevealSlotView", new[] { "Canvas" } },
+			// Shop and gacha: a banner cell and an offer's purchase view are buttons (tutorials tag them).
+			{ "GachaShopCellView", new[] { "Button" } },
+			{ "GachaOfferPurchaseButtonView", new[] { "Button" } },
 		};
 
 		// A screen's own arrangement, done once its placeholders are given (children the code finds by
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// Shop and gacha: an offer's purchase view shows each rarity in a group of its own, and its
+			// price button calls the view's purchase handler.
+			{ "GachaOfferPurchaseButtonView", view =>
+				{
+					foreach (string field in new[] { "rarityView1", "rarityView2" })
+					{
+						var rarity = (Component)Field(view, field);
+						var group = new GameObject(field + "Group");
+						group.AddComponent<RectTransform>();
+						group.transform.SetParent(view.transform);
+						rarity.transform.SetParent(group.transform);
+					}
+					var purchase = (BridaFen.Pulse.Presentation.Views.ShopModule.GachaOfferPurchaseButtonView)view;
+					((Component)Field(view, "priceButtonController")).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(purchase.ClickPrurchaseEventHandler);
+				}
+			},
 		};
+
+		static object Field(Component component, string name)
+		{
+			return component.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(component);
+		}
 	}
 }

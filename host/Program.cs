@@ -438,6 +438,15 @@ namespace Pulse.Host
 				go.SetActive(true);
 				return placeholder;
 			}
+			// A serialized class of the game's is an object of its own in a scene, its fields filled.
+			if (type.IsClass && type.IsSerializable && type.Assembly == game && !typeof(UnityEngine.Object).IsAssignableFrom(type) && !IsList(type)
+				&& type.GetConstructor(Type.EmptyTypes) != null && depth < 10)
+			{
+				object item = Activator.CreateInstance(type);
+				foreach (FieldInfo field in type.GetFields().Where(f => f.GetValue(item) == null))
+					field.SetValue(item, Placeholder(field.FieldType, field.Name, parent, depth + 1));
+				return item;
+			}
 			// Lists and arrays, as a scene lays them out: one entry per value of an enum; a few defaults of
 			// an engine value (colours, positions); one object of each kind of an abstract component; a few
 			// blank objects, with as many plain values beside them; and for serialized classes keyed by an

@@ -82,7 +82,7 @@ namespace Pulse.GameServer
 				GachaOffer first = group.First();
 				gachas.Add(new JObject
 				{
-					["id"] = first.GachaId, ["nameLK"] = first.NameLK, ["bgImageId"] = first.GachaId, ["gachaType"] = 0,
+					["id"] = first.GachaId, ["nameLK"] = MasterDataBuilder.Tables.GachaDetail.ContainsKey(first.GachaId) ? MasterDataBuilder.Tables.GachaDetail[first.GachaId].GachaNameLocKey : first.NameLK, ["bgImageId"] = first.GachaId, ["gachaType"] = 0,
 					["startAt"] = group.Min(o => o.StartAt), ["endAt"] = group.Max(o => o.EndAt), ["displayOrder"] = first.DisplayOrder,
 					["featured"] = false, ["gachaOffers"] = offers
 				});

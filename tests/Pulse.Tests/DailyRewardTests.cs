@@ -50,6 +50,5 @@ namespace Pulse.Tests
 				Assert.Equal(1, container.Resolve<IGamerService>().GetCurrentGamerSub().DailyBonus[1].Day);
 			}
 		}
-
 	}
 }
