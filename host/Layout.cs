@@ -46,7 +46,11 @@ namespace Pulse.Host
 			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
 			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
 			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
-			// Shop and gacha: a spin's results.
+			// Shop and gacha: the shop's tabs' cells, and a spin's results.
+			{ "ShopItemTabController.prefabs", new[] { new[] { "CARD", "ShopItemCardItemView" }, new[] { "ITEM", "ShopItemNormalItemView" }, new[] { "EMPTY", "ShopItemTextView" } } },
+			{ "ShopGoldTabController.prefabs", new[] { new[] { "GOLD", "GoldBundleCellView" } } },
+			{ "ShopEVBERATabController.prefabs", new[] { new[] { "EVBERA", "EVBERABundleCellView" }, new[] { "Invite", "EVBERABundleCellView" } } },
+			{ "ShopBundleTabController.prefabs", new[] { new[] { "BUNDLE", "ShopBundleItemView" } } },
 			{ "GachaResultsView.prefabs", new[] { new[] { "Card", "GachaResultsCardItemView" }, new[] { "Bonus", "GachaResultsBonusItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};
@@ -74,6 +78,46 @@ namespace Pulse.Host
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// Shop and gacha: the shop's tab buttons, one per tab type, each opening the shop's tab of its type
+			// (found when clicked: a popup's clone shares its template's button events here).
+			{ "ShopView", view =>
+				{
+					var buttons = (UnityEngine.UI.Button[])Field(view, "buttons");
+					for (int i = 0; i < buttons.Length; i++)
+					{
+						var type = (BridaFen.Pulse.App.Controllers.ShopModule.ShopController.TabType)i;
+						SetField(buttons[i].gameObject.AddComponent<BridaFen.Pulse.App.Controllers.ShopModule.ShopTabButton>(), "tabType", type);
+						buttons[i].onClick.AddListener(() =>
+						{
+							var menu = UnityEngine.Object.FindObjectOfType<BridaFen.Pulse.Presentation.Views.ShopModule.ShopTabMenu>();
+							menu.GoToSubmenu(Array.Find(menu.GetAllSubMenus(), tab => tab.GetTabType() == type));
+						});
+					}
+				}
+			},
+			// The item tab's currency filters, gold and gems, each with its description.
+			{ "ShopItemTabController", tab =>
+				{
+					var filters = (System.Collections.IList)Field(tab, "currencyTabButton");
+					var descriptions = (System.Collections.IList)Field(tab, "currencyDescriptions");
+					foreach (var currency in new[] { BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.GOLD, BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.MOONSTONE })
+					{
+						var filter = (Component)Placeholder(typeof(BridaFen.Pulse.App.Controllers.ShopModule.ShopItemCurrencyTabController), currency.ToString(), tab.transform, 1);
+						SetField(filter, "CurrencyType", currency);
+						filters.Add(filter);
+						object description = Activator.CreateInstance(descriptions.GetType().GetGenericArguments()[0], true);
+						SetField(description, "CurrencyType", currency);
+						SetField(description, "currencyDescKey", currency == BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.GOLD ? "loc_currency_gold_desc" : "loc_currency_gems_desc");
+						descriptions.Add(description);
+					}
+				}
+			},
+			{ "ShopTabMenu", menu =>
+				{
+					foreach (var tab in (BridaFen.Pulse.App.Controllers.ShopModule.ShopTabController[])Field(menu, "submenuList"))
+						SetField(tab, "tabType", Enum.Parse(typeof(BridaFen.Pulse.App.Controllers.ShopModule.ShopController.TabType), tab.GetType().Name.Replace("Shop", "").Replace("TabController", ""), true));
+				}
+			},
 			// Shop and gacha: an offer's purchase view shows each rarity in a group of its own, and its
 			// price button calls the view's purchase handler.
 			{ "GachaOfferPurchaseButtonView", view =>
@@ -92,9 +136,25 @@ namespace Pulse.Host
 			},
 		};
 
-		static object Field(Component component, string name)
+		static System.Reflection.FieldInfo FindField(object owner, string name)
 		{
-			return component.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(component);
+			for (Type t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				var field = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null)
+					return field;
+			}
+			return null;
+		}
+
+		static object Field(object owner, string name)
+		{
+			return FindField(owner, name).GetValue(owner);
+		}
+
+		static void SetField(object owner, string name, object value)
+		{
+			FindField(owner, name).SetValue(owner, value);
 		}
 	}
 }

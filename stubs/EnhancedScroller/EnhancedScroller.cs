@@ -44,7 +44,27 @@ namespace EnhancedUI.EnhancedScroller
 		float contentSize;
 		int itemsPerLine = 1;
 
-		public IEnhancedScrollerDelegate Delegate { get; set; }
+		IEnhancedScrollerDelegate scrollerDelegate;
+		bool reloadData;
+
+		// A new delegate's cells are asked for on the next frame, unless the code reloads first.
+		public IEnhancedScrollerDelegate Delegate
+		{
+			get { return scrollerDelegate; }
+			set
+			{
+				scrollerDelegate = value;
+				reloadData = true;
+			}
+		}
+
+		void Update()
+		{
+			if (reloadData)
+			{
+				ReloadData();
+			}
+		}
 
 		public int ItemsPerLine
 		{
@@ -137,6 +157,7 @@ namespace EnhancedUI.EnhancedScroller
 		/// Recycles the current views, then asks the delegate for every cell again.
 		public void ReloadData()
 		{
+			reloadData = false;
 			foreach (var cellView in activeCellViews.ToArray())
 			{
 				Recycle(cellView);

@@ -1,4 +1,4 @@
-// Stand-in for the game server and CDN: the item shop's second item, the purchases the premium
+// Stand-in for the game server and CDN: the item shop's items for gold and for gems, the purchases the premium
 // currency buys, the premium bundles and a bundle campaign, with the terms the server sells them on.
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +22,8 @@ namespace Pulse.GameServer
 
 		internal static readonly Dictionary<long, ShopItemTerms> ShopItems = new Dictionary<long, ShopItemTerms>
 		{
-			{ 2, new ShopItemTerms { ProductId = GemItemId, Quantity = 10, CurrencyId = GoldItemId, Price = 1000, DailyLimit = 3 } }
+			{ 2, new ShopItemTerms { ProductId = GemItemId, Quantity = 10, CurrencyId = GoldItemId, Price = 1000, DailyLimit = 3 } },
+			{ 3, new ShopItemTerms { ProductId = GoldItemId, Quantity = 2000, CurrencyId = GemItemId, Price = 10, DailyLimit = 5 } }
 		};
 
 		// The purchases the premium currency buys, by id: a continue, battle energy and energy
@@ -35,6 +36,7 @@ namespace Pulse.GameServer
 		static void ShopData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.ItemShop[2] = new ItemShop(2, Text(texts, "loc_shop_item_2", "Gem Pouch"));
+			data.ItemShop[3] = new ItemShop(3, Text(texts, "loc_shop_item_3", "Gold Chest"));
 			data.Purchase = new Dictionary<long, Purchase>
 			{
 				{ ContinuePurchaseId, new Purchase(ContinuePurchaseId, 5, -1, 0, 1) { NameLK = Text(texts, "loc_purchase_1", "Continue") } },

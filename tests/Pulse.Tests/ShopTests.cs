@@ -12,6 +12,7 @@ using BridaFen.Pulse.Domain.PurchaseModule.Services;
 using BridaFen.Pulse.Domain.RewardsModule;
 using BridaFen.Pulse.Domain.ShopModule.Models;
 using BridaFen.Pulse.Domain.ShopModule.Services;
+using Pulse.GameServer;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -37,7 +38,7 @@ namespace Pulse.Tests
 				List<IGamerShopItem> items = null;
 				shop.GetShopItems(list => items = list);
 				Assert.True(TestGame.RunUntil(() => items != null));
-				IGamerShopItem item = Assert.Single(items);
+				IGamerShopItem item = items.Single(i => i.CurrencyId == MasterDataBuilder.GoldItemId);
 
 				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
 				long gold = gamer.Gold, gems = gamer.Gems;
