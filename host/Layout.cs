@@ -51,6 +51,7 @@ namespace Pulse.Host
 			{ "ShopGoldTabController.prefabs", new[] { new[] { "GOLD", "GoldBundleCellView" } } },
 			{ "ShopEVBERATabController.prefabs", new[] { new[] { "EVBERA", "EVBERABundleCellView" }, new[] { "Invite", "EVBERABundleCellView" } } },
 			{ "ShopBundleTabController.prefabs", new[] { new[] { "BUNDLE", "ShopBundleItemView" } } },
+			{ "ShopBundleDetailSceneController.prefabs", new[] { new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "GachaResultsView.prefabs", new[] { new[] { "Card", "GachaResultsCardItemView" }, new[] { "Bonus", "GachaResultsBonusItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
 		};

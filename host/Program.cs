@@ -75,9 +75,10 @@ namespace Pulse.Host
 			Directory.CreateDirectory(Application.persistentDataPath);
 			game = typeof(GlobalCompositionRoot).Assembly;
 			container = GlobalCompositionRoot.Instance.Container;
+			// Set first: an installer that resolves a prefab's instance while it binds gets it filled too.
+			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 			InstallAppWide();
 			EngineLoop.SceneBuilder = BuildScene;
-			GameObject.BlankPrefabFilled = component => GivePlaceholders(component);
 		}
 
 		public static void StartEntryScene()

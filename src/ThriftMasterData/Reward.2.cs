@@ -12,6 +12,8 @@ namespace ThriftMasterData
 		{
 			this.RewardId = rewardId;
 			this.ProductType = (int)BankConstants.ProductType.EVBERA;
+			this.ProductId = BridaFen.Pulse.Domain.GamerModule.Constants.GamerConstants.ItemIds.EVBERA_ID;
+			this.DescLK = BridaFen.Pulse.Domain.GamerModule.Constants.GamerConstants.ItemIds.GetEVBERALocalizationKey(this.ProductId);
 			this.Quantity = bundle.value;
 			SetLocalizationService(localizationService);
 		}

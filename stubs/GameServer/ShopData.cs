@@ -52,8 +52,8 @@ namespace Pulse.GameServer
 			data.BundleShop = new List<BundleShop> { new BundleShop(1, Text(texts, "loc_bundle_1", "Frontier Pack"), 1, 1, 1, true, true, Text(texts, "loc_bundle_1_callout", "Best value"), Text(texts, "loc_bundle_1_desc", "Gold and a hero for the road.")) };
 			(data.Reward = data.Reward ?? new List<Reward>()).AddRange(new[]
 			{
-				new Reward(BundleRewardId, ItemProductType, GoldItemId, 5000, false),
-				new Reward(BundleRewardId, CharacterProductType, CharacterId(6), 1, false)
+				new Reward(BundleRewardId, ItemProductType, GoldItemId, 5000, false) { DescLK = Text(texts, "loc_bundle_1_gold", "5000 Gold") },
+				new Reward(BundleRewardId, CharacterProductType, CharacterId(6), 1, false) { DescLK = Text(texts, "loc_bundle_1_hero", "A hero: Fenn") }
 			});
 		}
 
