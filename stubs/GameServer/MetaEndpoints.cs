@@ -40,13 +40,7 @@ namespace Pulse.GameServer
 				JObject json = gamer.GamerJson();
 				var changes = new List<JObject>();
 				foreach (string field in fields)
-				{
-					// Achievements slot by slot, field by field, so the client keeps its slot objects.
-					if (field == "achievement")
-						changes.AddRange(gamer.Achievements.SelectMany(slot => ((JObject)json[field][slot.Key.ToString()]).Properties().Select(value => Replace("/achievement/" + slot.Key + "/" + value.Name, value.Value))));
-					else
-						changes.Add(Replace("/" + field, json[field]));
-				}
+					changes.Add(Replace("/" + field, json[field]));
 				answer["modelUpdatedPatch"] = ModelPatch(Tuple.Create("Gamer", gamer.Id, changes.ToArray()));
 			}
 			return answer;
