@@ -57,6 +57,13 @@ namespace Pulse.Host
 			{ "InventoryCardListController.prefabs", new[] { new[] { "Card", "InventoryCardItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardItemAddView" } } },
 			{ "InventoryCardBackListController.prefabs", new[] { new[] { "CardBack", "InventoryCardBackItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryCardBackItemAddView" } } },
 			{ "InventoryEssenceListController.prefabs", new[] { new[] { "Essence", "InventoryEssenceItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryEssenceItemAddView" } } },
+			// Shop and gacha: the shop's tabs' cells, and a spin's results.
+			{ "ShopItemTabController.prefabs", new[] { new[] { "CARD", "ShopItemCardItemView" }, new[] { "ITEM", "ShopItemNormalItemView" }, new[] { "EMPTY", "ShopItemTextView" } } },
+			{ "ShopGoldTabController.prefabs", new[] { new[] { "GOLD", "GoldBundleCellView" } } },
+			{ "ShopEVBERATabController.prefabs", new[] { new[] { "EVBERA", "EVBERABundleCellView" }, new[] { "Invite", "EVBERABundleCellView" } } },
+			{ "ShopBundleTabController.prefabs", new[] { new[] { "BUNDLE", "ShopBundleItemView" } } },
+			{ "ShopBundleDetailSceneController.prefabs", new[] { new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
+			{ "GachaResultsView.prefabs", new[] { new[] { "Card", "GachaResultsCardItemView" }, new[] { "Bonus", "GachaResultsBonusItemView" } } },
 			// Home (issue 28): the main menu's news list and the quest screen's daily list.
 			{ "NewsController.prefabs", new[] { new[] { "newsItem", "NewsGridView" } } },
 			{ "AchievementController.prefabs", new[] { new[] { "achievementItem", "AchievementGridView" } } },
@@ -73,6 +80,8 @@ namespace Pulse.Host
 			// Battle: the positions of a hand's and a board's cards.
 			"SlotController.slots",
 			"MasteryHubSceneController.nodeControllers",
+			// Shop and gacha: the reveal animation's entries, one per animation type.
+			"GachaRevealAnimationPrefabSceneView.animationEntries",
 		};
 
 		// Components a view's object carries beside it, which its Awake or Start reads.
@@ -81,6 +90,9 @@ namespace Pulse.Host
 			{ "GachaRevealSlotView", new[] { "Canvas" } },
 			// The deck screen's auto-fill drop-down is pressed as a button.
 			{ "DropDownController", new[] { "Button" } },
+			// Shop and gacha: a banner cell and an offer's purchase view are buttons (tutorials tag them).
+			{ "GachaShopCellView", new[] { "Button" } },
+			{ "GachaOfferPurchaseButtonView", new[] { "Button" } },
 		};
 
 		// A map's nodes, as its prefab lays them out: NodeRoot/Node-1... (a few), each holding the node's
@@ -120,6 +132,62 @@ namespace Pulse.Host
 		// name, buttons wired to the tab they open, fields the prefab leaves empty), by component type.
 		static readonly Dictionary<string, Action<Component>> Arrangements = new Dictionary<string, Action<Component>>
 		{
+			// Shop and gacha: the shop's tab buttons, one per tab type, each opening the shop's tab of its type
+			// (found when clicked: a popup's clone shares its template's button events here).
+			{ "ShopView", view =>
+				{
+					var buttons = (UnityEngine.UI.Button[])Field(view, "buttons");
+					for (int i = 0; i < buttons.Length; i++)
+					{
+						var type = (BridaFen.Pulse.App.Controllers.ShopModule.ShopController.TabType)i;
+						SetField(buttons[i].gameObject.AddComponent<BridaFen.Pulse.App.Controllers.ShopModule.ShopTabButton>(), "tabType", type);
+						buttons[i].onClick.AddListener(() =>
+						{
+							var menu = UnityEngine.Object.FindObjectOfType<BridaFen.Pulse.Presentation.Views.ShopModule.ShopTabMenu>();
+							menu.GoToSubmenu(Array.Find(menu.GetAllSubMenus(), tab => tab.GetTabType() == type));
+						});
+					}
+				}
+			},
+			// The item tab's currency filters, gold and gems, each with its description.
+			{ "ShopItemTabController", tab =>
+				{
+					var filters = (System.Collections.IList)Field(tab, "currencyTabButton");
+					var descriptions = (System.Collections.IList)Field(tab, "currencyDescriptions");
+					foreach (var currency in new[] { BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.GOLD, BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.MOONSTONE })
+					{
+						var filter = (Component)Placeholder(typeof(BridaFen.Pulse.App.Controllers.ShopModule.ShopItemCurrencyTabController), currency.ToString(), tab.transform, 1);
+						SetField(filter, "CurrencyType", currency);
+						filters.Add(filter);
+						object description = Activator.CreateInstance(descriptions.GetType().GetGenericArguments()[0], true);
+						SetField(description, "CurrencyType", currency);
+						SetField(description, "currencyDescKey", currency == BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.CurrencyType.GOLD ? "loc_currency_gold_desc" : "loc_currency_gems_desc");
+						descriptions.Add(description);
+					}
+				}
+			},
+			{ "ShopTabMenu", menu =>
+				{
+					foreach (var tab in (BridaFen.Pulse.App.Controllers.ShopModule.ShopTabController[])Field(menu, "submenuList"))
+						SetField(tab, "tabType", Enum.Parse(typeof(BridaFen.Pulse.App.Controllers.ShopModule.ShopController.TabType), tab.GetType().Name.Replace("Shop", "").Replace("TabController", ""), true));
+				}
+			},
+			// Shop and gacha: an offer's purchase view shows each rarity in a group of its own, and its
+			// price button calls the view's purchase handler.
+			{ "GachaOfferPurchaseButtonView", view =>
+				{
+					foreach (string field in new[] { "rarityView1", "rarityView2" })
+					{
+						var rarity = (Component)Field(view, field);
+						var group = new GameObject(field + "Group");
+						group.AddComponent<RectTransform>();
+						group.transform.SetParent(view.transform);
+						rarity.transform.SetParent(group.transform);
+					}
+					var purchase = (BridaFen.Pulse.Presentation.Views.ShopModule.GachaOfferPurchaseButtonView)view;
+					((Component)Field(view, "priceButtonController")).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(purchase.ClickPrurchaseEventHandler);
+				}
+			},
 			// Home (issue 28): the banner carousel's dragger sits beside the carousel, whose children are
 			// its banners.
 			// The main menu's tabs, each a panel its tab button shows; the quest screen's tabs, each a state
@@ -409,7 +477,7 @@ namespace Pulse.Host
 			return cell;
 		}
 
-		static void SetField(Component component, string name, object value)
+		static void SetField(object component, string name, object value)
 		{
 			FieldOf(component, name).SetValue(component, value);
 		}
@@ -493,12 +561,12 @@ namespace Pulse.Host
 		}
 
 		// A field of a component, public or serialized, by name.
-		static object Field(Component component, string name)
+		static object Field(object component, string name)
 		{
 			return FieldOf(component, name).GetValue(component);
 		}
 
-		static System.Reflection.FieldInfo FieldOf(Component component, string name)
+		static System.Reflection.FieldInfo FieldOf(object component, string name)
 		{
 			for (Type t = component.GetType(); t != null; t = t.BaseType)
 			{
