@@ -27,7 +27,7 @@ namespace Pulse.GameServer
 				int b = 200 + (int)(epic.Id - 1100) * 5;
 				long skillId = epic.Id + 1000;
 				data.ActiveSkill[skillId] = new ActiveSkill(skillId, epic.Name + " Storm", Text(texts, "loc_skill_" + skillId, epic.Name + " Storm"), "Deals damage to every enemy.", Text(texts, "loc_skill_desc_" + skillId, "Deals damage to every enemy."), 4, 0, 0, 0, new List<string>());
-				data.Character[epic.Id] = new Character(epic.Id, (int)epic.Id, epic.Name, Text(texts, "loc_char_" + epic.Id, epic.Name), 0, 0, 0, 0, 3, HighRarity, 1, 0, 1, 1, 0, skillId,
+				data.Character[epic.Id] = new Character(epic.Id, (int)epic.Id, epic.Name, Text(texts, "loc_char_" + epic.Id, epic.Name), 0, 0, 0, 0, 3, HighRarity, 1, 0, 1, 2, 0, skillId,
 					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 20, 40, 5, 15, 400, 0.0, 100.0, 1.0, 10.0);
 				data.GachaBucket.Add(new GachaBucket(2, CharacterProductType, epic.Id, 1));
 			}
