@@ -95,6 +95,19 @@ namespace Pulse.GameServer
 
 	public class SoloBattle
 	{
+		// A resolved round's picks and result are cleared when the next round's first pick comes.
+		public void ClearResolvedRound()
+		{
+			if (RoundResolved)
+			{
+				Player.Slots.Clear();
+				Enemy.Slots.Clear();
+				RoundResult = null;
+				DeckSnapshot = null;
+				RoundResolved = false;
+			}
+		}
+
 		public string Id;
 		public int Round;
 		public bool Tutorial;
@@ -249,14 +262,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(BattleRefused, "the battle is over");
 			}
-			if (battle.RoundResolved)
-			{
-				battle.Player.Slots.Clear();
-				battle.Enemy.Slots.Clear();
-				battle.RoundResult = null;
-				battle.DeckSnapshot = null;
-				battle.RoundResolved = false;
-			}
+			battle.ClearResolvedRound();
 			int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
 			bool skill = body != null && body["skill"] != null && (bool)body["skill"];
 			SoloBattleSide player = battle.Player;

@@ -331,14 +331,7 @@ namespace Pulse.GameServer
 				{
 					throw new Refusal(PvpErrors.PvpStateError, "the match is over");
 				}
-				if (battle.RoundResolved)
-				{
-					battle.Player.Slots.Clear();
-					battle.Enemy.Slots.Clear();
-					battle.RoundResult = null;
-					battle.DeckSnapshot = null;
-					battle.RoundResolved = false;
-				}
+				battle.ClearResolvedRound();
 				int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
 				bool skill = body != null && body["skill"] != null && (bool)body["skill"];
 				if (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound)
