@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
+using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.GamerModule.Services;
@@ -83,10 +84,12 @@ namespace Pulse.Tests
 			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
-		// The app-wide container, loaded once per test run as host/ loads it.
+		// The app-wide container, loaded once per test run as host/ loads it; the requests an earlier test
+		// left unanswered are dropped, as a restart of the app drops them.
 		public static DiContainer Load()
 		{
 			Pulse.Host.Program.Load(Path.Combine(Path.GetTempPath(), "pulse-tests-" + Environment.ProcessId));
+			GlobalCompositionRoot.Instance.Container.Resolve<IServerCommunicationService>().Reset();
 			return GlobalCompositionRoot.Instance.Container;
 		}
 

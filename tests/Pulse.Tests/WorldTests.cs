@@ -97,7 +97,7 @@ namespace Pulse.Tests
 				Assert.Null(error);
 				Assert.Equal(new[] { StageConstants.StageEventType.START_STAGE, StageConstants.StageEventType.BATTLE }, response.StageEvents.Select(e => e.StageEventType));
 				Assert.Equal(1, ((StageEvent)response.StageEvents[1]).GetContents<BattleStageEvent>().WaveNum);
-				Assert.Equal(energy - 5, ServerGamer(server).Energy(now));
+				Assert.Equal(energy - 5, ServerGamer(server).Energy((int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
 				Assert.Equal(MasterDataBuilder.FirstStageId, ServerGamer(server).CurrentStageId);
 			}
 		}
