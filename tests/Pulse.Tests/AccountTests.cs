@@ -63,7 +63,7 @@ namespace Pulse.Tests
 			var shown = WatchMessages();
 			changeServer();
 			container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
-			Assert.True(TestGame.RunUntil(() => shown.Count > 0));
+			Assert.True(TestGame.RunUntil(() => shown.Count > 0 && PopupSystemController.instance.CurrentController != null));
 			string message = shown[0].Message;
 			Restart(container);
 			return message;

@@ -14,8 +14,6 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				// A fresh start: no screen an earlier test left takes the taps.
-				EngineLoop.Reset();
 				TestGame.Load();
 				TestGame.NewDevice();
 				try

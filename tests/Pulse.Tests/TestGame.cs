@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
-using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.GamerModule.Services;
@@ -84,12 +83,12 @@ namespace Pulse.Tests
 			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
-		// The app-wide container, loaded once per test run as host/ loads it; the requests an earlier test
-		// left unanswered are dropped, as a restart of the app drops them.
+		// The app-wide container on a fresh engine, loaded as host/ loads it at the app's start: nothing an
+		// earlier test left (screens, popups, unanswered requests) reaches the next one.
 		public static DiContainer Load()
 		{
+			EngineLoop.Reset();
 			Pulse.Host.Program.Load(Path.Combine(Path.GetTempPath(), "pulse-tests-" + Environment.ProcessId));
-			GlobalCompositionRoot.Instance.Container.Resolve<IServerCommunicationService>().Reset();
 			return GlobalCompositionRoot.Instance.Container;
 		}
 
