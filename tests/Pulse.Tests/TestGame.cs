@@ -56,14 +56,27 @@ namespace Pulse.Tests
 		{
 			if (Environment.GetEnvironmentVariable("PULSE_SERVER") == null)
 			{
-				var probe = new TcpListener(IPAddress.Loopback, 0);
+				// Below the ephemeral range, so no connection of this machine takes the port between tests.
+				var probe = new TcpListener(IPAddress.Loopback, new System.Random().Next(20000, 30000));
 				probe.Start();
 				Environment.SetEnvironmentVariable("PULSE_SERVER", "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/");
 				probe.Stop();
 			}
-			var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl);
-			server.Start();
-			return server;
+			for (int attempt = 0; ; attempt++)
+			{
+				var server = new Pulse.GameServer.GameServer(AppConfig.GameServerUrl);
+				try
+				{
+					server.Start();
+					return server;
+				}
+				catch (Exception) when (attempt < 20)
+				{
+					// The previous test's server may still be letting the port go.
+					server.Dispose();
+					System.Threading.Thread.Sleep(250);
+				}
+			}
 		}
 
 		// A scene's installer run into a container of its own under the app-wide one, as the scene's
