@@ -122,7 +122,7 @@ namespace Pulse.GameServer
 		{
 			var changes = new List<JObject> { Replace("/nickname", gamer.Nickname) };
 			changes.AddRange(((JObject)gamer.GamerJson()["stats"]).Properties().Select(stat => Replace("/stats/" + stat.Name, stat.Value)));
-			return ModelPatch(Tuple.Create("Gamer", gamer.Id, changes.ToArray()));
+			return GamerModelPatch(gamer, changes.ToArray());
 		}
 	}
 }

@@ -194,7 +194,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageNotActive, "no stage is open");
 			}
-			var wave = MasterDataBuilder.Waves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder).ToList();
+			var wave = MasterDataBuilder.Tables.StageWaves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder).ToList();
 			gamer.BattleWaveId = wave[0].WaveId;
 			gamer.SoloBattle = new SoloBattle
 			{
@@ -371,7 +371,7 @@ namespace Pulse.GameServer
 			}
 			if (battle.Winner == battle.Player.Name)
 			{
-				if (MasterDataBuilder.Waves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))
+				if (MasterDataBuilder.Tables.StageWaves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))
 				{
 					gamer.StageWave++;
 				}

@@ -46,11 +46,6 @@ namespace Pulse.GameServer
 		const int CardRefused = 400;
 		const int NotEnoughFunds = ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE;
 
-		static JObject GamerModelPatch(GamerState gamer, params JObject[] ops)
-		{
-			return ModelPatch(Tuple.Create("Gamer", gamer.Id, ops));
-		}
-
 		static JObject GoldOp(GamerState gamer)
 		{
 			return Replace("/items/" + MasterDataBuilder.GoldItemId + "/quantity", gamer.Gold);
@@ -156,7 +151,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(CardRefused, "character " + charId + " cannot train its skill " + count + " levels");
 			}
-			gamer.Souls[essence.Id] = owned - count;
+			gamer.Grant(BankConstants.ProductType.ESSENCE, essence.Id, -count);
 			gamer.CharacterSkillLevel[charId] = before + count;
 			return new JObject
 			{
@@ -497,7 +492,7 @@ namespace Pulse.GameServer
 			{
 				gamer.Deck = ((JObject)first["slots"]).Properties().OrderBy(s => int.Parse(s.Name)).Select(s => (long)s.Value["id"]).ToList();
 			}
-			return new JObject { ["modelUpdatedPatch"] = ModelPatch(Tuple.Create("Gamer", gamer.Id, new[] { Replace("/decks", decks) })) };
+			return new JObject { ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/decks", decks)) };
 		}
 
 		// Each level costs the xp up to the next level times the rarity's training multiplier, in gold.
@@ -532,7 +527,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(NotEnoughFunds, "not enough gold");
 			}
-			gamer.Gold -= cost;
+			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, -cost);
 			gamer.CharacterXp[charId] = xp;
 			return new JObject
 			{
@@ -540,11 +535,7 @@ namespace Pulse.GameServer
 				["cost"] = cost,
 				["xpBefore"] = xpBefore,
 				["xpAfter"] = xp,
-				["modelUpdatedPatch"] = ModelPatch(Tuple.Create("Gamer", gamer.Id, new[]
-				{
-					Replace("/chars/" + charId + "/xp", xp),
-					Replace("/items/" + MasterDataBuilder.GoldItemId + "/quantity", gamer.Gold)
-				}))
+				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/chars/" + charId + "/xp", xp), GoldOp(gamer))
 			};
 		}
 

@@ -307,6 +307,12 @@ namespace Pulse.GameServer
 			return patch;
 		}
 
+		// A patch of the gamer's Gamer model alone.
+		static JObject GamerModelPatch(GamerState gamer, params JObject[] changes)
+		{
+			return ModelPatch(Tuple.Create("Gamer", gamer.Id, changes));
+		}
+
 		// A request the game's rules turn down: answered as the game server's own error, with its code.
 		public class Refusal : Exception
 		{

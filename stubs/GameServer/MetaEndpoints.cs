@@ -41,7 +41,7 @@ namespace Pulse.GameServer
 				var changes = new List<JObject>();
 				foreach (string field in fields)
 					changes.Add(Replace("/" + field, json[field]));
-				answer["modelUpdatedPatch"] = ModelPatch(Tuple.Create("Gamer", gamer.Id, changes.ToArray()));
+				answer["modelUpdatedPatch"] = GamerModelPatch(gamer, changes.ToArray());
 			}
 			return answer;
 		}

@@ -17,13 +17,13 @@ namespace Pulse.GameServer
 		// Per stage of region 11 and difficulty: energy 5 (8 on hard), 100 xp and 200 gold a clear,
 		// doubled for two stars and tripled for three, a deck of three; a clear in 3 rounds earns three stars, in 5 two.
 		// The tutorial's stage costs no energy.
-		public static readonly List<StageInfo> StageInfos = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.Select(d =>
+		static readonly List<StageInfo> StageInfos = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.Select(d =>
 			new StageInfo(FirstStageId + i, d, (int)d, d == NormalDifficulty ? 5 : 8, 100 * (int)d, 0.5, 2.0, 3.0, 200 * (int)d, 0.5, 2.0, 3.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0)))
 			.Concat(new[] { new StageInfo(TutorialStageId, NormalDifficulty, 1, 0, 50, 0.5, 1.0, 1.0, 100, 0.5, 1.0, 1.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0) }).ToList();
 
 		// Two waves a stage; the first wave's card is always captured when it falls, the second is led by the
 		// stage's boss, who is never captured. The tutorial's stage has one wave.
-		public static readonly List<StageWaves> Waves = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.SelectMany(d => new[]
+		static readonly List<StageWaves> Waves = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.SelectMany(d => new[]
 		{
 			new StageWaves(FirstStageId * 100 + i * 10 + d * 2 - 1, FirstStageId + i, 1, d, CharacterId(6 + i), false, 0, (int)d, 1, 1.0, 0),
 			new StageWaves(FirstStageId * 100 + i * 10 + d * 2, FirstStageId + i, 2, d, CharacterId(9 + i), true, 0, (int)d + 1, 1, 0.0, 0)
@@ -31,7 +31,7 @@ namespace Pulse.GameServer
 
 		public static StageInfo FindStageInfo(long stageId, long difficulty)
 		{
-			return StageInfos.FirstOrDefault(s => s.StageId == stageId && s.Difficulty == difficulty);
+			return Tables.StageInfo.FirstOrDefault(s => s.StageId == stageId && s.Difficulty == difficulty);
 		}
 
 		static void WorldData(MasterData data, Dictionary<string, LocalizeText> texts)

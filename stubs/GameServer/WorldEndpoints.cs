@@ -165,7 +165,7 @@ namespace Pulse.GameServer
 			}
 			if (gamer.StageState == GamerState.StageOpen)
 			{
-				var wave = MasterDataBuilder.Waves.First(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave);
+				var wave = MasterDataBuilder.Tables.StageWaves.First(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave);
 				return new JArray { new JObject { ["type"] = 4, ["contents"] = new JObject { ["waveNum"] = wave.WaveNum, ["waveId"] = wave.WaveId } } };
 			}
 			int stars = gamer.EarnedStars(info);
@@ -227,7 +227,7 @@ namespace Pulse.GameServer
 				gamer.StageStatus[gamer.CurrentStageId] = GamerState.StatusCleared;
 				gamer.LastClearedStageId = gamer.CurrentStageId;
 			}
-			gamer.Gold += (long)(info.GoldReward * goldMulti);
+			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, (long)(info.GoldReward * goldMulti));
 			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
 				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
