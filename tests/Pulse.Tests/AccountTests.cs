@@ -5,6 +5,7 @@ using BridaFen.MVP.Popups;
 using BridaFen.MVP.Popups.Messages;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.App.Controllers.ErrorController;
+using BridaFen.Pulse.App.Controllers.PopupControllers;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.App.LCDControllers;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
@@ -63,7 +64,8 @@ namespace Pulse.Tests
 			var shown = WatchMessages();
 			changeServer();
 			container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
-			Assert.True(TestGame.RunUntil(() => shown.Count > 0));
+			// Shown, not only asked for: the popup system may still be loading its container.
+			Assert.True(TestGame.RunUntil(() => shown.Count > 0 && UnityEngine.Object.FindObjectOfType<MessagePopupController>() != null));
 			string message = shown[0].Message;
 			Restart(container);
 			return message;

@@ -14,6 +14,8 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
+				// A fresh engine and app-wide container, as a new start has, whatever an earlier test left.
+				EngineLoop.Reset();
 				TestGame.Load();
 				TestGame.NewDevice();
 				try

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using BridaFen.MVP.Popups;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Network.Services;
@@ -77,19 +78,22 @@ namespace Pulse.Tests
 			return scene;
 		}
 
-		// A device the account SDK has never opened a session on: the next start is a new player's.
+		// A device the account SDK has never opened a session on, in a new process: the next start is a new player's.
 		public static void NewDevice()
 		{
 			File.Delete(Path.Combine(Application.persistentDataPath, "LCDSession.txt"));
 			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+			typeof(BridaFen.Pulse.Domain.App.LCDControllers.LCDController).GetField("CURRENT_USER", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
 		// The app-wide container, loaded once per test run as host/ loads it; the requests an earlier test
-		// left unanswered are dropped, as a restart of the app drops them.
+		// left unanswered are dropped, as a restart of the app drops them. The popup system's container is
+		// loaded, as it is long before a player's first popup.
 		public static DiContainer Load()
 		{
 			Pulse.Host.Program.Load(Path.Combine(Path.GetTempPath(), "pulse-tests-" + Environment.ProcessId));
 			GlobalCompositionRoot.Instance.Container.Resolve<IServerCommunicationService>().Reset();
+			RunUntil(() => PopupSystemController.instance.GetComponent<PopupSystemModel>() != null);
 			return GlobalCompositionRoot.Instance.Container;
 		}
 
