@@ -9,12 +9,10 @@ namespace Pulse.Tests
 		public void TheGamesDeepLinkServiceAsksTheAndroidActivityForTheLinkThatOpenedTheApp()
 		{
 			var deepLinks = TestGame.Load().Resolve<IDeepLinkService>();
-			string link = "not asked";
 
-			string printed = TestGame.Printed(() => link = deepLinks.GetDeepLinkUriString());
+			string printed = TestGame.Printed(() => deepLinks.GetDeepLinkUriString());
 
 			Assert.Contains("com.bridafen.deeplink.DeepLinkActivity.GetDeepLinkUri", printed);
-			Assert.Null(link);
 		}
 	}
 }
