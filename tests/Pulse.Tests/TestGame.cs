@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using BridaFen.MVP.Popups;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
@@ -89,19 +90,22 @@ namespace Pulse.Tests
 			return scene;
 		}
 
-		// A device the account SDK has never opened a session on: the next start is a new player's.
+		// A device the account SDK has never opened a session on, in a new process: the next start is a new player's.
 		public static void NewDevice()
 		{
 			File.Delete(Path.Combine(Application.persistentDataPath, "LCDSession.txt"));
 			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+			typeof(BridaFen.Pulse.Domain.App.LCDControllers.LCDController).GetField("CURRENT_USER", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
 		// The app-wide container on a fresh engine, loaded as host/ loads it at the app's start: nothing an
-		// earlier test left (screens, popups, unanswered requests) reaches the next one.
+		// earlier test left (screens, popups, unanswered requests) reaches the next one. The popup system's
+		// container is loaded, as it is long before a player's first popup.
 		public static DiContainer Load()
 		{
 			EngineLoop.Reset();
 			Pulse.Host.Program.Load(Path.Combine(Path.GetTempPath(), "pulse-tests-" + Environment.ProcessId));
+			RunUntil(() => PopupSystemController.instance.GetComponent<PopupSystemModel>() != null);
 			return GlobalCompositionRoot.Instance.Container;
 		}
 
