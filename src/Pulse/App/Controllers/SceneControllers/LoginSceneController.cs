@@ -26,7 +26,6 @@ using BridaFen.MVP.Common;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.App.Constants;
-using BridaFen.Pulse.App.Controllers.GraphicsQuality;
 
 namespace BridaFen.Pulse.App.Controllers.SceneControllers
 {
@@ -255,7 +254,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 	{
 		// -1 means no quality level has been stored yet, so the stress test runs only once per
 		// install, or again after the storage is wiped.
-		var qualityDefined = _localStorageService.GetInt(GraphicsQualityConstants.AutoBestQualityLevelKey, -1) != -1;
+		var qualityDefined = _localStorageService.GetInt(LocalStorageConstants.AUTO_BEST_QUALITY_LEVEL, -1) != -1;
 
 		if (!qualityDefined)
 		{
@@ -272,12 +271,12 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 			if (highSpec)
 			{
 				Debug.Log("========================================== PerformanceChecker.Result: HighEndDevice");
-				_localStorageService.Save(GraphicsQualityConstants.AutoBestQualityLevelKey, Convert.ToInt32(true));
+				_localStorageService.Save(LocalStorageConstants.AUTO_BEST_QUALITY_LEVEL, Convert.ToInt32(true));
 			}
 			else
 			{
 				Debug.Log("========================================== PerformanceChecker.Result: LowEndDevice");
-				_localStorageService.Save(GraphicsQualityConstants.AutoBestQualityLevelKey, Convert.ToInt32(false));
+				_localStorageService.Save(LocalStorageConstants.AUTO_BEST_QUALITY_LEVEL, Convert.ToInt32(false));
 			}
 
 			_analyticsService.SendAnalytics("TECH", "PERFPROFILE", new Dictionary<string, object>
