@@ -57,8 +57,8 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
             _loadingService.SetLoadingActive(false);
 
             _analyticsService.SwitchPerfLibContext("Splash");
-            _analyticsService.StartPerfLibTimer("LOADGAME", 1, "OTHER");
-            _analyticsService.SendAnalyticsLoadGameStarts(AnalyticsConstants.LoadGameFlow.OTHER, AnalyticsConstants.LoadGameStep.LOADGAMESTART);
+            _analyticsService.StartPerfLibTimer("LOADGAME", ANALYTICS_EVENT_CATEGORY_CONST.BILLING, "OTHER");
+            _analyticsService.SendAnalyticsLoadGameStarts();
         }
 
 		/// <summary>

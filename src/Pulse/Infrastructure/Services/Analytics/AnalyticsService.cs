@@ -1,4 +1,5 @@
 using BridaFen.Pulse.Infrastructure.Repositories.Analytics;
+using BridaFen.Pulse.App.Constants;
 
 namespace BridaFen.Pulse.Infrastructure.Services.Analytics
 {
@@ -51,6 +52,14 @@ namespace BridaFen.Pulse.Infrastructure.Services.Analytics
 		public void SendAnalyticsLoadGameStarts (string category, string eventId)
 		{
             _analyticsRepository.SendAnalyticsLoadGameStarts(category, eventId);
+		}
+
+		/// <summary>
+		/// The start of the game load in the plain (OTHER) flow.
+		/// </summary>
+		public void SendAnalyticsLoadGameStarts ()
+		{
+            SendAnalyticsLoadGameStarts(AnalyticsConstants.LoadGameFlow.OTHER, AnalyticsConstants.LoadGameStep.LOADGAMESTART);
 		}
 
 		public void SendAnalyticsLoadGameEnds (string category, string eventId, bool firstTimePlayer)

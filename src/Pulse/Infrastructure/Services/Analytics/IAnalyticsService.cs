@@ -20,6 +20,8 @@ namespace BridaFen.Pulse.Infrastructure.Services.Analytics {
 
     void SendAnalyticsLoadGameStarts(string category, string eventId);
 
+    void SendAnalyticsLoadGameStarts();
+
     void SendAnalyticsLoadGameEnds(string category, string eventId, bool firstTimePlayer);
 
     void SendAnalyticsNav(string category, string eventId, string currentScene, string targetScene);
