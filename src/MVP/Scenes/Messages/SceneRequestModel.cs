@@ -17,7 +17,8 @@ namespace BridaFen.MVP.Scenes.Messages
 			_actionOnCurrent = actionOnCurrent;
 		}
 
-		public string SceneName
+		// Implemented explicitly, so that in request models the name SceneName is the class of scene names.
+		string ISceneRequestModel.SceneName
 		{
 			get
 			{

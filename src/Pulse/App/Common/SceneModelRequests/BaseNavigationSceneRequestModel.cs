@@ -96,6 +96,14 @@ namespace BridaFen.Pulse.App.Common.SceneModelRequests
         {
 
         }
+
+        /// <summary>
+        /// Menu button hidden and quest button shown, as the root scene shows them.
+        /// </summary>
+        public BaseVariableRootNavigationSceneRequestModel(string name, SceneRequestType type, bool showBackButton)
+            : this(name, type, showBackButton, false, true)
+        {
+        }
     }
 
     public class HomeSceneRequestModel : BaseVariableRootNavigationSceneRequestModel

@@ -6,8 +6,8 @@ namespace BridaFen.Pulse.App.Common.SceneModelRequests {
 	/// </summary>
 	public class ShopSceneRequestModel : BaseVariableRootNavigationSceneRequestModel {
 	
-		public ShopSceneRequestModel (string name = "ShopScene", SceneRequestType type = SceneRequestType.Standard, bool showBackButton = true) 
-			: base (name, type, showBackButton, false, true) {
+		public ShopSceneRequestModel (string name = SceneName.ShOP, SceneRequestType type = SceneRequestType.Standard, bool showBackButton = true) 
+			: base (name, type, showBackButton) {
 
 		}
 	}
