@@ -11,6 +11,6 @@ namespace BridaFen.TimeModule {
 		bool enabled { get; set; }
 		bool autoReset { get; set; }
 		float totalTime { get; }
-		void Reset(bool enabled = true);
+		void Reset(bool autorun = true);
 	}
 }

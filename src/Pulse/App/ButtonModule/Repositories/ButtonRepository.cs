@@ -33,7 +33,7 @@ namespace BridaFen.Pulse.App.ButtonModule.Repositories
         {
             currentTimer = _timerFactory.Create();
             // The timer only runs after a click, never on its own.
-            currentTimer.Reset(enabled: false);
+            currentTimer.Reset(autorun: false);
             currentTimer.duration = PRESS_DELAY;
             currentTimer.Elapsed += StopClickButton;
             currentTimer.Ticked += Tick;
@@ -47,7 +47,7 @@ namespace BridaFen.Pulse.App.ButtonModule.Repositories
         {
             if(Time.timeScale == 0.0f)
             {
-                currentTimer.Reset(enabled: false);
+                currentTimer.Reset(autorun: false);
                 StopClickButton();
             }
         }
@@ -77,7 +77,7 @@ namespace BridaFen.Pulse.App.ButtonModule.Repositories
             if(Time.timeScale == 0.0f)
                 StopClickButton();
             else
-                currentTimer.Reset(enabled: true);
+                currentTimer.Reset(autorun: true);
         }
 
         void StopClickButton()
@@ -140,7 +140,7 @@ namespace BridaFen.Pulse.App.ButtonModule.Repositories
             clickButtonId = NO_BUTTON_ID;
             upButtonId = NO_BUTTON_ID;
             downButtonId = NO_BUTTON_ID;
-            currentTimer.Reset(enabled: false);
+            currentTimer.Reset(autorun: false);
         }
     }
 }
