@@ -5,7 +5,7 @@ namespace BridaFen.Pulse.Domain.StageModule
     /// <summary>
     /// Has no fields; its type alone marks a failed stage.
     /// </summary>
-    public class FailStageEvent
+    public class FailStageEvent : IFailStageEvent
     {
         public FailStageEvent()
         {

@@ -9,7 +9,7 @@ namespace BridaFen.Pulse.Domain.DataStreamModule.Services
     /// the error.
     /// Use this object to inspect the details of an error received. This is passed to any delegate set for PubnubError handling.
     /// </summary>
-    public class DataStreamClientError
+    public class DataStreamClientError : IDataStreamClientError
     {
         private PubnubClientError pubnubError;
 
