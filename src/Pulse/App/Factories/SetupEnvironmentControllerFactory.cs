@@ -1,4 +1,5 @@
 using BridaFen.Pulse.App.Controllers;
+using BridaFen.Pulse.App.Tools.Pools;
 using Zenject;
 using UnityEngine;
 

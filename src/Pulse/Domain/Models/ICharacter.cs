@@ -1,6 +1,8 @@
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.GachaModule.Services;
+using BridaFen.Pulse.Domain.MasterDataModule.Repositories;
 
 namespace BridaFen.Pulse.Domain.Models {
   /// <summary>

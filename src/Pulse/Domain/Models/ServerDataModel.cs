@@ -1,3 +1,4 @@
+using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Scripts;
 
 namespace BridaFen.Pulse.Domain.Models

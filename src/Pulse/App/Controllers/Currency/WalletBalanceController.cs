@@ -1,5 +1,6 @@
 using UnityEngine;
 using BridaFen.Pulse.App.Controllers.Common;
+using BridaFen.Pulse.Domain.App.LCDControllers;
 using BridaFen.Pulse.Domain.LCDModule.Models;
 using BridaFen.Pulse.Domain.LCDModule.Services;
 using Zenject;

@@ -13,6 +13,7 @@ using UnityEngine.UI;
 using LCD;
 using BridaFen.Pulse.Presentation.Views.Test;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.TutorialModule.Services;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.Domain.GamerModule;
 using BridaFen.Pulse.Presentation.Views.Utils;

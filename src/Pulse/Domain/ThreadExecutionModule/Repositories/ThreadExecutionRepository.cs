@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using BridaFen.TimeModule;
 
 namespace BridaFen.Pulse.Domain.ThreadExecutionModule.Repositories
