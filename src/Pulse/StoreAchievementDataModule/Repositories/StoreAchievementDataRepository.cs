@@ -55,7 +55,7 @@ namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
             {
                 for (int i = 0; i < achievementsData.Count; i++)
                 {
-                    if (achievementsData[i].AchievementTypeEnum == Const.StoneAchievementEnum.Collect_Cards)
+                    if (achievementsData[i].AchievementTypeEnum == StoneAchievementEnum.Collect_Cards)
                     {
                         // The new total is compared against the target. For example, 48 owned plus
                         // 3 gained against a target of 50 unlocks the achievement; against a
@@ -86,7 +86,7 @@ namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
             // region dictionary.
             for (int i = 0; i < achievementsData.Count; i++)
             {
-                if (achievementsData[i].AchievementTypeEnum == Const.StoneAchievementEnum.Complete_Regions)
+                if (achievementsData[i].AchievementTypeEnum == StoneAchievementEnum.Complete_Regions)
                 {
                     IGamerRegion region = null;
 
@@ -114,7 +114,7 @@ namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
             for (int i = 0; i < achievementsData.Count; i++)
             {
                 // Without a current gamer, no arena achievement is touched.
-                if (achievementsData[i].AchievementTypeEnum == Const.StoneAchievementEnum.Win_Arena_Matches && gamer != null)
+                if (achievementsData[i].AchievementTypeEnum == StoneAchievementEnum.Win_Arena_Matches && gamer != null)
                 {
                     int winSum = 0;
 
