@@ -183,7 +183,7 @@ namespace BridaFen.Pulse.Domain.EventModule.Repositories
             IEvent @event = EventStatus.GetAnyActiveEventByType(eventType);
             if(@event != null)
             {
-                if(@event.EventState == EventConstants.EventState.PRE_STARTED)
+                if(@event.EventState == GamerConstants.EventState.PREPARE)
                 {
                     return null;
                 }

@@ -24,6 +24,11 @@ namespace BridaFen.Pulse.Domain.GamerModule.Constants
         /// </summary>
         public static List<string> ValidArenaEvents = new List<string>() { EventType.GUILD_WAR };
 
+        public static class EventState
+        {
+            public const EventModule.Constants.EventConstants.EventState PREPARE = EventModule.Constants.EventConstants.EventState.PRE_STARTED;
+        }
+
         public static class ItemIds
         {
             public const long NONE = 0;
