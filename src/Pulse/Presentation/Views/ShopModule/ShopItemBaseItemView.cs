@@ -143,7 +143,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
         }
         else
         {
-          if (Data.GamerShopItem.LimitType == ShopConstants.ItemLimitType.LifeTime)
+          if (Data.GamerShopItem.LimitType == LimitType.GAMER)
           {
             this.soldOutLabel.SetActive(true);
           }
