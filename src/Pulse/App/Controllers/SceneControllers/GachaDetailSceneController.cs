@@ -133,7 +133,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
                             continue;
                         }
 
-                        if (character.RarityEnum >= CharacterConstants.CardRarity.Legendary)
+                        if (character.RarityEnum >= RarityEnum.Gold)
                         {
                             character_rarity = LocalizationHelper.LocKey(character.RarityEnum.GetLocalizationKey());
                             character_name = LocalizationHelper.LocKey(character.NameLK);
