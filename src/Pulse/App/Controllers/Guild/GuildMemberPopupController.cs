@@ -46,6 +46,11 @@ namespace BridaFen.Pulse.App.Controllers.Guild
             get { return _modelData.Type; }
         }
 
+        public static class PopupTypeEnum
+        {
+            public const GuildMemberPopupRequestData.PopupType ACTIVE_MEMBER = GuildMemberPopupRequestData.PopupType.MEMBER;
+        }
+
         public bool IsViewingSelf {
             get { return gamerGuild.GuildMember.GamerId == GuildMember.GamerId; }
         }

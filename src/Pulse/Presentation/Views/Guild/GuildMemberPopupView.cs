@@ -34,8 +34,8 @@ namespace BridaFen.Pulse.Presentation.Views.Guild
 
 		private void Setup()
 		{
-			// Any popup type other than MEMBER gets the pending-member layout.
-			if (controller.PopupType == GuildMemberPopupRequestData.PopupType.MEMBER)
+			// Any popup type other than ACTIVE_MEMBER gets the pending-member layout.
+			if (controller.PopupType == GuildMemberPopupController.PopupTypeEnum.ACTIVE_MEMBER)
 			{
 				acceptButton.gameObject.SetActive(false);
 				declineButton.gameObject.SetActive(false);
