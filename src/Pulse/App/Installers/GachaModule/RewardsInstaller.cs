@@ -52,7 +52,7 @@ namespace BridaFen.Pulse.App.Installers.GachaModule
             {
                 // SingleReward pools are bound without an id, so consumers that inject them with
                 // no key get this set.
-                if (pool.rewardPrefabType == InjectionConstants.RewardIconType.None)
+                if (pool.rewardPrefabType == RewardPrefab.SingleReward)
                 {
                     Container.Bind<ImageViewPool>().ToSinglePrefab(pool.imageViewPool);
                     Container.Bind<RunePool>().ToSinglePrefab(pool.runeViewPool);
