@@ -355,6 +355,11 @@ namespace Pulse.Host
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("playerDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Player;
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("enemyDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Enemy;
 					properties.GetField("animationsParams", flags).SetValue(scene, ScriptableObject.CreateInstance<BridaFen.Pulse.App.Battle.AnimationTimes.BattleAnimationTimes>());
+					// Each cut-in is the animation of its kind.
+					foreach (var cutin in new[] { "playerPureDominance:PureDominanceController", "opponentPureDominance:PureDominanceController", "skillLevelUp:SkillLevelUpController",
+						"suddenDeath:SuddenDeathController", "leaderSkill:LeaderSkillController", "mulliganResult:MulliganResultController", "escalatingSP:EscalatingSPEffectController",
+						"classBoostCutinController:ClassBoostCutinController" }.Select(entry => entry.Split(':')))
+						properties.GetField(cutin[0], flags).SetValue(scene, Placeholder(FindType(cutin[1]), cutin[0], scene.transform, 1));
 				} },
 			// The mulligan's speed panels: the player's team, then the enemy's.
 			{ "MulliganPhaseViewController", view =>
