@@ -397,12 +397,35 @@ namespace Pulse.Host
 						holders.SetValue(Placeholder(field.FieldType.GetElementType(), "deckHolderIcons" + i, scene.transform, 1), i);
 					field.SetValue(scene, holders);
 				} },
+			// The battle's results: each stage event's phase prefabs hold the phases shown for it, in order; an
+			// event no PvE result shows has none.
+			{ "BattleResultPopupController", popup =>
+				{
+					foreach (var info in (System.Collections.Generic.List<BridaFen.Pulse.App.Controllers.PopupControllers.BattleResultPopupPhaseInfo>)Field(popup, "phasesInfo"))
+					{
+						string[] phases;
+						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
+							.Select(phase => ((Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase))).transform).ToList();
+					}
+				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>
 				{
 					Placeholder(FindType("StageMapView"), "StageMapView", scene.transform, 1);
 					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
 				} },
+		};
+
+		// World map and battle (issue 24): the result popup's phases of each stage event.
+		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
+		{
+			{ "CLEAR_STAGE", new[] { "BattleResultRankingPhaseController", "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "FAIL_STAGE", new[] { "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "REWARD_CUTIN", new[] { "BattleResultRewardsPhaseController" } },
+			{ "RANDOM_DROP_CUTIN", new[] { "BattleResultDropPhaseController" } },
+			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
+			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
+			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.

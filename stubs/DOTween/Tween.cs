@@ -105,12 +105,7 @@ namespace DG.Tweening
 			return EaseManager.Evaluate(ease, p);
 		}
 
-		public void Complete()
-		{
-			Complete(false);
-		}
-
-		public void Complete(bool withCallbacks)
+		internal void CompleteTween(bool withCallbacks)
 		{
 			if (killed || inSequence || completed || loops < 0)
 			{
@@ -129,7 +124,7 @@ namespace DG.Tweening
 			}
 			if (complete)
 			{
-				Complete();
+				CompleteTween(false);
 			}
 			killed = true;
 			DOTween.Remove(this);
@@ -304,6 +299,20 @@ namespace DG.Tweening
 					}
 				}
 			}
+		}
+	}
+
+	// Completing is an extension of the tween, as the library has it: a tween that is not there is left be.
+	public static class TweenExtensions
+	{
+		public static void Complete(this Tween tween)
+		{
+			tween?.CompleteTween(false);
+		}
+
+		public static void Complete(this Tween tween, bool withCallbacks)
+		{
+			tween?.CompleteTween(withCallbacks);
 		}
 	}
 

@@ -361,7 +361,7 @@ namespace Pulse.GameServer
 			return captured;
 		}
 
-		// The stage run counts the round; a fallen wave opens the next one or wins the stage, a fallen deck loses it.
+		// The stage run counts the round; a fallen wave opens the next one (the run's battle moves to it) or wins the stage, a fallen deck loses it.
 		static void EndWave(GamerState gamer, SoloBattle battle)
 		{
 			gamer.StageRounds++;
@@ -371,9 +371,12 @@ namespace Pulse.GameServer
 			}
 			if (battle.Winner == battle.Player.Name)
 			{
-				if (MasterDataBuilder.Waves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))
+				var next = MasterDataBuilder.Waves.FirstOrDefault(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1);
+				if (next != null)
 				{
+					// The run stays in battle, on the next wave.
 					gamer.StageWave++;
+					gamer.BattleWaveId = next.WaveId;
 				}
 				else
 				{

@@ -178,9 +178,13 @@ namespace Pulse.GameServer
 			}
 			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
 			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
+			// The region is cleared once each of its stages has a star on this difficulty, this clear counted.
+			bool regionCleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == stage.RegionId && s.IsActive)
+				.All(s => s.Id == gamer.CurrentStageId || gamer.StarsFor(s.Id, gamer.StageDifficulty) > 0);
 			var clear = new JObject
 			{
-				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0,
+					["regionCleared"] = regionCleared, ["regionFirstClear"] = regionCleared && before == 0 },
 				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
 				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },

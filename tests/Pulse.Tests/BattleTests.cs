@@ -109,6 +109,8 @@ namespace Pulse.Tests
 					}
 				}
 				Assert.True(battles.IsBattleFinished());
+				// The stage's run is still in battle, on its next wave.
+				Assert.False(battles.DidBattleEnd());
 
 				StageEventsResponse refreshed = null;
 				battles.RefreshBattle<StageEventsResponse>(r => refreshed = r, null);

@@ -142,6 +142,7 @@ namespace Pulse.Tests
 				Assert.Equal(2, clear.Stars.Earned);
 				Assert.Equal(400, clear.Gold.Amount);
 				Assert.True(clear.ClearStageResult.StageFirstClear);
+				Assert.False(clear.ClearStageResult.RegionCleared);
 
 				CompleteStage(stages);
 				TestGame.LogIn(container);
@@ -150,6 +151,27 @@ namespace Pulse.Tests
 				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
 					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
+			}
+		}
+
+		[Fact]
+		public void TheClearOfARegionsLastUnclearedStageClearsTheRegion()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				foreach (long other in new[] { MasterDataBuilder.FirstStageId + 1, MasterDataBuilder.FirstStageId + 2 })
+					ServerGamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
+				StartFirstStage(container);
+				ServerGamer(server).StageState = GamerState.StageWon;
+
+				StageEventsResponse refreshed = null;
+				container.Resolve<IStageService>().RefreshStage<StageEventsResponse>(r => refreshed = r);
+				Assert.True(TestGame.RunUntil(() => refreshed != null));
+				var clear = ((StageEvent)refreshed.StageEvents.Single()).GetContents<ClearStageEvent>();
+				Assert.True(clear.ClearStageResult.RegionCleared);
+				Assert.True(clear.ClearStageResult.RegionFirstClear);
 			}
 		}
 
