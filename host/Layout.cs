@@ -408,6 +408,12 @@ namespace Pulse.Host
 							.Select(phase => ((Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase))).transform).ToList();
 					}
 				} },
+			// A stage's star conditions: one condition a star.
+			{ "StarConditionsController", stars =>
+				{
+					for (int i = 0; i < Const.RoundStars; i++)
+						Placeholder(FindType("StarConditionController"), "StarCondition" + i, stars.transform, 1);
+				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>
 				{

@@ -109,7 +109,8 @@ namespace Pulse.GameServer
 				data.ActiveSkill[skillId] = new ActiveSkill(skillId, name + " Strike", Text(texts, "loc_skill_" + skillId, name + " Strike"), "Deals damage to one enemy.", Text(texts, "loc_skill_desc_" + skillId, "Deals damage to one enemy."), 3, 0, 0, 0, new List<string>());
 				int rarity = 1 + (i - 1) % 3;
 				int b = 100 + i * 5;
-				data.Character[id] = new Character(id, i, name, Text(texts, "loc_char_" + id, name), 0, 0, 0, 0, 3, rarity, 1, 0, 1 + (i - 1) % 5, 1 + (i - 1) % 4, 0, skillId,
+				// Affinities take turns: fire, water, earth, neutral.
+				data.Character[id] = new Character(id, i, name, Text(texts, "loc_char_" + id, name), 0, 0, 0, 0, 3, rarity, 1, 0, i % 4, 1 + (i - 1) % 4, 0, skillId,
 					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 10 + i, 30 + i, 5, 15, 100 * rarity, 0.0, 100.0, 1.0, 10.0);
 			}
 
