@@ -196,11 +196,18 @@ namespace Pulse.GameServer
 			}
 			var wave = MasterDataBuilder.Waves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder).ToList();
 			gamer.BattleWaveId = wave[0].WaveId;
+			// The deck that won the run's last wave goes on as it stands (its wounds, counters and fallen).
+			SoloBattle last = gamer.SoloBattle;
+			SoloBattleSide deck = gamer.StageWave > 1 && last != null && last.Winner == last.Player.Name ? last.Player : null;
+			if (deck != null)
+			{
+				deck.Slots.Clear();
+			}
 			gamer.SoloBattle = new SoloBattle
 			{
 				Id = "battle" + nextBattleId++,
 				Tutorial = gamer.CurrentStageId == MasterDataBuilder.TutorialStageId,
-				Player = Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
+				Player = deck ?? Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
 				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
 			JObject started = SessionJson(gamer.SoloBattle, false);

@@ -169,7 +169,7 @@ namespace Pulse.Tests
 				StageEventsResponse refreshed = null;
 				container.Resolve<IStageService>().RefreshStage<StageEventsResponse>(r => refreshed = r);
 				Assert.True(TestGame.RunUntil(() => refreshed != null));
-				var clear = ((StageEvent)refreshed.StageEvents.Single()).GetContents<ClearStageEvent>();
+				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
 				Assert.True(clear.ClearStageResult.RegionCleared);
 				Assert.True(clear.ClearStageResult.RegionFirstClear);
 			}
@@ -188,7 +188,7 @@ namespace Pulse.Tests
 				StageEventsResponse retreated = null;
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
-				Assert.Equal(StageConstants.StageEventType.FAIL_STAGE, retreated.StageEvents.Single().StageEventType);
+				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
 				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
