@@ -406,7 +406,7 @@ namespace Pulse.Host
 					{
 						string[] phases;
 						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
-							.Select(phase => ((Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase))).transform).ToList();
+							.Select(phase => ResultPhase(FindType(phase))).ToList();
 					}
 				} },
 			// A stage's star conditions: one condition a star.
@@ -434,6 +434,15 @@ namespace Pulse.Host
 			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
 			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
 		};
+
+		// A result phase's prefab holds the phase and the phase's own view.
+		static Transform ResultPhase(Type phase)
+		{
+			var component = (Component)Resources.Load("Prefabs/BattleResult/" + phase.Name, phase);
+			Type view = phase.BaseType.GetGenericArguments()[0];
+			SetField(component, "battleResultBasePhaseView", Placeholder(view, view.Name, component.transform, 1));
+			return component.transform;
+		}
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
 		static readonly Dictionary<string, string[]> MainMenuTabs = new Dictionary<string, string[]>

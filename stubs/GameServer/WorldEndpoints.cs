@@ -159,7 +159,7 @@ namespace Pulse.GameServer
 				return new JArray();
 			}
 			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
-			// The results open on the deck leader's cut-in, won or lost.
+			// The results open on the deck leader's cut-in, won or lost; a won stage's stars follow.
 			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck - 1).FirstOrDefault() } };
 			if (gamer.StageState == GamerState.StageLost)
 			{
@@ -192,7 +192,7 @@ namespace Pulse.GameServer
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
 				["chars"] = chars
 			};
-			return new JArray { cutin, new JObject { ["type"] = 2, ["contents"] = clear } };
+			return new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = clear } };
 		}
 
 		JObject RetreatStage(string token, GamerState gamer, JObject body)
