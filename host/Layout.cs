@@ -355,6 +355,11 @@ namespace Pulse.Host
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("playerDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Player;
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("enemyDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Enemy;
 					properties.GetField("animationsParams", flags).SetValue(scene, ScriptableObject.CreateInstance<BridaFen.Pulse.App.Battle.AnimationTimes.BattleAnimationTimes>());
+					// Each cut-in is the animation of its kind.
+					foreach (var cutin in new[] { "playerPureDominance:PureDominanceController", "opponentPureDominance:PureDominanceController", "skillLevelUp:SkillLevelUpController",
+						"suddenDeath:SuddenDeathController", "leaderSkill:LeaderSkillController", "mulliganResult:MulliganResultController", "escalatingSP:EscalatingSPEffectController",
+						"classBoostCutinController:ClassBoostCutinController" }.Select(entry => entry.Split(':')))
+						properties.GetField(cutin[0], flags).SetValue(scene, Placeholder(FindType(cutin[1]), cutin[0], scene.transform, 1));
 				} },
 			// The mulligan's speed panels: the player's team, then the enemy's.
 			{ "MulliganPhaseViewController", view =>
@@ -392,6 +397,24 @@ namespace Pulse.Host
 						holders.SetValue(Placeholder(field.FieldType.GetElementType(), "deckHolderIcons" + i, scene.transform, 1), i);
 					field.SetValue(scene, holders);
 				} },
+			// The battle's results: each stage event's phase prefabs hold the phases shown for it, in order; an
+			// event no PvE result shows has none.
+			{ "BattleResultPopupController", popup =>
+				{
+					SetField(popup, "animationsParams", Asset(typeof(BridaFen.Pulse.App.BattleResult.AnimationTimes.BattleResultAnimationTimes)));
+					foreach (var info in (System.Collections.Generic.List<BridaFen.Pulse.App.Controllers.PopupControllers.BattleResultPopupPhaseInfo>)Field(popup, "phasesInfo"))
+					{
+						string[] phases;
+						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
+							.Select(phase => ResultPhase(FindType(phase))).ToList();
+					}
+				} },
+			// A stage's star conditions: one condition a star.
+			{ "StarConditionsController", stars =>
+				{
+					for (int i = 0; i < Const.RoundStars; i++)
+						Placeholder(FindType("StarConditionController"), "StarCondition" + i, stars.transform, 1);
+				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>
 				{
@@ -399,6 +422,27 @@ namespace Pulse.Host
 					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
 				} },
 		};
+
+		// World map and battle (issue 24): the result popup's phases of each stage event.
+		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
+		{
+			{ "CLEAR_STAGE", new[] { "BattleResultRankingPhaseController", "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "FAIL_STAGE", new[] { "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "REWARD_CUTIN", new[] { "BattleResultRewardsPhaseController" } },
+			{ "RANDOM_DROP_CUTIN", new[] { "BattleResultDropPhaseController" } },
+			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
+			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
+			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
+		};
+
+		// A result phase's prefab holds the phase and the phase's own view.
+		static Transform ResultPhase(Type phase)
+		{
+			var component = (Component)Resources.Load("Prefabs/BattleResult/" + phase.Name, phase);
+			Type view = phase.BaseType.GetGenericArguments()[0];
+			SetField(component, "battleResultBasePhaseView", Placeholder(view, view.Name, component.transform, 1));
+			return component.transform;
+		}
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
 		static readonly Dictionary<string, string[]> MainMenuTabs = new Dictionary<string, string[]>

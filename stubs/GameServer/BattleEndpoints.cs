@@ -196,11 +196,18 @@ namespace Pulse.GameServer
 			}
 			var wave = MasterDataBuilder.Tables.StageWaves.Where(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave).OrderBy(w => w.HandOrder).ToList();
 			gamer.BattleWaveId = wave[0].WaveId;
+			// The deck that won the run's last wave goes on as it stands (its wounds, counters and fallen).
+			SoloBattle last = gamer.SoloBattle;
+			SoloBattleSide deck = gamer.StageWave > 1 && last != null && last.Winner == last.Player.Name ? last.Player : null;
+			if (deck != null)
+			{
+				deck.Slots.Clear();
+			}
 			gamer.SoloBattle = new SoloBattle
 			{
 				Id = "battle" + nextBattleId++,
 				Tutorial = gamer.CurrentStageId == MasterDataBuilder.TutorialStageId,
-				Player = Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
+				Player = deck ?? Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
 				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
 			JObject started = SessionJson(gamer.SoloBattle, false);
@@ -361,7 +368,7 @@ namespace Pulse.GameServer
 			return captured;
 		}
 
-		// The stage run counts the round; a fallen wave opens the next one or wins the stage, a fallen deck loses it.
+		// The stage run counts the round; a fallen wave opens the next one (the run's battle moves to it) or wins the stage, a fallen deck loses it.
 		static void EndWave(GamerState gamer, SoloBattle battle)
 		{
 			gamer.StageRounds++;
@@ -371,9 +378,12 @@ namespace Pulse.GameServer
 			}
 			if (battle.Winner == battle.Player.Name)
 			{
-				if (MasterDataBuilder.Tables.StageWaves.Any(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1))
+				var next = MasterDataBuilder.Tables.StageWaves.FirstOrDefault(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave + 1);
+				if (next != null)
 				{
+					// The run stays in battle, on the next wave.
 					gamer.StageWave++;
+					gamer.BattleWaveId = next.WaveId;
 				}
 				else
 				{

@@ -159,9 +159,11 @@ namespace Pulse.GameServer
 				return new JArray();
 			}
 			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
+			// The results open on the deck leader's cut-in, won or lost; a won stage's stars follow.
+			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck - 1).FirstOrDefault() } };
 			if (gamer.StageState == GamerState.StageLost)
 			{
-				return new JArray { new JObject { ["type"] = 3, ["contents"] = new JObject() } };
+				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject() } };
 			}
 			if (gamer.StageState == GamerState.StageOpen)
 			{
@@ -178,15 +180,19 @@ namespace Pulse.GameServer
 			}
 			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
 			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
+			// The region is cleared once each of its stages has a star on this difficulty, this clear counted.
+			bool regionCleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == stage.RegionId && s.IsActive)
+				.All(s => s.Id == gamer.CurrentStageId || gamer.StarsFor(s.Id, gamer.StageDifficulty) > 0);
 			var clear = new JObject
 			{
-				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0 },
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0,
+					["regionCleared"] = regionCleared, ["regionFirstClear"] = regionCleared && before == 0 },
 				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
 				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
 				["chars"] = chars
 			};
-			return new JArray { new JObject { ["type"] = 2, ["contents"] = clear } };
+			return new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = clear } };
 		}
 
 		JObject RetreatStage(string token, GamerState gamer, JObject body)

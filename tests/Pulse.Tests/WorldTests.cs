@@ -142,6 +142,7 @@ namespace Pulse.Tests
 				Assert.Equal(2, clear.Stars.Earned);
 				Assert.Equal(400, clear.Gold.Amount);
 				Assert.True(clear.ClearStageResult.StageFirstClear);
+				Assert.False(clear.ClearStageResult.RegionCleared);
 
 				CompleteStage(stages);
 				TestGame.LogIn(container);
@@ -150,6 +151,27 @@ namespace Pulse.Tests
 				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
 					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
+			}
+		}
+
+		[Fact]
+		public void TheClearOfARegionsLastUnclearedStageClearsTheRegion()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				foreach (long other in new[] { MasterDataBuilder.FirstStageId + 1, MasterDataBuilder.FirstStageId + 2 })
+					ServerGamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
+				StartFirstStage(container);
+				ServerGamer(server).StageState = GamerState.StageWon;
+
+				StageEventsResponse refreshed = null;
+				container.Resolve<IStageService>().RefreshStage<StageEventsResponse>(r => refreshed = r);
+				Assert.True(TestGame.RunUntil(() => refreshed != null));
+				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
+				Assert.True(clear.ClearStageResult.RegionCleared);
+				Assert.True(clear.ClearStageResult.RegionFirstClear);
 			}
 		}
 
@@ -166,7 +188,7 @@ namespace Pulse.Tests
 				StageEventsResponse retreated = null;
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
-				Assert.Equal(StageConstants.StageEventType.FAIL_STAGE, retreated.StageEvents.Single().StageEventType);
+				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
 				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
