@@ -197,6 +197,15 @@ namespace Pulse.Host
 			// A pin board's cells and details panel: one look per state.
 			{ "PinBoardAchievementCellStateController", cell => TabStates(cell, new Dictionary<string, string[]>()) },
 			{ "PinBoardDetailsController", details => TabStates(details, new Dictionary<string, string[]>()) },
+			// The home screen's notification queue, in the order its prefab lists the triggers: the daily
+			// reward, the news, the reward's cut-in once the daily reward popup is closed, the energy
+			// reminders, PvP.
+			{ "NotificationPopupQueueController", queue =>
+				{
+					var order = new[] { "DailyRewardNotificationController", "AnnouncementNotificationController", "DailyRewardCutinNotificationController",
+						"EnergyLocalNotificationController", "BattleEnergyLocalNotificationController", "PvpNotificationController" };
+					SetField(queue, "_notificationPopupQueue", ((Component[])Field(queue, "_notificationPopupQueue")).OrderBy(trigger => Array.IndexOf(order, trigger.GetType().Name)).ToArray());
+				} },
 			// A news cell's looks when read and unread, each with its icon; an achievement cell's colours.
 			{ "NewsGridView", cell => Configs(cell, "readConfig", "unreadConfig") },
 			{ "AchievementGridView", cell => Configs(cell, "completeColor", "normalColor", "clearedColor") },

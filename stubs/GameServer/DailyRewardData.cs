@@ -14,8 +14,18 @@ namespace Pulse.GameServer
 			data.DailyBonusCampaign = new List<DailyBonusCampaign> { new DailyBonusCampaign(DailyBonusCampaignId, "login", "default", StartTime, EndTime) };
 			// Gold on days 1 to 6, gems on the featured day 7.
 			data.DailyBonusReward = Enumerable.Range(1, 7).Select(day => new DailyBonusReward(day, DailyBonusCampaignId, day, 24000 + day, day == 7)).ToList();
+			// The popup's date and its featured day.
+			string[] months = System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.MonthNames;
+			for (int month = 1; month <= 12; month++)
+			{
+				Text(texts, "loc_month_" + month, months[month - 1]);
+			}
+			Text(texts, "loc_login_bonus_day_bonus", "Day {0} bonus");
+			Text(texts, "loc_login_bonus_remaining_days", "{0} days left");
 			data.Reward = data.Reward ?? new List<Reward>();
-			data.Reward.AddRange(Enumerable.Range(1, 7).Select(day => day == 7 ? new Reward(24000 + day, ItemProductType, GemItemId, 10, false) : new Reward(24000 + day, ItemProductType, GoldItemId, 100 * day, false)));
+			data.Reward.AddRange(Enumerable.Range(1, 7).Select(day => day == 7
+				? new Reward(24000 + day, ItemProductType, GemItemId, 10, false) { DescLK = Text(texts, "loc_reward_" + (24000 + day), "10 gems") }
+				: new Reward(24000 + day, ItemProductType, GoldItemId, 100 * day, false) { DescLK = Text(texts, "loc_reward_" + (24000 + day), 100 * day + " gold") }));
 		}
 	}
 }

@@ -22,6 +22,17 @@ namespace Pulse.GameServer
 			data.ResearchTree = data.ResearchTree ?? new Dictionary<long, ResearchTree>();
 			// The question asked once when a research starts: remind the player when it is done?
 			data.NotificationPopup = data.NotificationPopup ?? new Dictionary<long, NotificationPopup>();
+			// The questions asked once when the energy (1) or the battle energy (2) runs low: remind the player when it is full?
+			data.NotificationPopup[1] = new NotificationPopup(1)
+			{
+				Title = "Energy reminders", TitleLK = Text(texts, "loc_notification_popup_1", "Energy reminders"),
+				Desc = "Remind you when your energy is full?", DescLK = Text(texts, "loc_notification_popup_desc_1", "Remind you when your energy is full?")
+			};
+			data.NotificationPopup[2] = new NotificationPopup(2)
+			{
+				Title = "Battle energy reminders", TitleLK = Text(texts, "loc_notification_popup_2", "Battle energy reminders"),
+				Desc = "Remind you when your battle energy is full?", DescLK = Text(texts, "loc_notification_popup_desc_2", "Remind you when your battle energy is full?")
+			};
 			data.NotificationPopup[3] = new NotificationPopup(3)
 			{
 				Title = "Research reminders", TitleLK = Text(texts, "loc_notification_popup_3", "Research reminders"),

@@ -16,6 +16,8 @@ namespace Pulse.GameServer
 			texts["loc_restart_language_title"] = new LocalizeText("loc_restart_language_title", "Restart", "Reiniciar", "Redémarrer", "Riavvia", "Neustart", "Перезапуск");
 			texts["loc_restart_language_description"] = new LocalizeText("loc_restart_language_description", "The game restarts in the language you picked.", "El juego se reinicia en el idioma elegido.", "Le jeu redémarre dans la langue choisie.", "Il gioco si riavvia nella lingua scelta.", "Das Spiel startet in der gewählten Sprache neu.", "Игра перезапустится на выбранном языке.");
 			texts["loc_button_ok"] = new LocalizeText("loc_button_ok", "OK", "Aceptar", "OK", "OK", "OK", "ОК");
+			texts["loc_generic_accept"] = new LocalizeText("loc_generic_accept", "Accept", "Aceptar", "Accepter", "Accetta", "Annehmen", "Принять");
+			texts["loc_generic_cancel"] = new LocalizeText("loc_generic_cancel", "Cancel", "Cancelar", "Annuler", "Annulla", "Abbrechen", "Отмена");
 			texts["loc_warning_title"] = new LocalizeText("loc_warning_title", "Warning", "Aviso", "Attention", "Attenzione", "Warnung", "Внимание");
 			texts["loc_information_title"] = new LocalizeText("loc_information_title", "Information", "Información", "Information", "Informazioni", "Information", "Информация");
 			texts["loc_assign_nickname_confirm"] = new LocalizeText("loc_assign_nickname_confirm", "Do you want to be called {0}?", "¿Quieres llamarte {0}?", "Voulez-vous vous appeler {0} ?", "Vuoi chiamarti {0}?", "Möchtest du {0} heißen?", "Хотите называться {0}?");
