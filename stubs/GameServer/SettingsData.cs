@@ -18,6 +18,7 @@ namespace Pulse.GameServer
 			texts["loc_button_ok"] = new LocalizeText("loc_button_ok", "OK", "Aceptar", "OK", "OK", "OK", "ОК");
 			texts["loc_generic_accept"] = new LocalizeText("loc_generic_accept", "Accept", "Aceptar", "Accepter", "Accetta", "Annehmen", "Принять");
 			texts["loc_generic_cancel"] = new LocalizeText("loc_generic_cancel", "Cancel", "Cancelar", "Annuler", "Annulla", "Abbrechen", "Отмена");
+			texts["loc_claim_all_item_expired"] = new LocalizeText("loc_claim_all_item_expired", "There is nothing left to claim.", "No queda nada por reclamar.", "Il n'y a plus rien à récupérer.", "Non c'è più nulla da riscuotere.", "Es gibt nichts mehr abzuholen.", "Больше нечего забирать.");
 			texts["loc_warning_title"] = new LocalizeText("loc_warning_title", "Warning", "Aviso", "Attention", "Attenzione", "Warnung", "Внимание");
 			texts["loc_information_title"] = new LocalizeText("loc_information_title", "Information", "Información", "Information", "Informazioni", "Information", "Информация");
 			texts["loc_assign_nickname_confirm"] = new LocalizeText("loc_assign_nickname_confirm", "Do you want to be called {0}?", "¿Quieres llamarte {0}?", "Voulez-vous vous appeler {0} ?", "Vuoi chiamarti {0}?", "Möchtest du {0} heißen?", "Хотите называться {0}?");
