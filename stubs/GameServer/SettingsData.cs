@@ -16,8 +16,6 @@ namespace Pulse.GameServer
 			texts["loc_restart_language_title"] = new LocalizeText("loc_restart_language_title", "Restart", "Reiniciar", "Redémarrer", "Riavvia", "Neustart", "Перезапуск");
 			texts["loc_restart_language_description"] = new LocalizeText("loc_restart_language_description", "The game restarts in the language you picked.", "El juego se reinicia en el idioma elegido.", "Le jeu redémarre dans la langue choisie.", "Il gioco si riavvia nella lingua scelta.", "Das Spiel startet in der gewählten Sprache neu.", "Игра перезапустится на выбранном языке.");
 			texts["loc_button_ok"] = new LocalizeText("loc_button_ok", "OK", "Aceptar", "OK", "OK", "OK", "ОК");
-			texts["loc_generic_accept"] = new LocalizeText("loc_generic_accept", "Accept", "Aceptar", "Accepter", "Accetta", "Annehmen", "Принять");
-			texts["loc_generic_cancel"] = new LocalizeText("loc_generic_cancel", "Cancel", "Cancelar", "Annuler", "Annulla", "Abbrechen", "Отмена");
 			texts["loc_claim_all_item_expired"] = new LocalizeText("loc_claim_all_item_expired", "There is nothing left to claim.", "No queda nada por reclamar.", "Il n'y a plus rien à récupérer.", "Non c'è più nulla da riscuotere.", "Es gibt nichts mehr abzuholen.", "Больше нечего забирать.");
 			texts["loc_warning_title"] = new LocalizeText("loc_warning_title", "Warning", "Aviso", "Attention", "Attenzione", "Warnung", "Внимание");
 			texts["loc_information_title"] = new LocalizeText("loc_information_title", "Information", "Información", "Information", "Informazioni", "Information", "Информация");
