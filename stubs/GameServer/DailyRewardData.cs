@@ -14,12 +14,10 @@ namespace Pulse.GameServer
 			data.DailyBonusCampaign = new List<DailyBonusCampaign> { new DailyBonusCampaign(DailyBonusCampaignId, "login", "default", StartTime, EndTime) };
 			// Gold on days 1 to 6, gems on the featured day 7.
 			data.DailyBonusReward = Enumerable.Range(1, 7).Select(day => new DailyBonusReward(day, DailyBonusCampaignId, day, 24000 + day, day == 7)).ToList();
-			// The popup's date, in each language's month names, and its featured day.
-			string[] cultures = { "en-US", "es-ES", "fr-FR", "it-IT", "de-DE", "ru-RU" };
+			// The popup's date and its featured day.
 			for (int month = 1; month <= 12; month++)
 			{
-				string[] names = cultures.Select(culture => new System.Globalization.CultureInfo(culture).DateTimeFormat.GetMonthName(month)).ToArray();
-				texts["loc_month_" + month] = new LocalizeText("loc_month_" + month, names[0], names[1], names[2], names[3], names[4], names[5]);
+				Text(texts, "loc_month_" + month, System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month));
 			}
 			texts["loc_login_bonus_day_bonus"] = new LocalizeText("loc_login_bonus_day_bonus", "Day {0} bonus", "Bonus del día {0}", "Bonus du jour {0}", "Bonus del giorno {0}", "Bonus von Tag {0}", "Бонус дня {0}");
 			texts["loc_login_bonus_remaining_days"] = new LocalizeText("loc_login_bonus_remaining_days", "{0} days left", "Faltan {0} días", "Encore {0} jours", "Mancano {0} giorni", "Noch {0} Tage", "Осталось дней: {0}");
