@@ -23,8 +23,8 @@ namespace BridaFen.Infrastructure.Serialization
             // source1 holds what the default search flags select. source2, searched with
             // DeclaredOnly and both visibilities, is the candidate list. Indexers are excluded
             // from both.
-            List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(objectType.GetFields(DefaultMembersSearchFlags).Concat<MemberInfo>(objectType.GetProperties(DefaultMembersSearchFlags)), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
-            List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(objectType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Concat<MemberInfo>(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
+            List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(GetFieldsAndProperties(objectType, DefaultMembersSearchFlags), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
+            List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(GetFieldsAndProperties(objectType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
             var list = new List<MemberInfo>();
 
             foreach (var memberInfo in source2)
@@ -68,6 +68,24 @@ namespace BridaFen.Infrastructure.Serialization
                 list = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>((IEnumerable<MemberInfo>)list, new Func<MemberInfo, bool>(this.ShouldSerializeEntityMember)));
 
             return list;
+        }
+
+        // The type's fields and properties, and those of its base types that the flags don't reach on the
+        // type itself: the base types' private fields and their properties not already found by name.
+        private static List<MemberInfo> GetFieldsAndProperties(Type type, BindingFlags bindingAttr)
+        {
+            var members = new List<MemberInfo>(type.GetFields(bindingAttr));
+            var properties = new List<PropertyInfo>(type.GetProperties(bindingAttr));
+            for (Type baseType = type.BaseType; baseType != null; baseType = baseType.BaseType)
+            {
+                if ((bindingAttr & BindingFlags.NonPublic) != 0)
+                {
+                    members.AddRange(baseType.GetFields(bindingAttr & ~BindingFlags.Public).Where(f => f.IsPrivate));
+                }
+                properties.AddRange(baseType.GetProperties(bindingAttr).Where(b => !properties.Any(p => p.Name == b.Name)).ToList());
+            }
+            members.AddRange(properties);
+            return members;
         }
 
         private bool IsInheritedMemberWithType(MemberInfo member, Type objectType)
