@@ -248,6 +248,7 @@ namespace Pulse.Host
 				} },
 			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
 			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			{ "PlayerSelectPopupListElementDictionary", cells => CellMap(cells, "PlayerSelectItemGroupDividerCellController", "PlayerSelectItemPlayerCellController", "PlayerSelectItemMessageCellController") },
 			// The guild war's presentation states colour each of their graphics: one colour per graphic.
 			{ "GraphicColorPresentationState", state =>
 				{

@@ -53,6 +53,11 @@ namespace Pulse.GameServer
 			Text(texts, "loc_generic_pvp", "PvP");
 			Text(texts, "loc_pvp_loading_header", "Searching");
 			Text(texts, "loc_pvp_finding_opponent", "Finding an opponent...");
+			Text(texts, "loc_player_select_popup_recent_group", "Recent opponents");
+			Text(texts, "loc_player_select_popup_guild_group", "Guild members");
+			Text(texts, "loc_player_select_popup_empty_recent", "No recent opponents yet.");
+			Text(texts, "loc_player_select_popup_empty_guild", "No guild members to challenge.");
+			Text(texts, "loc_player_select_popup_opponent_desc", "Recent opponent");
 			data.PvpEmotion = new Dictionary<long, PvpEmotion>
 			{
 				{ 1, new PvpEmotion(1) { Name = "Hello", NameLK = Text(texts, "loc_pvp_emotion_1", "Hello!") } },
