@@ -356,6 +356,11 @@ namespace Pulse.Host
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("playerDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Player;
 					((BridaFen.Pulse.App.Battle.BattleDeckController)properties.GetField("enemyDeckController", flags).GetValue(scene)).deckTeam = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.Team.Enemy;
 					properties.GetField("animationsParams", flags).SetValue(scene, ScriptableObject.CreateInstance<BridaFen.Pulse.App.Battle.AnimationTimes.BattleAnimationTimes>());
+					// Each cut-in is the animation of its kind.
+					foreach (var cutin in new[] { "playerPureDominance:PureDominanceController", "opponentPureDominance:PureDominanceController", "skillLevelUp:SkillLevelUpController",
+						"suddenDeath:SuddenDeathController", "leaderSkill:LeaderSkillController", "mulliganResult:MulliganResultController", "escalatingSP:EscalatingSPEffectController",
+						"classBoostCutinController:ClassBoostCutinController" }.Select(entry => entry.Split(':')))
+						properties.GetField(cutin[0], flags).SetValue(scene, Placeholder(FindType(cutin[1]), cutin[0], scene.transform, 1));
 				} },
 			// The mulligan's speed panels: the player's team, then the enemy's.
 			{ "MulliganPhaseViewController", view =>
@@ -393,12 +398,35 @@ namespace Pulse.Host
 						holders.SetValue(Placeholder(field.FieldType.GetElementType(), "deckHolderIcons" + i, scene.transform, 1), i);
 					field.SetValue(scene, holders);
 				} },
+			// The battle's results: each stage event's phase prefabs hold the phases shown for it, in order; an
+			// event no PvE result shows has none.
+			{ "BattleResultPopupController", popup =>
+				{
+					foreach (var info in (System.Collections.Generic.List<BridaFen.Pulse.App.Controllers.PopupControllers.BattleResultPopupPhaseInfo>)Field(popup, "phasesInfo"))
+					{
+						string[] phases;
+						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
+							.Select(phase => ((Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase))).transform).ToList();
+					}
+				} },
 			// The world map scene holds the stage map and the stage details views.
 			{ "WorldMapSceneController", scene =>
 				{
 					Placeholder(FindType("StageMapView"), "StageMapView", scene.transform, 1);
 					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
 				} },
+		};
+
+		// World map and battle (issue 24): the result popup's phases of each stage event.
+		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
+		{
+			{ "CLEAR_STAGE", new[] { "BattleResultRankingPhaseController", "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "FAIL_STAGE", new[] { "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
+			{ "REWARD_CUTIN", new[] { "BattleResultRewardsPhaseController" } },
+			{ "RANDOM_DROP_CUTIN", new[] { "BattleResultDropPhaseController" } },
+			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
+			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
+			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
