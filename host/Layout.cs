@@ -427,6 +427,11 @@ namespace Pulse.Host
 			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
 			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
 			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
+			// PvP (issue 27): a ranked match's gold and tier, an unranked one's gold.
+			{ "PVP_WIN", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
+			{ "PVP_FAIL", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
+			{ "PVP_UNRANKED_WIN", new[] { "BattleResultCurrencyPhaseController" } },
+			{ "PVP_UNRANKED_FAIL", new[] { "BattleResultCurrencyPhaseController" } },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.

@@ -61,6 +61,10 @@ namespace Pulse.Tests
 					Assert.True(TestGame.RunUntil(() => screen.Skirmish != null));
 					Assert.Equal(PvpConstants.PvpState.MULLIGAN_START, pvp.GetCurrentPvpState());
 					Assert.Equal(1, pvp.GetCurrentPvpSession().Skirmish);
+					// The battle takes the skirmish's own id and both teams from the stream's message.
+					var skirmish = (BridaFen.Pulse.Domain.BattleModule.IGamerBattleSession)screen.Skirmish;
+					Assert.StartsWith("pvp-", skirmish.Id);
+					Assert.Equal(2, skirmish.BattleTeams.Count);
 
 					PvpOpponentListResponse opponents = null;
 					pvp.GetOpponentList<PvpOpponentListResponse>(r => opponents = r);
