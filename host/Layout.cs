@@ -402,6 +402,7 @@ namespace Pulse.Host
 			// event no PvE result shows has none.
 			{ "BattleResultPopupController", popup =>
 				{
+					SetField(popup, "animationsParams", Asset(FieldOf(popup, "animationsParams").FieldType));
 					foreach (var info in (System.Collections.Generic.List<BridaFen.Pulse.App.Controllers.PopupControllers.BattleResultPopupPhaseInfo>)Field(popup, "phasesInfo"))
 					{
 						string[] phases;
