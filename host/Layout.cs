@@ -248,6 +248,13 @@ namespace Pulse.Host
 				} },
 			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
 			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			// The guild war screen's tabs: a radio button per tab.
+			{ "GuildWarTabController", tabs =>
+				{
+					var radio = (Component)Field(tabs, "radioButtons") ?? (Component)Placeholder(typeof(BridaFen.Pulse.App.Controllers.Common.RadioButtons), "radioButtons", tabs.transform, 1);
+					SetField(tabs, "radioButtons", radio);
+					LayOut(radio, "buttons", Enum.GetValues(typeof(BridaFen.Pulse.Domain.GuildWarModule.Constants.GuildWarConstants.SceneTabs)).Length);
+				} },
 			{ "PlayerSelectPopupListElementDictionary", cells => CellMap(cells, "PlayerSelectItemGroupDividerCellController", "PlayerSelectItemPlayerCellController", "PlayerSelectItemMessageCellController") },
 			// The guild war's presentation states colour each of their graphics: one colour per graphic.
 			{ "GraphicColorPresentationState", state =>
@@ -407,7 +414,7 @@ namespace Pulse.Host
 					{
 						string[] phases;
 						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
-							.Select(phase => ((Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase))).transform).ToList();
+							.Select(ResultPhase).ToList();
 					}
 				} },
 			// The world map scene holds the stage map and the stage details views.
@@ -417,6 +424,16 @@ namespace Pulse.Host
 					Placeholder(FindType("StageDetailsView"), "StageDetailsView", scene.transform, 1);
 				} },
 		};
+
+		// A result phase's prefab: the phase and the view of its own kind that it shows.
+		static Transform ResultPhase(string phase)
+		{
+			var controller = (Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase));
+			Type view = controller.GetType().BaseType.GetGenericArguments()[0];
+			if (!view.IsInstanceOfType(Field(controller, "battleResultBasePhaseView")))
+				SetField(controller, "battleResultBasePhaseView", Placeholder(view, view.Name, controller.transform, 1));
+			return controller.transform;
+		}
 
 		// World map and battle (issue 24): the result popup's phases of each stage event.
 		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
