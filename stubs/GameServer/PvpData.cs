@@ -53,6 +53,8 @@ namespace Pulse.GameServer
 			Text(texts, "loc_generic_pvp", "PvP");
 			Text(texts, "loc_pvp_loading_header", "Searching");
 			Text(texts, "loc_pvp_finding_opponent", "Finding an opponent...");
+			Text(texts, "loc_pvp_stars_earned", "Points earned");
+			Text(texts, "loc_pvp_stars_lost", "Points lost");
 			Text(texts, "loc_player_select_popup_recent_group", "Recent opponents");
 			Text(texts, "loc_player_select_popup_guild_group", "Guild members");
 			Text(texts, "loc_player_select_popup_empty_recent", "No recent opponents yet.");
