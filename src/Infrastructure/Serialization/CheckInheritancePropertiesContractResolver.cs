@@ -21,8 +21,8 @@ namespace BridaFen.Infrastructure.Serialization
             // DataMember attributes only count when the type itself has a DataContract.
             var dataContractAttribute = objectType.GetCustomAttribute<DataContractAttribute>();
             // source1 holds what the default search flags select. source2, searched with
-            // DeclaredOnly and both visibilities, is the candidate list. Indexers are excluded
-            // from both.
+            // DeclaredOnly and both visibilities on the type and its base types, is the candidate
+            // list. Indexers are excluded from both.
             List<MemberInfo> source1 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(GetFieldsAndProperties(objectType, DefaultMembersSearchFlags), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
             List<MemberInfo> source2 = Enumerable.ToList<MemberInfo>(Enumerable.Where<MemberInfo>(GetFieldsAndProperties(objectType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), (Func<MemberInfo, bool>)(m => !(m is PropertyInfo p && p.GetIndexParameters().Length > 0))));
             var list = new List<MemberInfo>();
