@@ -257,6 +257,14 @@ namespace Pulse.Host
 				} },
 			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
 			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			// The guild war screen's tabs: a radio button per tab.
+			{ "GuildWarTabController", tabs =>
+				{
+					var radio = (Component)Field(tabs, "radioButtons") ?? (Component)Placeholder(typeof(BridaFen.Pulse.App.Controllers.Common.RadioButtons), "radioButtons", tabs.transform, 1);
+					SetField(tabs, "radioButtons", radio);
+					LayOut(radio, "buttons", Enum.GetValues(typeof(BridaFen.Pulse.Domain.GuildWarModule.Constants.GuildWarConstants.SceneTabs)).Length);
+				} },
+			{ "PlayerSelectPopupListElementDictionary", cells => CellMap(cells, "PlayerSelectItemGroupDividerCellController", "PlayerSelectItemPlayerCellController", "PlayerSelectItemMessageCellController") },
 			// The guild war's presentation states colour each of their graphics: one colour per graphic.
 			{ "GraphicColorPresentationState", state =>
 				{
@@ -410,12 +418,12 @@ namespace Pulse.Host
 			// event no PvE result shows has none.
 			{ "BattleResultPopupController", popup =>
 				{
-					SetField(popup, "animationsParams", Asset(typeof(BridaFen.Pulse.App.BattleResult.AnimationTimes.BattleResultAnimationTimes)));
+					SetField(popup, "animationsParams", Asset(FieldOf(popup, "animationsParams").FieldType));
 					foreach (var info in (System.Collections.Generic.List<BridaFen.Pulse.App.Controllers.PopupControllers.BattleResultPopupPhaseInfo>)Field(popup, "phasesInfo"))
 					{
 						string[] phases;
 						info.prefabs = (ResultPhases.TryGetValue(info.stageEventType.ToString(), out phases) ? phases : new string[0])
-							.Select(phase => ResultPhase(FindType(phase))).ToList();
+							.Select(ResultPhase).ToList();
 					}
 				} },
 			// A stage's star conditions: one condition a star.
@@ -432,6 +440,16 @@ namespace Pulse.Host
 				} },
 		};
 
+		// A result phase's prefab: the phase and the view of its own kind that it shows.
+		static Transform ResultPhase(string phase)
+		{
+			var controller = (Component)Resources.Load("Prefabs/BattleResult/" + phase, FindType(phase));
+			Type view = controller.GetType().BaseType.GetGenericArguments()[0];
+			if (!view.IsInstanceOfType(Field(controller, "battleResultBasePhaseView")))
+				SetField(controller, "battleResultBasePhaseView", Placeholder(view, view.Name, controller.transform, 1));
+			return controller.transform;
+		}
+
 		// World map and battle (issue 24): the result popup's phases of each stage event.
 		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
 		{
@@ -442,16 +460,12 @@ namespace Pulse.Host
 			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
 			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
 			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
+			// PvP (issue 27): a ranked match's gold and tier, an unranked one's gold.
+			{ "PVP_WIN", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
+			{ "PVP_FAIL", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
+			{ "PVP_UNRANKED_WIN", new[] { "BattleResultCurrencyPhaseController" } },
+			{ "PVP_UNRANKED_FAIL", new[] { "BattleResultCurrencyPhaseController" } },
 		};
-
-		// A result phase's prefab holds the phase and the phase's own view.
-		static Transform ResultPhase(Type phase)
-		{
-			var component = (Component)Resources.Load("Prefabs/BattleResult/" + phase.Name, phase);
-			Type view = phase.BaseType.GetGenericArguments()[0];
-			SetField(component, "battleResultBasePhaseView", Placeholder(view, view.Name, component.transform, 1));
-			return component.transform;
-		}
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.
 		static readonly Dictionary<string, string[]> MainMenuTabs = new Dictionary<string, string[]>
