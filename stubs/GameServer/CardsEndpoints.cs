@@ -63,7 +63,11 @@ namespace Pulse.GameServer
 
 		int LevelOf(GamerState gamer, long charId)
 		{
-			long xp = gamer.XpOf(charId);
+			return LevelAt(gamer.XpOf(charId));
+		}
+
+		static int LevelAt(long xp)
+		{
 			return MasterDataBuilder.Tables.CharacterLevel.Where(l => l.Xp <= xp).Max(l => l.Level);
 		}
 

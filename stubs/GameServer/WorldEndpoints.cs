@@ -176,7 +176,12 @@ namespace Pulse.GameServer
 			var chars = new JArray();
 			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
 			{
-				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = false, ["before"] = new JObject { ["xp"] = gamer.XpOf(id) }, ["after"] = new JObject { ["xp"] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti) } });
+				// Each card's level and cap before and after the clear, as the result's XP bars read them.
+				long xp = gamer.XpOf(id), gained = xp + (int)(info.XpReward * xpMulti);
+				int limit = LevelMaxOf(gamer, OwnedCharacter(gamer, id)), level = LevelAt(xp), levelAfter = Math.Min(limit, LevelAt(gained));
+				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = levelAfter > level,
+					["before"] = new JObject { ["xp"] = xp, ["level"] = level, ["levelLimit"] = limit },
+					["after"] = new JObject { ["xp"] = gained, ["level"] = levelAfter, ["levelLimit"] = limit } });
 			}
 			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
 			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
