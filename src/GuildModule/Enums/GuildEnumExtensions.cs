@@ -6,6 +6,14 @@ namespace BridaFen.GuildModule.Enums
 		private static Dictionary<GuildRank, List<GuildRank>> promoteDictionary = new Dictionary<GuildRank, List<GuildRank>>()
 		{
 			{
+				GuildRank.Leader, new List<GuildRank>
+				{
+					GuildRank.Officer,
+					GuildRank.Captain,
+					GuildRank.Member,
+				}
+			},
+			{
 				GuildRank.Officer, new List<GuildRank>
 				{
 					GuildRank.Captain,
@@ -30,6 +38,13 @@ namespace BridaFen.GuildModule.Enums
 		private static Dictionary<GuildRank, List<GuildRank>> demoteDictionary = new Dictionary<GuildRank, List<GuildRank>>()
 		{
 			{
+				GuildRank.Leader, new List<GuildRank>
+				{
+					GuildRank.Officer,
+					GuildRank.Captain,
+				}
+			},
+			{
 				GuildRank.Officer, new List<GuildRank>
 				{
 					GuildRank.Officer,
@@ -46,6 +61,14 @@ namespace BridaFen.GuildModule.Enums
 
 		private static Dictionary<GuildRank, List<GuildRank>> kickDictionary = new Dictionary<GuildRank, List<GuildRank>>()
 		{
+			{
+				GuildRank.Leader, new List<GuildRank>
+				{
+					GuildRank.Officer,
+					GuildRank.Captain,
+					GuildRank.Member,
+				}
+			},
 			{
 				GuildRank.Officer, new List<GuildRank>
 				{
