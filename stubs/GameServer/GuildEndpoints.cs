@@ -157,9 +157,10 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(GuildErrors.GuildDoesNotExist, "no guild " + id);
 			}
+			// The members hold the pending requesters too, without a rank: the leader's list shows them to process.
 			lock (guild)
 			{
-				return new JObject { ["guild"] = GuildJson(guild), ["members"] = new JArray(guild.Members.Select(MemberJson)) };
+				return new JObject { ["guild"] = GuildJson(guild), ["members"] = new JArray(guild.Members.Concat(guild.Requests).Select(MemberJson)) };
 			}
 		}
 
