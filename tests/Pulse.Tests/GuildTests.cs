@@ -125,6 +125,36 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void TheLeaderSeesARequestAcceptsItThenPromotesDemotesAndKicksTheMember()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				var guilds = container.Resolve<IPulseGuildService>();
+				long guildId = Answer((ok, fail) => guilds.Create("Watchtower", "", "", 1, true, null, ok, fail)).Guild.Id;
+				var rival = new OtherPlayer(server, "guild-leader-rival");
+				rival.Post("/guild/join", new JoinGuildRequest(guildId));
+
+				IGuildMember pending = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				Assert.False(pending.IsActiveMember);
+				Answer((ok, fail) => guilds.Process(rival.Id, true, ok, fail));
+
+				IGuildMember member = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				GuildRank promoted = guilds.GamerGuild.GuildMember.GetPromoteRank(member);
+				Assert.Equal(GuildRank.Officer, promoted);
+				Answer((ok, fail) => guilds.ChangeRank(rival.Id, promoted, ok, fail));
+				IGuildMember officer = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				Assert.Equal(GuildRank.Officer, officer.Rank);
+				Assert.Equal(GuildRank.Member, guilds.GamerGuild.GuildMember.GetDemoteRank(officer));
+
+				Assert.True(guilds.GamerGuild.GuildMember.CanKick(officer));
+				Answer((ok, fail) => guilds.Kick(rival.Id, ok, fail));
+				Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members);
+			}
+		}
+
+		[Fact]
 		public void AGamerInAGuildIsRefusedASecondOneAndStaysInTheFirst()
 		{
 			using (var server = TestGame.StartServer())
