@@ -16,27 +16,19 @@ namespace Pulse.Tests
 			{
 				TestGame.Load();
 				TestGame.NewDevice();
-				try
-				{
-					Pulse.Host.Program.StartEntryScene();
-					// A new account: pre-login and the master data done, the login scene offers a new game.
-					Assert.True(TestGame.RunUntil(() => GameObject.Find("newGameButton") != null, 60));
-					Assert.True(Pulse.Host.Program.Tap("LoginSceneController.OnStartNewGame"));
-					// The tutorial takes the new player to the first download, which fetches the chosen assets.
-					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<InitialDownloadSceneController>() != null && Pulse.Host.Program.Tap("MessagePopupController.OnButtonPressed(Minimal)"), 60));
+				Pulse.Host.Program.StartEntryScene();
+				// A new account: pre-login and the master data done, the login scene offers a new game.
+				Assert.True(TestGame.RunUntil(() => GameObject.Find("newGameButton") != null, 60));
+				Assert.True(Pulse.Host.Program.Tap("LoginSceneController.OnStartNewGame"));
+				// The tutorial takes the new player to the first download, which fetches the chosen assets.
+				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<InitialDownloadSceneController>() != null && Pulse.Host.Program.Tap("MessagePopupController.OnButtonPressed(Minimal)"), 60));
 
-					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null, 60));
-					Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeSceneController>());
-					Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier")), 60));
-					// Dismissing the dialog completes the tutorial's first step on the server.
-					Assert.True(Pulse.Host.Program.Tap("DialogPopupController.Close"));
-					Assert.True(TestGame.RunUntil(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1), 60));
-				}
-				finally
-				{
-					// The game's scenes leave with the engine; the next test loads the app-wide container again.
-					EngineLoop.Reset();
-				}
+				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<DialogPopupController>() != null, 60));
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeSceneController>());
+				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier")), 60));
+				// Dismissing the dialog completes the tutorial's first step on the server.
+				Assert.True(Pulse.Host.Program.Tap("DialogPopupController.Close"));
+				Assert.True(TestGame.RunUntil(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1), 60));
 			}
 		}
 	}
