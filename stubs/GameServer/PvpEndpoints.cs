@@ -354,7 +354,12 @@ namespace Pulse.GameServer
 				bool done = new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == BattlePicksPerRound || !side.Playable.Any());
 				if (!done)
 				{
-					Publish(game, "action");
+					// The action goes out once both sides have made this pick: each game reads the other's pick from it.
+					int picks = Math.Max(battle.Player.Slots.Count, battle.Enemy.Slots.Count);
+					if (new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == picks || !side.Playable.Any()))
+					{
+						Publish(game, "action");
+					}
 					return new JObject();
 				}
 				ResolveRound(battle);
