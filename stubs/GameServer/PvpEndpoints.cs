@@ -95,7 +95,12 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new PvpSelectCardRequest(0, null, null).Path), PvpSelectCard);
 			endpoints.Add(Route(new PvpForfeitRequest().Path), PvpForfeit);
 			endpoints.Add(Route(new PvpEmotionRequest(0).Path), PvpEmotion);
-			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject { ["Gamer"] = gamer.GamerJson(), ["seasonResult"] = new JArray() });
+			// The gamer's PvP state goes to the client's model as a patch, as after a match it has changed.
+			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject
+			{
+				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/pvpSeason", gamer.PvpSeasonJson()), Replace("/pvp", gamer.PvpJson())),
+				["seasonResult"] = new JArray()
+			});
 			endpoints.Add(Route(new PvpOpponentValidateRequest(string.Empty).Path), ValidateOpponent);
 			endpoints.Add(Route(new PvpOpponentListRequest().Path), (token, gamer, body) => new JObject
 			{

@@ -18,6 +18,7 @@ namespace Pulse.Tests
 		class Screen : IPvpEventHandler
 		{
 			public IPvpBattleSession Matched, Skirmish;
+			public IPvpBattleSessionLong Ended;
 			public bool Canceled;
 			public IErrors Error;
 
@@ -27,7 +28,7 @@ namespace Pulse.Tests
 			public void OnMulliganSuccess(IPvpBattleSession session) { }
 			public void OnRoundReadySuccess(IPvpBattleSession session) { }
 			public void OnSelectCardSuccess(IPvpBattleSessionLong session) { }
-			public void OnEndGame(IPvpBattleSessionLong session) { }
+			public void OnEndGame(IPvpBattleSessionLong session) { Ended = session; }
 			public void OnAbandon(IPvpBattleSession session) { }
 			public void OnTimeout() { }
 			public void OnError(IErrors error) { Error = error; }
@@ -93,6 +94,43 @@ namespace Pulse.Tests
 				var season = container.Resolve<IGamerService>().GetCurrentGamer().CurrentPvp;
 				Assert.Equal("Bronze", pvp.GetTierForPoints(season.Point).Name);
 				Assert.Equal(Pulse.GameServer.MasterDataBuilder.PvpRequiredMatches, season.RemaningBattles);
+			}
+		}
+
+		[Fact]
+		public void AForfeitEndsTheMatchAsALossThatTheNextRefreshCounts()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				TestGame.LogIn(container);
+				GamePubnub.Start();
+				try
+				{
+					var rival = new OtherPlayer(server, "pvp-forfeit-rival");
+					rival.Post("/pvp/start", new PvpStartRequest((int)BattleConstants.BattleType.PVP_RANKED, 1, 0));
+					rival.Post("/pvp/connectionReady", null);
+					var pvp = container.Resolve<IPvpService>();
+					var screen = new Screen();
+					pvp.SetPvpEventHandler(screen);
+					pvp.Start(BattleConstants.BattleType.PVP_RANKED, 1, 0);
+					Assert.True(TestGame.RunUntil(() => screen.Matched != null || screen.Error != null));
+
+					pvp.Forfeit<BaseResponse>();
+					Assert.True(TestGame.RunUntil(() => screen.Ended != null));
+					var gamers = container.Resolve<IGamerService>();
+					Assert.False(screen.Ended.PvpEndResult.GetGamerWinResult(gamers.GetCurrentGamer().Id));
+					Assert.True(screen.Ended.PvpEndResult.GetGamerWinResult(rival.Id));
+
+					PvpRefreshResponse refreshed = null;
+					pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
+					Assert.True(TestGame.RunUntil(() => refreshed != null));
+					Assert.Equal(Pulse.GameServer.MasterDataBuilder.PvpRequiredMatches - 1, gamers.GetCurrentGamer().CurrentPvp.RemaningBattles);
+				}
+				finally
+				{
+					GamePubnub.Stop();
+				}
 			}
 		}
 
