@@ -35,6 +35,18 @@ namespace Pulse.Tests
 			public void SendChatMessage(string message, bool filterProfanity, ChatMessageExtraData data) { }
 		}
 
+		// The gamer starts a match of the battle type while the rival already waits for one.
+		static Screen MatchedWith(OtherPlayer rival, IPvpService pvp, BattleConstants.BattleType type, int seasonId)
+		{
+			rival.Post("/pvp/start", new PvpStartRequest((int)type, seasonId, 0));
+			rival.Post("/pvp/connectionReady", null);
+			var screen = new Screen();
+			pvp.SetPvpEventHandler(screen);
+			pvp.Start(type, seasonId, 0);
+			Assert.True(TestGame.RunUntil(() => screen.Matched != null || screen.Error != null));
+			return screen;
+		}
+
 		[Fact]
 		public void TheGamerIsMatchedWithAWaitingPlayerStartsASkirmishAndFindsThemAmongRecentOpponents()
 		{
@@ -46,14 +58,8 @@ namespace Pulse.Tests
 				try
 				{
 					var rival = new OtherPlayer(server, "pvp-rival");
-					rival.Post("/pvp/start", new PvpStartRequest((int)BattleConstants.BattleType.PVP_UNRANKED, 0, 0));
-					rival.Post("/pvp/connectionReady", null);
 					var pvp = container.Resolve<IPvpService>();
-					var screen = new Screen();
-					pvp.SetPvpEventHandler(screen);
-
-					pvp.Start(BattleConstants.BattleType.PVP_UNRANKED, 0, 0);
-					Assert.True(TestGame.RunUntil(() => screen.Matched != null || screen.Error != null));
+					Screen screen = MatchedWith(rival, pvp, BattleConstants.BattleType.PVP_UNRANKED, 0);
 					long me = container.Resolve<IGamerService>().GetCurrentGamer().Id;
 					Assert.Equal(rival.Id, screen.Matched.PvpSession.GetEnemyChannel(me).GamerId);
 					Assert.Equal(PvpConstants.PvpState.GAME_READY, pvp.GetCurrentPvpState());
@@ -108,13 +114,9 @@ namespace Pulse.Tests
 				try
 				{
 					var rival = new OtherPlayer(server, "pvp-forfeit-rival");
-					rival.Post("/pvp/start", new PvpStartRequest((int)BattleConstants.BattleType.PVP_RANKED, 1, 0));
-					rival.Post("/pvp/connectionReady", null);
 					var pvp = container.Resolve<IPvpService>();
-					var screen = new Screen();
-					pvp.SetPvpEventHandler(screen);
-					pvp.Start(BattleConstants.BattleType.PVP_RANKED, 1, 0);
-					Assert.True(TestGame.RunUntil(() => screen.Matched != null || screen.Error != null));
+					Screen screen = MatchedWith(rival, pvp, BattleConstants.BattleType.PVP_RANKED, 1);
+					Assert.NotNull(screen.Matched);
 
 					pvp.Forfeit<BaseResponse>();
 					Assert.True(TestGame.RunUntil(() => screen.Ended != null));
