@@ -60,6 +60,10 @@ namespace Pulse.GameServer
 			Text(texts, "loc_player_select_popup_empty_recent", "No recent opponents yet.");
 			Text(texts, "loc_player_select_popup_empty_guild", "No guild members to challenge.");
 			Text(texts, "loc_player_select_popup_opponent_desc", "Recent opponent");
+			Text(texts, "pvp_end_win_title", "Victory");
+			Text(texts, "pvp_end_win_desc", "Your opponent gave up the match.");
+			Text(texts, "pvp_end_lose_title", "Defeat");
+			Text(texts, "pvp_end_lose_desc", "You gave up the match.");
 			data.PvpEmotion = new Dictionary<long, PvpEmotion>
 			{
 				{ 1, new PvpEmotion(1) { Name = "Hello", NameLK = Text(texts, "loc_pvp_emotion_1", "Hello!") } },
