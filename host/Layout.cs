@@ -426,6 +426,16 @@ namespace Pulse.Host
 							.Select(ResultPhase).ToList();
 					}
 				} },
+			// The results' drop animation (issue 24): its animator plays a clip whose events, sent to the
+			// animator's object, end the drop's logic and then the animation.
+			{ "BattleResultsDropAnimationView", view => ((Component)Field(view, "animatorController")).gameObject.AddComponent<DropClipEvents>() },
+			// A reward's card (a dropped card in its cut-in) is a copy of the card pool's prefab, a card; the
+			// pool sits in the project's context, whose container injects the cards it hands out.
+			{ "CardPool", pool =>
+				{
+					PrefabHolds(pool, typeof(BridaFen.Common.ObjectPool.Sync.GameObjectSyncPool), "prefab", FindType("BaseCardController"));
+					pool.transform.SetParent(Zenject.GlobalCompositionRoot.Instance.transform, false);
+				} },
 			// A stage's star conditions: one condition a star.
 			{ "StarConditionsController", stars =>
 				{
@@ -674,6 +684,25 @@ namespace Pulse.Host
 			foreach (object old in (System.Collections.IEnumerable)field.GetValue(component) ?? new object[0])
 				UnityEngine.Object.DestroyImmediate(((Component)old).gameObject);
 			field.SetValue(component, Placeholder(field.FieldType, name, component.transform, 1, count));
+		}
+
+		// The drop animation's clip (issue 24): a second after its controller starts playing, the clip's
+		// events call StopLogic and AnimationDone on the animator's object, as the engine sends them.
+		class DropClipEvents : MonoBehaviour
+		{
+			float played;
+
+			void Update()
+			{
+				if (!GetComponent<BridaFen.Pulse.App.Controllers.Common.BaseAnimatorController>().IsPlaying)
+					return;
+				played += Time.deltaTime;
+				if (played < 1f)
+					return;
+				played = 0f;
+				SendMessage("StopLogic");
+				SendMessage("AnimationDone");
+			}
 		}
 
 		// A project asset: its serialized classes are never empty, as the engine loads them.

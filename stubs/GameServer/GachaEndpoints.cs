@@ -34,15 +34,27 @@ namespace Pulse.GameServer
 				throw new Refusal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, "not enough of item " + offer.CurrencyId + " for offer " + offerId);
 			}
 			gamer.Grant(BankConstants.ProductType.ITEM, offer.CurrencyId, -offer.Price);
-			var bucket = MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
 			var results = new JArray();
 			for (int i = 0; i < offer.SpinCount; i++)
 			{
-				GachaBucket drawn = bucket[gachaRandom.Next(bucket.Count)];
+				GachaBucket drawn = Draw(offer, gachaRandom);
 				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
-				results.Add(new JObject { ["productType"] = drawn.ProductType, ["productId"] = drawn.ProductId, ["quantity"] = drawn.Quantity, ["extraResults"] = new JArray() });
+				results.Add(RewardResultJson(drawn));
 			}
 			return MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
+		}
+
+		// One product of the offer's buckets, each as likely.
+		static GachaBucket Draw(GachaOffer offer, Random random)
+		{
+			var bucket = MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
+			return bucket[random.Next(bucket.Count)];
+		}
+
+		// A drawn product as the client reads a reward result.
+		static JObject RewardResultJson(GachaBucket drawn)
+		{
+			return new JObject { ["productType"] = drawn.ProductType, ["productId"] = drawn.ProductId, ["quantity"] = drawn.Quantity, ["extraResults"] = new JArray() };
 		}
 
 		static bool IsOpen(GachaOffer offer)

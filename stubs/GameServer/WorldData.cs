@@ -14,11 +14,16 @@ namespace Pulse.GameServer
 		// The tutorial's stage: in region 11 but not active, so no stage map lists it; the tutorial's battle starts it.
 		public const long TutorialStageId = FirstStageId - 1;
 
+		// The gacha offer a stage's random drop is drawn from (the Starter Summon), and the percent chance of a drop.
+		public const long StageDropOfferId = 1;
+		public const int StageDropChance = 100;
+
 		// Per stage of region 11 and difficulty: energy 5 (8 on hard), 100 xp and 200 gold a clear,
-		// doubled for two stars and tripled for three, a deck of three; a clear in 3 rounds earns three stars, in 5 two.
-		// The tutorial's stage costs no energy.
+		// doubled for two stars and tripled for three, a deck of three; a clear in 3 rounds earns three stars, in 5 two;
+		// a clear drops one of the drop offer's products by the drop chance.
+		// The tutorial's stage costs no energy and drops nothing.
 		static readonly List<StageInfo> StageInfos = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.Select(d =>
-			new StageInfo(FirstStageId + i, d, (int)d, d == NormalDifficulty ? 5 : 8, 100 * (int)d, 0.5, 2.0, 3.0, 200 * (int)d, 0.5, 2.0, 3.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0)))
+			new StageInfo(FirstStageId + i, d, (int)d, d == NormalDifficulty ? 5 : 8, 100 * (int)d, 0.5, 2.0, 3.0, 200 * (int)d, 0.5, 2.0, 3.0, StageDropOfferId, StageDropChance, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0)))
 			.Concat(new[] { new StageInfo(TutorialStageId, NormalDifficulty, 1, 0, 50, 0.5, 1.0, 1.0, 100, 0.5, 1.0, 1.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0) }).ToList();
 
 		// Two waves a stage; the first wave's card is always captured when it falls, the second is led by the

@@ -1,6 +1,6 @@
 // Stand-in for the game server and CDN: the stage run. /stage/start takes the stage's energy and opens
 // it with the chosen deck, /stage/refresh tells where the run stands (the next battle wave, or the clear
-// with its stars, gold and xp once the battle is won), /stage/retreat gives the run up, /stage/complete
+// with its stars, gold, xp and random drop once the battle is won), /stage/retreat gives the run up, /stage/complete
 // hands out the rewards and records the progress, /stage/kickout drops the run.
 using System;
 using System.Collections.Generic;
@@ -30,6 +30,8 @@ namespace Pulse.GameServer
 		public long BattleWaveId;
 		// The characters the open stage's battles captured so far.
 		public List<long> StageCaptured = new List<long>();
+		// The won run's random drop, decided when its clear is first told (null until then).
+		public List<ThriftMasterData.GachaBucket> StageDrops;
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
 		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
@@ -121,6 +123,7 @@ namespace Pulse.GameServer
 			gamer.CurrentStageId = stageId;
 			gamer.LastStartedStageId = stageId;
 			gamer.StageCaptured.Clear();
+			gamer.StageDrops = null;
 			gamer.StageDifficulty = difficulty;
 			gamer.StageDeck = deckId;
 			gamer.StageState = GamerState.StageOpen;
@@ -197,8 +200,25 @@ namespace Pulse.GameServer
 				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
 				["chars"] = chars
 			};
-			return new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = clear } };
+			var events = new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = clear } };
+			// By its stage's chance, the clear drops one product of the stage's drop offer.
+			if (gamer.StageDrops == null)
+			{
+				gamer.StageDrops = new List<ThriftMasterData.GachaBucket>();
+				ThriftMasterData.GachaOffer offer;
+				if (dropRoll.Next(100) < info.RndGachaProbability && MasterDataBuilder.Tables.GachaOffer.TryGetValue(info.RndGachaOfferId, out offer))
+				{
+					gamer.StageDrops.Add(Draw(offer, dropRoll));
+				}
+			}
+			if (gamer.StageDrops.Count > 0)
+			{
+				events.Add(new JObject { ["type"] = 12, ["contents"] = new JObject { ["randomDrop"] = new JArray(gamer.StageDrops.Select(RewardResultJson)), ["randomDropExtra"] = new JArray() } });
+			}
+			return events;
 		}
+
+		readonly Random dropRoll = new Random();
 
 		JObject RetreatStage(string token, GamerState gamer, JObject body)
 		{
@@ -210,7 +230,7 @@ namespace Pulse.GameServer
 			return new JObject { ["events"] = StageEvents(gamer), ["modelUpdatedPatch"] = StagePatch(gamer) };
 		}
 
-		// Closes the run: a won one pays what its clear event showed and records the stars, a lost one the defeat share of gold and xp.
+		// Closes the run: a won one pays what its clear event showed (its drop too) and records the stars, a lost one the defeat share of gold and xp.
 		JObject CompleteStage(string token, GamerState gamer, JObject body)
 		{
 			if (gamer.CurrentStageId == 0)
@@ -237,6 +257,10 @@ namespace Pulse.GameServer
 				earned[gamer.StageDifficulty.ToString()] = Math.Max(stars, gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty));
 				gamer.StageStatus[gamer.CurrentStageId] = GamerState.StatusCleared;
 				gamer.LastClearedStageId = gamer.CurrentStageId;
+				foreach (var drop in gamer.StageDrops ?? new List<ThriftMasterData.GachaBucket>())
+				{
+					gamer.Grant((BankConstants.ProductType)drop.ProductType, drop.ProductId, drop.Quantity);
+				}
 			}
 			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, (long)(info.GoldReward * goldMulti));
 			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))

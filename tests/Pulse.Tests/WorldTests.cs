@@ -1,5 +1,6 @@
 using System.Linq;
 using BridaFen.Pulse.App.Services;
+using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
@@ -143,10 +144,17 @@ namespace Pulse.Tests
 				Assert.Equal(400, clear.Gold.Amount);
 				Assert.True(clear.ClearStageResult.StageFirstClear);
 				Assert.False(clear.ClearStageResult.RegionCleared);
+				// The stage's drop chance is certain: one card of its drop offer, which the drop phase shows.
+				var drop = Assert.Single(((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.RANDOM_DROP_CUTIN)).GetContents<RandomDropCutinStageEvent>().RandomDrop);
+				Assert.Equal(BankConstants.ProductType.CHARACTER, drop.ProductTypeEnum);
+				// A dropped card the deck doesn't hold is taken away, so that completing is seen to give it.
+				if (!ServerGamer(server).DeckCards(0).Contains(drop.ProductId))
+					ServerGamer(server).Characters.Remove(drop.ProductId);
 
 				CompleteStage(stages);
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
+				Assert.NotNull(gamers.GetGamerCharacterById(drop.ProductId));
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
 				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
