@@ -51,6 +51,8 @@ namespace Pulse.GameServer
 				Name = "Tutorial", NameLK = Text(texts, "loc_stage_" + TutorialStageId, "First Battle"), UnlockedBy = new List<long>()
 			};
 			Text(texts, "loc_generic_stage", "Stage");
+			// The title of a stage's drop in the results.
+			Text(texts, "loc_battle_result_rewards_loot", "Loot");
 			// No special campaign is running.
 			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
 			data.StageInfo = StageInfos;

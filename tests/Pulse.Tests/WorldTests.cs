@@ -147,14 +147,13 @@ namespace Pulse.Tests
 				// The stage's drop chance is certain: one card of its drop offer, which the drop phase shows.
 				var drop = Assert.Single(((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.RANDOM_DROP_CUTIN)).GetContents<RandomDropCutinStageEvent>().RandomDrop);
 				Assert.Equal(BankConstants.ProductType.CHARACTER, drop.ProductTypeEnum);
-				// A dropped card the deck doesn't hold is taken away, so that completing is seen to give it.
-				if (!ServerGamer(server).DeckCards(0).Contains(drop.ProductId))
-					ServerGamer(server).Characters.Remove(drop.ProductId);
+				// The dropped card is taken away first, so that completing is seen to give it.
+				ServerGamer(server).Characters.Remove(drop.ProductId);
 
 				CompleteStage(stages);
+				Assert.Contains(drop.ProductId, ServerGamer(server).Characters);
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
-				Assert.NotNull(gamers.GetGamerCharacterById(drop.ProductId));
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
 				Assert.Equal(200, gamers.GetGamerCharacterById(1001).Xp);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.CLEARED, StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED },
