@@ -46,6 +46,7 @@ namespace Pulse.Host
 			while (!EngineLoop.QuitRequested && (seconds <= 0f || clock.Elapsed.TotalSeconds < seconds))
 			{
 				EngineLoop.Step();
+				ShowClones();
 				Thread.Sleep(1000 / 30);
 				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && sinceStart.Elapsed.TotalSeconds > waitUntil && Tap(taps.Peek()))
 					taps.Dequeue();
@@ -92,6 +93,8 @@ namespace Pulse.Host
 		// The scenes and popups built, printed as closed when the game destroys them.
 		static readonly List<GameObject> built = new List<GameObject>();
 		static readonly HashSet<GameObject> hidden = new HashSet<GameObject>();
+		static readonly HashSet<GameObject> clones = new HashSet<GameObject>();
+		static readonly HashSet<string> unshown = new HashSet<string>();
 		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
 
 		static double waitUntil;
@@ -287,6 +290,7 @@ namespace Pulse.Host
 			lastScene = sinceStart.Elapsed.TotalSeconds;
 			GameObject root = BuildRoot(leaf, controller);
 			built.Add(root);
+			unshown.Add(root.name + "(Clone)");
 			for (int i = path.Length - 2; i >= 0; i--)
 			{
 				var folder = new GameObject(path[i]);
@@ -515,6 +519,20 @@ namespace Pulse.Host
 		static IEnumerable<Type> Kinds(Type type)
 		{
 			return game.GetTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).OrderBy(t => t.Name);
+		}
+
+		// A popup is shown as a clone of the one built, the first clone with the built one's [scene] line; a
+		// popup shown again is a new screen too (a loading overlay is none).
+		static void ShowClones()
+		{
+			foreach (GameObject clone in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null && go.name.EndsWith("(Clone)")
+				&& go.GetComponent<BridaFen.MVP.Popups.Base.IPopupController>() is Component popup && !(popup is BridaFen.Pulse.App.Controllers.PopupControllers.Loading.BaseLoadingPopupController) && clones.Add(go)))
+			{
+				if (unshown.Remove(clone.name))
+					continue;
+				Console.WriteLine("[scene] " + clone.name.Replace("(Clone)", ""));
+				lastScene = sinceStart.Elapsed.TotalSeconds;
+			}
 		}
 
 		// A kept scene that the game hides and later shows again is on screen again, with its texts.
