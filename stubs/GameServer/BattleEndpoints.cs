@@ -311,17 +311,19 @@ namespace Pulse.GameServer
 		{
 			var standing = battle.Enemy.Units.Values.Where(u => u.Hp > 0).ToList();
 			var actions = new JArray();
-			for (int i = 0; i < battle.Player.Slots.Count; i++)
+			for (int i = 0; i < Math.Max(battle.Player.Slots.Count, battle.Enemy.Slots.Count); i++)
 			{
+				// A slot the other side left empty (a side that passed) strikes its first card standing.
+				if (i >= battle.Player.Slots.Count)
+				{
+					StrikeUnopposed(battle.Enemy, battle.Enemy.Slots[i], battle.Player, actions);
+					continue;
+				}
 				SoloBattleUnit mine = battle.Player.Units[(int)battle.Player.Slots[i]["id"]];
 				bool mineSkill = (bool)battle.Player.Slots[i]["skill"];
 				if (i >= battle.Enemy.Slots.Count)
 				{
-					SoloBattleUnit target = battle.Enemy.Units.Values.FirstOrDefault(u => u.Hp > 0);
-					if (target != null && mine.Hp > 0)
-					{
-						actions.Add(Strike(battle.Player.Name, mine, mineSkill, battle.Enemy.Name, target));
-					}
+					StrikeUnopposed(battle.Player, battle.Player.Slots[i], battle.Enemy, actions);
 					continue;
 				}
 				SoloBattleUnit theirs = battle.Enemy.Units[(int)battle.Enemy.Slots[i]["id"]];
@@ -366,6 +368,16 @@ namespace Pulse.GameServer
 				battle.Winner = battle.Enemy.Name;
 			}
 			return captured;
+		}
+
+		static void StrikeUnopposed(SoloBattleSide side, JToken slot, SoloBattleSide other, JArray actions)
+		{
+			SoloBattleUnit unit = side.Units[(int)slot["id"]];
+			SoloBattleUnit target = other.Units.Values.FirstOrDefault(u => u.Hp > 0);
+			if (target != null && unit.Hp > 0)
+			{
+				actions.Add(Strike(side.Name, unit, (bool)slot["skill"], other.Name, target));
+			}
 		}
 
 		// The stage run counts the round; a fallen wave opens the next one (the run's battle moves to it) or wins the stage, a fallen deck loses it.

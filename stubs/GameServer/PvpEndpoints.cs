@@ -318,7 +318,7 @@ namespace Pulse.GameServer
 		}
 
 		// A pick goes to the gamer's next slot (the server's opponent picks beside it); once every side
-		// has picked its three, or has no card left to play, the round is fought: its result, or the
+		// has picked its three, or has no card left to play and passes, the round is fought: its result, or the
 		// end of the match when a side has no card standing.
 		JObject PvpSelectCard(string token, GamerState gamer, JObject body)
 		{
@@ -334,7 +334,9 @@ namespace Pulse.GameServer
 				battle.ClearResolvedRound();
 				int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
 				bool skill = body != null && body["skill"] != null && (bool)body["skill"];
-				if (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound)
+				// A gamer with no card left to play passes (card 0) while the other side still picks.
+				bool pass = selected == 0 && !match.Side.Playable.Any();
+				if (!pass && (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound))
 				{
 					throw new Refusal(PvpErrors.PvpStateError, "card " + selected + " cannot be played");
 				}
@@ -342,7 +344,10 @@ namespace Pulse.GameServer
 				{
 					battle.DeckSnapshot = new JObject { [battle.Player.Name] = battle.Player.DeckJson(), [battle.Enemy.Name] = battle.Enemy.DeckJson() };
 				}
-				match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
+				if (!pass)
+				{
+					match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
+				}
 				if (game.BotId != 0)
 				{
 					int pick = battle.Enemy.Playable.FirstOrDefault();
