@@ -426,6 +426,16 @@ namespace Pulse.Host
 							.Select(ResultPhase).ToList();
 					}
 				} },
+			// PvP (issue 27): a tier view's animator sits on the view; its rise and fall clips show the new tier
+			// (their animation event calls ChangeTierIcon).
+			{ "PvpAnimatedTierView", view =>
+				{
+					var animator = view.gameObject.AddComponent<Animator>();
+					animator.runtimeAnimatorController = new RuntimeAnimatorController();
+					foreach (string trigger in new[] { "PvPTierIconAnim", "PvPTierIconDownAnim" })
+						animator.runtimeAnimatorController.clipEvents[Animator.StringToHash(trigger)] = new[] { "ChangeTierIcon" };
+					SetField(view, "animator", animator);
+				} },
 			// A stage's star conditions: one condition a star.
 			{ "StarConditionsController", stars =>
 				{

@@ -143,8 +143,11 @@ namespace UnityEngine
 		UnscaledTime = 2
 	}
 
+	// An animator controller asset: for each trigger (by its hash), the methods that the animation events
+	// of the clip it plays call on the animator's object.
 	public class RuntimeAnimatorController : Object
 	{
+		public readonly Dictionary<int, string[]> clipEvents = new Dictionary<int, string[]>();
 	}
 
 	public struct AnimatorStateInfo
@@ -186,11 +189,33 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			triggers.Add(name);
+			PlayClipEvents(StringToHash(name));
 		}
 
 		public void SetTrigger(int id)
 		{
 			triggerIds.Add(id);
+			PlayClipEvents(id);
+		}
+
+		// The clip a trigger plays calls its animation events on a later frame.
+		void PlayClipEvents(int id)
+		{
+			string[] methods;
+			if (runtimeAnimatorController == null || !runtimeAnimatorController.clipEvents.TryGetValue(id, out methods))
+			{
+				return;
+			}
+			EngineLoop.Post(() =>
+			{
+				if (this != null)
+				{
+					foreach (string method in methods)
+					{
+						gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+					}
+				}
+			});
 		}
 
 		public void ResetTrigger(string name)
