@@ -95,7 +95,12 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new PvpSelectCardRequest(0, null, null).Path), PvpSelectCard);
 			endpoints.Add(Route(new PvpForfeitRequest().Path), PvpForfeit);
 			endpoints.Add(Route(new PvpEmotionRequest(0).Path), PvpEmotion);
-			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject { ["Gamer"] = gamer.GamerJson(), ["seasonResult"] = new JArray() });
+			// The refresh brings the gamer's PvP state and gold up to date in the game's Gamer model.
+			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject
+			{
+				["seasonResult"] = new JArray(),
+				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/pvpSeason", gamer.PvpSeasonJson()), Replace("/pvp", gamer.PvpJson()), GoldOp(gamer))
+			});
 			endpoints.Add(Route(new PvpOpponentValidateRequest(string.Empty).Path), ValidateOpponent);
 			endpoints.Add(Route(new PvpOpponentListRequest().Path), (token, gamer, body) => new JObject
 			{
