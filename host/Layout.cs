@@ -426,9 +426,14 @@ namespace Pulse.Host
 							.Select(ResultPhase).ToList();
 					}
 				} },
-			// The results' drop animation (issue 24): its animator plays a clip whose events, sent to the
-			// animator's object, end the drop's logic and then the animation.
-			{ "BattleResultsDropAnimationView", view => ((Component)Field(view, "animatorController")).gameObject.AddComponent<DropClipEvents>() },
+			// The results' drop animation (issue 24): the clip its start trigger plays ends the drop's logic and
+			// then the animation (its animation events).
+			{ "BattleResultsDropAnimationView", view =>
+				{
+					var drop = (Component)Field(view, "animatorController");
+					SetField(drop, "animator", ClipAnimator(drop.gameObject, new[] { "Drop" }, "StopLogic", "AnimationDone"));
+					SetField(drop, "triggerStartAnimation", "Drop");
+				} },
 			// A reward's card (a dropped card in its cut-in) is a copy of the card pool's prefab, a card; the
 			// pool sits in the project's context, whose container injects the cards it hands out.
 			{ "CardPool", pool =>
@@ -436,6 +441,9 @@ namespace Pulse.Host
 					PrefabHolds(pool, typeof(BridaFen.Common.ObjectPool.Sync.GameObjectSyncPool), "prefab", FindType("BaseCardController"));
 					pool.transform.SetParent(Zenject.GlobalCompositionRoot.Instance.transform, false);
 				} },
+			// PvP (issue 27): a tier view's animator sits on the view; its rise and fall clips show the new tier
+			// (their animation event calls ChangeTierIcon).
+			{ "PvpAnimatedTierView", view => SetField(view, "animator", ClipAnimator(view.gameObject, new[] { "PvPTierIconAnim", "PvPTierIconDownAnim" }, "ChangeTierIcon")) },
 			// A stage's star conditions: one condition a star.
 			{ "StarConditionsController", stars =>
 				{
@@ -688,21 +696,14 @@ namespace Pulse.Host
 
 		// The drop animation's clip (issue 24): a second after its controller starts playing, the clip's
 		// events call StopLogic and AnimationDone on the animator's object, as the engine sends them.
-		class DropClipEvents : MonoBehaviour
+		// An animator whose triggers play clips that call the given methods (their animation events) on its object.
+		static Animator ClipAnimator(GameObject owner, string[] triggers, params string[] methods)
 		{
-			float played;
-
-			void Update()
-			{
-				if (!GetComponent<BridaFen.Pulse.App.Controllers.Common.BaseAnimatorController>().IsPlaying)
-					return;
-				played += Time.deltaTime;
-				if (played < 1f)
-					return;
-				played = 0f;
-				SendMessage("StopLogic");
-				SendMessage("AnimationDone");
-			}
+			var animator = owner.AddComponent<Animator>();
+			animator.runtimeAnimatorController = new RuntimeAnimatorController();
+			foreach (string trigger in triggers)
+				animator.runtimeAnimatorController.clipEvents[Animator.StringToHash(trigger)] = methods;
+			return animator;
 		}
 
 		// A project asset: its serialized classes are never empty, as the engine loads them.

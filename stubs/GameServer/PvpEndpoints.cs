@@ -95,11 +95,11 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new PvpSelectCardRequest(0, null, null).Path), PvpSelectCard);
 			endpoints.Add(Route(new PvpForfeitRequest().Path), PvpForfeit);
 			endpoints.Add(Route(new PvpEmotionRequest(0).Path), PvpEmotion);
-			// The gamer's PvP state goes to the client's model as a patch, as after a match it has changed.
+			// The refresh brings the gamer's PvP state and gold up to date in the game's Gamer model.
 			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject
 			{
-				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/pvpSeason", gamer.PvpSeasonJson()), Replace("/pvp", gamer.PvpJson())),
-				["seasonResult"] = new JArray()
+				["seasonResult"] = new JArray(),
+				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/pvpSeason", gamer.PvpSeasonJson()), Replace("/pvp", gamer.PvpJson()), GoldOp(gamer))
 			});
 			endpoints.Add(Route(new PvpOpponentValidateRequest(string.Empty).Path), ValidateOpponent);
 			endpoints.Add(Route(new PvpOpponentListRequest().Path), (token, gamer, body) => new JObject
@@ -323,7 +323,7 @@ namespace Pulse.GameServer
 		}
 
 		// A pick goes to the gamer's next slot (the server's opponent picks beside it); once every side
-		// has picked its three, or has no card left to play, the round is fought: its result, or the
+		// has picked its three, or has no card left to play and passes, the round is fought: its result, or the
 		// end of the match when a side has no card standing.
 		JObject PvpSelectCard(string token, GamerState gamer, JObject body)
 		{
@@ -339,7 +339,9 @@ namespace Pulse.GameServer
 				battle.ClearResolvedRound();
 				int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
 				bool skill = body != null && body["skill"] != null && (bool)body["skill"];
-				if (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound)
+				// A gamer with no card left to play passes (card 0) while the other side still picks.
+				bool pass = selected == 0 && !match.Side.Playable.Any();
+				if (!pass && (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound))
 				{
 					throw new Refusal(PvpErrors.PvpStateError, "card " + selected + " cannot be played");
 				}
@@ -347,7 +349,10 @@ namespace Pulse.GameServer
 				{
 					battle.DeckSnapshot = new JObject { [battle.Player.Name] = battle.Player.DeckJson(), [battle.Enemy.Name] = battle.Enemy.DeckJson() };
 				}
-				match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
+				if (!pass)
+				{
+					match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
+				}
 				if (game.BotId != 0)
 				{
 					int pick = battle.Enemy.Playable.FirstOrDefault();
