@@ -1,5 +1,6 @@
 // Stand-in for the game server and CDN: the world's stage tables (difficulties, what each stage costs,
-// rewards and deck size per difficulty, the enemy waves), read by the client and by the stage endpoints.
+// rewards and deck size per difficulty, the enemy waves) and the store's achievement for a cleared region,
+// read by the client and by the stage endpoints.
 using System.Collections.Generic;
 using System.Linq;
 using ThriftMasterData;
@@ -50,6 +51,8 @@ namespace Pulse.GameServer
 			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
 			data.StageInfo = StageInfos;
 			data.StageWaves = Waves;
+			// The store's achievements: one for clearing Border Hills, checked when a battle's clear clears the region.
+			data.StoreAchievement = new List<StoreAchievement> { new StoreAchievement(1, (long)Const.StoneAchievementEnum.Complete_Regions, 11) { GoogleAchievementId = "achievement_border_hills" } };
 		}
 	}
 }
