@@ -77,7 +77,7 @@ namespace Pulse.GameServer
 			{
 				["_id"] = Id,
 				["worlds"] = new JObject(),
-				["regions"] = new JObject(),
+				["regions"] = RegionsJson(),
 				["stages"] = StagesJson(),
 				["lastStartedStageId"] = LastStartedStageId,
 				["lastClearedStageId"] = LastClearedStageId

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.StageModule.Constants;
 using Newtonsoft.Json.Linq;
 
 namespace Pulse.GameServer
@@ -47,6 +48,19 @@ namespace Pulse.GameServer
 				};
 			}
 			return stages;
+		}
+
+		// The regions the gamer has reached, by the status of their stages: cleared once each active stage is, else in progress.
+		public JObject RegionsJson()
+		{
+			var regions = new JObject();
+			foreach (long regionId in StageStatus.Keys.Select(id => MasterDataBuilder.Tables.Stage[id].RegionId).Distinct())
+			{
+				bool cleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == regionId && s.IsActive)
+					.All(s => StageStatus.TryGetValue(s.Id, out int status) && status == StatusCleared);
+				regions[regionId.ToString()] = new JObject { ["regionId"] = regionId, ["status"] = cleared ? StatusCleared : (int)StageConstants.ProgressStatusType.IN_PROGRESS };
+			}
+			return regions;
 		}
 
 		public long StarsFor(long stageId, long difficulty)

@@ -162,7 +162,10 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				foreach (long other in new[] { MasterDataBuilder.FirstStageId + 1, MasterDataBuilder.FirstStageId + 2 })
+				{
 					ServerGamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
+					ServerGamer(server).StageStatus[other] = GamerState.StatusCleared;
+				}
 				StartFirstStage(container);
 				ServerGamer(server).StageState = GamerState.StageWon;
 
@@ -172,6 +175,10 @@ namespace Pulse.Tests
 				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
 				Assert.True(clear.ClearStageResult.RegionCleared);
 				Assert.True(clear.ClearStageResult.RegionFirstClear);
+
+				// Completing it records the region cleared in the gamer's progress, which the region's store achievement reads.
+				CompleteStage(container.Resolve<IStageService>());
+				Assert.Equal(StageConstants.ProgressStatusType.CLEARED, container.Resolve<IGamerService>().GetGamerProgress().Regions[11].Status);
 			}
 		}
 
