@@ -177,7 +177,10 @@ namespace Pulse.GameServer
 			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck - 1).FirstOrDefault() } };
 			if (gamer.StageState == GamerState.StageLost)
 			{
-				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject() } };
+				// The failure carries the stage's result, uncleared: the battle reads clears and failures alike.
+				var lost = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
+				var failed = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = lost.RegionId, ["worldId"] = lost.WorldId, ["stageCleared"] = false };
+				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject { ["clearStageResult"] = failed } } };
 			}
 			if (gamer.StageState == GamerState.StageOpen)
 			{

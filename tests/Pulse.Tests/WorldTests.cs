@@ -196,6 +196,8 @@ namespace Pulse.Tests
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
 				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
+				// The battle reads the failure's result as it reads a clear's.
+				Assert.False(((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>().ClearStageResult.StageCleared);
 				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
