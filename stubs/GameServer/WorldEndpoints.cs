@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
+using BridaFen.Pulse.Domain.StageModule.Constants;
 using Newtonsoft.Json.Linq;
 
 namespace Pulse.GameServer
@@ -49,6 +50,19 @@ namespace Pulse.GameServer
 				};
 			}
 			return stages;
+		}
+
+		// The regions the gamer has reached, by the status of their stages: cleared once each active stage is, else in progress.
+		public JObject RegionsJson()
+		{
+			var regions = new JObject();
+			foreach (long regionId in StageStatus.Keys.Select(id => MasterDataBuilder.Tables.Stage[id].RegionId).Distinct())
+			{
+				bool cleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == regionId && s.IsActive)
+					.All(s => StageStatus.TryGetValue(s.Id, out int status) && status == StatusCleared);
+				regions[regionId.ToString()] = new JObject { ["regionId"] = regionId, ["status"] = cleared ? StatusCleared : (int)StageConstants.ProgressStatusType.IN_PROGRESS };
+			}
+			return regions;
 		}
 
 		public long StarsFor(long stageId, long difficulty)
@@ -166,7 +180,10 @@ namespace Pulse.GameServer
 			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck - 1).FirstOrDefault() } };
 			if (gamer.StageState == GamerState.StageLost)
 			{
-				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject() } };
+				// The failure carries the stage's result, uncleared: the battle reads clears and failures alike.
+				var lost = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
+				var failed = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = lost.RegionId, ["worldId"] = lost.WorldId, ["stageCleared"] = false };
+				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject { ["clearStageResult"] = failed } } };
 			}
 			if (gamer.StageState == GamerState.StageOpen)
 			{

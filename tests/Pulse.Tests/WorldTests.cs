@@ -169,7 +169,10 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				foreach (long other in new[] { MasterDataBuilder.FirstStageId + 1, MasterDataBuilder.FirstStageId + 2 })
+				{
 					ServerGamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
+					ServerGamer(server).StageStatus[other] = GamerState.StatusCleared;
+				}
 				StartFirstStage(container);
 				ServerGamer(server).StageState = GamerState.StageWon;
 
@@ -179,6 +182,10 @@ namespace Pulse.Tests
 				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
 				Assert.True(clear.ClearStageResult.RegionCleared);
 				Assert.True(clear.ClearStageResult.RegionFirstClear);
+
+				// Completing it records the region cleared in the gamer's progress, which the region's store achievement reads.
+				CompleteStage(container.Resolve<IStageService>());
+				Assert.Equal(StageConstants.ProgressStatusType.CLEARED, container.Resolve<IGamerService>().GetGamerProgress().Regions[11].Status);
 			}
 		}
 
@@ -196,6 +203,8 @@ namespace Pulse.Tests
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
 				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
+				// The battle reads the failure's result as it reads a clear's.
+				Assert.False(((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>().ClearStageResult.StageCleared);
 				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
