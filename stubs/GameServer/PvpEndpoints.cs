@@ -29,6 +29,8 @@ namespace Pulse.GameServer
 		public SoloBattleSide Side;
 		public bool Mulliganed;
 		public bool Ready;
+		// The picks of the round that the gamer, with no card left, passed.
+		public int Passed;
 	}
 
 	// A match between two sides, both gamers or a gamer and the server's opponent, fought as the solo battle is.
@@ -353,6 +355,10 @@ namespace Pulse.GameServer
 				{
 					match.Side.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
 				}
+				else
+				{
+					match.Passed++;
+				}
 				if (game.BotId != 0)
 				{
 					int pick = battle.Enemy.Playable.FirstOrDefault();
@@ -364,9 +370,9 @@ namespace Pulse.GameServer
 				bool done = new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == BattlePicksPerRound || !side.Playable.Any());
 				if (!done)
 				{
-					// The action goes out once both sides have made this pick: each game reads the other's pick from it.
-					int picks = Math.Max(battle.Player.Slots.Count, battle.Enemy.Slots.Count);
-					if (new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == picks || !side.Playable.Any()))
+					// The action goes out once both sides have made this pick, a pass counted: each game reads the
+					// other's pick from it.
+					if (game.Matches.Select(m => m.Side.Slots.Count + m.Passed).Distinct().Count() == 1)
 					{
 						Publish(game, "action");
 					}
@@ -376,6 +382,7 @@ namespace Pulse.GameServer
 				foreach (PvpMatch each in game.Matches)
 				{
 					each.Ready = false;
+					each.Passed = 0;
 				}
 				if (battle.Winner == null)
 				{
