@@ -694,8 +694,6 @@ namespace Pulse.Host
 			field.SetValue(component, Placeholder(field.FieldType, name, component.transform, 1, count));
 		}
 
-		// The drop animation's clip (issue 24): a second after its controller starts playing, the clip's
-		// events call StopLogic and AnimationDone on the animator's object, as the engine sends them.
 		// An animator whose triggers play clips that call the given methods (their animation events) on its object.
 		static Animator ClipAnimator(GameObject owner, string[] triggers, params string[] methods)
 		{

@@ -37,7 +37,7 @@ namespace Pulse.GameServer
 			var results = new JArray();
 			for (int i = 0; i < offer.SpinCount; i++)
 			{
-				GachaBucket drawn = Draw(offer, gachaRandom);
+				GachaBucket drawn = Draw(offer);
 				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
 				results.Add(RewardResultJson(drawn));
 			}
@@ -45,10 +45,10 @@ namespace Pulse.GameServer
 		}
 
 		// One product of the offer's buckets, each as likely.
-		static GachaBucket Draw(GachaOffer offer, Random random)
+		GachaBucket Draw(GachaOffer offer)
 		{
 			var bucket = MasterDataBuilder.Tables.GachaBucket.Where(b => offer.GachaWeightIds.Contains(b.GachaBucketId)).ToList();
-			return bucket[random.Next(bucket.Count)];
+			return bucket[gachaRandom.Next(bucket.Count)];
 		}
 
 		// A drawn product as the client reads a reward result.

@@ -223,9 +223,9 @@ namespace Pulse.GameServer
 			{
 				gamer.StageDrops = new List<ThriftMasterData.GachaBucket>();
 				ThriftMasterData.GachaOffer offer;
-				if (dropRoll.Next(100) < info.RndGachaProbability && MasterDataBuilder.Tables.GachaOffer.TryGetValue(info.RndGachaOfferId, out offer))
+				if (gachaRandom.Next(100) < info.RndGachaProbability && MasterDataBuilder.Tables.GachaOffer.TryGetValue(info.RndGachaOfferId, out offer))
 				{
-					gamer.StageDrops.Add(Draw(offer, dropRoll));
+					gamer.StageDrops.Add(Draw(offer));
 				}
 			}
 			if (gamer.StageDrops.Count > 0)
@@ -234,8 +234,6 @@ namespace Pulse.GameServer
 			}
 			return events;
 		}
-
-		readonly Random dropRoll = new Random();
 
 		JObject RetreatStage(string token, GamerState gamer, JObject body)
 		{
