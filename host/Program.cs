@@ -41,14 +41,13 @@ namespace Pulse.Host
 			// The player's taps, given after the seconds (grammar in the README): each is made once its
 			// screen is up and has waited two seconds with no new scene.
 			var taps = new Queue<string>(args.Skip(1));
-			var clock = Stopwatch.StartNew();
 			int frames = 0;
-			while (!EngineLoop.QuitRequested && (seconds <= 0f || clock.Elapsed.TotalSeconds < seconds))
+			while (!EngineLoop.QuitRequested && (seconds <= 0f || Now < seconds))
 			{
 				EngineLoop.Step();
 				ShowClones();
 				Thread.Sleep(1000 / 30);
-				if (taps.Count > 0 && sinceStart.Elapsed.TotalSeconds - lastScene > 2 && sinceStart.Elapsed.TotalSeconds > waitUntil && Tap(taps.Peek()))
+				if (taps.Count > 0 && Now - lastScene > 2 && Now > waitUntil && Tap(taps.Peek()))
 					taps.Dequeue();
 				ShowKept();
 				if (++frames % 30 == 0)
@@ -95,7 +94,8 @@ namespace Pulse.Host
 		static readonly HashSet<GameObject> hidden = new HashSet<GameObject>();
 		static readonly HashSet<GameObject> clones = new HashSet<GameObject>();
 		static readonly HashSet<string> unshown = new HashSet<string>();
-		static readonly Stopwatch sinceStart = Stopwatch.StartNew();
+		// The game's own seconds, as its timers count them: on a busy machine they run behind the wall clock.
+		static double Now => Time.realtimeSinceStartup;
 
 		static double waitUntil;
 
@@ -105,7 +105,7 @@ namespace Pulse.Host
 		{
 			if (tap.StartsWith("wait:"))
 			{
-				waitUntil = sinceStart.Elapsed.TotalSeconds + double.Parse(tap.Substring(5), System.Globalization.CultureInfo.InvariantCulture);
+				waitUntil = Now + double.Parse(tap.Substring(5), System.Globalization.CultureInfo.InvariantCulture);
 				return true;
 			}
 			bool add = tap.StartsWith("+");
@@ -124,7 +124,7 @@ namespace Pulse.Host
 			if (target == null)
 				return false;
 			Console.WriteLine("[tap] " + tap);
-			lastScene = sinceStart.Elapsed.TotalSeconds;
+			lastScene = Now;
 			try
 			{
 				int equals = member.IndexOf('=');
@@ -287,7 +287,7 @@ namespace Pulse.Host
 			Type controller = ScreenControllers.TryGetValue(leaf, out named) ? FindType(named)
 				: FindType(leaf + "Controller") ?? FindType(leaf.Replace("PvP", "Pvp") + "Controller");
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
-			lastScene = sinceStart.Elapsed.TotalSeconds;
+			lastScene = Now;
 			GameObject root = BuildRoot(leaf, controller);
 			built.Add(root);
 			unshown.Add(root.name + "(Clone)");
@@ -531,7 +531,7 @@ namespace Pulse.Host
 				if (unshown.Remove(clone.name))
 					continue;
 				Console.WriteLine("[scene] " + clone.name.Replace("(Clone)", ""));
-				lastScene = sinceStart.Elapsed.TotalSeconds;
+				lastScene = Now;
 			}
 		}
 
@@ -545,7 +545,7 @@ namespace Pulse.Host
 				else if (hidden.Remove(root))
 				{
 					Console.WriteLine("[scene] " + root.name.Replace("(Clone)", ""));
-					lastScene = sinceStart.Elapsed.TotalSeconds;
+					lastScene = Now;
 					foreach (Text text in shown.Keys.Where(text => text != null && text.transform.root == root.transform).ToList())
 						shown.Remove(text);
 				}
