@@ -16,7 +16,6 @@ namespace Pulse.GameServer
 	{
 		// When the energy is full again; ExtraEnergy raises the maximum over the master data's default.
 		public int EnergyRecoverAt;
-		public Dictionary<int, long> Visits = new Dictionary<int, long>();
 
 		/// The energy now, as the client counts it: the maximum once EnergyRecoverAt is past, one point less
 		/// for each recovery period, begun, before it.
@@ -49,7 +48,7 @@ namespace Pulse.GameServer
 		void AccountEndpoints()
 		{
 			endpoints.Add(Route(new SetNicknameRequest(null).Path), SetNickname);
-			endpoints.Add(Route(new GamerVisitRequest(GamerConstants.PageVisitType.NONE).Path), Visit);
+			endpoints.Add(Route(new GamerVisitRequest(GamerConstants.PageVisitType.NONE).Path), (token, gamer, body) => new JObject());
 			endpoints.Add(Route(new GamerRefreshRequest().Path), GamerRefresh);
 		}
 
@@ -92,16 +91,6 @@ namespace Pulse.GameServer
 			}
 			gamer.Nickname = nickname;
 			return new JObject { ["Gamer"] = gamer.GamerJson() };
-		}
-
-		/// Counts the gamer's visits of a page: one more, or the count the client reports.
-		JObject Visit(string token, GamerState gamer, JObject body)
-		{
-			int page = body != null && body["page"] != null ? (int)body["page"] : 0;
-			long visits;
-			gamer.Visits.TryGetValue(page, out visits);
-			gamer.Visits[page] = body != null && body["count"] != null ? (long)body["count"] : visits + 1;
-			return new JObject();
 		}
 
 		JObject GamerRefresh(string token, GamerState gamer, JObject body)

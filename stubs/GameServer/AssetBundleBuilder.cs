@@ -1,6 +1,6 @@
 // Stand-in for the game server and CDN: the asset-bundle files it serves, written with the client's own
-// serializers: the gzipped index, the gzipped platform manifest and the starter characters' card bundles,
-// whose bytes list their asset paths (blank art), each listed in the manifest with the checksum of its bytes.
+// serializers: the gzipped index, the gzipped platform manifest and a bundle for each asset the master data
+// names, whose bytes list their asset paths (blank art), each listed in the manifest with the checksum of its bytes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,13 +19,13 @@ namespace Pulse.GameServer
 	{
 		public const string Platform = "Android";
 
-		// The files under assetbundles/<asset version>/, by their path there.
+		// The files under assetbundles/<asset version>/, by their path there, for the master data as built.
 		public static Dictionary<string, byte[]> Build()
 		{
 			var files = new Dictionary<string, byte[]>();
 			var entries = new List<AssetEntry>();
 			var manifestEntries = new List<AssetBundleManifestEntry>();
-			foreach (long id in MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds))
+			foreach (long id in MasterDataBuilder.Tables.Character.Keys)
 			{
 				foreach (var resolution in new[] { CharacterConstants.CardResolution.Low_Res, CharacterConstants.CardResolution.High_Res })
 				{
@@ -37,13 +37,13 @@ namespace Pulse.GameServer
 					manifestEntries.Add(new AssetBundleManifestEntry(bundle, (uint)bytes.Length, Crc(bytes)));
 				}
 			}
-			// The first stage's world, region node and stage map, which the first download fetches.
-			var stageBundles = new Dictionary<string, string>
+			// Each world's prefab, and each region's node and stage map.
+			var stageBundles = MasterDataBuilder.Tables.World.Keys.ToDictionary(world => AssetPath.GetWorldPrefabBundleName(world), world => AssetPath.GetWorldPrefabAssetName(world));
+			foreach (long region in MasterDataBuilder.Tables.Region.Keys)
 			{
-				{ AssetPath.GetWorldPrefabBundleName(1), AssetPath.GetWorldPrefabAssetName(1) },
-				{ AssetPath.GetRegionNodePrefabBundleName(11), AssetPath.GetRegionNodePrefabAssetName(11) },
-				{ AssetPath.GetStageMapPrefabBundleName(11), AssetPath.GetStageMapPrefabAssetName(11) }
-			};
+				stageBundles[AssetPath.GetRegionNodePrefabBundleName(region)] = AssetPath.GetRegionNodePrefabAssetName(region);
+				stageBundles[AssetPath.GetStageMapPrefabBundleName(region)] = AssetPath.GetStageMapPrefabAssetName(region);
+			}
 			// And the banners' prefabs, which the home screen's carousel loads by banner id and file.
 			var bannerBundles = MasterDataBuilder.BannerFiles.ToDictionary(banner => AssetPath.GetBannerAssetBundleName(banner.Key), banner => "Assets/AssetBundles/Banners/" + AssetPath.GetBannerAssetPath(banner.Value) + ".prefab");
 			foreach (var stageBundle in stageBundles.ToDictionary(map => map.Key, map => "Assets/AssetBundles/Maps/" + map.Value + ".prefab").Concat(bannerBundles))

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using BridaFen.GuildModule;
+using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.Networking.Requests;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -25,7 +26,7 @@ namespace Pulse.GameServer
 		readonly GamerStore gamers = new GamerStore();
 		readonly Dictionary<string, Func<string, GamerState, JObject, JObject>> endpoints;
 		readonly byte[] masterData;
-		readonly Dictionary<string, byte[]> assetBundles = AssetBundleBuilder.Build();
+		readonly Dictionary<string, byte[]> assetBundles;
 		Thread thread;
 
 		public string BaseUrl { get; private set; }
@@ -37,6 +38,7 @@ namespace Pulse.GameServer
 			BaseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
 			listener.Prefixes.Add(BaseUrl);
 			masterData = MasterDataBuilder.Build();
+			assetBundles = AssetBundleBuilder.Build();
 			endpoints = new Dictionary<string, Func<string, GamerState, JObject, JObject>>
 			{
 				{ Route(new LoginRequest().Path), Login },
@@ -280,14 +282,11 @@ namespace Pulse.GameServer
 			return new JObject { ["modelUpdatedPatch"] = ModelPatch(Tuple.Create("GamerSub", gamer.Id, new[] { Replace("/tutorial", new JArray(gamer.TutorialSteps)) })) };
 		}
 
+		// The bank stand-in completes no purchase, so every transaction id is one it never completed.
 		JObject BankTransactionDone(string token, GamerState gamer, JObject body)
 		{
 			string transaction = body != null && body["transactionId"] != null ? (string)body["transactionId"] : null;
-			if (transaction != null)
-			{
-				gamer.BankTransactions.Add(transaction);
-			}
-			return new JObject { ["Gamer"] = gamer.GamerJson() };
+			throw new Refusal(ErrorConstants.TRANSACTION_ERROR_CODE, "the bank completed no transaction " + transaction);
 		}
 
 		// One change of a model patch: the value that replaces the one at the path.

@@ -20,7 +20,6 @@ namespace Pulse.GameServer
 		public long CurrentStageId;
 		public List<int> TutorialSteps = new List<int>();
 		public List<long> ReadNews = new List<long>();
-		public HashSet<string> BankTransactions = new HashSet<string>();
 
 		public JObject GamerJson()
 		{

@@ -5,11 +5,9 @@ using UnityEngine;
 
 namespace LCD.Bank
 {
-	/// What the bank stand-in answers. Only a test sets other values.
+	/// The bundles the bank stand-in lists.
 	public static class BankSetup
 	{
-		public static int Balance;
-		public static bool PurchasesPaid;
 		public static List<VCBundle> Bundles = new List<VCBundle>
 		{
 			new VCBundle("evbera_100", 0.99, "$0.99", 100, "100 EVBERA"),
@@ -24,7 +22,7 @@ namespace LCD.Bank
 
 		public static void GetCurrentBalance(Action<Wallet, LCDError> callback)
 		{
-			var wallet = new Wallet { balance = BankSetup.Balance };
+			var wallet = new Wallet();
 			EngineLoop.Post(() => callback(wallet, null));
 		}
 	}
@@ -54,17 +52,10 @@ namespace LCD.Bank
 			EngineLoop.Post(() => callback(bundles, null));
 		}
 
-		/// Answers cancelled and unpaid, unless a test has set purchases to be paid.
+		/// Answers cancelled and unpaid.
 		public void Purchase(Action<Wallet, LCDError> callback)
 		{
 			Debug.Log("LCD VCBundle.Purchase " + sku);
-			if (BankSetup.PurchasesPaid)
-			{
-				BankSetup.Balance += value;
-				var wallet = new Wallet { balance = BankSetup.Balance };
-				EngineLoop.Post(() => callback(wallet, null));
-				return;
-			}
 			EngineLoop.Post(() => callback(null, new LCDError(LCDError.ErrorType.CANCEL, "Purchase not completed: payments are not available here")));
 		}
 	}

@@ -204,7 +204,6 @@ namespace Pulse.Tests
 				bool visited = false;
 				gamers.VisitWebPage<BaseResponse>(GamerConstants.PageVisitType.FORUM, r => visited = true, null);
 				Assert.True(TestGame.RunUntil(() => visited));
-				Assert.Equal(1, gamer.Visits[(int)GamerConstants.PageVisitType.FORUM]);
 
 				gamer.EnergyRecoverAt = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 125;
 				bool refreshed = false;
