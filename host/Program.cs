@@ -324,7 +324,8 @@ namespace Pulse.Host
 			{
 				Console.WriteLine("[host] " + name + ": " + e.Message);
 			}
-			root.SetActive(true);
+			// A popup's prefab is saved inactive: its scripts wake in its clones alone.
+			root.SetActive(controller == null || !typeof(BridaFen.MVP.Popups.Base.IPopupController).IsAssignableFrom(controller));
 			return root;
 		}
 

@@ -17,7 +17,7 @@ namespace Pulse.GameServer
 
 		void GachaEndpoints()
 		{
-			endpoints.Add(Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = AvailableGachas(gamer) });
+			endpoints.Add(Route(new GachaRequest().Path), (token, gamer, body) => new JObject { ["availableGachas"] = AvailableGachas() });
 			endpoints.Add(Route(new GachaSpinRequest(0).Path), GachaSpin);
 		}
 
@@ -41,7 +41,7 @@ namespace Pulse.GameServer
 				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
 				results.Add(RewardResultJson(drawn));
 			}
-			return MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(gamer), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
+			return MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
 		}
 
 		// One product of the offer's buckets, each as likely.
@@ -70,8 +70,8 @@ namespace Pulse.GameServer
 				.Select(b => new JObject { ["productType"] = b.ProductType, ["productId"] = b.ProductId }));
 		}
 
-		// One banner per gacha with open offers, each offer spinnable while the gamer holds its price.
-		static JArray AvailableGachas(GamerState gamer)
+		// One banner per gacha with open offers, each offer spinnable while it is open.
+		static JArray AvailableGachas()
 		{
 			var gachas = new JArray();
 			foreach (var group in MasterDataBuilder.Tables.GachaOffer.Values.Where(IsOpen).GroupBy(o => o.GachaId))
@@ -86,7 +86,7 @@ namespace Pulse.GameServer
 						["offerClaimLimit"] = offer.OfferClaimLimit, ["offerClaimLimitType"] = offer.OfferClaimLimitType,
 						["startAt"] = offer.StartAt, ["endAt"] = offer.EndAt, ["startHour"] = offer.StartHour, ["endHour"] = offer.EndHour,
 						["primary"] = offer == group.First(), ["displayOrder"] = offer.DisplayOrder, ["nextOfferId"] = offer.NextOfferId,
-						["isSpinnable"] = gamer.ItemQuantity(offer.CurrencyId) >= offer.Price, ["availableSpinCount"] = offer.SpinCount,
+						["isSpinnable"] = IsOpen(offer), ["availableSpinCount"] = offer.SpinCount,
 						["minRarity"] = 1, ["previewsProducts"] = PreviewProducts(offer), ["extras"] = new JArray(),
 						["productType"] = 0, ["productId"] = offer.CurrencyId
 					});

@@ -68,7 +68,8 @@ namespace Pulse.GameServer
 			data.Item = new Dictionary<long, Item>
 			{
 				{ GoldItemId, new Item(GoldItemId, 0) { Name = "Gold", NameLK = "loc_currency_gold", Desc = "Gold", DescLK = "loc_currency_gold_desc", IconString = "icon_gold" } },
-				{ GemItemId, new Item(GemItemId, 0) { Name = "Gems", NameLK = "loc_currency_gems", Desc = "Gems", DescLK = "loc_currency_gems_desc", IconString = "icon_gems" } }
+				{ GemItemId, new Item(GemItemId, 0) { Name = "Gems", NameLK = "loc_currency_gems", Desc = "Gems", DescLK = "loc_currency_gems_desc", IconString = "icon_gems",
+					InfoHeaderLK = Text(texts, "loc_currency_gems_info_header", "Gems"), InfoTitleLK = Text(texts, "loc_currency_gems_info_title", "Not enough gems"), InfoBodyLK = Text(texts, "loc_currency_gems_info_body", "Gems are spent on summons. Gifts and the daily reward give more.") } }
 			};
 
 			data.World = new Dictionary<long, World>

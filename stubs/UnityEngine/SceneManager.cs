@@ -9,6 +9,17 @@ namespace UnityEngine.SceneManagement
 		Additive = 1
 	}
 
+	public struct Scene
+	{
+		public string name;
+
+		/// The scene's root objects, inactive ones too.
+		public GameObject[] GetRootGameObjects()
+		{
+			return SceneManager.Roots(name);
+		}
+	}
+
 	public static class SceneManager
 	{
 		static readonly Dictionary<string, List<GameObject>> loaded = new Dictionary<string, List<GameObject>>();
@@ -72,6 +83,16 @@ namespace UnityEngine.SceneManagement
 				loaded[sceneName] = roots;
 			}
 			roots.Add(root);
+		}
+
+		public static Scene GetSceneByName(string name)
+		{
+			return new Scene { name = name };
+		}
+
+		internal static GameObject[] Roots(string sceneName)
+		{
+			return loaded.TryGetValue(sceneName, out List<GameObject> roots) ? roots.FindAll(root => root != null).ToArray() : new GameObject[0];
 		}
 
 		internal static void Restart()

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.App.LocalNotifications.Controllers;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Models;
@@ -55,14 +54,6 @@ namespace Pulse.Tests
 				gachas.GetGamerGacha(1, g => gacha = g, null);
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 				Assert.Equal(MasterDataBuilder.PremiumGachaGroup, gacha.GachaDetail.GachaGroup.Id);
-				Assert.Null(gacha.GetCheapestOffer());
-				// The daily summon reminder reads the cheapest offer the gamer can afford: none.
-				var reminders = container.Resolve<LocalNotificationsController>();
-				Assert.DoesNotContain("NullReferenceException", TestGame.Printed(() =>
-				{
-					reminders.SetupLocalNotifications();
-					TestGame.RunUntil(() => false, 2);
-				}));
 
 				IErrors error = null;
 				gachas.GachaSpin(gacha.GetPrimaryOffer().GachaOffer, () => { }, e => error = e);

@@ -4,8 +4,8 @@ using BridaFen.MVP.ResourceLoader.Messages;
 namespace BridaFen.MVP.ResourceLoader
 {
 	/// <summary>
-	/// Loads prefabs by name. A prefab is loaded the way a scene is, and its root is kept under an
-	/// inactive holder, so it stays a template: only its clones come alive.
+	/// Loads prefabs by name. A prefab is loaded the way a scene is, its root saved inactive, and
+	/// is kept active under an inactive holder, so it stays a template: only its clones come alive.
 	/// </summary>
 	public class PrefabLoader : SceneLoader
 	{
@@ -34,6 +34,7 @@ namespace BridaFen.MVP.ResourceLoader
 		protected override void OnRootLoaded(GameObject root)
 		{
 			root.transform.SetParent(Holder);
+			root.SetActive(true);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using BridaFen.MVP.ResourceLoader.Messages;
@@ -74,7 +75,8 @@ namespace BridaFen.MVP.ResourceLoader
 
 		/// <summary>
 		/// Loads the scene additively and hands over its root object, which carries the scene's
-		/// name; null when there is none.
+		/// name (a path's last part, under roots named by the others); null when there is none.
+		/// Looked up among the scene's roots, so a root saved inactive, as a prefab's, is found too.
 		/// </summary>
 		public static IEnumerator LoadSceneRoot(string sceneName, Action<GameObject> onLoaded)
 		{
@@ -83,7 +85,12 @@ namespace BridaFen.MVP.ResourceLoader
 			while (!operation.isDone)
 				yield return null;
 
-			onLoaded(GameObject.Find(sceneName));
+			string[] path = sceneName.Split(new[] { '/' }, 2);
+			Transform root = SceneManager.GetSceneByName(sceneName).GetRootGameObjects().Where(r => r.name == path[0]).Select(r => r.transform).FirstOrDefault();
+			if (root != null && path.Length > 1)
+				root = root.Find(path[1]);
+
+			onLoaded(root == null ? null : root.gameObject);
 		}
 
 		/// <summary>

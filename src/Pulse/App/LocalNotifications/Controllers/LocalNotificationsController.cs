@@ -346,9 +346,9 @@ namespace BridaFen.Pulse.App.LocalNotifications.Controllers
 		{
 			_gachaService.GetGamerGacha(1, availableGacha =>
 			{
-				// A null result, or no offer the gamer can afford, keeps the previous value, which
-				// stays 0 until the first successful callback.
-				if (availableGacha != null && availableGacha.GetCheapestOffer() != null)
+				// A null result keeps the previous value, which stays 0 until the first successful
+				// callback.
+				if (availableGacha != null)
 				{
 					dailyGachaTimeLeft = availableGacha.GetCheapestOffer().StartAt;
 				}

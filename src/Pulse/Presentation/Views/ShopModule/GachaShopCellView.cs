@@ -149,11 +149,11 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule {
         }
 
         /// <summary>
-        /// Reads the cheapest offer the gamer can spin, or the primary one when none is, and shows
-        /// either the free label or that offer's currency icon, never both.
+        /// Reads the cheapest offer and shows either the free label or that offer's currency icon,
+        /// never both.
         /// </summary>
         private void SetBadge() {
-            IGamerGachaOffer cheapestOffer = this.gamerGacha.GetCheapestOffer() ?? this.gamerGacha.GetPrimaryOffer();
+            IGamerGachaOffer cheapestOffer = this.gamerGacha.GetCheapestOffer();
             this.gachaBadge.Init(cheapestOffer);
             if (cheapestOffer.IsFree) {
                 if (this.freeLabel != null) {
