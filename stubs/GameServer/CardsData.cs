@@ -49,6 +49,7 @@ namespace Pulse.GameServer
 		static void CardsData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.KeyValue.Add(new KeyValue { Key = "deck_skill_points_medium", Value = DeckSkillPoints.ToString() });
+			Text(texts, "loc_error_deck_not_saved_title", "The deck is not full");
 
 			data.Rarity[EvolutionRarity] = new Rarity(EvolutionRarity, "Legendary", 3, 3, 1, 1);
 			data.Character[1013] = EvolutionCharacter(texts, 1013, "Mira", 2, 1014);

@@ -19,8 +19,8 @@ namespace Pulse.GameServer
 			{
 				Text(texts, "loc_month_" + month, System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month));
 			}
-			texts["loc_login_bonus_day_bonus"] = new LocalizeText("loc_login_bonus_day_bonus", "Day {0} bonus", "Bonus del día {0}", "Bonus du jour {0}", "Bonus del giorno {0}", "Bonus von Tag {0}", "Бонус дня {0}");
-			texts["loc_login_bonus_remaining_days"] = new LocalizeText("loc_login_bonus_remaining_days", "{0} days left", "Faltan {0} días", "Encore {0} jours", "Mancano {0} giorni", "Noch {0} Tage", "Осталось дней: {0}");
+			Text(texts, "loc_login_bonus_day_bonus", "Day {0} bonus", "Bonus del día {0}", "Bonus du jour {0}");
+			Text(texts, "loc_login_bonus_remaining_days", "{0} days left", "Faltan {0} días", "Encore {0} jours");
 			data.Reward = data.Reward ?? new List<Reward>();
 			data.Reward.AddRange(Enumerable.Range(1, 7).Select(day => day == 7
 				? new Reward(24000 + day, ItemProductType, GemItemId, 10, false) { DescLK = Text(texts, "loc_reward_" + (24000 + day), "10 gems") }

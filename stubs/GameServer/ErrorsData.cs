@@ -20,6 +20,7 @@ namespace Pulse.GameServer
 			Error(data, texts, 400, "The server refused the request.", popup);
 			Error(data, texts, 404, "The server does not know this request.", ErrorConstants.ErrorAction.RESTART_APP);
 			Error(data, texts, 409, "The game data is out of date.", ErrorConstants.ErrorAction.RESTART_APP);
+			Error(data, texts, ErrorConstants.LOAD_DATA_ERROR_CODE, "The game data could not be loaded.", popup);
 			Error(data, texts, 1001002, "Your session has ended.", ErrorConstants.ErrorAction.RESTART_APP);
 			// Stages and battles.
 			Error(data, texts, 1013001, "No stage is open.", popup);

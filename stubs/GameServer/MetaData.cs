@@ -54,7 +54,7 @@ namespace Pulse.GameServer
 			data.Banner[25] = new Banner(25, BannerFiles[25], "URL", "", StartTime, EndTime) { SceneModel = AppConfig.GameServerUrl + "support" };
 
 			// The arena's news is also announced: a popup at home shows its page, from this server.
-			texts["loc_news_2"] = new LocalizeText("loc_news_2", "The Trial Arena is open", "La Arena de Prueba está abierta", "L'Arène d'épreuve est ouverte", "L'Arena della Prova è aperta", "Die Prüfungsarena ist offen", "Арена испытаний открыта");
+			Text(texts, "loc_news_2", "The Trial Arena is open", "La Arena de Prueba está abierta", "L'Arène d'épreuve est ouverte");
 			data.News[2] = new News(2, "Arena", "loc_news_2", StartTime, EndTime) { NewsList = true, Announcement = true, UrlLK = Text(texts, "loc_news_2_url", AppConfig.GameServerUrl + "news/2") };
 			data.News[3] = new News(3, "Closed", Text(texts, "loc_news_3", "Last season's arena"), StartTime - 200, StartTime - 100) { NewsList = true };
 

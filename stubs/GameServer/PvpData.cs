@@ -52,6 +52,8 @@ namespace Pulse.GameServer
 			Text(texts, "loc_pvp_search", "Search");
 			Text(texts, "loc_generic_pvp", "PvP");
 			Text(texts, "loc_pvp_loading_header", "Searching");
+			Text(texts, "loc_pvp_loading_text", "Looking for an opponent...");
+			Text(texts, "loc_pvp_wave", "PvP");
 			Text(texts, "loc_pvp_finding_opponent", "Finding an opponent...");
 			Text(texts, "loc_pvp_stars_earned", "Points earned");
 			Text(texts, "loc_pvp_stars_lost", "Points lost");
@@ -60,6 +62,8 @@ namespace Pulse.GameServer
 			Text(texts, "loc_player_select_popup_empty_recent", "No recent opponents yet.");
 			Text(texts, "loc_player_select_popup_empty_guild", "No guild members to challenge.");
 			Text(texts, "loc_player_select_popup_opponent_desc", "Recent opponent");
+			Text(texts, "loc_popup_player_not_found_title", "Player not found");
+			Text(texts, "loc_popup_player_not_found_desc", "That player could not be found.");
 			Text(texts, "pvp_end_win_title", "Victory");
 			Text(texts, "pvp_end_win_desc", "Your opponent gave up the match.");
 			Text(texts, "pvp_end_lose_title", "Defeat");

@@ -59,6 +59,10 @@ namespace Pulse.GameServer
 				new Reward(BundleRewardId, ItemProductType, GoldItemId, 5000, false) { DescLK = Text(texts, "loc_bundle_1_gold", "5000 Gold") },
 				new Reward(BundleRewardId, CharacterProductType, CharacterId(6), 1, false) { DescLK = Text(texts, "loc_bundle_1_hero", "A hero: Fenn") }
 			});
+			// The premium currency's name in a bundle's detail, and the congratulation of a purchase.
+			Text(texts, "loc_item_evbera", "EVBERA");
+			Text(texts, "loc_bundle_purchase_delivery_sub_title", "Purchase complete");
+			Text(texts, "loc_item_purchase_delivery_body", "Your item has been delivered.");
 		}
 
 		// The bundle campaigns that run: the bundle, its time, how many a gamer may buy and its reward.

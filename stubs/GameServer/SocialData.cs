@@ -20,6 +20,9 @@ namespace Pulse.GameServer
 				data.Reward = new List<Reward>();
 			}
 			string warPrize = Text(texts, "loc_guild_war_reward", "Guild war prize");
+			Text(texts, "loc_guild_rank_leader", "Leader");
+			Text(texts, "loc_guild_rank_officer", "Officer");
+			Text(texts, "loc_guild_rank_member", "Member");
 			data.Reward.Add(new Reward(9101, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9102, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 2000, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9103, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 20, false) { DescLK = warPrize });

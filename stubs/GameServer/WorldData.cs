@@ -54,6 +54,11 @@ namespace Pulse.GameServer
 			Text(texts, "loc_generic_stage", "Stage");
 			// The title of a stage's drop in the results.
 			Text(texts, "loc_battle_result_rewards_loot", "Loot");
+			// The mulligan's messages.
+			Text(texts, "loc_mulligan_player_first", "You play first");
+			Text(texts, "loc_mulligan_enemy_first", "The enemy plays first");
+			Text(texts, "loc_unknown_speed", "?");
+			Text(texts, "loc_mulligan_not_enough_cards", "Cards left to replace: {0}");
 			// No special campaign is running.
 			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
 			data.StageInfo = StageInfos;
