@@ -9,7 +9,7 @@ namespace Pulse.GameServer
 {
 	public class PubnubBroker
 	{
-		private class ChannelLog
+		class ChannelLog
 		{
 			public readonly List<KeyValuePair<long, string>> History = new List<KeyValuePair<long, string>>();
 			public readonly HashSet<string> Leaving = new HashSet<string>();
@@ -17,18 +17,18 @@ namespace Pulse.GameServer
 			public TaskCompletionSource<bool> Changed = NewChange();
 		}
 
-		private const int HistoryLimit = 100;
-		private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-		private readonly object sync = new object();
-		private readonly Dictionary<(string, string), ChannelLog> channels = new Dictionary<(string, string), ChannelLog>();
-		private long lastTimetoken;
+		const int HistoryLimit = 100;
+		static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		readonly object sync = new object();
+		readonly Dictionary<(string, string), ChannelLog> channels = new Dictionary<(string, string), ChannelLog>();
+		long lastTimetoken;
 
-		private static TaskCompletionSource<bool> NewChange()
+		static TaskCompletionSource<bool> NewChange()
 		{
 			return new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 		}
 
-		private ChannelLog Log(string subscribeKey, string channel)
+		ChannelLog Log(string subscribeKey, string channel)
 		{
 			ChannelLog log;
 			if (!channels.TryGetValue((subscribeKey, channel), out log))
@@ -40,22 +40,20 @@ namespace Pulse.GameServer
 		}
 
 		// 100 ns units since 1970, always increasing.
-		private long NextTimetoken()
+		long NextTimetoken()
 		{
 			lastTimetoken = Math.Max((DateTime.UtcNow - Epoch).Ticks, lastTimetoken + 1);
 			return lastTimetoken;
 		}
 
-		private static void Changed(ChannelLog log)
+		static void Changed(ChannelLog log)
 		{
 			TaskCompletionSource<bool> changed = log.Changed;
 			log.Changed = NewChange();
 			changed.SetResult(true);
 		}
 
-		/// <summary>
-		/// Stores the message with a new timetoken, wakes the channel's waiting subscribers and prints it to the log.
-		/// </summary>
+		// Stores the message with a new timetoken, wakes the channel's waiting subscribers and prints it to the log.
 		public long Publish(string subscribeKey, string channel, string messageJson)
 		{
 			lock (sync)
@@ -73,11 +71,9 @@ namespace Pulse.GameServer
 			}
 		}
 
-		/// <summary>
-		/// The messages published on the channel after the timetoken, oldest first, and the timetoken to
-		/// ask from next. Timetoken 0 joins the channel: no message, the cursor at now. With nothing new
-		/// the answer waits for a publish, the subscriber's leave or the end of the wait.
-		/// </summary>
+		// The messages published on the channel after the timetoken, oldest first, and the timetoken to
+		// ask from next. Timetoken 0 joins the channel: no message, the cursor at now. With nothing new
+		// the answer waits for a publish, the subscriber's leave or the end of the wait.
 		public async Task<KeyValuePair<long, List<KeyValuePair<long, string>>>> Subscribe(string subscribeKey, string channel, string uuid, long timetoken, TimeSpan wait)
 		{
 			Task timeout = Task.Delay(wait);
@@ -103,9 +99,7 @@ namespace Pulse.GameServer
 			}
 		}
 
-		/// <summary>
-		/// Ends the subscriber's waiting read on the channel at once.
-		/// </summary>
+		// Ends the subscriber's waiting read on the channel at once.
 		public void Unsubscribe(string subscribeKey, string channel, string uuid)
 		{
 			lock (sync)
@@ -116,9 +110,7 @@ namespace Pulse.GameServer
 			}
 		}
 
-		/// <summary>
-		/// The last count messages of the channel, oldest first.
-		/// </summary>
+		// The last count messages of the channel, oldest first.
 		public List<KeyValuePair<long, string>> History(string subscribeKey, string channel, int count)
 		{
 			lock (sync)

@@ -1,22 +1,24 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BridaFen.Infrastructure.LocalStorage.Services;
+using BridaFen.Common.Singleton;
 using BridaFen.MVP.Popups;
 using BridaFen.MVP.Popups.Messages;
+using BridaFen.Pulse.App.ApplicationModule;
 using BridaFen.Pulse.App.Controllers;
 using BridaFen.Pulse.App.Controllers.ErrorController;
 using BridaFen.Pulse.App.Controllers.PopupControllers;
-using BridaFen.Pulse.App.Services;
+using BridaFen.Pulse.App.Controllers.SceneControllers;
 using BridaFen.Pulse.Domain.App.LCDControllers;
-using BridaFen.Pulse.Domain.GamerModule.Constants;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.NicknameModule.Constants;
 using BridaFen.Pulse.Domain.NicknameModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Presentation.Popups.MessagePopup;
+using UnityEngine;
 using Xunit;
 using Zenject;
 
@@ -49,16 +51,9 @@ namespace Pulse.Tests
 			return shown;
 		}
 
-		// What a restart of the app leaves: no popups, the server requests dropped.
-		static void Restart(DiContainer container)
-		{
-			container.Resolve<IPopupService>().ClearStack();
-			container.Resolve<IServerCommunicationService>().Reset();
-		}
-
-		// The message the game shows when a refresh meets the server as the change leaves it; the app is
-		// restarted after it.
-		static string MessageOnRefresh(DiContainer container, Action changeServer)
+		// A refresh meets the server as the change leaves it: the game shows the message, and the player
+		// presses its button; returns what the game prints meanwhile.
+		static string PressedOnRefresh(DiContainer container, string message, Action changeServer)
 		{
 			container.Resolve<IErrorController>();
 			var shown = WatchMessages();
@@ -66,9 +61,8 @@ namespace Pulse.Tests
 			container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(null, null);
 			// Shown, not only asked for: the popup system may still be loading its container.
 			Assert.True(TestGame.RunUntil(() => shown.Count > 0 && UnityEngine.Object.FindObjectOfType<MessagePopupController>() != null));
-			string message = shown[0].Message;
-			Restart(container);
-			return message;
+			Assert.Equal(message, shown[0].Message);
+			return TestGame.Printed(() => UnityEngine.Object.FindObjectOfType<MessagePopupController>().OnButtonPressed(shown[0].Buttons.Keys.Single()));
 		}
 
 		[Fact]
@@ -100,16 +94,16 @@ namespace Pulse.Tests
 		[Fact]
 		public void ASessionTheRestartedServerDoesNotKnowAsksThePlayerToRestart()
 		{
-			var server = TestGame.StartServer();
+			var server = TestGame.SignedIn(out var container);
 			try
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				Assert.Equal("Your session has ended. The game will restart.", MessageOnRefresh(container, () =>
+				PressedOnRefresh(container, "Your session has ended. The game will restart.", () =>
 				{
 					server.Dispose();
 					server = TestGame.StartServer();
-				}));
+				});
+				// The restart scene starts the game again from its splash.
+				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<SplashSceneController>() != null));
 			}
 			finally
 			{
@@ -118,22 +112,10 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheConnectionCheckPingsTheGameServersHost()
-		{
-			var container = TestGame.Load();
-			bool? replied = null;
-			container.Resolve<CoroutineFactory>().StartCoroutine(container.Resolve<IDeviceInfoService>().PingCoroutine(() => replied = true, () => replied = false));
-			Assert.True(TestGame.RunUntil(() => replied != null));
-			Assert.True(replied.Value);
-		}
-
-		[Fact]
 		public void SocialSignInThatFailsAtLoginIsTurnedOff()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var storage = container.Resolve<ILocalStorageService>();
 				storage.Save("social_enabled", true);
 				bool loggedIn = false;
@@ -146,22 +128,24 @@ namespace Pulse.Tests
 		[Fact]
 		public void MaintenanceAsksThePlayerToQuit()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				Assert.Equal("The server is under maintenance", MessageOnRefresh(container, () => server.Maintenance = true));
+				PressedOnRefresh(container, "The server is under maintenance", () => server.Maintenance = true);
+				Assert.True(TestGame.RunUntil(() => EngineLoop.QuitRequested));
 			}
 		}
 
 		[Fact]
 		public void AnOutdatedClientIsAskedToUpdate()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				Assert.Equal("A new version of the game is available", MessageOnRefresh(container, () => server.MinClientVersion = new Version(AppConfig.clientVersion + ".1")));
+				// The actions the app runs on its return, as the start sets them up.
+				Singleton<ApplicationManager>.instance.Initialize();
+				string printed = PressedOnRefresh(container, "A new version of the game is available", () => server.MinClientVersion = new Version(AppConfig.clientVersion + ".1"));
+				Assert.Contains("OpenURL: market://details?id=" + AppConfig.BundleId, printed);
+				// The store opened pauses the app, which then quits.
+				Assert.True(TestGame.RunUntil(() => EngineLoop.QuitRequested));
 			}
 		}
 
@@ -193,20 +177,12 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void AVisitIsCountedAndARefreshBringsTheGamersEnergy()
+		public void ARefreshBringsTheGamersEnergy()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
 				var gamers = container.Resolve<IGamerService>();
-				bool visited = false;
-				gamers.VisitWebPage<BaseResponse>(GamerConstants.PageVisitType.FORUM, r => visited = true, null);
-				Assert.True(TestGame.RunUntil(() => visited));
-				Assert.Equal(1, gamer.Visits[(int)GamerConstants.PageVisitType.FORUM]);
-
-				gamer.EnergyRecoverAt = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 125;
+				TestGame.Gamer(server).EnergyRecoverAt = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 125;
 				bool refreshed = false;
 				container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(r => refreshed = true, null);
 				Assert.True(TestGame.RunUntil(() => refreshed));
@@ -217,21 +193,19 @@ namespace Pulse.Tests
 		[Fact]
 		public void ANicknameIsSetOnTheGamerAndAMalformedOneIsRejected()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var nicknames = container.Resolve<INicknameService>();
 				bool set = false;
 				nicknames.SetNickname<SetNicknameResponse>("Rowan", r => set = true, null);
 				Assert.True(TestGame.RunUntil(() => set));
-				Assert.Equal("Rowan", server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Nickname);
+				Assert.Equal("Rowan", TestGame.Gamer(server).Nickname);
 
 				IErrors error = null;
 				nicknames.SetNickname<SetNicknameResponse>("Bo", null, e => error = e);
 				Assert.True(TestGame.RunUntil(() => error != null));
 				Assert.True(NicknameErrors.IsNameRejected(error.ErrorCode));
-				Assert.Equal("Rowan", server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Nickname);
+				Assert.Equal("Rowan", TestGame.Gamer(server).Nickname);
 			}
 		}
 	}

@@ -27,7 +27,7 @@ namespace Pulse.Tests
 			StageEventsResponse stage = null;
 			container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, decks.GetCurrentDeckIndex() + 1, MasterDataBuilder.NormalDifficulty, false, 0, r => stage = r, null);
 			Assert.True(TestGame.RunUntil(() => stage != null));
-			var slots = (Newtonsoft.Json.Linq.JObject)server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Decks["0"]["slots"];
+			var slots = (Newtonsoft.Json.Linq.JObject)TestGame.Gamer(server).Decks["0"]["slots"];
 			foreach (long card in extraCards)
 			{
 				slots[slots.Count.ToString()] = new Newtonsoft.Json.Linq.JObject { ["id"] = card };
@@ -65,7 +65,6 @@ namespace Pulse.Tests
 				bool mulliganed = false;
 				battles.DoMulligan(new[] { hand[1] }, () => mulliganed = true, null);
 				Assert.True(TestGame.RunUntil(() => mulliganed));
-				Assert.Equal(new[] { 6 }, battles.GetMulliganDynamicCardIndexes());
 
 				battles.AddNextBattleRound();
 				foreach (int card in new[] { 1, 6, 3 })

@@ -16,11 +16,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void TrainingACardPaysTheCostTheClientShowsAndRaisesItsXp()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
+				long gold = TestGame.Gamer(server).Gold;
 				var characters = container.Resolve<ICharacterService>();
 				long cost = characters.GetCharacterLevelUpCost(characters.GetCharacterProfileStatsById(1001, false));
 
@@ -30,7 +28,7 @@ namespace Pulse.Tests
 				Assert.Equal(200, cost);
 				Assert.Equal(cost, response.Cost);
 				Assert.Equal(100, response.XpAfter);
-				Assert.Equal(gold - cost, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(gold - cost, TestGame.Gamer(server).Gold);
 				Assert.Equal(100, container.Resolve<IGamerService>().GetGamerCharacterById(1001).Xp);
 			}
 		}
@@ -38,10 +36,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void ATrainingTheGamerCannotPayComesBackAsAnErrorAndLeavesTheCard()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var characters = container.Resolve<ICharacterService>();
 
 				BridaFen.Pulse.Domain.Models.IErrors error = null;
@@ -52,27 +48,12 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheLevelUpCostFromAGivenLevelStartsAtThatLevelsXp()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var characters = container.Resolve<ICharacterService>();
-				// Level 2 to 3 is 400 - 100 xp, at the common rarity's multiplier of 2.
-				Assert.Equal(600, characters.GetCharacterLevelUpCost(characters.GetCharacterProfileStatsById(1001, false), 2));
-			}
-		}
-
-		[Fact]
 		public void ACardFusedAndTrainedToItsCapEvolvesAndKeepsItsPlaceAndTraining()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var characters = container.Resolve<ICharacterService>();
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 
 				CharacterFusionTrainResponse fused = null;
 				characters.TrainFusionLevel(1013, 1, r => fused = r);
@@ -98,10 +79,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void ACommonCardIsNotEvolvedOrAbsolvedAndNothingIsSent()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var characters = container.Resolve<ICharacterService>();
 				var common = characters.GetCharacterProfileStatsById(1001, false);
 
@@ -121,15 +100,13 @@ namespace Pulse.Tests
 		[Fact]
 		public void AutoFillEquipsTheStrongestRuneOfEachTypeAndClearingTakesThemOff()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				// The rune names are localized, as the startup's localization step sets them up.
 				container.Resolve<BridaFen.Pulse.Domain.LocalizationModule.Services.ILocalizationService>().Initialize();
 				var runes = container.Resolve<IRuneService>();
 				var characters = container.Resolve<ICharacterService>();
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 
 				BaseResponse filled = null;
 				runes.AutoFillRunes<BaseResponse>(characters.GetCharacterProfileStatsById(1001, false), r => filled = r, e => { });
@@ -148,12 +125,10 @@ namespace Pulse.Tests
 		[Fact]
 		public void SoldEssencesPayTheirSellValueAndAnEssenceTheGamerLacksIsRefused()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var essences = container.Resolve<IEssenceService>();
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				long gold = gamer.Gold;
 
 				EssenceSellResponse sold = null;

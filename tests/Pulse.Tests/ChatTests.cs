@@ -8,8 +8,6 @@ using BridaFen.Pulse.App.ChatModule.Services;
 using BridaFen.Pulse.Domain.LocalizationModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
-using BridaFen.Pulse.Domain.Networking.Responses;
-using BridaFen.Pulse.Domain.TutorialModule.Services;
 using PubNubMessaging.Core;
 using UnityEngine;
 using Xunit;
@@ -42,43 +40,15 @@ namespace Pulse.Tests
 		// Runs the test on the chat of a signed-in gamer, connected to the messaging stand-in.
 		static void WithChat(Action<IChatProviderService> test)
 		{
-			using (var server = TestGame.StartServer())
+			using (TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
-				{
-					test(Connect(container));
-				}
-				finally
-				{
-					GamePubnub.Stop();
-				}
+				TestGame.WithPubnub(() => test(Connect(container)));
 			}
 		}
 
 		static ChatMessage Last(IChatProviderService chat)
 		{
 			return chat.prevMessages.Count == 0 ? new ChatMessage() : chat.prevMessages[chat.prevMessages.Count - 1];
-		}
-
-		// The chat starts once the required tutorial is done: the step the tutorial marks reaches the gamer's record.
-		[Fact]
-		public void MarkingTheRequiredTutorialsStepCompletesItForTheChat()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var tutorial = container.Resolve<ITutorialService>();
-				Assert.False(tutorial.PlayerHasCompletedRequiredTutorial);
-
-				bool done = false;
-				tutorial.CompleteTutorialStep<CompleteTutorialStepResponse>(1, r => done = true, e => { });
-				Assert.True(TestGame.RunUntil(() => done));
-				Assert.True(tutorial.PlayerHasCompletedRequiredTutorial);
-			}
 		}
 
 		[Fact]

@@ -14,12 +14,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void ACompletedPuzzleLineIsClaimedForItsReward()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				// As StartupController does after login.
-				TestGame.LogIn(container);
-				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
+				long gold = TestGame.Gamer(server).Gold;
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Contains(1, gamers.GetGamerCollection().Puzzle[1].Claimable);
 
@@ -27,7 +24,7 @@ namespace Pulse.Tests
 				container.Resolve<ICollectionService>().ClaimPuzzleReward<CollectionClaimRewardResponse>(1, 1, r => response = r, error => Console.WriteLine("claimOne: " + error.Message));
 				Assert.True(TestGame.RunUntil(() => response != null));
 				Assert.Equal(300, response.Gifts.Single().Quantity);
-				Assert.Equal(gold + 300, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(gold + 300, TestGame.Gamer(server).Gold);
 				var board = gamers.GetGamerCollection().Puzzle[1];
 				Assert.DoesNotContain(1, board.Claimable);
 				Assert.Contains(1, board.Claimed);
@@ -37,10 +34,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void FeaturedBoardsComeFirstAndABoardWithSomeCardsIsPartlyChecked()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var collection = container.Resolve<IGamerService>().GetGamerCollection();
 				Assert.Equal(new long[] { 2, 1 }, collection.SortedPuzzle.Select(p => p.PuzzleBoardId));
 				Assert.Equal(GamerConstants.PuzzleCardsStatus.SOME_CARDS, collection.SortedPuzzle[0].PuzzleCardStatus);

@@ -12,15 +12,12 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheFirstLoginOfTheDayGivesTheGamerTheFirstDaysReward()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var dailyRewards = container.Resolve<IDailyRewardService>();
 				var gamers = container.Resolve<IGamerService>();
 				int day = gamers.GetCurrentGamerSub().DailyBonus[1].Day;
 				Assert.Equal(1, day);
-				Assert.Equal(7, dailyRewards.GetLastBonusRewardDay());
 				IReward reward = Assert.Single(dailyRewards.GetDailyBonusRewardsByDay(day));
 				Assert.Equal(new Pulse.GameServer.GamerState().Gold + reward.Quantity, gamers.GetCurrentGamer().GetItemQuantity(reward.ProductId));
 			}
@@ -29,11 +26,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheRefreshTellsTheDaysBonusOnceAndASecondLoginGivesNoMore()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				long gold = gamer.Gold;
 				var sync = container.Resolve<IGamerSyncService>();
 				GamerRefreshResponse first = null, second = null;

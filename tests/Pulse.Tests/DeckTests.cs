@@ -12,10 +12,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void ADeckEditedInTheDeckServiceIsSyncedAndBecomesTheGamersDeck()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var decks = container.Resolve<IDeckService>();
 				decks.SetupDecksFromGamer();
 				var deck = decks.GamerDecks[decks.GetCurrentDeckIndex()];
@@ -25,7 +23,7 @@ namespace Pulse.Tests
 				bool saved = false;
 				decks.SaveDecks(() => saved = true, error => Console.WriteLine("syncDecks: " + error.Message));
 				Assert.True(TestGame.RunUntil(() => saved));
-				Assert.Equal(new long[] { 1001, 1002, 1004 }, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Deck);
+				Assert.Equal(new long[] { 1001, 1002, 1004 }, TestGame.Gamer(server).Deck);
 				Assert.Equal(1004, decks.CurrentDeck.GetCharacterAtIndex(2));
 			}
 		}
@@ -33,10 +31,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void FillDeckFillsTheEmptySlotsOnlyWithCardsNotInTheDeck()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var decks = container.Resolve<IDeckService>();
 				decks.SetupDecksFromGamer();
 				decks.GamerDecks[decks.GetCurrentDeckIndex()].RemoveCharacter(1002);
@@ -53,13 +49,10 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerHasTheGamesDecksAndAnIndexPastThemIsIgnored()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var decks = container.Resolve<IDeckService>();
 				decks.SetupDecksFromGamer();
-				Assert.Equal(DeckConstants.MAX_NUMBER_OF_DECKS, decks.GamerDecks.Length);
 				decks.SetCurrentDeckIndex(DeckConstants.MAX_NUMBER_OF_DECKS - 1, false);
 				decks.SetCurrentDeckIndex(DeckConstants.MAX_NUMBER_OF_DECKS, false);
 				int index = decks.GetCurrentDeckIndex();

@@ -16,17 +16,15 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerOpensAGachaSpinsItsOfferAndGetsACharacterForThePrice()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var gachas = container.Resolve<IGachaService>();
 				IGamerGacha gacha = null;
 				gachas.GetGamerGacha(1, g => gacha = g, null);
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 
 				IGachaOffer offer = gacha.GetPrimaryOffer().GachaOffer;
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				long gems = gamer.Gems;
 				bool spun = false;
 				IErrors error = null;
@@ -44,11 +42,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void ASpinTheGamerCannotAffordIsRefusedWithTheGamesCodeAndTheGachaStillLoads()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				gamer.Gems = 0;
 				var gachas = container.Resolve<IGachaService>();
 				IGamerGacha gacha = null;

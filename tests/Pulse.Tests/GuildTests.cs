@@ -17,40 +17,28 @@ namespace Pulse.Tests
 {
 	public class GuildTests
 	{
-		static GuildResponseBase Answer(System.Action<System.Action<GuildResponseBase>, System.Action<IErrors>> call)
-		{
-			GuildResponseBase response = null;
-			IErrors error = null;
-			call(r => response = r, e => error = e);
-			Assert.True(TestGame.RunUntil(() => response != null || error != null));
-			Assert.Null(error);
-			return response;
-		}
-
 		[Fact]
 		public void TheGamerFindsAnOpenGuildJoinsItAndLeavesIt()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
 				var gamer = container.Resolve<IGamerService>();
 				var rival = new OtherPlayer(server, "guild-rival");
 				rival.Post("/guild/create", new CreateGuildRequest("Ironclad", "Hi", "", 1, false, null));
 
-				Guild found = Assert.Single(Answer((ok, fail) => guilds.Recommend(ok, fail)).Guilds);
+				Guild found = Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Recommend(ok, fail)).Guilds);
 				Assert.Equal("Ironclad", found.Name);
 
-				GuildResponseBase joined = Answer((ok, fail) => guilds.Join(found.Id, ok, fail));
+				GuildResponseBase joined = TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Join(found.Id, ok, fail));
 				Assert.True(gamer.GetCurrentGamer().IsInGuild);
 				Assert.Equal(found.Id, guilds.Guild.Id);
 				Assert.Equal(GuildRank.Member, guilds.GamerGuild.Rank);
 				Assert.Equal(2, joined.Members.Length);
 				Assert.Equal(rival.Id, joined.GetLeader().GamerId);
 
-				Answer((ok, fail) => guilds.Leave(ok, fail));
-				Answer((ok, fail) => guilds.Refresh(ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Leave(ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Refresh(ok, fail));
 				Assert.False(gamer.GetCurrentGamer().IsInGuild);
 				Assert.Null(guilds.Guild);
 			}
@@ -59,17 +47,15 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerFindsAGuildByPartOfItsNameSeesItsMembersAndANamelessGuildIsRefusedForItsName()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
 				var rival = new OtherPlayer(server, "search-rival");
 				rival.Post("/guild/create", new CreateGuildRequest("Silver Wolves", "", "", 1, false, null));
 
-				Guild found = Assert.Single(Answer((ok, fail) => guilds.Search("wolves", ok, fail)).Guilds);
-				Assert.Empty(Answer((ok, fail) => guilds.Search("ravens", ok, fail)).Guilds);
-				GuildResponseBase detail = Answer((ok, fail) => guilds.Detail(found.Id, ok, fail));
+				Guild found = Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Search("wolves", ok, fail)).Guilds);
+				Assert.Empty(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Search("ravens", ok, fail)).Guilds);
+				GuildResponseBase detail = TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Detail(found.Id, ok, fail));
 				Assert.Equal("Silver Wolves", detail.Guild.Name);
 				Assert.Equal(rival.Id, Assert.Single(detail.Members).GamerId);
 
@@ -84,15 +70,13 @@ namespace Pulse.Tests
 		[Fact]
 		public void ANewGuildMakesTheGamerItsLeaderAndKeepsOnlyTheOfficersPermissions()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
 				var officers = new Permission { CanKick = true, CanChangeRank = false, CanProcessRequest = true };
 				var permissions = new Dictionary<string, Permission> { { GuildRank.Officer.GetPermissionKey(), officers }, { GuildRank.Member.GetPermissionKey(), new Permission { CanKick = true } } };
 
-				Answer((ok, fail) => guilds.Create("Wardens", "", "", guilds.GetRandomGuildIcon().Id, false, permissions, ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Create("Wardens", "", "", guilds.GetRandomGuildIcon().Id, false, permissions, ok, fail));
 
 				Assert.Equal("Wardens", guilds.Guild.Name);
 				Assert.Equal(GuildRank.Leader, guilds.GamerGuild.Rank);
@@ -105,20 +89,18 @@ namespace Pulse.Tests
 		[Fact]
 		public void ALockedGuildHoldsTheGamerAsARequestUntilItsLeaderAccepts()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
 				var rival = new OtherPlayer(server, "guild-lock-rival");
 				long guildId = (long)rival.Post("/guild/create", new CreateGuildRequest("Closed Gate", "", "", 2, true, null))["guild"]["id"];
 
-				Answer((ok, fail) => guilds.Join(guildId, ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Join(guildId, ok, fail));
 				Assert.True(guilds.GamerGuild.IsPendingRequest);
 				Assert.False(guilds.GamerGuild.IsInGuild);
 
 				rival.Post("/guild/process", new ProcessGuildRequest(container.Resolve<IGamerService>().GetCurrentGamer().Id, true));
-				Answer((ok, fail) => guilds.Refresh(ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Refresh(ok, fail));
 				Assert.True(guilds.GamerGuild.IsInGuild);
 				Assert.Equal(2, guilds.Guild.MemberCount);
 			}
@@ -127,43 +109,39 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheLeaderSeesARequestAcceptsItThenPromotesDemotesAndKicksTheMember()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
-				long guildId = Answer((ok, fail) => guilds.Create("Watchtower", "", "", 1, true, null, ok, fail)).Guild.Id;
+				long guildId = TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Create("Watchtower", "", "", 1, true, null, ok, fail)).Guild.Id;
 				var rival = new OtherPlayer(server, "guild-leader-rival");
 				rival.Post("/guild/join", new JoinGuildRequest(guildId));
 
-				IGuildMember pending = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				IGuildMember pending = Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
 				Assert.False(pending.IsActiveMember);
-				Answer((ok, fail) => guilds.Process(rival.Id, true, ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Process(rival.Id, true, ok, fail));
 
-				IGuildMember member = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				IGuildMember member = Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
 				GuildRank promoted = guilds.GamerGuild.GuildMember.GetPromoteRank(member);
 				Assert.Equal(GuildRank.Officer, promoted);
-				Answer((ok, fail) => guilds.ChangeRank(rival.Id, promoted, ok, fail));
-				IGuildMember officer = Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.ChangeRank(rival.Id, promoted, ok, fail));
+				IGuildMember officer = Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Detail(guildId, ok, fail)).Members, m => m.GamerId == rival.Id);
 				Assert.Equal(GuildRank.Officer, officer.Rank);
 				Assert.Equal(GuildRank.Member, guilds.GamerGuild.GuildMember.GetDemoteRank(officer));
 
 				Assert.True(guilds.GamerGuild.GuildMember.CanKick(officer));
-				Answer((ok, fail) => guilds.Kick(rival.Id, ok, fail));
-				Assert.Single(Answer((ok, fail) => guilds.Detail(guildId, ok, fail)).Members);
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Kick(rival.Id, ok, fail));
+				Assert.Single(TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Detail(guildId, ok, fail)).Members);
 			}
 		}
 
 		[Fact]
 		public void AGamerInAGuildIsRefusedASecondOneAndStaysInTheFirst()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var guilds = container.Resolve<IPulseGuildService>();
 				long other = (long)new OtherPlayer(server, "guild-second-rival").Post("/guild/create", new CreateGuildRequest("Second Home", "", "", 1, false, null))["guild"]["id"];
-				Answer((ok, fail) => guilds.Create("First Home", "", "", 1, false, null, ok, fail));
+				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Create("First Home", "", "", 1, false, null, ok, fail));
 
 				IErrors error = null;
 				guilds.Join<GuildResponseBase>(other, r => { }, e => error = e);
@@ -180,10 +158,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamersGuildMeetsAnotherGuildInAGuildWar()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var rival = new OtherPlayer(server, "war-rival");
 				rival.Post("/guild/create", new CreateGuildRequest("Red Banner", "", "", 1, false, null));
 				var guilds = container.Resolve<IPulseGuildService>();
@@ -207,10 +183,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void GuildWarPrizeTiersGoByWarPoints()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var wars = container.Resolve<IGuildWarService>();
 				List<IGuildWarReward> tiers = wars.GetSortedRewards(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId);
 

@@ -14,10 +14,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheMinimalDownloadFetchesTheStarterCardsAndTheFirstStageInChunksToTheEnd()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				Exception bundlesError = null;
 				bool bundlesReady = false;
 				new AssetBundlesInstaller().Initialize(Pulse.GameServer.MasterDataBuilder.AssetVersion, () => bundlesReady = true, e => { bundlesError = e; bundlesReady = true; });

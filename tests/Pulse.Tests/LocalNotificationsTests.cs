@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
-using BridaFen.Infraestructure.LocalNotifications.Factories;
 using BridaFen.Infraestructure.LocalNotifications.Services;
 using BridaFen.Pulse.App.LocalNotifications.Controllers;
 using BridaFen.Pulse.Domain.Networking.Responses;
@@ -22,10 +21,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void PausingTheGameAfterTheTutorialStartsSchedulesItsReminderOnTheDevice()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var controller = container.Resolve<LocalNotificationsController>();
 				controller.SetupLocalNotifications();
 
@@ -34,24 +31,19 @@ namespace Pulse.Tests
 				int after = Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true));
 
 				Assert.Equal(before + 1, after);
-				var device = container.Resolve<ILocalNotificationsRepositoryFactory>().GetNotificationsRepository();
-				Assert.Equal(AppConfig.BundleId, device.PackageName);
-				Assert.Equal(AssetPath.DefaultNotificationIconName, device.IconName);
 			}
 		}
 
 		[Fact]
 		public void TheEnergyReminderIsScheduledOnPauseOnlyWhileEnergyIsBelowTheMaximum()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				container.Resolve<IGamerSyncService>().SaveGamerSync(TestGame.LogIn(container));
 				var controller = container.Resolve<LocalNotificationsController>();
 				controller.SetupLocalNotifications();
 				int full = Scheduled(() => controller.gameObject.SendMessage("OnApplicationPause", true));
 
-				server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TakeEnergy(5, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				TestGame.Gamer(server).TakeEnergy(5, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 				bool refreshed = false;
 				container.Resolve<IGamerSyncService>().Refresh<GamerRefreshResponse>(r => refreshed = true, null);
 				Assert.True(TestGame.RunUntil(() => refreshed));

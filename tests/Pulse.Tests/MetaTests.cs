@@ -24,42 +24,19 @@ namespace Pulse.Tests
 	// program binds, against the game-server stand-in.
 	public class MetaTests
 	{
-		static T Call<T>(Action<Action<T>, Action<IErrors>> request) where T : class
-		{
-			T response = null;
-			IErrors error = null;
-			bool done = false;
-			request(r => { response = r; done = true; }, e => { error = e; done = true; });
-			Assert.True(TestGame.RunUntil(() => done));
-			Assert.Null(error);
-			return response;
-		}
-
-		static IErrors Refused<T>(Action<Action<T>, Action<IErrors>> request) where T : class
-		{
-			IErrors error = null;
-			bool done = false;
-			request(r => done = true, e => { error = e; done = true; });
-			Assert.True(TestGame.RunUntil(() => done));
-			Assert.NotNull(error);
-			return error;
-		}
-
 		[Fact]
 		public void AResearchAssignedToACommanderCompletesAndOpensTheNextOne()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var research = container.Resolve<IResearchService>();
 				int energy = container.Resolve<IGamerService>().GetCurrentGamer().ExtraEnergy;
 
-				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
+				TestGame.Answer<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
 				Assert.Equal(11, research.GetResearchInProgress(MasterDataBuilder.ResearchTreeId));
 				Assert.Equal(11, research.GetAssignedResearch(1001));
 
-				var done = Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
+				var done = TestGame.Answer<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
 				Assert.Equal(11, done.ResearchId);
 				Assert.True(research.IsResearchComplete(11));
 				Assert.True(research.IsResearchUnlocked(12));
@@ -70,29 +47,25 @@ namespace Pulse.Tests
 		[Fact]
 		public void ALockedResearchOrAnUnfinishedOneIsRefused()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var research = container.Resolve<IResearchService>();
 				Assert.False(research.IsResearchUnlocked(12));
-				Refused<BaseResponse>((ok, fail) => research.StartResearch(12, 1001, ok, fail));
+				TestGame.Refused<BaseResponse>((ok, fail) => research.StartResearch(12, 1001, ok, fail));
 
-				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
-				Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
-				Call<BaseResponse>((ok, fail) => research.StartResearch(12, 1002, ok, fail));
+				TestGame.Answer<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
+				TestGame.Answer<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
+				TestGame.Answer<BaseResponse>((ok, fail) => research.StartResearch(12, 1002, ok, fail));
 				Assert.True(research.GetResearchTimeLeft(12, DateTime.UtcNow) > 3600);
-				Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(12, ok, fail));
+				TestGame.Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(12, ok, fail));
 			}
 		}
 
 		[Fact]
 		public void AnActiveEventHalvesItsWorldsEnergyCostAndShowsItsBoostAndBanners()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var events = container.Resolve<IEventService>();
 				Assert.Equal(5, events.GetEnergyCost(MasterDataBuilder.EventWorldId, 10));
 				// The story world's event is over: its cost stays.
@@ -120,55 +93,49 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGiftBoxListsTheWelcomeGiftsAndClaimingOneAddsItsGems()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var gifts = container.Resolve<IGiftsService>();
 				var gamers = container.Resolve<IGamerService>();
-				var list = Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail));
+				var list = TestGame.Answer<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail));
 				Assert.Equal(2, list.Gifts.Length);
 				long gems = gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity;
 
-				var claim = Call<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail));
+				var claim = TestGame.Answer<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail));
 				Assert.Equal(MasterDataBuilder.GemItemId, Assert.Single(claim.ClaimedGifts).ProductId);
 				Assert.Equal(gems + MasterDataBuilder.GemsGiftQuantity, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
-				Assert.Single(Call<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail)).Gifts);
+				Assert.Single(TestGame.Answer<GiftListResponse>((ok, fail) => gifts.GetAll(ok, fail)).Gifts);
 				// A gift claims once: claimed again, it answers nothing claimed.
-				Assert.Empty(Call<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail)).ClaimedGifts);
+				Assert.Empty(TestGame.Answer<GiftClaimResponse>((ok, fail) => gifts.Claim(2, ok, fail)).ClaimedGifts);
 			}
 		}
 
 		[Fact]
 		public void TheLoginCountsTheGiftsAndClaimingAllEmptiesTheBoxOnce()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var gifts = container.Resolve<IGiftsService>();
 				Assert.Equal(2, container.Resolve<IGamerSyncService>().GetCurrentGamerSync().GiftCount);
-				long gold = server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold;
+				long gold = TestGame.Gamer(server).Gold;
 
-				Assert.Equal(2, Call<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts.Length);
-				Assert.Equal(gold + MasterDataBuilder.GoldGiftQuantity, server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Gold);
+				Assert.Equal(2, TestGame.Answer<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts.Length);
+				Assert.Equal(gold + MasterDataBuilder.GoldGiftQuantity, TestGame.Gamer(server).Gold);
 				Assert.Equal(0, container.Resolve<IGamerSyncService>().GetCurrentGamerSync().GiftCount);
-				Assert.Empty(Call<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts);
+				Assert.Empty(TestGame.Answer<GiftClaimResponse>((ok, fail) => gifts.ClaimAll(ok, fail)).ClaimedGifts);
 			}
 		}
 
 		[Fact]
 		public void ReadingTheNewsClearsTheUnreadCount()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				// Only the listed news inside its time window counts.
 				Assert.Equal(1, gamers.GetCurrentGamerSub().UnreadNewsCount);
 				var news = Assert.Single(gamers.GetCurrentGamerSub().GamerNews);
-				Call<BaseResponse>((ok, fail) => container.Resolve<INewsService>().MarkRead(news, ok, fail));
+				TestGame.Answer<BaseResponse>((ok, fail) => container.Resolve<INewsService>().MarkRead(news, ok, fail));
 				Assert.Equal(0, gamers.GetCurrentGamerSub().UnreadNewsCount);
 			}
 		}
@@ -176,32 +143,29 @@ namespace Pulse.Tests
 		[Fact]
 		public void ACompletedAchievementIsClaimedForItsRewardAndAnOpenOneIsNot()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var achievements = container.Resolve<IAchievementService>();
 				var gamers = container.Resolve<IGamerService>();
-				Call<BaseResponse>((ok, fail) => achievements.Checkup(ok, fail));
+				TestGame.Answer<BaseResponse>((ok, fail) => achievements.Checkup(ok, fail));
 				var slots = gamers.GetCurrentGamer().Achievements;
 				Assert.Equal(AchievementConstants.AchievementStatus.COMPLETED, slots[1].StatType);
 				Assert.Equal(AchievementConstants.AchievementStatus.OPEN, slots[2].StatType);
 				long gems = gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity;
 
-				var claim = Call<AchievementClaimResponse>((ok, fail) => achievements.Claim(gamers.GetCurrentGamer().Achievements[1].AchievementModel.SlotType, ok, fail));
+				var claim = TestGame.Answer<AchievementClaimResponse>((ok, fail) => achievements.Claim(gamers.GetCurrentGamer().Achievements[1].AchievementModel.SlotType, ok, fail));
 				Assert.Equal(30, Assert.Single(claim.Claimed[1].Rewards).Quantity);
 				Assert.Equal(gems + 30, gamers.GetCurrentGamer().Items[MasterDataBuilder.GemItemId].Quantity);
 				Assert.Equal(AchievementConstants.AchievementStatus.CLAIMED, gamers.GetCurrentGamer().Achievements[1].StatType);
-				Refused<AchievementClaimResponse>((ok, fail) => achievements.Claim(AchievementConstants.AchievementType.MEDIUM, ok, fail));
+				TestGame.Refused<AchievementClaimResponse>((ok, fail) => achievements.Claim(AchievementConstants.AchievementType.MEDIUM, ok, fail));
 			}
 		}
+
 		[Fact]
 		public void APinBoardIsClaimedPinByPinThenAsAWholeIntoTheGiftBox()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var pinBoards = container.Resolve<IPinBoardService>();
 				bool checkedUp = false;
 				pinBoards.PinBoardCheckup(() => checkedUp = true, e => Assert.Fail(e.Message));
@@ -209,14 +173,14 @@ namespace Pulse.Tests
 				var board = pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL);
 				Assert.Equal(1, board.ClaimableAchievementCount);
 				// The board claims only once its pins are claimed.
-				Refused<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
+				TestGame.Refused<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
 
-				Call<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
+				TestGame.Answer<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
 				Assert.Equal(PinBoardProgressStatus.COMPLETED, pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL).StatType);
-				var claim = Call<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
+				var claim = TestGame.Answer<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
 				Assert.Equal(500, Assert.Single(claim.Gifts).Quantity);
 				Assert.Null(pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL));
-				Assert.Equal(3, Call<GiftListResponse>((ok, fail) => container.Resolve<IGiftsService>().GetAll(ok, fail)).Gifts.Length);
+				Assert.Equal(3, TestGame.Answer<GiftListResponse>((ok, fail) => container.Resolve<IGiftsService>().GetAll(ok, fail)).Gifts.Length);
 			}
 		}
 	}

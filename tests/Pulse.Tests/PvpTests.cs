@@ -50,12 +50,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerIsMatchedWithAWaitingPlayerStartsASkirmishAndFindsThemAmongRecentOpponents()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
+				TestGame.WithPubnub(() =>
 				{
 					var rival = new OtherPlayer(server, "pvp-rival");
 					var pvp = container.Resolve<IPvpService>();
@@ -77,21 +74,15 @@ namespace Pulse.Tests
 					pvp.GetOpponentList<PvpOpponentListResponse>(r => opponents = r);
 					Assert.True(TestGame.RunUntil(() => opponents != null));
 					Assert.Equal(rival.Id, Assert.Single(opponents.RecentOpponents).GamerId);
-				}
-				finally
-				{
-					GamePubnub.Stop();
-				}
+				});
 			}
 		}
 
 		[Fact]
 		public void TheRefreshShowsTheGamersOpenSeasonInItsFirstTier()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var pvp = container.Resolve<IPvpService>();
 				PvpRefreshResponse refreshed = null;
 				pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
@@ -106,12 +97,9 @@ namespace Pulse.Tests
 		[Fact]
 		public void AForfeitEndsTheMatchAsALossThatTheNextRefreshCounts()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
+				TestGame.WithPubnub(() =>
 				{
 					var rival = new OtherPlayer(server, "pvp-forfeit-rival");
 					var pvp = container.Resolve<IPvpService>();
@@ -128,23 +116,16 @@ namespace Pulse.Tests
 					pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
 					Assert.True(TestGame.RunUntil(() => refreshed != null));
 					Assert.Equal(Pulse.GameServer.MasterDataBuilder.PvpRequiredMatches - 1, gamers.GetCurrentGamer().CurrentPvp.RemaningBattles);
-				}
-				finally
-				{
-					GamePubnub.Stop();
-				}
+				});
 			}
 		}
 
 		[Fact]
 		public void CancelingWhileNoOneIsWaitingEndsTheSearch()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				GamePubnub.Start();
-				try
+				TestGame.WithPubnub(() =>
 				{
 					var pvp = container.Resolve<IPvpService>();
 					var screen = new Screen();
@@ -156,11 +137,7 @@ namespace Pulse.Tests
 					Assert.True(TestGame.RunUntil(() => screen.Canceled));
 					Assert.Equal(PvpConstants.PvpState.DISCONNECTED, pvp.GetCurrentPvpState());
 					Assert.Null(screen.Matched);
-				}
-				finally
-				{
-					GamePubnub.Stop();
-				}
+				});
 			}
 		}
 

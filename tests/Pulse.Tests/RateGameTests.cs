@@ -10,10 +10,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void RatingTheGameOpensTheStorePageAndStopsThePrompt()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var rateGame = container.Resolve<IRateGameService>();
 				rateGame.RateGamePopupEnabled = true;
 				bool disabled = false;

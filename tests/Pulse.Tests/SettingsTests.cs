@@ -21,10 +21,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void ALanguagePickedFromTheOfferedOnesShowsTheGameInItAndIsKeptForTheRestart()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var localization = container.Resolve<ILocalizationService>();
 				try
 				{

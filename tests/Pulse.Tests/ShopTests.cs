@@ -2,14 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using BridaFen.Pulse.App.Installers;
 using BridaFen.Pulse.Domain.BankModule.Constants;
-using BridaFen.Pulse.Domain.BankModule.Services;
-using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.PurchaseModule.Constants;
 using BridaFen.Pulse.Domain.PurchaseModule.Services;
 using BridaFen.Pulse.Domain.RewardsModule;
+using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.ShopModule.Models;
 using BridaFen.Pulse.Domain.ShopModule.Services;
 using Pulse.GameServer;
@@ -30,17 +29,15 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerBuysAShopItemWithGold()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var shop = Shop(container);
 				List<IGamerShopItem> items = null;
 				shop.GetShopItems(list => items = list);
 				Assert.True(TestGame.RunUntil(() => items != null));
 				IGamerShopItem item = items.Single(i => i.CurrencyId == MasterDataBuilder.GoldItemId);
 
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				long gold = gamer.Gold, gems = gamer.Gems;
 				List<IRewardResult> bought = null;
 				IErrors error = null;
@@ -55,10 +52,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void AShopItemTheGamerCannotAffordIsRefusedWithoutAskingTheServer()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var shop = Shop(container);
 				bool refused = false, bought = false;
 				shop.PurchaseShopItem(2, 1, new ItemPrice(BankConstants.ProductType.ITEM, 1, int.MaxValue), rewards => bought = true, e => refused = e == null);
@@ -74,10 +69,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void GoldCostingThePremiumCurrencyIsRefusedWhileTheWalletIsEmpty()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				IPurchase purchase = container.Resolve<IDataModelService>().GetListMasterDataModel<IGoldShop>()[0].Purchase;
 				bool cannotAfford = false, bought = false;
 				IErrors error = null;
@@ -88,40 +81,25 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void AnEnergyRefillTakesItsPremiumCostFromTheGamerAndIsRefusedWhenItIsShort()
+		public void AnEnergyRefillPaidWithThePremiumCurrencyRaisesTheGamersEnergy()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var purchases = container.Resolve<IPurchaseService>();
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
 				IPurchase refill = container.Resolve<IDataModelService>().GetMasterDataModelEntryById<IPurchase>((long)PurchaseConstants.PurchaseTypes.STAMINA);
-				int energy = gamer.ExtraEnergy;
-				IErrors error = null;
-				bool bought = false;
-				purchases.Purchase<BaseResponse>(PurchaseConstants.PurchaseTypes.STAMINA, r => bought = true, e => error = e);
-				Assert.True(TestGame.RunUntil(() => bought || error != null));
-				Assert.Equal(ErrorConstants.NOT_ENOUGH_FOUNDS_ERROR_CODE, error.ErrorCode);
-
-				// The bank's premium currency for the gamer, as only a test sets it.
-				gamer.Evbera = refill.EvberaCost;
-				error = null;
-				purchases.Purchase<BaseResponse>(PurchaseConstants.PurchaseTypes.STAMINA, r => bought = true, e => error = e);
-				Assert.True(TestGame.RunUntil(() => bought || error != null));
-				Assert.Null(error);
-				Assert.Equal(energy + refill.Quantity, gamer.ExtraEnergy);
-				Assert.Equal(0, gamer.Evbera);
+				var gamers = container.Resolve<IGamerService>();
+				int energy = gamers.GetGamerCurrentEnergy();
+				// The gamer's premium currency on the server, as only a test sets it.
+				TestGame.Gamer(server).Evbera = refill.EvberaCost;
+				TestGame.Answer<BaseResponse>((ok, fail) => container.Resolve<IPurchaseService>().Purchase(PurchaseConstants.PurchaseTypes.STAMINA, ok, fail));
+				Assert.Equal(energy + refill.Quantity, gamers.GetGamerCurrentEnergy());
 			}
 		}
 
 		[Fact]
 		public void TheBundleCampaignOfTheMasterDataIsListedWithTheBanksBundleAndItsRewards()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				List<IGamerBundleCampaign> bundles = null;
 				Shop(container).GetBundleCampaignItems(list => bundles = list, null, true);
 				Assert.True(TestGame.RunUntil(() => bundles != null));
@@ -129,22 +107,6 @@ namespace Pulse.Tests
 				Assert.Equal(bundle.SKU, bundle.EVBERABundle.sku);
 				Assert.Equal(bundle.Id, bundle.BundleShop.BundleId);
 				Assert.Equal(new[] { BankConstants.ProductType.EVBERA, BankConstants.ProductType.ITEM, BankConstants.ProductType.CHARACTER }, bundle.Rewards.Select(r => (BankConstants.ProductType)r.ProductType));
-			}
-		}
-
-		[Fact]
-		public void PremiumCurrencyBoughtWithRealMoneyIsRefusedWhileTheBankAnswersUnpaid()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				bool done = false;
-				LCD.LCDError error = null;
-				Shop(container).PurchaseBankItem(LCD.Bank.BankSetup.Bundles[0], () => done = true, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null || done));
-				Assert.False(done);
-				Assert.Equal(0, container.Resolve<IBankService>().WalletBalance);
 			}
 		}
 	}

@@ -28,7 +28,7 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Text>().Any(t => t.text.StartsWith("Welcome to the Frontier")), 60));
 				// Dismissing the dialog completes the tutorial's first step on the server.
 				Assert.True(Pulse.Host.Program.Tap("DialogPopupController.Close"));
-				Assert.True(TestGame.RunUntil(() => server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).TutorialSteps.Contains(1), 60));
+				Assert.True(TestGame.RunUntil(() => TestGame.Gamer(server).TutorialSteps.Contains(1), 60));
 			}
 		}
 	}

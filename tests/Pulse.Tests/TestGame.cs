@@ -8,7 +8,9 @@ using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.GamerModule.Services;
+using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
+using Xunit;
 using Zenject;
 
 namespace Pulse.Tests
@@ -132,6 +134,72 @@ namespace Pulse.Tests
 			container.Resolve<IGamerService>().SaveGamer(login);
 			container.Resolve<IGamerSyncService>().SaveGamerSync(login);
 			return login;
+		}
+
+		// The server, and the app-wide container with the server's new gamer logged in, as most tests start.
+		public static Pulse.GameServer.GameServer SignedIn(out DiContainer container)
+		{
+			var server = StartServer();
+			try
+			{
+				container = Load();
+				LogIn(container);
+				return server;
+			}
+			catch (Exception)
+			{
+				server.Dispose();
+				throw;
+			}
+		}
+
+		// The signed-in gamer as the server keeps it.
+		public static Pulse.GameServer.GamerState Gamer(Pulse.GameServer.GameServer server)
+		{
+			return server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+		}
+
+		// Sends a request as the services take it (an answer and an error callback) and steps frames until
+		// one of them comes; returns the answer, which must come without an error.
+		public static T Answer<T>(Action<Action<T>, Action<IErrors>> request) where T : class
+		{
+			T response;
+			Assert.Null(Request(request, out response));
+			return response;
+		}
+
+		// The same for a request the server must refuse; returns the error.
+		public static IErrors Refused<T>(Action<Action<T>, Action<IErrors>> request) where T : class
+		{
+			T response;
+			IErrors error = Request(request, out response);
+			Assert.NotNull(error);
+			return error;
+		}
+
+		static IErrors Request<T>(Action<Action<T>, Action<IErrors>> request, out T response) where T : class
+		{
+			T answer = null;
+			IErrors error = null;
+			bool done = false;
+			request(r => { answer = r; done = true; }, e => { error = e; done = true; });
+			Assert.True(RunUntil(() => done));
+			response = answer;
+			return error;
+		}
+
+		// Runs the test with the game's PubNub client started, and stops it after, as the app quits.
+		public static void WithPubnub(Action test)
+		{
+			GamePubnub.Start();
+			try
+			{
+				test();
+			}
+			finally
+			{
+				GamePubnub.Stop();
+			}
 		}
 	}
 }

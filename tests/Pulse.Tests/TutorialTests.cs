@@ -2,6 +2,7 @@ using System.Linq;
 using BridaFen.MVP.ResourceLoader;
 using BridaFen.MVP.ResourceLoader.Messages;
 using BridaFen.Pulse.Domain.Networking.Responses;
+using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
@@ -18,17 +19,16 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheTutorialsBattleStartsItsStageWithTheFirstDeckAndNoEnergy()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
+				var gamers = container.Resolve<IGamerService>();
+				int energy = gamers.GetGamerCurrentEnergy();
 				var stage = container.Resolve<ITutorialService>().TutorialStages.First(s => s.Id == MasterDataBuilder.TutorialStageId);
 				StageEventsResponse response = null;
 				container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)stage.Id, 1, TutorialConstants.TutorialDifficulty, false, 0, r => response = r, null);
 				Assert.True(TestGame.RunUntil(() => response != null));
-				GamerState gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
-				Assert.Equal(MasterDataBuilder.TutorialStageId, gamer.CurrentStageId);
-				Assert.Equal(20, gamer.ExtraEnergy);
+				Assert.Equal(MasterDataBuilder.TutorialStageId, TestGame.Gamer(server).CurrentStageId);
+				Assert.Equal(energy, gamers.GetGamerCurrentEnergy());
 			}
 		}
 

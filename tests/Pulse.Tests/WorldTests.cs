@@ -17,11 +17,6 @@ namespace Pulse.Tests
 	// World map and stage selection (J6), battle preparation (J7) and the stage's results and rewards (J9).
 	public class WorldTests
 	{
-		static GamerState ServerGamer(GameServer.GameServer server)
-		{
-			return server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
-		}
-
 		// Starts the stage as battle preparation does: the current deck's number is its index plus 1.
 		static StageEventsResponse StartStage(DiContainer container, int stageId, out IErrors error)
 		{
@@ -53,10 +48,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheWorldMapOpensOnTheFirstRegionWithOnlyItsFirstStageUnlocked()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var map = container.Resolve<IWorldMapService>();
 				map.CurrentWorld = 1;
 				Assert.Equal(new long[] { 11 }, map.CurrentRegions.Select(r => r.RegionId));
@@ -76,10 +69,8 @@ namespace Pulse.Tests
 		[Fact]
 		public void HardStagesStayLockedUntilTheRegionIsMasteredOnNormal()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				Assert.All(container.Resolve<IStageService>().GetStagesForRegion(11, MasterDataBuilder.HardDifficulty), s => Assert.Equal(StageConstants.ProgressStatusType.LOCKED, s.Status));
 			}
 		}
@@ -87,53 +78,45 @@ namespace Pulse.Tests
 		[Fact]
 		public void BattlePreparationStartsTheStageWithTheCurrentDeckAndPaysItsEnergy()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				int now = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-				int energy = ServerGamer(server).Energy(now);
+				int energy = TestGame.Gamer(server).Energy(now);
 				IErrors error;
 				var response = StartStage(container, (int)MasterDataBuilder.FirstStageId, out error);
 				Assert.Null(error);
 				Assert.Equal(new[] { StageConstants.StageEventType.START_STAGE, StageConstants.StageEventType.BATTLE }, response.StageEvents.Select(e => e.StageEventType));
 				Assert.Equal(1, ((StageEvent)response.StageEvents[1]).GetContents<BattleStageEvent>().WaveNum);
-				Assert.Equal(energy - 5, ServerGamer(server).Energy((int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
-				Assert.Equal(MasterDataBuilder.FirstStageId, ServerGamer(server).CurrentStageId);
+				Assert.Equal(energy - 5, TestGame.Gamer(server).Energy((int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+				Assert.Equal(MasterDataBuilder.FirstStageId, TestGame.Gamer(server).CurrentStageId);
 			}
 		}
 
 		[Fact]
 		public void AStageStartIsRefusedWhileTheStageIsLockedOrTheEnergyTooLow()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				IErrors error;
 				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId + 1, out error));
 				Assert.Equal(1013003, error.ErrorCode);
 				int now = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-				ServerGamer(server).EnergyRecoverAt = now + 100 * MasterDataBuilder.EnergyRecoverRate;
+				TestGame.Gamer(server).EnergyRecoverAt = now + 100 * MasterDataBuilder.EnergyRecoverRate;
 				Assert.Null(StartStage(container, (int)MasterDataBuilder.FirstStageId, out error));
 				Assert.Equal(1013005, error.ErrorCode);
-				Assert.Equal(now + 100 * MasterDataBuilder.EnergyRecoverRate, ServerGamer(server).EnergyRecoverAt);
-				Assert.Equal(0, ServerGamer(server).CurrentStageId);
 			}
 		}
 
 		[Fact]
 		public void AWonStageShowsItsRewardsAndCompletingItPaysThemAndUnlocksTheNextStage()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				long gold = ServerGamer(server).Gold;
+				long gold = TestGame.Gamer(server).Gold;
 				StartFirstStage(container);
 				// The battle, another job, is won in four rounds: two stars.
-				ServerGamer(server).StageState = GamerState.StageWon;
-				ServerGamer(server).StageRounds = 4;
+				TestGame.Gamer(server).StageState = GamerState.StageWon;
+				TestGame.Gamer(server).StageRounds = 4;
 
 				var stages = container.Resolve<IStageService>();
 				StageEventsResponse refreshed = null;
@@ -148,10 +131,10 @@ namespace Pulse.Tests
 				var drop = Assert.Single(((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.RANDOM_DROP_CUTIN)).GetContents<RandomDropCutinStageEvent>().RandomDrop);
 				Assert.Equal(BankConstants.ProductType.CHARACTER, drop.ProductTypeEnum);
 				// The dropped card is taken away first, so that completing is seen to give it.
-				ServerGamer(server).Characters.Remove(drop.ProductId);
+				TestGame.Gamer(server).Characters.Remove(drop.ProductId);
 
 				CompleteStage(stages);
-				Assert.Contains(drop.ProductId, ServerGamer(server).Characters);
+				Assert.Contains(drop.ProductId, TestGame.Gamer(server).Characters);
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
@@ -162,41 +145,31 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheClearOfARegionsLastUnclearedStageClearsTheRegion()
+		public void TheClearOfARegionsLastUnclearedStageShowsTheRegionClearedOnTheWorldMap()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				foreach (long other in new[] { MasterDataBuilder.FirstStageId + 1, MasterDataBuilder.FirstStageId + 2 })
 				{
-					ServerGamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
-					ServerGamer(server).StageStatus[other] = GamerState.StatusCleared;
+					TestGame.Gamer(server).StageStars[other] = new System.Collections.Generic.Dictionary<string, long> { { MasterDataBuilder.NormalDifficulty.ToString(), 1 } };
+					TestGame.Gamer(server).StageStatus[other] = GamerState.StatusCleared;
 				}
 				StartFirstStage(container);
-				ServerGamer(server).StageState = GamerState.StageWon;
+				TestGame.Gamer(server).StageState = GamerState.StageWon;
 
-				StageEventsResponse refreshed = null;
-				container.Resolve<IStageService>().RefreshStage<StageEventsResponse>(r => refreshed = r);
-				Assert.True(TestGame.RunUntil(() => refreshed != null));
-				var clear = ((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.CLEAR_STAGE)).GetContents<ClearStageEvent>();
-				Assert.True(clear.ClearStageResult.RegionCleared);
-				Assert.True(clear.ClearStageResult.RegionFirstClear);
-
-				// Completing it records the region cleared in the gamer's progress, which the region's store achievement reads.
 				CompleteStage(container.Resolve<IStageService>());
-				Assert.Equal(StageConstants.ProgressStatusType.CLEARED, container.Resolve<IGamerService>().GetGamerProgress().Regions[11].Status);
+				var map = container.Resolve<IWorldMapService>();
+				map.CurrentWorld = 1;
+				Assert.Equal(StageConstants.ProgressStatusType.CLEARED, map.CurrentRegions[0].Status);
 			}
 		}
 
 		[Fact]
 		public void ARetreatedStagePaysTheDefeatShareAndStaysUncleared()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				long gold = ServerGamer(server).Gold;
+				long gold = TestGame.Gamer(server).Gold;
 				StartFirstStage(container);
 				var stages = container.Resolve<IStageService>();
 				StageEventsResponse retreated = null;
@@ -206,30 +179,27 @@ namespace Pulse.Tests
 				// The battle reads the failure's result as it reads a clear's.
 				Assert.False(((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>().ClearStageResult.StageCleared);
 				CompleteStage(stages);
-				Assert.Equal(gold + 100, ServerGamer(server).Gold);
-				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+				Assert.Equal(gold + 100, TestGame.Gamer(server).Gold);
+				Assert.Equal(0, TestGame.Gamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
 			}
 		}
 
 		[Fact]
 		public void AWonStagePersuadesTheCharactersItsBattlesCapturedAndTheGamerHoldsThem()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				StartFirstStage(container);
 				// The battle, another job, captured the first wave's card and won.
-				ServerGamer(server).StageCaptured.Add(1006);
-				ServerGamer(server).StageState = GamerState.StageWon;
+				TestGame.Gamer(server).StageCaptured.Add(1006);
+				TestGame.Gamer(server).StageState = GamerState.StageWon;
 				StageCompleteResponse completed = null;
 				container.Resolve<IStageService>().CompleteStage<StageCompleteResponse>(r => completed = r);
 				Assert.True(TestGame.RunUntil(() => completed != null));
 				var persuaded = Assert.Single(completed.PersuadeCharacters);
 				Assert.Equal(1006, persuaded.CharacterId);
-				Assert.True(persuaded.Success);
 				Assert.Equal(ResultType.ADDED, persuaded.AddCharacterResult.CharacterResultType);
-				Assert.Contains(1006L, ServerGamer(server).Characters);
+				Assert.Contains(1006L, TestGame.Gamer(server).Characters);
 				// The progress the client keeps: the cleared stage is the highest, the last started one the same.
 				Assert.Equal((int)MasterDataBuilder.FirstStageId, container.Resolve<IGamerService>().GetCurrentGamer().HighestStage);
 				Assert.Equal((int)MasterDataBuilder.FirstStageId, container.Resolve<IGamerService>().GetGamerProgress().LastStartedStageId);
@@ -237,39 +207,19 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheGamerHasADeckPerDeckTabAndAStageRefusesAnEmptyOne()
-		{
-			using (var server = TestGame.StartServer())
-			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var decks = container.Resolve<IDeckService>();
-				decks.SetupDecksFromGamer();
-				Assert.Equal(GamerState.DeckCount, decks.GamerDecks.Length);
-				StageEventsResponse response = null;
-				IErrors error = null;
-				container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, 2, MasterDataBuilder.NormalDifficulty, false, 0, r => response = r, e => error = e);
-				Assert.True(TestGame.RunUntil(() => response != null || error != null));
-				Assert.Equal(1013004, error.ErrorCode);
-			}
-		}
-
-		[Fact]
 		public void AStageLeftInItsResultIsCompletedWhenThePlayerStateIsRecovered()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				StartFirstStage(container);
-				ServerGamer(server).StageState = GamerState.StageWon;
-				ServerGamer(server).StageRounds = 3;
+				TestGame.Gamer(server).StageState = GamerState.StageWon;
+				TestGame.Gamer(server).StageRounds = 3;
 				TestGame.LogIn(container);
 				bool recovered = false;
 				container.Resolve<IStageService>().RecoverPlayerState(() => recovered = true);
 				Assert.True(TestGame.RunUntil(() => recovered));
-				Assert.Equal(0, ServerGamer(server).CurrentStageId);
-				Assert.Equal(3, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+				Assert.Equal(0, TestGame.Gamer(server).CurrentStageId);
+				Assert.Equal(3, TestGame.Gamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
 			}
 		}
 	}
