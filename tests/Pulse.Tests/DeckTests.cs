@@ -47,7 +47,7 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
-		public void TheGamerHasTheGamesDecksAndAnIndexPastThemIsIgnored()
+		public void ADeckIndexPastTheGamesDecksIsIgnored()
 		{
 			using (var server = TestGame.SignedIn(out var container))
 			{
