@@ -352,11 +352,14 @@ namespace BridaFen.MVP.Scenes
 
 			RequestPair target = Model.Peek();
 			ISceneController controller = target.Controller;
-			bool reload = IsAlive(controller);
+			bool alive = IsAlive(controller);
+			// A scene hidden when it was covered was deinitialized then, and is initialized again;
+			// one left running under the scene above it is only reloaded.
+			bool reload = alive && controller.Root.activeSelf;
 
 			response.Update(SceneResponseState.Loading);
 
-			if (!reload)
+			if (!alive)
 			{
 				LoadResponse loadResponse = ResourceLoaderController.instance.LoadScene(request.SceneName);
 
