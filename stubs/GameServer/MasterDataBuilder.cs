@@ -10,7 +10,19 @@ namespace Pulse.GameServer
 {
 	public static partial class MasterDataBuilder
 	{
-		public const int Version = 1;
+		static int version;
+
+		// The version the pre-login names: it changes with the tables, so a game's kept download of
+		// other tables is not reused.
+		public static int Version
+		{
+			get
+			{
+				if (version == 0)
+					Build();
+				return version;
+			}
+		}
 		public const int AssetVersion = 1;
 		public const long GoldItemId = 1;
 		public const long GemItemId = 2;
@@ -144,7 +156,9 @@ namespace Pulse.GameServer
 
 			var buffer = new TMemoryBuffer();
 			data.Write(new TCompactProtocol(buffer));
-			return buffer.GetBuffer();
+			byte[] built = buffer.GetBuffer();
+			version = 1 + (System.BitConverter.ToInt32(System.Security.Cryptography.SHA256.HashData(built), 0) & 0xFFFFFF);
+			return built;
 		}
 
 		static string Text(Dictionary<string, LocalizeText> texts, string key, string english)
