@@ -1,18 +1,14 @@
 using System.Linq;
-using BridaFen.MVP.ResourceLoader;
-using BridaFen.MVP.ResourceLoader.Messages;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.StageModule.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Constants;
 using BridaFen.Pulse.Domain.TutorialModule.Services;
 using Pulse.GameServer;
-using UnityEngine;
 using Xunit;
 
 namespace Pulse.Tests
 {
-	// The tutorial past its first step (J25): its battle's stage, and a popup shown again after its
-	// kept copy went with a scene.
+	// The tutorial past its first step (J25): its battle's stage.
 	public class TutorialTests
 	{
 		[Fact]
@@ -29,24 +25,6 @@ namespace Pulse.Tests
 				GamerState gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
 				Assert.Equal(MasterDataBuilder.TutorialStageId, gamer.CurrentStageId);
 				Assert.Equal(20, gamer.ExtraEnergy);
-			}
-		}
-
-		[Fact]
-		public void APopupWhoseKeptCopyWasDestroyedIsLoadedAgain()
-		{
-			using (TestGame.StartServer())
-			{
-				TestGame.Load();
-				var loader = ResourceLoaderController.instance;
-				LoadResponse first = loader.LoadPrefab("DialogPopup");
-				Assert.True(TestGame.RunUntil(() => first.IsDone));
-				Object.DestroyImmediate(first.Content);
-				Assert.False(loader.IsResourceLoaded("DialogPopup", ResourceType.Prefab));
-				LoadResponse again = loader.LoadPrefab("DialogPopup");
-				Assert.True(TestGame.RunUntil(() => again.IsDone));
-				Assert.Equal(LoadState.Loaded, again.CurrentState);
-				Assert.NotNull(again.Content as GameObject);
 			}
 		}
 	}

@@ -51,13 +51,9 @@ namespace BridaFen.MVP.ResourceLoader
             StartCoroutine(ProcessLoad(pair.LoadRequest, pair.LoadResponse));
         }
 
-		/// <summary>
-		/// A resource destroyed since it was loaded (a template closed with its scene) is loaded no
-		/// more: it is loaded again on the next request.
-		/// </summary>
 		public bool IsResourceLoaded(string name)
         {
-			return _resourcesLoaded.ContainsKey(name) && _resourcesLoaded[name] != null;
+			return _resourcesLoaded.ContainsKey(name);
 		}
 
         public UnityEngine.Object GetResource(string name)
@@ -73,8 +69,8 @@ namespace BridaFen.MVP.ResourceLoader
 		/// </summary>
 		protected void AddToResourceLoaded(string name, T resource)
         {
-			if (!IsResourceLoaded(name))
-				_resourcesLoaded[name] = resource;
+			if (!_resourcesLoaded.ContainsKey(name))
+				_resourcesLoaded.Add(name, resource);
 
             FinalizeLoadRequest(name);
         }

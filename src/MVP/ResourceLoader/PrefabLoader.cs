@@ -5,7 +5,10 @@ namespace BridaFen.MVP.ResourceLoader
 {
 	/// <summary>
 	/// Loads prefabs by name. A prefab is loaded the way a scene is, and its root is kept under an
-	/// inactive holder, so it stays a template: only its clones come alive.
+	/// inactive holder. That root was injected as a scene's objects are, so it acts on the game's
+	/// events as a shown popup does (a dialog closes itself at a scene push); a prefab asset never
+	/// does, and never dies. The template is therefore an inactive copy of the root, which nothing
+	/// wakes or injects: only its clones come alive.
 	/// </summary>
 	public class PrefabLoader : SceneLoader
 	{
@@ -31,9 +34,21 @@ namespace BridaFen.MVP.ResourceLoader
 			return request.ResourceType == ResourceType.Prefab;
 		}
 
-		protected override void OnRootLoaded(GameObject root)
+		protected override GameObject OnRootLoaded(GameObject root)
 		{
 			root.transform.SetParent(Holder);
+			GameObject template = (GameObject)Instantiate(root, Holder);
+			template.name = root.name;
+			return template;
+		}
+
+		/// <summary>
+		/// The template goes with the root's scene.
+		/// </summary>
+		protected override void ProcessUnloadNow(ProcessRequest request, UnloadResponse response)
+		{
+			Destroy(GetResource(request.ResourceName));
+			base.ProcessUnloadNow(request, response);
 		}
 	}
 }

@@ -31,13 +31,17 @@ namespace BridaFen.MVP.ResourceLoader
 				yield break;
 			}
 
-			OnRootLoaded(root);
+			root = OnRootLoaded(root);
 			AddToResourceLoaded(request.ResourceName, root);
 			response.Update(LoadState.Loaded, root);
 		}
 
-		protected virtual void OnRootLoaded(GameObject root)
+		/// <summary>
+		/// Hands back what is kept as the resource: by default the root itself.
+		/// </summary>
+		protected virtual GameObject OnRootLoaded(GameObject root)
 		{
+			return root;
 		}
 
 		/// <summary>
