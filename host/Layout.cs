@@ -363,6 +363,8 @@ namespace Pulse.Host
 			{ "StageNodeLoader", NodePrefabContent },
 			// A region node's highlight is a mesh the fade effect draws on.
 			{ "RegionMap3dNodeView", view => ((BridaFen.Pulse.Presentation.Views.Maps.RegionMap3dNodeView)view).highlightOverlay.AddComponent<MeshRenderer>() },
+			// Battle: a deck's mulligan slots are its hand's slots, as the mulligan deals the hand into them.
+			{ "BattleDeckView", view => SetField(view, "mulliganSlots", Field(view, "handSlots")) },
 			// Battle: the scene's two decks are the player's and the enemy's, its animation times an asset;
 			// each turn indicator pair is laid out as its offensive and defensive objects.
 			{ "BattleSceneProperties", scene =>

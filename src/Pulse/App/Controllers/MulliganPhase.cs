@@ -267,7 +267,7 @@ namespace BridaFen.Pulse.App.Controllers
             while (currentTeamHandBattleUnitIterator.MoveNext())
             {
                 var battleUnit = currentTeamHandBattleUnitIterator.Current;
-                var avalaibleSlot = playerTeamDeckController.UseMulliganSlotByPosition(battleUnit.IndexInHand, battleUnit.BattleCharacterId);
+                var avalaibleSlot = playerTeamDeckController.UseHandSlotByPosition(battleUnit.IndexInHand);
 
                 // Every dealt card starts from the first animation position and flies to the slot
                 // it was just parented under.
