@@ -182,10 +182,8 @@ namespace BridaFen.Pulse.App.Controllers.Rewards
         {
             if (IsDone)
             {
-                if (OnRewardsDone != null)
-                {
-                    OnRewardsDone();
-                }
+                // OnRewardsDone is called without a null check here, unlike in GoToNextReward.
+                OnRewardsDone();
             }
             else
             {

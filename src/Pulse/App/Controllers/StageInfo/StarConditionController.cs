@@ -67,7 +67,7 @@ namespace BridaFen.Pulse.App.Controllers.StageInfo
                 }
                 else
                 {
-                    rewardsController.Initialize(rewards.ToArray(), null);
+                    rewardsController.Initialize(rewards.ToArray(), () => { });
                 }
             }
         }
