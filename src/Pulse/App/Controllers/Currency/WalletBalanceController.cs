@@ -1,8 +1,6 @@
 using UnityEngine;
 using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.Pulse.Domain.App.LCDControllers;
-using BridaFen.Pulse.Domain.LCDModule.Models;
-using BridaFen.Pulse.Domain.LCDModule.Services;
 using Zenject;
 
 namespace BridaFen.Pulse.App.Controllers.Currency
@@ -16,7 +14,7 @@ namespace BridaFen.Pulse.App.Controllers.Currency
         private NumberTextController NumberText = null;
 
         [Inject]
-        private ILCDService _lcdService;
+        private LCDController _lcdController;
 
         /// <summary>
         /// runs after injection
@@ -25,11 +23,11 @@ namespace BridaFen.Pulse.App.Controllers.Currency
         public void Refresh()
         {
             // The cached balance is shown first, then replaced when the sync callback returns.
-            int balance = _lcdService.WalletBalance;
+            int balance = _lcdController.WalletBalance;
             Refresh(balance);
-            _lcdService.SyncWalletBalance((IASCBalance syncedBalance) =>
+            _lcdController.SyncWalletBalance((int syncedBalance) =>
             {
-                this.Balance = syncedBalance.Balance;
+                this.Balance = syncedBalance;
             });
         }
 

@@ -161,6 +161,17 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
             });
         }
 
+        /// <summary>
+        /// The balance last synced; SyncWalletBalance asks the bank again.
+        /// </summary>
+        public int WalletBalance {
+            get { return _lcdService.WalletBalance; }
+        }
+
+        public void SyncWalletBalance(Action<int> onReceiveBalance) {
+            _lcdService.SyncWalletBalance(balance => onReceiveBalance(balance.Balance));
+        }
+
         public void GetBankItems(Action<List<LCD.Bank.VCBundle>> callback) {
             _lcdService.GetBankItems(callback);
         }
