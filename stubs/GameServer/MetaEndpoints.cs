@@ -23,7 +23,7 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new ClaimGiftRequest(0).Path), (token, gamer, body) => ClaimGifts(gamer, gamer.Gifts.Where(g => g.Id == (long)body["claimId"]).ToList()));
 			endpoints.Add(Route(new ClaimAllGiftsRequest().Path), (token, gamer, body) => ClaimGifts(gamer, gamer.Gifts.ToList()));
 			endpoints.Add(Route(new NewsMarkReadRequest(null).Path), MarkNewsRead);
-			endpoints.Add(Route(new AchievementCheckupRequests().Path), (token, gamer, body) => { gamer.CheckAchievements(); return MetaPatch(new JObject(), gamer, true, "achievement"); });
+			endpoints.Add(Route(new AchievementCheckupRequests().Path), (token, gamer, body) => { var held = gamer.Achievements.Keys.ToList(); gamer.CheckAchievements(); return AchievementPatch(new JObject(), gamer, held); });
 			endpoints.Add(Route(new AchievementClaimRequests(AchievementConstants.AchievementType.EASY).Path), (token, gamer, body) => ClaimAchievements(gamer, new[] { (int)body["slot"] }));
 			endpoints.Add(Route(new AchievementClaimAllRequests().Path), (token, gamer, body) => ClaimAchievements(gamer, gamer.Achievements.Where(a => a.Value.Stat == AchievementConstants.AchievementStatus.COMPLETED).Select(a => a.Key).ToArray()));
 			endpoints.Add(Route(new PinBoardCheckupRequest().Path), (token, gamer, body) => { gamer.CheckPinBoards(Now()); return MetaPatch(new JObject(), gamer, true, "pinBoard"); });
@@ -43,6 +43,25 @@ namespace Pulse.GameServer
 					changes.Add(Replace("/" + field, json[field]));
 				answer["modelUpdatedPatch"] = GamerModelPatch(gamer, changes.ToArray());
 			}
+			return answer;
+		}
+
+		// Adds to the answer an achievement change that keeps the client's slot objects, which its Gamer
+		// linked to the master data as it was loaded: each slot the client held is patched field by field
+		// or removed once gone, a new slot is added; the other fields named are replaced whole.
+		static JObject AchievementPatch(JObject answer, GamerState gamer, List<int> held, params string[] fields)
+		{
+			JObject slots = gamer.AchievementJson();
+			var changes = fields.Select(field => Replace("/" + field, gamer.GamerJson()[field])).ToList();
+			changes.AddRange(held.Where(slot => slots[slot.ToString()] == null).Select(slot => new JObject { ["op"] = "remove", ["path"] = "/achievement/" + slot }));
+			foreach (JProperty slot in slots.Properties())
+			{
+				if (held.Contains(int.Parse(slot.Name)))
+					changes.AddRange(((JObject)slot.Value).Properties().Select(value => Replace("/achievement/" + slot.Name + "/" + value.Name, value.Value)));
+				else
+					changes.Add(new JObject { ["op"] = "add", ["path"] = "/achievement/" + slot.Name, ["value"] = slot.Value });
+			}
+			answer["modelUpdatedPatch"] = GamerModelPatch(gamer, changes.ToArray());
 			return answer;
 		}
 
@@ -115,6 +134,7 @@ namespace Pulse.GameServer
 
 		JObject ClaimAchievements(GamerState gamer, int[] slots)
 		{
+			var held = gamer.Achievements.Keys.ToList();
 			gamer.CheckAchievements();
 			var claimed = new JObject();
 			foreach (int slot in slots)
@@ -128,7 +148,7 @@ namespace Pulse.GameServer
 				gamer.ClaimedAchievements.Add(current.Id);
 				claimed[slot.ToString()] = new JObject { ["id"] = current.Id, ["rewards"] = rewards };
 			}
-			return MetaPatch(new JObject { ["claimed"] = claimed }, gamer, true, "achievement", "items", "chars");
+			return AchievementPatch(new JObject { ["claimed"] = claimed }, gamer, held, "items", "chars");
 		}
 
 		JArray GrantReward(GamerState gamer, long rewardId)
@@ -188,9 +208,10 @@ namespace Pulse.GameServer
 			AchievementSlot current;
 			if (!gamer.Achievements.TryGetValue(slot, out current) || current.Stat != AchievementConstants.AchievementStatus.OPEN)
 				throw new Refusal(4302, "achievement slot " + slot + " is not open");
+			var held = gamer.Achievements.Keys.ToList();
 			gamer.DismissedAchievements.Add(current.Id);
 			gamer.Achievements.Remove(slot);
-			return MetaPatch(new JObject(), gamer, true, "achievement");
+			return AchievementPatch(new JObject(), gamer, held);
 		}
 	}
 }

@@ -341,18 +341,6 @@ namespace BridaFen.Pulse.Domain.GamerModule
 			set
 			{
 				this.Achievements = value.CastToDictionary<int, IGamerAchievement, string, GamerAchievement>();
-				// As with pinBoard: dependencies are cloned here only when this model is already wired.
-				if (base.AreDependenciesSolved)
-				{
-					using (Dictionary<string, GamerAchievement>.ValueCollection.Enumerator enumerator = value.Values.GetEnumerator())
-					{
-						while (enumerator.MoveNext())
-						{
-							GamerAchievement current = enumerator.Current;
-							current.CloneDependencies(this);
-						}
-					}
-				}
 			}
 		}
 
