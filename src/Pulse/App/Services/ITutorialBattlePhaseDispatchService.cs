@@ -24,6 +24,9 @@ namespace BridaFen.Pulse.App.Services
 
         void UnregisterForPhaseEnd(TutorialBattlePhase phaseType, Action callback);
 
-        void OnNewUnitInHand(IBattleUnit battleUnit);
+        /// <summary>
+        /// No tutorial phase waits for a unit dealt into the hand, so there is nothing to dispatch.
+        /// </summary>
+        void OnNewUnitInHand(IBattleUnit battleUnit) { }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using BridaFen.Pulse.App.Battle;
 using BridaFen.Pulse.App.Repositories;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
 using UnityEngine;
@@ -51,16 +50,6 @@ namespace BridaFen.Pulse.App.Services
     
         public void UnregisterForPhaseEnd(TutorialBattlePhase phaseType, Action callback) {
             _tutorialBattlePhaseDispatchRepository.UnregisterForPhaseEnd(phaseType, callback);
-        }
-
-        /// <summary>
-        /// Raised for each unit dealt into the hand during a battle phase.
-        /// </summary>
-        public event Action<IBattleUnit> NewUnitInHand = delegate { };
-
-        public void OnNewUnitInHand(IBattleUnit battleUnit)
-        {
-            NewUnitInHand(battleUnit);
         }
     }
 }
