@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Zenject;
+using BridaFen.Pulse.App.Common.Controllers;
 using BridaFen.Pulse.App.AudioModule;
 using BridaFen.Pulse.Domain.AudioModule;
 using BridaFen.Pulse.Domain.BankModule.Constants;
+using BridaFen.Pulse.Domain.Common.Services;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.GachaModule.Services;
@@ -19,7 +21,6 @@ using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.App.Common.Services;
 using BridaFen.Pulse.Presentation.Views.ShopModule;
 using BridaFen.MVP.Popups.Messages;
-using BridaFen.Pulse.App.LoadingModule;
 
 
 namespace BridaFen.Pulse.App.Controllers.Shop {
@@ -166,7 +167,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 		}
 
 		protected void StopLoading() {
-			_loadingService.StopLoading(LoadingType.SpinnerOverlay);
+			_loadingService.StopLoading();
 		}
 	}
 }
