@@ -22,7 +22,7 @@ namespace BridaFen.Pulse.App.Repositories
         bool IsSceneInStack(string sceneName);
 
         /// <summary>
-        /// Like the service's four-argument Push, this one accepts an onComplete callback. cleanResources
+        /// Unlike the service's Push, this one accepts an onComplete callback. cleanResources
         /// defaults to true, so callers must opt out to keep resources.
         /// </summary>
         SceneResponseModel Push(ISceneRequestModel requestModel,

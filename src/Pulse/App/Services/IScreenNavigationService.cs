@@ -7,8 +7,8 @@ using BridaFen.Pulse.Domain.GamerModule;
 namespace BridaFen.Pulse.App.Services
 {
     /// <summary>
-    /// Service-level screen navigation. Unlike the repository, ForcePush and
-    /// LoadPersistingScenesAndPush take no onComplete, and Push only in its four-argument form.
+    /// Service-level screen navigation. Unlike the repository, Push, ForcePush and
+    /// LoadPersistingScenesAndPush take no onComplete.
     /// </summary>
     public interface IScreenNavigationService
     {
@@ -25,8 +25,6 @@ namespace BridaFen.Pulse.App.Services
         SceneResponseModel Push(ISceneRequestModel requestModel,
             LoadingType loadingType = LoadingType.TimeBasedSpinnerOverlay, 
             bool reload = false, bool cleanResources = true);
-
-        SceneResponseModel Push(ISceneRequestModel requestModel, LoadingType loadingType, bool reload, Action onComplete);
 
         SceneResponseModel ForcePush(ISceneRequestModel requestModel, 
             LoadingType loadingType = LoadingType.TimeBasedSpinnerOverlay, bool reload = false);

@@ -53,11 +53,6 @@ namespace BridaFen.Pulse.App.Services
             return _screenNavigationRepository.Push(requestModel, loadingType, reload, null, cleanResources);
         }
 
-        public SceneResponseModel Push(ISceneRequestModel requestModel, LoadingType loadingType, bool reload, Action onComplete)
-        {
-            return _screenNavigationRepository.Push(requestModel, loadingType, reload, onComplete);
-        }
-
         /// <summary>
         /// Defaults to a spinner overlay, unlike Push and ForcePush, which default to no loading
         /// screen.

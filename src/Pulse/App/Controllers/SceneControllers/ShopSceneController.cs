@@ -55,7 +55,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 			_screenNavigationService.Push(_sceneRequestService.BuildSceneRequestModel<GachaDetailSceneRequestModel>("GachaDetailsScene",
                                                                                                                 SceneRequestType.Push,
                                                                                                                 gamerGacha), 
-                                          LoadingType.SameScreen, false, null);
+                                          LoadingType.SameScreen, false);
 		}
 	}
 }
