@@ -127,13 +127,13 @@ namespace BridaFen.Pulse.App.Common.Factories
 
         private BaseNavigationSceneRequestModel BuildSimpleInitialSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            BaseNavigationSceneModel baseNavigationSceneModel = new BaseNavigationSceneModel(showHeader: false, showBackButton: false, showFooter: false, showMenuButton: false, showQuestButton: false);
+            BaseNavigationSceneModel baseNavigationSceneModel = new BaseNavigationSceneModel(showHeader: false, showBackButton: false, showFooter: true, showMenuButton: false, showQuestButton: false);
             return new BaseNavigationSceneRequestModel(sceneName, type, baseNavigationSceneModel);
         }
 
         private HomeSceneRequestModel BuildHomeSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            return new HomeSceneRequestModel(sceneName, type, showBackButton: false, showMenuButton: true, showQuestButton: true);
+            return new HomeSceneRequestModel(sceneName, type, showBackButton: false, showMenuButton: false, showQuestButton: false);
         }
 
         private WorldSceneRequestModel BuildWorldSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
@@ -180,7 +180,7 @@ namespace BridaFen.Pulse.App.Common.Factories
 
         private SpecialCampaignsListSceneRequestModel BuildSpecialCampaignsListSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
         {
-            return new SpecialCampaignsListSceneRequestModel(sceneName, type, new BaseNavigationSceneModel(showHeader: true, showBackButton: true, showFooter: true, showMenuButton: false, showQuestButton: true));
+            return new SpecialCampaignsListSceneRequestModel(sceneName, type, new BaseNavigationSceneModel(showHeader: false, showBackButton: true, showFooter: false, showMenuButton: false, showQuestButton: true));
         }
         
         private GachaDetailSceneRequestModel BuildGachaDetailSceneRequestModel(string sceneName, SceneRequestType type, params object[] args)
@@ -195,8 +195,8 @@ namespace BridaFen.Pulse.App.Common.Factories
             MasteryHubSceneModel sceneModel = new MasteryHubSceneModel(
                 showHeader: true,
                 showBackButton: true,
-                showFooter: true,
-                showMenuButton: false,
+                showFooter: false,
+                showMenuButton: true,
                 showQuestButton: true);
 
             return new MasteryHubSceneRequestModel(sceneName, type, sceneModel);
@@ -215,7 +215,7 @@ namespace BridaFen.Pulse.App.Common.Factories
             
             MasteryTreeSceneModel sceneModel = new MasteryTreeSceneModel(
                 research: tree,
-                showHeader: true,
+                showHeader: false,
                 showBackButton: true,
                 showFooter: false,
                 showMenuButton: false,
