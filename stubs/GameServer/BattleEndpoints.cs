@@ -25,6 +25,7 @@ namespace Pulse.GameServer
 		public int SkillCounter;
 		public int SkillResetTo;
 		public long SkillId;
+		public int SkillLevel = 1;
 		// The share (0 to 1) of falls that capture it.
 		public double CaptureRate;
 
@@ -34,7 +35,7 @@ namespace Pulse.GameServer
 			{
 				["charId"] = CharId, ["leader"] = Leader, ["hp"] = Hp, ["maxHp"] = MaxHp, ["atk"] = Atk, ["def"] = Def,
 				["magAtk"] = MagAtk, ["magDef"] = MagDef, ["speed"] = Speed, ["level"] = Level,
-				["skill"] = new JObject { ["counter"] = SkillCounter, ["resetTo"] = SkillResetTo, ["level"] = 1 }
+				["skill"] = new JObject { ["counter"] = SkillCounter, ["resetTo"] = SkillResetTo, ["level"] = SkillLevel }
 			};
 		}
 	}
@@ -187,6 +188,28 @@ namespace Pulse.GameServer
 			return side;
 		}
 
+		// A deck of the gamer as a battle side: its cards in slot order at their levels and skill levels, the first leading.
+		SoloBattleSide DeckSide(GamerState gamer, int deckId, int firstBattleId)
+		{
+			var cards = gamer.DeckCards(deckId).Select((id, i) => Tuple.Create(id, i == 0, Math.Min(LevelOf(gamer, id), LevelMaxOf(gamer, OwnedCharacter(gamer, id))), 0.0)).ToList();
+			SoloBattleSide side = Side(gamer.Id.ToString(), cards, firstBattleId);
+			foreach (SoloBattleUnit unit in side.Units.Values)
+			{
+				unit.SkillLevel = gamer.SkillLevelOf(unit.CharId);
+			}
+			return side;
+		}
+
+		// The server's side picks its first playable card, with its skill once the skill is ready.
+		static void EnemyPick(SoloBattleSide enemy)
+		{
+			int pick = enemy.Playable.FirstOrDefault();
+			if (pick != 0)
+			{
+				enemy.Slots.Add(new JObject { ["id"] = pick, ["skill"] = enemy.Units[pick].SkillCounter == 0 });
+			}
+		}
+
 		// The battle of the open stage's current wave: the stage's deck, its first card leading, against the wave's cards in hand order.
 		JObject StartBattle(string token, GamerState gamer, JObject body)
 		{
@@ -207,7 +230,7 @@ namespace Pulse.GameServer
 			{
 				Id = "battle" + nextBattleId++,
 				Tutorial = gamer.CurrentStageId == MasterDataBuilder.TutorialStageId,
-				Player = deck ?? Side(gamer.Id.ToString(), gamer.DeckCards(gamer.StageDeck - 1).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
+				Player = deck ?? DeckSide(gamer, gamer.StageDeck, 1),
 				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
 			JObject started = SessionJson(gamer.SoloBattle, false);
@@ -286,12 +309,7 @@ namespace Pulse.GameServer
 				battle.DeckSnapshot = new JObject { [player.Name] = player.DeckJson(), [battle.Enemy.Name] = battle.Enemy.DeckJson() };
 			}
 			player.Slots.Add(new JObject { ["id"] = selected, ["skill"] = skill });
-			int enemyPick = battle.Enemy.Playable.FirstOrDefault();
-			if (enemyPick != 0)
-			{
-				SoloBattleUnit unit = battle.Enemy.Units[enemyPick];
-				battle.Enemy.Slots.Add(new JObject { ["id"] = enemyPick, ["skill"] = unit.SkillCounter == 0 });
-			}
+			EnemyPick(battle.Enemy);
 			if (player.Slots.Count == BattlePicksPerRound || !player.Playable.Any())
 			{
 				gamer.StageCaptured.AddRange(ResolveRound(battle));

@@ -29,9 +29,9 @@ namespace Pulse.GameServer
 			new[] { 1, 2, 4, 5 }, new[] { 2, 3, 5, 6 }, new[] { 4, 5, 7, 8 }, new[] { 5, 6, 8, 9 }
 		};
 
-		// A short evolution line of its own rarity (one fusion, level 3 at most): Mira evolves into
-		// Mira Ascended; Orin is the rarity's Warrior, the fusion material.
-		public const long EvolutionRarity = 4;
+		// A short evolution line of its own rarity, the game's Legendary (one fusion, level 3 at most): Mira
+		// evolves into Mira Ascended; Orin is the rarity's Warrior, the fusion material.
+		public const long EvolutionRarity = (long)BridaFen.Pulse.Domain.GamerModule.Constants.CharacterConstants.CardRarity.Legendary;
 		public static readonly long[] EvolutionLineIds = { 1013, 1015 };
 		public const long EvolvedId = 1014;
 
@@ -113,10 +113,6 @@ namespace Pulse.GameServer
 				data.TrainingCost[rarity] = new TrainingCost(rarity, (int)rarity + 1);
 			}
 
-			// The puzzle's rewards are gold, an item the reward cut-in shows.
-			data.Item = data.Item ?? new Dictionary<long, Item>();
-			data.Item[GoldItemId] = new Item(GoldItemId, 0) { Name = "Gold", NameLK = "loc_currency_gold", Desc = "Gold", DescLK = "loc_currency_gold_desc", IconString = "icon_gold" };
-
 			data.PuzzleBoard = data.PuzzleBoard ?? new Dictionary<long, PuzzleBoard>();
 			data.Reward = data.Reward ?? new List<Reward>();
 			foreach (var board in PuzzleCards)
@@ -136,9 +132,7 @@ namespace Pulse.GameServer
 
 		static Character EvolutionCharacter(Dictionary<string, LocalizeText> texts, long id, string name, int cardClass, long evolvesInto)
 		{
-			int b = 150;
-			return new Character(id, 13, name, Text(texts, "loc_char_" + id, name), 0, evolvesInto, 0, 0, 3, EvolutionRarity, 1, 0, 1, cardClass, 0, 2001,
-				b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 20, 40, 5, 15, 400, 0.0, 100.0, 1.0, 10.0);
+			return CharacterRow(id, 13, name, Text(texts, "loc_char_" + id, name), evolvesInto, EvolutionRarity, 1, cardClass, 2001, 150, 20, 40, 400);
 		}
 
 		static Souls Essence(Dictionary<string, LocalizeText> texts, Souls soul, string name)

@@ -176,7 +176,6 @@ namespace Pulse.GameServer
 				throw new Refusal(CardRefused, "character " + charId + " cannot evolve");
 			}
 			gamer.Characters[gamer.Characters.IndexOf(charId)] = to;
-			gamer.Deck = gamer.Deck.Select(id => id == charId ? to : id).ToList();
 			if (gamer.Decks != null)
 			{
 				foreach (var slot in gamer.Decks.Properties().SelectMany(d => ((JObject)d.Value["slots"]).Properties()).Where(s => (long)s.Value["id"] == charId))
@@ -420,8 +419,7 @@ namespace Pulse.GameServer
 			return gold;
 		}
 
-		// Extra inventory slots cost the purchase's premium price (EVBERA); the premium currency is the
-		// account bank's, which holds nothing on these machines, so only a free purchase goes through.
+		// Extra inventory slots cost the purchase's premium price (EVBERA), taken from the gamer's premium currency.
 		JObject BuySlots(GamerState gamer, PurchaseConstants.PurchaseTypes type, string slots, string maxKey)
 		{
 			var purchase = MasterDataBuilder.Tables.Purchase[(long)type];
@@ -431,15 +429,14 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(CardRefused, "no more " + slots + " slots to buy");
 			}
-			if (purchase.EvberaCost > PremiumBalance)
+			if (purchase.EvberaCost > gamer.Evbera)
 			{
 				throw new Refusal(NotEnoughFunds, "not enough EVBERA for " + slots + " slots");
 			}
+			gamer.Evbera -= purchase.EvberaCost;
 			gamer.ExtraSlots[slots] = bought + purchase.Quantity;
 			return new JObject { ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/extraSlots", JObject.FromObject(gamer.ExtraSlots))) };
 		}
-
-		const int PremiumBalance = 0;
 
 		JObject SetPrimaryCardBack(string token, GamerState gamer, JObject body)
 		{
@@ -491,11 +488,6 @@ namespace Pulse.GameServer
 				decks[deck.Name] = new JObject { ["slots"] = slots, ["size"] = size };
 			}
 			gamer.Decks = decks;
-			var first = decks.Properties().Select(p => (JObject)p.Value).FirstOrDefault();
-			if (first != null)
-			{
-				gamer.Deck = ((JObject)first["slots"]).Properties().OrderBy(s => int.Parse(s.Name)).Select(s => (long)s.Value["id"]).ToList();
-			}
 			return new JObject { ["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/decks", decks)) };
 		}
 

@@ -11,7 +11,7 @@ namespace Pulse.GameServer
 		// As many decks as the game has deck tabs (DeckSelectionTabButton) and battle preparation deck holders.
 		public static readonly int DeckCount = BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MAX_NUMBER_OF_DECKS;
 
-		// The decks by index, as the last deck sync sent them; at first the starter deck and empty ones of its size.
+		// The decks by number from "1", as the last deck sync sent them; at first the starter deck and empty ones of its size.
 		public JObject Decks;
 		public Dictionary<long, long> CharacterXp = new Dictionary<long, long>();
 		public Dictionary<long, HashSet<int>> PuzzleClaimed = new Dictionary<long, HashSet<int>>();
@@ -28,25 +28,25 @@ namespace Pulse.GameServer
 		// Extra inventory slots bought, by the key the client reads ("chars", "soul", "gear", "cardback").
 		public Dictionary<string, int> ExtraSlots = new Dictionary<string, int>();
 
-		public JObject StarterDecks()
+		public static JObject StarterDecks(List<long> starter)
 		{
 			var decks = new JObject();
-			for (int deck = 0; deck < DeckCount; deck++)
+			for (int deck = 1; deck <= DeckCount; deck++)
 			{
 				var slots = new JObject();
-				for (int i = 0; deck == 0 && i < Deck.Count; i++)
+				for (int i = 0; deck == 1 && i < starter.Count; i++)
 				{
-					slots[i.ToString()] = new JObject { ["id"] = Deck[i], ["pt"] = 0, ["leader"] = i == 0 };
+					slots[i.ToString()] = new JObject { ["id"] = starter[i], ["pt"] = 0, ["leader"] = i == 0 };
 				}
-				decks[deck.ToString()] = new JObject { ["slots"] = slots, ["size"] = Deck.Count };
+				decks[deck.ToString()] = new JObject { ["slots"] = slots, ["size"] = starter.Count };
 			}
 			return decks;
 		}
 
-		// The characters of the deck at an index, in slot order; empty for a deck the gamer does not have.
-		public List<long> DeckCards(int index)
+		// The characters of the deck of a number, in slot order; empty for a deck the gamer does not have.
+		public List<long> DeckCards(int deckId)
 		{
-			var slots = Decks[index.ToString()]?["slots"] as JObject;
+			var slots = Decks[deckId.ToString()]?["slots"] as JObject;
 			return slots == null ? new List<long>() : slots.Properties().OrderBy(slot => int.Parse(slot.Name)).Select(slot => (long)slot.Value["id"]).ToList();
 		}
 
@@ -80,7 +80,7 @@ namespace Pulse.GameServer
 
 		public bool InAnyDeck(long characterId)
 		{
-			return Deck.Contains(characterId) || (Decks != null && Decks.Properties().Any(d => ((JObject)d.Value["slots"]).Properties().Any(s => (long)s.Value["id"] == characterId)));
+			return Decks != null && Decks.Properties().Any(d => ((JObject)d.Value["slots"]).Properties().Any(s => (long)s.Value["id"] == characterId));
 		}
 
 		public JObject CharsJson()

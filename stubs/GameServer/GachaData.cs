@@ -27,8 +27,7 @@ namespace Pulse.GameServer
 				int b = 200 + (int)(epic.Id - 1100) * 5;
 				long skillId = epic.Id + 1000;
 				data.ActiveSkill[skillId] = new ActiveSkill(skillId, epic.Name + " Storm", Text(texts, "loc_skill_" + skillId, epic.Name + " Storm"), "Deals damage to every enemy.", Text(texts, "loc_skill_desc_" + skillId, "Deals damage to every enemy."), 4, 0, 0, 0, new List<string>());
-				data.Character[epic.Id] = new Character(epic.Id, (int)epic.Id, epic.Name, Text(texts, "loc_char_" + epic.Id, epic.Name), 0, 0, 0, 0, 3, HighRarity, 1, 0, 1, 2, 0, skillId,
-					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 20, 40, 5, 15, 400, 0.0, 100.0, 1.0, 10.0);
+				data.Character[epic.Id] = CharacterRow(epic.Id, (int)epic.Id, epic.Name, Text(texts, "loc_char_" + epic.Id, epic.Name), 0, HighRarity, 1, 2, skillId, b, 20, 40, 400);
 				data.GachaBucket.Add(new GachaBucket(2, CharacterProductType, epic.Id, 1));
 			}
 			data.GachaOffer[2] = new GachaOffer(2, new List<long> { 2 }, "Epic Summon", Text(texts, "loc_gacha_offer_2", "Epic Summon"), 1, 0, (int)GemItemId, 30, 1, 1, 0, 0, 0, 2, 1, StartTime, EndTime, EndTime, 0, 24, 0);

@@ -262,7 +262,7 @@ namespace Pulse.GameServer
 				["GamerProgress"] = gamer.ProgressJson(),
 				["GamerCurrentStage"] = gamer.CurrentStageJson(),
 				["GamerCollection"] = gamer.CollectionJson(),
-				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
+				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = gamer.PersuadeJson() },
 				["GamerSync"] = GiftSync(gamer),
 				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
 				["EventStatus"] = EventStatusJson()

@@ -16,7 +16,11 @@ namespace Pulse.GameServer
 		public long Gems = 50;
 		public int ExtraEnergy = 20;
 		public List<long> Characters = new List<long>();
-		public List<long> Deck = new List<long>();
+		// The first deck's characters, in slot order.
+		public List<long> Deck
+		{
+			get { return DeckCards(1); }
+		}
 		public long CurrentStageId;
 		public List<int> TutorialSteps = new List<int>();
 		public List<long> ReadNews = new List<long>();
@@ -135,8 +139,7 @@ namespace Pulse.GameServer
 				{
 					gamer = new GamerState { Id = nextId++, CreatedAt = now };
 					gamer.Characters.AddRange(MasterDataBuilder.StarterCharacterIds.Concat(MasterDataBuilder.EvolutionLineIds));
-					gamer.Deck.AddRange(MasterDataBuilder.StarterCharacterIds.Take(3));
-					gamer.Decks = gamer.StarterDecks();
+					gamer.Decks = GamerState.StarterDecks(MasterDataBuilder.StarterCharacterIds.Take(3).ToList());
 					gamers[token] = gamer;
 				}
 				return gamer;

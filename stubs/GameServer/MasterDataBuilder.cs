@@ -110,8 +110,7 @@ namespace Pulse.GameServer
 				int rarity = 1 + (i - 1) % 3;
 				int b = 100 + i * 5;
 				// Affinities take turns: fire, water, earth, neutral.
-				data.Character[id] = new Character(id, i, name, Text(texts, "loc_char_" + id, name), 0, 0, 0, 0, 3, rarity, 1, 0, i % 4, 1 + (i - 1) % 4, 0, skillId,
-					b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, 10 + i, 30 + i, 5, 15, 100 * rarity, 0.0, 100.0, 1.0, 10.0);
+				data.Character[id] = CharacterRow(id, i, name, Text(texts, "loc_char_" + id, name), 0, rarity, i % 4, 1 + (i - 1) % 4, skillId, b, 10 + i, 30 + i, 100 * rarity);
 			}
 
 			data.GachaOffer = new Dictionary<long, GachaOffer>
@@ -144,6 +143,14 @@ namespace Pulse.GameServer
 			var buffer = new TMemoryBuffer();
 			data.Write(new TCompactProtocol(buffer));
 			return buffer.GetBuffer();
+		}
+
+		// A character row, its stats grown from a base: hp from five to fifteen times it, the others from once to three times,
+		// speed between its least and its most; skill counter 3, friendliness from 0 by 1 a capture.
+		static Character CharacterRow(long id, int familyId, string name, string nameLK, long evolvesInto, long rarity, int affinity, int cardClass, long skillId, int b, int minSpeed, int maxSpeed, int dismissGold)
+		{
+			return new Character(id, familyId, name, nameLK, 0, evolvesInto, 0, 0, 3, rarity, 1, 0, affinity, cardClass, 0, skillId,
+				b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, minSpeed, maxSpeed, 5, 15, dismissGold, 0.0, 100.0, 1.0, 10.0);
 		}
 
 		static string Text(Dictionary<string, LocalizeText> texts, string key, string english)

@@ -22,6 +22,7 @@ namespace Pulse.GameServer
 		public int BattleType;
 		public int SeasonId;
 		public string MatchOption;
+		public int DeckId;
 		public bool Connected;
 		public bool Canceled;
 		public GamerState Opponent;
@@ -157,7 +158,8 @@ namespace Pulse.GameServer
 				Channel = "pvp_" + gamer.Id + "_" + battle,
 				BattleType = (int)body["battleType"],
 				SeasonId = (int)body["seasonId"],
-				MatchOption = (string)body["matchOption"] ?? string.Empty
+				MatchOption = (string)body["matchOption"] ?? string.Empty,
+				DeckId = (int)body["deckId"]
 			};
 			gamer.Pvp = match;
 			new Thread(() =>
@@ -169,7 +171,7 @@ namespace Pulse.GameServer
 					Thread.Sleep(ConnectionPingMilliseconds);
 				}
 			}) { IsBackground = true, Name = "GameServer pvp " + match.BattleId }.Start();
-			return new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = (int)body["deckId"], ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } };
+			return new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = match.DeckId, ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } };
 		}
 
 		// A listening gamer is paired with the first other gamer waiting for the same battle type (in a
@@ -229,7 +231,7 @@ namespace Pulse.GameServer
 			return new JObject();
 		}
 
-		// The battle of the two sides, each gamer's deck with its first card leading; the server's opponent plays the starter cards.
+		// The battle of the two sides, each gamer's chosen deck with its first card leading; the server's opponent plays the starter cards.
 		void Pair(PvpMatch match, PvpMatch other)
 		{
 			GamerState gamer = Owner(match);
@@ -237,10 +239,10 @@ namespace Pulse.GameServer
 			game.Battle = new SoloBattle
 			{
 				Id = match.BattleId,
-				Player = Side(gamer.Id.ToString(), gamer.Deck.Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 1),
+				Player = DeckSide(gamer, match.DeckId, 1),
 				Enemy = other == null
 					? Side(PvpBotId.ToString(), MasterDataBuilder.StarterCharacterIds.Take(3).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 101)
-					: Side(Owner(other).Id.ToString(), Owner(other).Deck.Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 101)
+					: DeckSide(Owner(other), other.DeckId, 101)
 			};
 			match.Game = game;
 			match.Side = game.Battle.Player;
@@ -361,11 +363,7 @@ namespace Pulse.GameServer
 				}
 				if (game.BotId != 0)
 				{
-					int pick = battle.Enemy.Playable.FirstOrDefault();
-					if (pick != 0)
-					{
-						battle.Enemy.Slots.Add(new JObject { ["id"] = pick, ["skill"] = battle.Enemy.Units[pick].SkillCounter == 0 });
-					}
+					EnemyPick(battle.Enemy);
 				}
 				bool done = new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == BattlePicksPerRound || !side.Playable.Any());
 				if (!done)

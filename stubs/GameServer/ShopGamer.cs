@@ -1,5 +1,6 @@
 // Stand-in for the game server and CDN: the gamer's currencies as items and what the game gives the
 // gamer, for what the shop, the gacha and the rewards take and give, and the shop items bought today.
+using System;
 using System.Collections.Generic;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 
@@ -18,7 +19,8 @@ namespace Pulse.GameServer
 			return itemId == MasterDataBuilder.GoldItemId ? Gold : itemId == MasterDataBuilder.GemItemId ? Gems : 0;
 		}
 
-		// Gives the gamer a product (a negative quantity of an item takes it): gold, gems, or a character not yet held.
+		// Gives the gamer a product (a negative quantity of an item takes it): gold, gems, a character (one already held
+		// fuses, up to its rarity's fusions), or essences.
 		public void Grant(BankConstants.ProductType type, long productId, long quantity)
 		{
 			if (type == BankConstants.ProductType.ITEM && productId == MasterDataBuilder.GoldItemId)
@@ -29,6 +31,8 @@ namespace Pulse.GameServer
 			{
 				if (!Characters.Contains(productId))
 					Characters.Add(productId);
+				else
+					CharacterFusion[productId] = Math.Min(FusionOf(productId) + (int)quantity, MasterDataBuilder.Tables.Rarity[MasterDataBuilder.Tables.Character[productId].Rarity].FusionNumber);
 			}
 			else if (type == BankConstants.ProductType.ESSENCE && MasterDataBuilder.Tables.Souls.ContainsKey(productId))
 			{

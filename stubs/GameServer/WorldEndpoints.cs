@@ -17,7 +17,6 @@ namespace Pulse.GameServer
 		public const int StageOpen = 0;
 		public const int StageWon = 1;
 		public const int StageLost = 2;
-		public const int StatusStarted = 0;
 		public const int StatusCleared = 1;
 
 		public long StageDifficulty;
@@ -31,8 +30,10 @@ namespace Pulse.GameServer
 		public long BattleWaveId;
 		// The characters the open stage's battles captured so far.
 		public List<long> StageCaptured = new List<long>();
-		// The won run's random drop, decided when its clear is first told (null until then).
+		// The finished run's random drop (none for a lost one), decided when its results are first told (null until then).
 		public List<ThriftMasterData.GachaBucket> StageDrops;
+		// The persuasion's progress: each captured character's friendliness since it last joined.
+		public Dictionary<long, double> Persuasion = new Dictionary<long, double>();
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
 		public Dictionary<long, Dictionary<string, long>> StageStars = new Dictionary<long, Dictionary<string, long>>();
@@ -50,6 +51,16 @@ namespace Pulse.GameServer
 				};
 			}
 			return stages;
+		}
+
+		public JObject PersuadeJson()
+		{
+			var chars = new JObject();
+			foreach (var progress in Persuasion)
+			{
+				chars[progress.Key.ToString()] = new JObject { ["id"] = progress.Key, ["progress"] = progress.Value };
+			}
+			return chars;
 		}
 
 		// The regions the gamer has reached, by the status of their stages: cleared once each active stage is, else in progress.
@@ -76,6 +87,17 @@ namespace Pulse.GameServer
 		public int EarnedStars(ThriftMasterData.StageInfo info)
 		{
 			return StageRounds <= info.ThreeStarRoundNumber ? 3 : StageRounds <= info.TwoStarRoundNumber ? 2 : 1;
+		}
+
+		// What the finished run pays of the stage's gold and xp: a won one by its stars' multipliers, a lost one the defeat share.
+		public Tuple<double, double> RewardMultipliers(ThriftMasterData.StageInfo info)
+		{
+			if (StageState != StageWon)
+			{
+				return Tuple.Create(info.DefeatGoldRate, info.DefeatXPRate);
+			}
+			int stars = EarnedStars(info);
+			return stars == 3 ? Tuple.Create(info.ThreeStarGoldMult, info.ThreeStarXpMult) : stars == 2 ? Tuple.Create(info.TwoStarGoldMult, info.TwoStarXpMult) : Tuple.Create(1.0, 1.0);
 		}
 	}
 
@@ -123,8 +145,7 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageLocked, "stage " + stageId + " is locked");
 			}
-			// Deck numbers start at 1.
-			List<long> deck = gamer.DeckCards(deckId - 1);
+			List<long> deck = gamer.DeckCards(deckId);
 			if (deck.Count == 0 || deck.Count > info.DeckSize)
 			{
 				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
@@ -143,10 +164,6 @@ namespace Pulse.GameServer
 			gamer.StageState = GamerState.StageOpen;
 			gamer.StageWave = 1;
 			gamer.StageRounds = 0;
-			if (!gamer.StageStatus.ContainsKey(stageId))
-			{
-				gamer.StageStatus[stageId] = GamerState.StatusStarted;
-			}
 			var events = new JArray { new JObject { ["type"] = 1, ["contents"] = new JObject { ["stageId"] = stageId } } };
 			foreach (JToken e in StageEvents(gamer))
 			{
@@ -177,57 +194,61 @@ namespace Pulse.GameServer
 			}
 			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
 			// The results open on the deck leader's cut-in, won or lost; a won stage's stars follow.
-			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck - 1).FirstOrDefault() } };
-			if (gamer.StageState == GamerState.StageLost)
-			{
-				// The failure carries the stage's result, uncleared: the battle reads clears and failures alike.
-				var lost = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
-				var failed = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = lost.RegionId, ["worldId"] = lost.WorldId, ["stageCleared"] = false };
-				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = new JObject { ["clearStageResult"] = failed } } };
-			}
+			var cutin = new JObject { ["type"] = 11, ["contents"] = new JObject { ["cutinType"] = gamer.StageState == GamerState.StageLost ? 3 : 1, ["charId"] = gamer.DeckCards(gamer.StageDeck).FirstOrDefault() } };
 			if (gamer.StageState == GamerState.StageOpen)
 			{
 				var wave = MasterDataBuilder.Tables.StageWaves.First(w => w.StageId == gamer.CurrentStageId && w.Difficulty == gamer.StageDifficulty && w.WaveNum == gamer.StageWave);
 				return new JArray { new JObject { ["type"] = 4, ["contents"] = new JObject { ["waveNum"] = wave.WaveNum, ["waveId"] = wave.WaveId } } };
 			}
-			int stars = gamer.EarnedStars(info);
-			double multi = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
-			double xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
+			var multi = gamer.RewardMultipliers(info);
+			int gold = (int)(info.GoldReward * multi.Item1), xpReward = (int)(info.XpReward * multi.Item2);
 			var chars = new JArray();
-			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
+			foreach (long id in gamer.DeckCards(gamer.StageDeck))
 			{
-				// Each card's level and cap before and after the clear, as the result's XP bars read them.
-				long xp = gamer.XpOf(id), gained = xp + (int)(info.XpReward * xpMulti);
+				// Each card's level and cap before and after the run, as the result's XP bars read them.
+				long xp = gamer.XpOf(id), gained = xp + xpReward;
 				int limit = LevelMaxOf(gamer, OwnedCharacter(gamer, id)), level = LevelAt(xp), levelAfter = Math.Min(limit, LevelAt(gained));
 				chars.Add(new JObject { ["id"] = id, ["isLevelUp"] = levelAfter > level,
 					["before"] = new JObject { ["xp"] = xp, ["level"] = level, ["levelLimit"] = limit },
 					["after"] = new JObject { ["xp"] = gained, ["level"] = levelAfter, ["levelLimit"] = limit } });
 			}
-			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
 			var stage = MasterDataBuilder.Tables.Stage[gamer.CurrentStageId];
-			// The region is cleared once each of its stages has a star on this difficulty, this clear counted.
-			bool regionCleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == stage.RegionId && s.IsActive)
-				.All(s => s.Id == gamer.CurrentStageId || gamer.StarsFor(s.Id, gamer.StageDifficulty) > 0);
-			var clear = new JObject
+			// The failure carries the stage's result uncleared, with the defeat share: the battle reads clears and failures alike.
+			var result = new JObject
 			{
-				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = true, ["stageFirstClear"] = before == 0,
-					["regionCleared"] = regionCleared, ["regionFirstClear"] = regionCleared && before == 0 },
-				["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) },
-				["gold"] = new JObject { ["amount"] = (int)(info.GoldReward * multi), ["multi"] = multi },
-				["xp"] = new JObject { ["amount"] = (int)(info.XpReward * xpMulti), ["multi"] = xpMulti },
+				["clearStageResult"] = new JObject { ["stageId"] = gamer.CurrentStageId, ["regionId"] = stage.RegionId, ["worldId"] = stage.WorldId, ["stageCleared"] = false },
+				["gold"] = new JObject { ["amount"] = gold, ["multi"] = multi.Item1 },
+				["xp"] = new JObject { ["amount"] = xpReward, ["multi"] = multi.Item2 },
 				["chars"] = chars
 			};
-			var events = new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = clear } };
-			// By its stage's chance, the clear drops one product of the stage's drop offer.
+			// The results are told once: then a won run's random drop is decided, by its stage's chance one product of the
+			// stage's drop offer, and the gold is paid, as the results read the gamer's gold with it.
 			if (gamer.StageDrops == null)
 			{
 				gamer.StageDrops = new List<ThriftMasterData.GachaBucket>();
 				ThriftMasterData.GachaOffer offer;
-				if (gachaRandom.Next(100) < info.RndGachaProbability && MasterDataBuilder.Tables.GachaOffer.TryGetValue(info.RndGachaOfferId, out offer))
+				if (gamer.StageState == GamerState.StageWon && gachaRandom.Next(100) < info.RndGachaProbability && MasterDataBuilder.Tables.GachaOffer.TryGetValue(info.RndGachaOfferId, out offer))
 				{
 					gamer.StageDrops.Add(Draw(offer));
 				}
+				gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, gold);
 			}
+			if (gamer.StageState == GamerState.StageLost)
+			{
+				return new JArray { cutin, new JObject { ["type"] = 3, ["contents"] = result } };
+			}
+			int stars = gamer.EarnedStars(info);
+			long before = gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty);
+			// The region is cleared once each of its stages has a star on this difficulty, this clear counted.
+			bool regionCleared = MasterDataBuilder.Tables.Stage.Values.Where(s => s.RegionId == stage.RegionId && s.IsActive)
+				.All(s => s.Id == gamer.CurrentStageId || gamer.StarsFor(s.Id, gamer.StageDifficulty) > 0);
+			var cleared = (JObject)result["clearStageResult"];
+			cleared["stageCleared"] = true;
+			cleared["stageFirstClear"] = before == 0;
+			cleared["regionCleared"] = regionCleared;
+			cleared["regionFirstClear"] = regionCleared && before == 0;
+			result["stars"] = new JObject { ["earned"] = stars, ["growth"] = Math.Max(0, stars - before) };
+			var events = new JArray { cutin, new JObject { ["type"] = 13, ["contents"] = new JObject { ["stars"] = stars } }, new JObject { ["type"] = 2, ["contents"] = result } };
 			if (gamer.StageDrops.Count > 0)
 			{
 				events.Add(new JObject { ["type"] = 12, ["contents"] = new JObject { ["randomDrop"] = new JArray(gamer.StageDrops.Select(RewardResultJson)), ["randomDropExtra"] = new JArray() } });
@@ -256,14 +277,12 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(StageNotFinished, "stage not finished");
 			}
+			// The results are told first if the client has not asked for them.
+			StageEvents(gamer);
 			var info = MasterDataBuilder.FindStageInfo(gamer.CurrentStageId, gamer.StageDifficulty);
-			double goldMulti = info.DefeatGoldRate;
-			double xpMulti = info.DefeatXPRate;
 			if (gamer.StageState == GamerState.StageWon)
 			{
 				int stars = gamer.EarnedStars(info);
-				goldMulti = stars == 3 ? info.ThreeStarGoldMult : stars == 2 ? info.TwoStarGoldMult : 1.0;
-				xpMulti = stars == 3 ? info.ThreeStarXpMult : stars == 2 ? info.TwoStarXpMult : 1.0;
 				Dictionary<string, long> earned;
 				if (!gamer.StageStars.TryGetValue(gamer.CurrentStageId, out earned))
 				{
@@ -272,32 +291,46 @@ namespace Pulse.GameServer
 				earned[gamer.StageDifficulty.ToString()] = Math.Max(stars, gamer.StarsFor(gamer.CurrentStageId, gamer.StageDifficulty));
 				gamer.StageStatus[gamer.CurrentStageId] = GamerState.StatusCleared;
 				gamer.LastClearedStageId = gamer.CurrentStageId;
-				foreach (var drop in gamer.StageDrops ?? new List<ThriftMasterData.GachaBucket>())
+				foreach (var drop in gamer.StageDrops)
 				{
 					gamer.Grant((BankConstants.ProductType)drop.ProductType, drop.ProductId, drop.Quantity);
 				}
 			}
-			gamer.Grant(BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, (long)(info.GoldReward * goldMulti));
-			foreach (long id in gamer.DeckCards(gamer.StageDeck - 1))
+			foreach (long id in gamer.DeckCards(gamer.StageDeck))
 			{
-				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * xpMulti);
+				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * gamer.RewardMultipliers(info).Item2);
 			}
-			// A won stage persuades the characters its battles captured to join; one already held fuses instead.
+			// A won stage persuades the characters its battles captured: a character's friendliness (the gamer's progress
+			// with it, at first its base) grows by its growth up to its most, and joins by that friendliness as the
+			// client's rate reads it (1 is certain); one that joins starts again from its next base, one already held fuses.
 			var persuade = new JArray();
 			foreach (long charId in gamer.StageState == GamerState.StageWon ? gamer.StageCaptured : new List<long>())
 			{
 				var character = MasterDataBuilder.Tables.Character[charId];
+				double before;
+				if (!gamer.Persuasion.TryGetValue(charId, out before))
+				{
+					before = character.BaseFriendliness;
+				}
+				double after = Math.Min(character.MaxFriendliness, before + character.FriendlinessGrowth);
+				bool success = captureRoll.NextDouble() < after;
 				bool held = gamer.Characters.Contains(charId);
-				gamer.Grant(BankConstants.ProductType.CHARACTER, charId, 1);
+				gamer.Persuasion[charId] = success ? character.NextBaseFriendliness : after;
+				if (success)
+				{
+					gamer.Grant(BankConstants.ProductType.CHARACTER, charId, 1);
+				}
 				persuade.Add(new JObject
 				{
-					["success"] = true, ["charId"] = charId, ["maxFriendliness"] = character.MaxFriendliness, ["before"] = character.BaseFriendliness, ["after"] = character.MaxFriendliness,
-					["addCharaResult"] = new JObject { ["type"] = held ? "fusion" : "add", ["charId"] = charId, ["value"] = 1 }
+					["success"] = success, ["charId"] = charId, ["maxFriendliness"] = character.MaxFriendliness, ["before"] = before, ["after"] = after,
+					["addCharaResult"] = success ? new JObject { ["type"] = held ? "fusion" : "add", ["charId"] = charId, ["value"] = 1 } : null
 				});
 			}
 			gamer.StageCaptured.Clear();
 			gamer.CurrentStageId = 0;
-			return new JObject { ["persuade"] = persuade, ["modelUpdatedPatch"] = StagePatch(gamer) };
+			JObject patch = StagePatch(gamer);
+			patch.Merge(ModelPatch(Tuple.Create("GamerPersuade", gamer.Id, new[] { Replace("/chars", gamer.PersuadeJson()) })));
+			return new JObject { ["persuade"] = persuade, ["modelUpdatedPatch"] = patch };
 		}
 	}
 }

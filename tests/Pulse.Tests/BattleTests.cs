@@ -27,7 +27,7 @@ namespace Pulse.Tests
 			StageEventsResponse stage = null;
 			container.Resolve<IStageService>().LoadStage<StageEventsResponse>((int)MasterDataBuilder.FirstStageId, decks.GetCurrentDeckIndex() + 1, MasterDataBuilder.NormalDifficulty, false, 0, r => stage = r, null);
 			Assert.True(TestGame.RunUntil(() => stage != null));
-			var slots = (Newtonsoft.Json.Linq.JObject)server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Decks["0"]["slots"];
+			var slots = (Newtonsoft.Json.Linq.JObject)server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).Decks["1"]["slots"];
 			foreach (long card in extraCards)
 			{
 				slots[slots.Count.ToString()] = new Newtonsoft.Json.Linq.JObject { ["id"] = card };
@@ -58,7 +58,7 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				IBattleService battles = StartBattle(server, 1004, 1005, 1006);
+				IBattleService battles = StartBattle(server, 1004, 1005, 1013);
 				int[] hand = battles.GetCurrentTeamWithTeamType(BattleConstants.Team.Player).Deck.HandCards;
 				Assert.Equal(new[] { 1, 2, 3, 4, 5 }, hand);
 

@@ -147,11 +147,12 @@ namespace Pulse.Tests
 				// The stage's drop chance is certain: one card of its drop offer, which the drop phase shows.
 				var drop = Assert.Single(((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.RANDOM_DROP_CUTIN)).GetContents<RandomDropCutinStageEvent>().RandomDrop);
 				Assert.Equal(BankConstants.ProductType.CHARACTER, drop.ProductTypeEnum);
-				// The dropped card is taken away first, so that completing is seen to give it.
-				ServerGamer(server).Characters.Remove(drop.ProductId);
+				// Completing gives the dropped card: one the gamer holds fuses.
+				bool held = ServerGamer(server).Characters.Contains(drop.ProductId);
 
 				CompleteStage(stages);
 				Assert.Contains(drop.ProductId, ServerGamer(server).Characters);
+				Assert.Equal(held ? 1 : 0, ServerGamer(server).FusionOf(drop.ProductId));
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
