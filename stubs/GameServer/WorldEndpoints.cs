@@ -32,7 +32,7 @@ namespace Pulse.GameServer
 		public List<long> StageCaptured = new List<long>();
 		// The finished run's random drop (none for a lost one), decided when its results are first told (null until then).
 		public List<ThriftMasterData.GachaBucket> StageDrops;
-		// The persuasion's progress: each captured character's friendliness since it last joined.
+		// The persuasion's progress: each captured character's chance to join at its next persuasion.
 		public Dictionary<long, double> Persuasion = new Dictionary<long, double>();
 		// Stage id to its status and to its stars per difficulty.
 		public Dictionary<long, int> StageStatus = new Dictionary<long, int>();
@@ -300,9 +300,9 @@ namespace Pulse.GameServer
 			{
 				gamer.CharacterXp[id] = gamer.XpOf(id) + (int)(info.XpReward * gamer.RewardMultipliers(info).Item2);
 			}
-			// A won stage persuades the characters its battles captured: a character's friendliness (the gamer's progress
-			// with it, at first its base) grows by its growth up to its most, and joins by that friendliness as the
-			// client's rate reads it (1 is certain); one that joins starts again from its next base, one already held fuses.
+			// A won stage persuades the characters its battles captured, each by its chance as the client's rate reads it
+			// (1 is certain): the gamer's progress with it, at first its base friendliness. One that joins (one already held
+			// fuses) starts again from its next base; one that does not grows by its growth, up to its most.
 			var persuade = new JArray();
 			foreach (long charId in gamer.StageState == GamerState.StageWon ? gamer.StageCaptured : new List<long>())
 			{
@@ -312,10 +312,10 @@ namespace Pulse.GameServer
 				{
 					before = character.BaseFriendliness;
 				}
-				double after = Math.Min(character.MaxFriendliness, before + character.FriendlinessGrowth);
-				bool success = captureRoll.NextDouble() < after;
+				bool success = captureRoll.NextDouble() < before;
 				bool held = gamer.Characters.Contains(charId);
-				gamer.Persuasion[charId] = success ? character.NextBaseFriendliness : after;
+				double after = success ? character.NextBaseFriendliness : Math.Min(character.MaxFriendliness, before + character.FriendlinessGrowth);
+				gamer.Persuasion[charId] = after;
 				if (success)
 				{
 					gamer.Grant(BankConstants.ProductType.CHARACTER, charId, 1);

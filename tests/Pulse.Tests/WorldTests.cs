@@ -220,8 +220,9 @@ namespace Pulse.Tests
 				var container = TestGame.Load();
 				TestGame.LogIn(container);
 				StartFirstStage(container);
-				// The battle, another job, captured the first wave's card and won.
+				// The battle, another job, captured the first wave's card and won; an earlier capture raised its chance to certain.
 				ServerGamer(server).StageCaptured.Add(1006);
+				ServerGamer(server).Persuasion[1006] = 1.0;
 				ServerGamer(server).StageState = GamerState.StageWon;
 				StageCompleteResponse completed = null;
 				container.Resolve<IStageService>().CompleteStage<StageCompleteResponse>(r => completed = r);
