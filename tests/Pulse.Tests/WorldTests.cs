@@ -204,11 +204,18 @@ namespace Pulse.Tests
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
 				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
-				// The battle reads the failure's result as it reads a clear's.
-				Assert.False(((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>().ClearStageResult.StageCleared);
+				// The battle reads the failure's result as it reads a clear's, with the defeat share: its gold, already the gamer's, and each card's xp.
+				var failed = ((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>();
+				Assert.False(failed.ClearStageResult.StageCleared);
+				Assert.Equal(100, failed.Gold.Amount);
+				Assert.Equal(3, failed.Chars.Length);
+				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				CompleteStage(stages);
 				Assert.Equal(gold + 100, ServerGamer(server).Gold);
 				Assert.Equal(0, ServerGamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
+				TestGame.LogIn(container);
+				Assert.Equal(new[] { StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED, StageConstants.ProgressStatusType.LOCKED },
+					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
 			}
 		}
 
