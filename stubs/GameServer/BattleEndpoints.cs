@@ -188,14 +188,15 @@ namespace Pulse.GameServer
 			return side;
 		}
 
-		// A deck of the gamer as a battle side: its cards in slot order at their levels and skill levels, the first leading.
-		SoloBattleSide DeckSide(GamerState gamer, int deckId, int firstBattleId)
+		// A deck as its owner's battle side: its cards in slot order, the first leading, at their levels and skill levels
+		// (the server's opponent, with no owner, at level 1).
+		SoloBattleSide DeckSide(List<long> deck, GamerState owner, int firstBattleId)
 		{
-			var cards = gamer.DeckCards(deckId).Select((id, i) => Tuple.Create(id, i == 0, Math.Min(LevelOf(gamer, id), LevelMaxOf(gamer, OwnedCharacter(gamer, id))), 0.0)).ToList();
-			SoloBattleSide side = Side(gamer.Id.ToString(), cards, firstBattleId);
+			var cards = deck.Select((id, i) => Tuple.Create(id, i == 0, owner == null ? 1 : Math.Min(LevelOf(owner, id), LevelMaxOf(owner, OwnedCharacter(owner, id))), 0.0)).ToList();
+			SoloBattleSide side = Side(owner == null ? PvpBotId.ToString() : owner.Id.ToString(), cards, firstBattleId);
 			foreach (SoloBattleUnit unit in side.Units.Values)
 			{
-				unit.SkillLevel = gamer.SkillLevelOf(unit.CharId);
+				unit.SkillLevel = owner == null ? 1 : owner.SkillLevelOf(unit.CharId);
 			}
 			return side;
 		}
@@ -230,7 +231,7 @@ namespace Pulse.GameServer
 			{
 				Id = "battle" + nextBattleId++,
 				Tutorial = gamer.CurrentStageId == MasterDataBuilder.TutorialStageId,
-				Player = deck ?? DeckSide(gamer, gamer.StageDeck, 1),
+				Player = deck ?? DeckSide(gamer.DeckCards(gamer.StageDeck), gamer, 1),
 				Enemy = Side(EnemyTeamName, wave.Select(w => Tuple.Create(w.CardId, w.IsLeader, w.CardLevel, w.CaptureRate)).ToList(), 101)
 			};
 			JObject started = SessionJson(gamer.SoloBattle, false);

@@ -239,10 +239,10 @@ namespace Pulse.GameServer
 			game.Battle = new SoloBattle
 			{
 				Id = match.BattleId,
-				Player = DeckSide(gamer, match.DeckId, 1),
+				Player = DeckSide(gamer.DeckCards(match.DeckId), gamer, 1),
 				Enemy = other == null
-					? Side(PvpBotId.ToString(), MasterDataBuilder.StarterCharacterIds.Take(3).Select((id, i) => Tuple.Create(id, i == 0, 1, 0.0)).ToList(), 101)
-					: DeckSide(Owner(other), other.DeckId, 101)
+					? DeckSide(MasterDataBuilder.StarterCharacterIds.Take(3).ToList(), null, 101)
+					: DeckSide(Owner(other).DeckCards(other.DeckId), Owner(other), 101)
 			};
 			match.Game = game;
 			match.Side = game.Battle.Player;
