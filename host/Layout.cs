@@ -197,6 +197,8 @@ namespace Pulse.Host
 			// A pin board's cells and details panel: one look per state.
 			{ "PinBoardAchievementCellStateController", cell => TabStates(cell, new Dictionary<string, string[]>()) },
 			{ "PinBoardDetailsController", details => TabStates(details, new Dictionary<string, string[]>()) },
+			// A pin board's grid: its nine squares.
+			{ "PinBoardAchievementGridController", grid => LayOut(grid, "achievementCellControllers", BridaFen.Pulse.Domain.PinboardModule.Constants.PinBoardConstants.MAX_PIN_BOARD_SLOTS) },
 			// The home screen's notification queue, in the order its prefab lists the triggers: the daily
 			// reward, the news, the reward's cut-in once the daily reward popup is closed, the energy
 			// reminders, PvP.
@@ -218,6 +220,8 @@ namespace Pulse.Host
 						shown.GetType().GetMethod("HandleFinishedTextInput").Invoke(shown, null);
 				}) },
 			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
+			// The special campaigns list's cell prefabs: the divider, and one banner view for the four banner kinds.
+			{ "SpecialCampaignsListElementDictionary", cells => CellMap(cells, "SpecialCampaignsListDividerView", "SpecialCampaignsListBannerView", "SpecialCampaignsListBannerView", "SpecialCampaignsListBannerView", "SpecialCampaignsListBannerView") },
 			// PvP, guild, guild war and chat (issue 27).
 			// The PvP main screen: a panel per radio menu, opened by its button, each holding its tab's
 			// controller and the battle-prep button of its battle type (the direct tab's input wired to it).
@@ -257,6 +261,8 @@ namespace Pulse.Host
 				} },
 			// Cell prefabs by cell type, each a blank prefab holding the cell view the code casts it to.
 			{ "GuildSearchCellPrefabDictionary", cells => CellMap(cells, "GuildSearchDividerCellView", "GuildSearchGuildCellView") },
+			// The guild war screen's battle button: the war's battle preparation.
+			{ "GuildWarSceneController", screen => ((BridaFen.Pulse.App.Controllers.Common.SceneButtons.PushBattlePrepSceneButton)Placeholder(FindType("PushBattlePrepSceneButton"), "battleButton", screen.transform, 1)).battleType = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.BattleType.PVP_GUILDWAR },
 			// The guild war screen's tabs: a radio button per tab.
 			{ "GuildWarTabController", tabs =>
 				{
@@ -483,6 +489,9 @@ namespace Pulse.Host
 			{ "PVP_FAIL", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
 			{ "PVP_UNRANKED_WIN", new[] { "BattleResultCurrencyPhaseController" } },
 			{ "PVP_UNRANKED_FAIL", new[] { "BattleResultCurrencyPhaseController" } },
+			// A guild war battle's gold and war points.
+			{ "PVP_WAR_WIN", new[] { "BattleResultCurrencyPhaseController", "BattleResultGuildWarRewardPhaseController" } },
+			{ "PVP_WAR_FAIL", new[] { "BattleResultCurrencyPhaseController", "BattleResultGuildWarRewardPhaseController" } },
 		};
 
 		// Home (issue 28): what each tab's panel holds, by the tab's key.

@@ -10,12 +10,13 @@ namespace Pulse.GameServer
 		public const int DefaultEnergy = 50;
 		// Seconds for one point of energy.
 		public const int EnergyRecoverRate = 60;
+		public const int DefaultBattleEnergy = 5;
 
 		static void AccountData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.KeyValue.Add(new KeyValue { Key = "default_energy", Value = DefaultEnergy.ToString() });
 			data.KeyValue.Add(new KeyValue { Key = "energy_recover_rate", Value = EnergyRecoverRate.ToString() });
-			data.KeyValue.Add(new KeyValue { Key = "default_battle_energy", Value = "5" });
+			data.KeyValue.Add(new KeyValue { Key = "default_battle_energy", Value = DefaultBattleEnergy.ToString() });
 			data.KeyValue.Add(new KeyValue { Key = "battle_energy_recover_rate", Value = "1800" });
 			// The errors the server closes with, by their HTTP status code.
 			data.Errors = data.Errors ?? new List<Errors>();

@@ -26,6 +26,12 @@ namespace Pulse.GameServer
 			return Math.Max(0, MasterDataBuilder.DefaultEnergy + ExtraEnergy - missing);
 		}
 
+		/// The battle energy: always full, as no battle takes it (the gamer's pvpRecoverAt is 0).
+		public int BattleEnergy
+		{
+			get { return MasterDataBuilder.DefaultBattleEnergy + ExtraPvp; }
+		}
+
 		/// Takes energy: the full recovery comes the cost's recovery time later.
 		public void TakeEnergy(int cost, int now)
 		{

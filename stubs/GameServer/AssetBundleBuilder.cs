@@ -37,12 +37,15 @@ namespace Pulse.GameServer
 					manifestEntries.Add(new AssetBundleManifestEntry(bundle, (uint)bytes.Length, Crc(bytes)));
 				}
 			}
-			// The first stage's world, region node and stage map, which the first download fetches.
+			// The first stage's world, region node and stage map, which the first download fetches, and the special dungeon's.
 			var stageBundles = new Dictionary<string, string>
 			{
 				{ AssetPath.GetWorldPrefabBundleName(1), AssetPath.GetWorldPrefabAssetName(1) },
 				{ AssetPath.GetRegionNodePrefabBundleName(11), AssetPath.GetRegionNodePrefabAssetName(11) },
-				{ AssetPath.GetStageMapPrefabBundleName(11), AssetPath.GetStageMapPrefabAssetName(11) }
+				{ AssetPath.GetStageMapPrefabBundleName(11), AssetPath.GetStageMapPrefabAssetName(11) },
+				{ AssetPath.GetWorldPrefabBundleName(MasterDataBuilder.EventWorldId), AssetPath.GetWorldPrefabAssetName(MasterDataBuilder.EventWorldId) },
+				{ AssetPath.GetRegionNodePrefabBundleName(MasterDataBuilder.ArenaRegionId), AssetPath.GetRegionNodePrefabAssetName(MasterDataBuilder.ArenaRegionId) },
+				{ AssetPath.GetStageMapPrefabBundleName(MasterDataBuilder.ArenaRegionId), AssetPath.GetStageMapPrefabAssetName(MasterDataBuilder.ArenaRegionId) }
 			};
 			// And the banners' prefabs, which the home screen's carousel loads by banner id and file.
 			var bannerBundles = MasterDataBuilder.BannerFiles.ToDictionary(banner => AssetPath.GetBannerAssetBundleName(banner.Key), banner => "Assets/AssetBundles/Banners/" + AssetPath.GetBannerAssetPath(banner.Value) + ".prefab");

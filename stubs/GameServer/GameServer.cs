@@ -264,7 +264,7 @@ namespace Pulse.GameServer
 				["GamerCollection"] = gamer.CollectionJson(),
 				["GamerPersuade"] = new JObject { ["_id"] = gamer.Id, ["chars"] = new JObject() },
 				["GamerSync"] = GiftSync(gamer),
-				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = new JObject(), ["url"] = string.Empty },
+				["GamerChat"] = new JObject { ["_id"] = gamer.Id.ToString(), ["guild"] = GuildChatJson(gamer), ["url"] = string.Empty },
 				["EventStatus"] = EventStatusJson()
 			};
 		}

@@ -19,6 +19,12 @@ namespace Pulse.GameServer
 		public long GuildJoinedAt = -1;
 		public int LastLoginAt;
 		public int GuildWarPoints;
+
+		// The card that leads the gamer's deck, which others see.
+		public long LeaderCard
+		{
+			get { return Deck.Count > 0 ? Deck[0] : 0; }
+		}
 	}
 
 	public class GuildRecord
@@ -62,19 +68,38 @@ namespace Pulse.GameServer
 
 		public const long GuildWarEventId = 7001;
 
-		// The events running, as the login answers them: the guild war, started and running to the master data's end.
+		// The events running, as the login answers them, started and running to the master data's end: the
+		// guild war and the special dungeon of the event world.
 		static JObject EventStatusJson()
 		{
-			var war = new JObject
+			JObject war = EventJson(GuildWarEventId, "Guild War", "GW", new JObject
 			{
-				["id"] = GuildWarEventId,
-				["analyticId"] = GuildWarEventId,
-				["name"] = "Guild War",
+				["eventId"] = GuildWarEventId,
+				["winEpMult"] = 1.5,
+				["winWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
+				["loseEpMult"] = 1.0,
+				["loseWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
+				["battleEnergyCost"] = 1,
+				["minGuildSize"] = 1,
+				["minActiveMembers"] = 1,
+				["minGuildPlays"] = 0
+			});
+			JObject special = EventJson(MasterDataBuilder.SpecialDungeonEventId, "Trial Arena", "SD", new JObject { ["eventId"] = MasterDataBuilder.SpecialDungeonEventId, ["worldId"] = MasterDataBuilder.EventWorldId });
+			return new JObject { ["events"] = new JArray(war, special) };
+		}
+
+		static JObject EventJson(long id, string name, string type, JObject contents)
+		{
+			return new JObject
+			{
+				["id"] = id,
+				["analyticId"] = id,
+				["name"] = name,
 				["description"] = string.Empty,
-				["type"] = "GW",
+				["type"] = type,
 				["active"] = true,
 				["mainEvent"] = false,
-				["enableEP"] = true,
+				["enableEP"] = type == "GW",
 				["enableLB"] = false,
 				["days"] = new JArray(),
 				["preStartAt"] = MasterDataBuilder.StartTime - 3600,
@@ -82,20 +107,8 @@ namespace Pulse.GameServer
 				["endAt"] = MasterDataBuilder.EndTime,
 				["finalizeAt"] = MasterDataBuilder.EndTime,
 				["destroyAt"] = MasterDataBuilder.EndTime + 86400,
-				["contents"] = new JObject
-				{
-					["eventId"] = GuildWarEventId,
-					["winEpMult"] = 1.5,
-					["winWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
-					["loseEpMult"] = 1.0,
-					["loseWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
-					["battleEnergyCost"] = 1,
-					["minGuildSize"] = 1,
-					["minActiveMembers"] = 1,
-					["minGuildPlays"] = 0
-				}
+				["contents"] = contents
 			};
-			return new JObject { ["events"] = new JArray(war) };
 		}
 
 		// The war of the event the gamer asks about.
@@ -351,10 +364,17 @@ namespace Pulse.GameServer
 			gamer.GuildWarPoints = 0;
 		}
 
+		// The chat channel of the gamer's guild, by guild id, as the login's GamerChat holds it; none out of a guild.
+		static JObject GuildChatJson(GamerState gamer)
+		{
+			return gamer.GuildRank == GuildRank.None ? new JObject() : new JObject { [gamer.GuildId.ToString()] = new JObject { ["url"] = "guild_" + gamer.GuildId } };
+		}
+
+		// The guild's answer, with the gamer's guild chat brought up to date (the chat reconnects on a guild change).
 		JObject GuildAnswer(GamerState gamer, GamerState changed = null)
 		{
 			GuildRecord guild = GuildOf(gamer);
-			var answer = new JObject { ["self"] = MemberJson(gamer) };
+			var answer = new JObject { ["self"] = MemberJson(gamer), ["modelUpdatedPatch"] = ModelPatch(Tuple.Create("GamerChat", gamer.Id, new[] { Replace("/guild", GuildChatJson(gamer)) })) };
 			if (guild != null && gamer.GuildRank != GuildRank.None)
 			{
 				answer["guild"] = GuildJson(guild);
@@ -394,19 +414,19 @@ namespace Pulse.GameServer
 				["rank"] = (int)gamer.GuildRank,
 				["joinedAt"] = gamer.GuildJoinedAt,
 				["lastLoginAt"] = gamer.LastLoginAt,
-				["cardId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0,
-				["pvpTier"] = 0,
+				["cardId"] = gamer.LeaderCard,
+				["pvpTier"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints),
 				["maxStrength"] = Strength(gamer),
-				["energy"] = gamer.ExtraEnergy,
-				["maxEnergy"] = gamer.ExtraEnergy,
+				["energy"] = gamer.BattleEnergy,
+				["maxEnergy"] = gamer.BattleEnergy,
 				["points"] = gamer.GuildWarPoints
 			};
 		}
 
-		// A gamer's strength: the cards in the deck, a hundred each.
+		// A gamer's strength: the total stats of the deck's cards at their levels, as a battle fields them.
 		static float Strength(GamerState gamer)
 		{
-			return gamer.Deck.Count * 100f;
+			return gamer.Deck.Select(id => Unit(0, id, false, LevelAt(gamer.XpOf(id)))).Sum(u => u.MaxHp + u.Atk + u.Def + u.Speed + u.MagAtk + u.MagDef);
 		}
 
 		// The war of the gamer's guild against the other guild nearest to it in members.

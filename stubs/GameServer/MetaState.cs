@@ -83,6 +83,8 @@ namespace Pulse.GameServer
 			{
 				case MasterDataBuilder.AchievementStat.CharactersOwned: return Characters.Count;
 				case MasterDataBuilder.AchievementStat.NewsRead: return ReadNews.Count;
+				case MasterDataBuilder.AchievementStat.RunesOwned: return Gear.Count;
+				case MasterDataBuilder.AchievementStat.EssencesOwned: return Souls.Values.Sum();
 				default: return 0;
 			}
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the game server and CDN: the command line. With no argument it serves at the base
 // address AppConfig names (PULSE_SERVER) until Ctrl-C, in maintenance with PULSE_MAINTENANCE=1 and asking
-// older clients to update with PULSE_MIN_CLIENT_VERSION; "write-masterdata <file>" writes the master data file.
+// older clients to update with PULSE_MIN_CLIENT_VERSION, and ending the first PvP season that many seconds after
+// the server starts with PULSE_PVP_SEASON_SECONDS; "write-masterdata <file>" writes the master data file.
 using System;
 using System.IO;
 using System.Threading;
@@ -19,6 +20,7 @@ namespace Pulse.GameServer
 				Console.WriteLine("master data version " + MasterDataBuilder.Version + " written to " + file);
 				return 0;
 			}
+			int.TryParse(Environment.GetEnvironmentVariable("PULSE_PVP_SEASON_SECONDS"), out MasterDataBuilder.PvpSeasonSeconds);
 			using (var server = new GameServer(AppConfig.GameServerUrl))
 			{
 				server.Maintenance = Environment.GetEnvironmentVariable("PULSE_MAINTENANCE") == "1";

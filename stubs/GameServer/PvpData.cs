@@ -11,6 +11,10 @@ namespace Pulse.GameServer
 	public static partial class MasterDataBuilder
 	{
 		public const long PvpSeasonId = 1;
+		// Seconds from the server's start to the end of the first season (0: it runs to the master data's end);
+		// the next season follows it to the end.
+		public static int PvpSeasonSeconds;
+		static int pvpSeasonEnd = EndTime;
 		public const int PvpRequiredMatches = 5;
 		public const int PvpSeasonRewardId = 1;
 		public const string PvpBotNameKey = "loc_pvp_bot_name";
@@ -25,10 +29,15 @@ namespace Pulse.GameServer
 
 		static void PvpData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
+			pvpSeasonEnd = PvpSeasonSeconds > 0 ? (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + PvpSeasonSeconds : EndTime;
 			data.PvpSeason = new Dictionary<long, PvpSeason>
 			{
-				{ PvpSeasonId, new PvpSeason(PvpSeasonId, 0, "Season 1", Text(texts, "loc_pvp_season_1", "Season 1"), PvpRequiredMatches, PvpSeasonRewardId, StartTime, EndTime, false) }
+				{ PvpSeasonId, new PvpSeason(PvpSeasonId, 0, "Season 1", Text(texts, "loc_pvp_season_1", "Season 1"), PvpRequiredMatches, PvpSeasonRewardId, StartTime, pvpSeasonEnd, false) }
 			};
+			if (pvpSeasonEnd < EndTime)
+			{
+				data.PvpSeason[PvpSeasonId + 1] = new PvpSeason(PvpSeasonId + 1, PvpSeasonId, "Season 2", Text(texts, "loc_pvp_season_2", "Season 2"), PvpRequiredMatches, PvpSeasonRewardId, pvpSeasonEnd, EndTime, false);
+			}
 			data.PvpTiers = new Dictionary<long, PvpTiers>();
 			data.PvpSeasonReward = new List<PvpSeasonReward>();
 			if (data.Reward == null)
@@ -39,7 +48,8 @@ namespace Pulse.GameServer
 			{
 				long id = i + 1;
 				var range = PvpTierRanges[i];
-				// A win is worth 30 points, a loss costs 10 from silver up; each tier's win and loss prizes are gold.
+				// A win is worth 30 points, a loss costs 10 from silver up (Bronze can't demote); each tier's win and
+				// loss prizes are gold; a new season starts from the tier's first points.
 				data.PvpTiers[id] = new PvpTiers(id, range.Item1, Text(texts, "loc_pvp_tier_" + id, range.Item1), string.Empty, range.Item2, range.Item3, range.Item2, 100, i > 0, 10, 30, 100 * (i + 1), PvpTierRewardId(id), PvpTierRewardId(id), 0.5, 1.5, 2.0, 3, 2, 1.0, 0.0);
 				data.Reward.Add(new Reward(PvpTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, 100 * (i + 1), false) { DescLK = Text(texts, "loc_pvp_reward_match", "Gold for each match") });
 				data.Reward.Add(new Reward(PvpSeasonTierRewardId(id), (int)BankConstants.ProductType.ITEM, GoldItemId, range.Item4, false) { DescLK = Text(texts, "loc_pvp_reward_season", "Gold at the season's end") });
@@ -48,6 +58,7 @@ namespace Pulse.GameServer
 			Text(texts, PvpBotNameKey, "Sparring Golem");
 			Text(texts, "loc_pvp_tier_prize", "Season prize of the tier");
 			Text(texts, "loc_pvp_you", " (you)");
+			Text(texts, "loc_pvp_bonus_description", "You start the next season with {0} points.");
 			Text(texts, "loc_pvp_battles_to_prices", "Battles left to earn the season prize: {0}");
 			Text(texts, "loc_pvp_search", "Search");
 			Text(texts, "loc_generic_pvp", "PvP");
@@ -79,6 +90,12 @@ namespace Pulse.GameServer
 		static long PvpSeasonTierRewardId(long tierId)
 		{
 			return 9300 + tierId;
+		}
+
+		// The season running at a time.
+		public static long PvpSeasonAt(int time)
+		{
+			return time < pvpSeasonEnd ? PvpSeasonId : PvpSeasonId + 1;
 		}
 
 		// The tier whose points hold the given ones.

@@ -12,6 +12,7 @@ using BridaFen.Pulse.Domain.Networking.Requests;
 using BridaFen.Pulse.Domain.PvpModule.Constants;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ThriftMasterData;
 
 namespace Pulse.GameServer
 {
@@ -52,12 +53,14 @@ namespace Pulse.GameServer
 		public int PvpWins;
 		public int PvpWinStreak;
 		public int PvpLoseStreak;
+		// The season the gamer's points and matches count for.
+		public long PvpSeason = MasterDataBuilder.PvpSeasonAt((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 
 		public JObject PvpSeasonJson()
 		{
 			return new JObject
 			{
-				[MasterDataBuilder.PvpSeasonId.ToString()] = new JObject
+				[PvpSeason.ToString()] = new JObject
 				{
 					["stat"] = (int)PvpConstants.PvpSeasonStat.OPEN,
 					["point"] = PvpPoints,
@@ -77,8 +80,6 @@ namespace Pulse.GameServer
 	{
 		public const int MaxRecentOpponents = 10;
 		public const long PvpBotId = 900000001;
-		public const int RankedWinPoints = 30;
-		public const int RankedLossPoints = 10;
 		public const int PvpBotWaitSeconds = 3;
 		const int ConnectionPingMilliseconds = 100;
 		const int ConnectionPingSeconds = 10;
@@ -97,10 +98,11 @@ namespace Pulse.GameServer
 			endpoints.Add(Route(new PvpSelectCardRequest(0, null, null).Path), PvpSelectCard);
 			endpoints.Add(Route(new PvpForfeitRequest().Path), PvpForfeit);
 			endpoints.Add(Route(new PvpEmotionRequest(0).Path), PvpEmotion);
-			// The refresh brings the gamer's PvP state and gold up to date in the game's Gamer model.
+			// The refresh ends the gamer's season once it is over, and brings the gamer's PvP state and gold up to
+			// date in the game's Gamer model.
 			endpoints.Add(Route(new PvpRefreshRequest().Path), (token, gamer, body) => new JObject
 			{
-				["seasonResult"] = new JArray(),
+				["seasonResult"] = EndPvpSeason(gamer),
 				["modelUpdatedPatch"] = GamerModelPatch(gamer, Replace("/pvpSeason", gamer.PvpSeasonJson()), Replace("/pvp", gamer.PvpJson()), GoldOp(gamer))
 			});
 			endpoints.Add(Route(new PvpOpponentValidateRequest(string.Empty).Path), ValidateOpponent);
@@ -109,6 +111,26 @@ namespace Pulse.GameServer
 				["members"] = new JArray(GuildMates(gamer).Select(MemberJson)),
 				["recent"] = new JArray(gamer.RecentOpponents.Select(OpponentJson))
 			});
+		}
+
+		// A season over: its result (the tier reached, the points, the next season's starting points and, with
+		// the season's matches fought, the tier's season prize, given), and the gamer starts the running season.
+		JArray EndPvpSeason(GamerState gamer)
+		{
+			long running = MasterDataBuilder.PvpSeasonAt(Now());
+			if (gamer.PvpSeason == running)
+			{
+				return new JArray();
+			}
+			PvpSeason season = MasterDataBuilder.Tables.PvpSeason[gamer.PvpSeason];
+			PvpTiers tier = MasterDataBuilder.Tables.PvpTiers[MasterDataBuilder.PvpTierFor(gamer.PvpPoints)];
+			JArray rewards = gamer.PvpMatches < season.RequiredPvpCount ? new JArray()
+				: GrantReward(gamer, MasterDataBuilder.Tables.PvpSeasonReward.First(r => r.SeasonRewardId == season.SeasonRewardId && r.TierId == tier.Id).RewardId);
+			var result = new JObject { ["seasonId"] = season.Id, ["tierId"] = tier.Id, ["point"] = gamer.PvpPoints, ["bonus"] = tier.SeasonResetLP, ["rewards"] = rewards };
+			gamer.PvpSeason = running;
+			gamer.PvpPoints = tier.SeasonResetLP;
+			gamer.PvpMatches = gamer.PvpWins = gamer.PvpWinStreak = gamer.PvpLoseStreak = 0;
+			return new JArray(result);
 		}
 
 		IEnumerable<GamerState> GuildMates(GamerState gamer)
@@ -435,11 +457,20 @@ namespace Pulse.GameServer
 				bool won = match.Side.Name == winner;
 				int old = gamer.PvpPoints;
 				long oldTier = MasterDataBuilder.PvpTierFor(old);
+				PvpTiers tier = MasterDataBuilder.Tables.PvpTiers[oldTier];
+				// A loss costs points only in a tier that can demote.
 				if (match.BattleType == (int)BattleConstants.BattleType.PVP_RANKED)
 				{
-					gamer.PvpPoints = won ? old + RankedWinPoints : oldTier > 1 ? Math.Max(MasterDataBuilder.PvpTierRanges[(int)oldTier - 1].Item2, old - RankedLossPoints) : old;
+					gamer.PvpPoints = won ? old + tier.PromotionLPValue : tier.CanDemote ? Math.Max(0, old - tier.DemotionLPValue) : old;
 				}
-				int gold = won ? 100 * (int)oldTier : 50 * (int)oldTier;
+				int gold = won ? tier.WinGold : (int)(tier.WinGold * tier.DefeatGoldMult);
+				// A guild war battle earns the member war points: the league points at stake, by the tier's multiplier.
+				int oldEp = gamer.GuildWarPoints;
+				int epBase = won ? tier.PromotionLPValue : tier.DemotionLPValue;
+				if (match.BattleType == (int)BattleConstants.BattleType.PVP_GUILDWAR && gamer.GuildRank != BridaFen.GuildModule.Enums.GuildRank.None)
+				{
+					gamer.GuildWarPoints += (int)Math.Round(epBase * tier.EpMult);
+				}
 				gamer.Grant(BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, MasterDataBuilder.GoldItemId, gold);
 				gamer.PvpMatches++;
 				gamer.PvpWins += won ? 1 : 0;
@@ -451,7 +482,7 @@ namespace Pulse.GameServer
 					["tier"] = new JObject { ["old"] = oldTier, ["now"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints), ["seasonRecord"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints) > oldTier },
 					["stars"] = new JObject { ["earned"] = won ? 3 : 0, ["growth"] = 0 },
 					["gold"] = new JObject { ["amount"] = gold, ["multi"] = 1 },
-					["ep"] = new JObject { ["old"] = gamer.GuildWarPoints, ["now"] = gamer.GuildWarPoints, ["baseAmount"] = 0, ["winnerBaseAmount"] = 0, ["multi"] = 1 },
+					["ep"] = new JObject { ["old"] = oldEp, ["now"] = gamer.GuildWarPoints, ["baseAmount"] = epBase, ["winnerBaseAmount"] = tier.PromotionLPValue, ["multi"] = tier.EpMult },
 					["rewards"] = new JArray()
 				};
 			}
@@ -559,7 +590,7 @@ namespace Pulse.GameServer
 					["nickname"] = gamer.Nickname,
 					["streak"] = gamer.PvpWinStreak,
 					["point"] = gamer.PvpPoints,
-					["leaderCharId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0,
+					["leaderCharId"] = gamer.LeaderCard,
 					["guildName"] = guild == null ? string.Empty : guild.Name,
 					["guildIcon"] = guild == null ? 0 : guild.IconId
 				}
@@ -568,7 +599,7 @@ namespace Pulse.GameServer
 
 		static JObject OpponentJson(GamerState gamer)
 		{
-			return new JObject { ["id"] = gamer.Id, ["name"] = gamer.Nickname, ["cardId"] = gamer.Deck.Count > 0 ? gamer.Deck[0] : 0, ["pvpTier"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints), ["lastLoginAt"] = gamer.LastLoginAt };
+			return new JObject { ["id"] = gamer.Id, ["name"] = gamer.Nickname, ["cardId"] = gamer.LeaderCard, ["pvpTier"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints), ["lastLoginAt"] = gamer.LastLoginAt };
 		}
 
 		readonly System.Collections.Concurrent.BlockingCollection<Action> later = new System.Collections.Concurrent.BlockingCollection<Action>();

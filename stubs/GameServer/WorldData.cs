@@ -15,6 +15,10 @@ namespace Pulse.GameServer
 		// The tutorial's stage: in region 11 but not active, so no stage map lists it; the tutorial's battle starts it.
 		public const long TutorialStageId = FirstStageId - 1;
 
+		// The special dungeon's world (the event world): one region with one stage, led by Lucan.
+		public const long ArenaRegionId = 21;
+		public const long ArenaStageId = 201;
+
 		// The gacha offer a stage's random drop is drawn from (the Starter Summon), and the percent chance of a drop.
 		public const long StageDropOfferId = 1;
 		public const int StageDropChance = 100;
@@ -25,7 +29,8 @@ namespace Pulse.GameServer
 		// The tutorial's stage costs no energy and drops nothing.
 		static readonly List<StageInfo> StageInfos = Enumerable.Range(0, 3).SelectMany(i => new[] { NormalDifficulty, HardDifficulty }.Select(d =>
 			new StageInfo(FirstStageId + i, d, (int)d, d == NormalDifficulty ? 5 : 8, 100 * (int)d, 0.5, 2.0, 3.0, 200 * (int)d, 0.5, 2.0, 3.0, StageDropOfferId, StageDropChance, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0)))
-			.Concat(new[] { new StageInfo(TutorialStageId, NormalDifficulty, 1, 0, 50, 0.5, 1.0, 1.0, 100, 0.5, 1.0, 1.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0) }).ToList();
+			.Concat(new[] { new StageInfo(TutorialStageId, NormalDifficulty, 1, 0, 50, 0.5, 1.0, 1.0, 100, 0.5, 1.0, 1.0, 0, 0, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0) })
+			.Concat(new[] { new StageInfo(ArenaStageId, NormalDifficulty, 1, 5, 100, 0.5, 2.0, 3.0, 200, 0.5, 2.0, 3.0, StageDropOfferId, StageDropChance, 0, 0, 0, 5, 3, 3, false, 0, 1.0, new List<int>(), new List<int>(), 0, 0, 0) }).ToList();
 
 		// Two waves a stage; the first wave's card is always captured when it falls, the second is led by the
 		// stage's boss, who is never captured. The tutorial's stage has one wave.
@@ -33,7 +38,8 @@ namespace Pulse.GameServer
 		{
 			new StageWaves(FirstStageId * 100 + i * 10 + d * 2 - 1, FirstStageId + i, 1, d, CharacterId(6 + i), false, 0, (int)d, 1, 1.0, 0),
 			new StageWaves(FirstStageId * 100 + i * 10 + d * 2, FirstStageId + i, 2, d, CharacterId(9 + i), true, 0, (int)d + 1, 1, 0.0, 0)
-		})).Concat(new[] { new StageWaves(TutorialStageId * 100 + 1, TutorialStageId, 1, NormalDifficulty, CharacterId(6), true, 0, 1, 1, 1.0, 0) }).ToList();
+		})).Concat(new[] { new StageWaves(TutorialStageId * 100 + 1, TutorialStageId, 1, NormalDifficulty, CharacterId(6), true, 0, 1, 1, 1.0, 0) })
+			.Concat(new[] { new StageWaves(ArenaStageId * 100 + 1, ArenaStageId, 1, NormalDifficulty, CharacterId(12), true, 0, 2, 1, 0.0, 0) }).ToList();
 
 		public static StageInfo FindStageInfo(long stageId, long difficulty)
 		{
@@ -54,8 +60,9 @@ namespace Pulse.GameServer
 			Text(texts, "loc_generic_stage", "Stage");
 			// The title of a stage's drop in the results.
 			Text(texts, "loc_battle_result_rewards_loot", "Loot");
-			// No special campaign is running.
-			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
+			data.World[EventWorldId] = new World(EventWorldId, 0) { Name = "Arena", NameLK = Text(texts, "loc_world_2", "The Trial Arena"), UnlockedBy = new List<long>(), DefaultRegions = new List<long> { ArenaRegionId } };
+			data.Region[ArenaRegionId] = new Region(ArenaRegionId, EventWorldId, 1, 0, 0) { Name = "Arena", NameLK = Text(texts, "loc_region_21", "Arena Gates"), UnlockedBy = new List<long>(), DefaultStages = new List<long> { ArenaStageId } };
+			data.Stage[ArenaStageId] = new Stage(ArenaStageId, EventWorldId, ArenaRegionId, 1, 1, true, true) { Name = "Arena", NameLK = Text(texts, "loc_stage_" + ArenaStageId, "Arena Trial"), UnlockedBy = new List<long>() };
 			data.StageInfo = StageInfos;
 			data.StageWaves = Waves;
 			// The store's achievements: one for clearing Border Hills, checked when a battle's clear clears the region.
