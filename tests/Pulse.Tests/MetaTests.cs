@@ -58,6 +58,8 @@ namespace Pulse.Tests
 				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
 				Assert.Equal(11, research.GetResearchInProgress(MasterDataBuilder.ResearchTreeId));
 				Assert.Equal(11, research.GetAssignedResearch(1001));
+				// Stamina I takes a minute: its time is made to have passed.
+				server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).ResearchInProgress[11].CompleteAt = 0;
 
 				var done = Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
 				Assert.Equal(11, done.ResearchId);
@@ -79,6 +81,8 @@ namespace Pulse.Tests
 				Refused<BaseResponse>((ok, fail) => research.StartResearch(12, 1001, ok, fail));
 
 				Call<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
+				Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
+				server.Gamers.Get(LCD.LCDSDK.GetAccessToken()).ResearchInProgress[11].CompleteAt = 0;
 				Call<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
 				Call<BaseResponse>((ok, fail) => research.StartResearch(12, 1002, ok, fail));
 				Assert.True(research.GetResearchTimeLeft(12, DateTime.UtcNow) > 3600);
@@ -207,11 +211,16 @@ namespace Pulse.Tests
 				pinBoards.PinBoardCheckup(() => checkedUp = true, e => Assert.Fail(e.Message));
 				Assert.True(TestGame.RunUntil(() => checkedUp));
 				var board = pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL);
-				Assert.Equal(1, board.ClaimableAchievementCount);
+				Assert.Equal(9, board.ClaimableAchievementCount);
 				// The board claims only once its pins are claimed.
+				Call<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
 				Refused<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
 
-				Call<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
+				for (int slot = 1; slot < 9; slot++)
+				{
+					int pin = slot;
+					Call<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, pin, ok, fail));
+				}
 				Assert.Equal(PinBoardProgressStatus.COMPLETED, pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL).StatType);
 				var claim = Call<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));
 				Assert.Equal(500, Assert.Single(claim.Gifts).Quantity);

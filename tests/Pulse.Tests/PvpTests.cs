@@ -104,6 +104,36 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void OnceTheSeasonIsOverTheRefreshAnswersItsResultAndStartsTheNext()
+		{
+			Pulse.GameServer.MasterDataBuilder.PvpSeasonSeconds = 1;
+			try
+			{
+				using (var server = TestGame.StartServer())
+				{
+					var container = TestGame.Load();
+					TestGame.LogIn(container);
+					System.Threading.Thread.Sleep(2000);
+					var pvp = container.Resolve<IPvpService>();
+					PvpRefreshResponse refreshed = null;
+					pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
+					Assert.True(TestGame.RunUntil(() => refreshed != null));
+					Assert.True(refreshed.IsSeasonEnd);
+					IPvpSeasonResult result = Assert.Single(refreshed.SeasonResult);
+					Assert.Equal((int)Pulse.GameServer.MasterDataBuilder.PvpSeasonId, result.SeasonId);
+					Assert.Equal(1, result.TierId);
+					// A gamer who fought none of the season's matches earns no prize.
+					Assert.Empty(result.Rewards);
+					Assert.Contains(container.Resolve<IGamerService>().GetCurrentGamer().PvpSeason.Keys, id => id == Pulse.GameServer.MasterDataBuilder.PvpSeasonId + 1);
+				}
+			}
+			finally
+			{
+				Pulse.GameServer.MasterDataBuilder.PvpSeasonSeconds = 0;
+			}
+		}
+
+		[Fact]
 		public void AForfeitEndsTheMatchAsALossThatTheNextRefreshCounts()
 		{
 			using (var server = TestGame.StartServer())
