@@ -5,11 +5,11 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// Leaving a screen and coming back to it (J5, J20).
+	// Leaving a screen and coming back to it (J5).
 	public class SceneTests
 	{
 		[Fact]
-		public void HomeCoveredByTheWorldAndPoppedBackToIsInitializedAgainAndRefreshesTheGamer()
+		public void HomeCoveredByTheCollectionAndPoppedBackToIsInitializedAgainAndRefreshesTheGamer()
 		{
 			using (var server = TestGame.StartServer())
 			{
@@ -28,14 +28,13 @@ namespace Pulse.Tests
 				Assert.True(TapWhen(() => System.Array.Exists(Object.FindObjectsOfType<Text>(), t => t.text.StartsWith("Welcome to the Frontier")), "DialogPopupController.Close"));
 				foreach (string close in new[] { "DailyRewardPopupController.Close", "NewsPopupController.Close", "RewardCutinPopupController.Close" })
 					Assert.True(TapWhen(() => true, close), close);
-				Assert.True(TapWhen(settled("HomeScene"), "+PushWorldSceneButton.OnClick"));
-				Assert.True(TapWhen(settled("WorldScene"), "WorldSceneController.GoToSpecialCampaign"));
+				Assert.True(TapWhen(settled("HomeScene"), "+PushCollectionSceneButton.OnClick"));
 
-				// The special campaigns list has nothing to list; its OK pops back to the home screen kept under the world,
-				// deinitialized when the world covered it, which starts its gamer refresh again.
+				// Closing the collection pops back to the home screen kept under it, deinitialized when the
+				// collection covered it, which starts its gamer refresh again.
 				string printed = TestGame.Printed(() =>
 				{
-					Assert.True(TapWhen(() => true, "MessagePopupController.OnButtonPressed(OK)"));
+					Assert.True(TapWhen(settled("CollectionScene"), "CollectionSceneController.Close"));
 					Assert.True(TestGame.RunUntil(settled("HomeScene")));
 					TestGame.RunUntil(() => false, 2);
 				});
