@@ -29,8 +29,8 @@ namespace Pulse.Host
 			{ "BlackScreenLoadingPopup", "LoadingPopupController" },
 		};
 
-		// Installers a scene's own context holds, whose bindings differ from the app-wide ones (PvP, issue 27:
-		// each screen of a match has its own PvP event handler factory).
+		// Installers a scene's own context holds, whose bindings differ from the app-wide ones (PvP: each
+		// screen of a match has its own PvP event handler factory).
 		static readonly Dictionary<string, string[]> SceneInstallers = new Dictionary<string, string[]>
 		{
 			{ "BattlePrepScene", new[] { "BattlePrepModuleInstaller" } },
@@ -64,10 +64,10 @@ namespace Pulse.Host
 			{ "ShopBundleTabController.prefabs", new[] { new[] { "BUNDLE", "ShopBundleItemView" } } },
 			{ "ShopBundleDetailSceneController.prefabs", new[] { new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "GachaResultsView.prefabs", new[] { new[] { "Card", "GachaResultsCardItemView" }, new[] { "Bonus", "GachaResultsBonusItemView" } } },
-			// Home (issue 28): the main menu's news list and the quest screen's daily list.
+			// Home: the main menu's news list and the quest screen's daily list.
 			{ "NewsController.prefabs", new[] { new[] { "newsItem", "NewsGridView" } } },
 			{ "AchievementController.prefabs", new[] { new[] { "achievementItem", "AchievementGridView" } } },
-			// PvP, guild, guild war and chat (issue 27): the prize lists.
+			// PvP, guild, guild war and chat: the prize lists.
 			{ "PvpPrizesSceneController.prefabs", new[] { new[] { "Title", "PvpTitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "GuildWarPrizesSceneController.prefabs", new[] { new[] { "Title", "TitleItemView" }, new[] { "Card", "PrizeCardRewardItemView" }, new[] { "General", "PrizeGeneralRewardItemView" } } },
 			{ "InventoryRuneListController.prefabs", new[] { new[] { "Rune", "InventoryRuneItemView" }, new[] { "Slot", "EnhancedScrollerCellView" }, new[] { "Add", "InventoryRuneItemAddView" } } },
@@ -82,6 +82,13 @@ namespace Pulse.Host
 			"MasteryHubSceneController.nodeControllers",
 			// Shop and gacha: the reveal animation's entries, one per animation type.
 			"GachaRevealAnimationPrefabSceneView.animationEntries",
+		};
+
+		// Fields (Type.field) that hold the part of their type on the component's own object, where the
+		// code also looks for it.
+		static readonly HashSet<string> OwnObjectParts = new HashSet<string>
+		{
+			"BaseButtonOverride.button",
 		};
 
 		// Components a view's object carries beside it, which its Awake or Start reads.
@@ -188,11 +195,9 @@ namespace Pulse.Host
 					((Component)Field(view, "priceButtonController")).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(purchase.ClickPrurchaseEventHandler);
 				}
 			},
-			// Home (issue 28): the banner carousel's dragger sits beside the carousel, whose children are
-			// its banners.
 			// The main menu's tabs, each a panel its tab button shows; the quest screen's tabs, each a state
 			// showing its panel (the daily list on the daily tab).
-			{ "MainMenuPopupController", menu => MenuTabs(menu, "menus", entry => ((UnityEngine.UI.Button)entry.GetType().GetField("button").GetValue(entry)).onClick, MainMenuTabs) },
+			{ "MainMenuPopupController", menu => Tabs(menu, "menus", MainMenuTabs) },
 			{ "QuestSceneStateController", tabs => TabStates(tabs, QuestTabs) },
 			// A pin board's cells and details panel: one look per state.
 			{ "PinBoardAchievementCellStateController", cell => TabStates(cell, new Dictionary<string, string[]>()) },
@@ -217,8 +222,8 @@ namespace Pulse.Host
 					foreach (Component shown in UnityEngine.Object.FindObjectsOfType(nickname.GetType()))
 						shown.GetType().GetMethod("HandleFinishedTextInput").Invoke(shown, null);
 				}) },
+			// The banner carousel's dragger sits beside the carousel, whose children are its banners.
 			{ "BannerCarouselView", carousel => ((Component)carousel.GetType().BaseType.GetField("dragger", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(carousel)).transform.SetParent(carousel.transform.parent, false) },
-			// PvP, guild, guild war and chat (issue 27).
 			// The PvP main screen: a panel per radio menu, opened by its button, each holding its tab's
 			// controller and the battle-prep button of its battle type (the direct tab's input wired to it).
 			{ "PvpMainSceneController", screen => Tabs(screen, "menus", new Dictionary<string, string[]>
@@ -230,7 +235,7 @@ namespace Pulse.Host
 			{ "PvpDirectController", direct =>
 				{
 					var input = (UnityEngine.UI.InputField)Field(direct, "inputField");
-					input.onEndEdit.AddListener(text => ((BridaFen.Pulse.App.Controllers.Pvp.Direct.PvpDirectController)direct).OnInputTextChanged());
+					input.onValueChanged.AddListener(text => ((BridaFen.Pulse.App.Controllers.Pvp.Direct.PvpDirectController)direct).OnInputTextChanged());
 					((BridaFen.Pulse.App.Controllers.Common.SceneButtons.PushBattlePrepSceneButton)Field(direct, "battleButton")).battleType = BridaFen.Pulse.Domain.BattleModule.Constants.BattleConstants.BattleType.PVP_DIRECT;
 				} },
 			// The guild screen: its tabs, the guild's info (the default in a guild), its members and the
@@ -310,8 +315,6 @@ namespace Pulse.Host
 					SetField(view, "_model", model);
 					SetField(view, "_uiComponent", text);
 				} },
-			// A member's card is an instance of the card prefab.
-			{ "GuildMemberView", view => SetField(view, "cardPrefab", Resources.Load<GameObject>("Prefabs/GuildMemberView/cardPrefab").transform) },
 			{ "GuildMemberListDelegate", cells =>
 				{
 					var entries = (System.Collections.IList)Field(cells, "prefabs");
@@ -341,6 +344,8 @@ namespace Pulse.Host
 				} },
 			// A card's essence tab: its essence cell.
 			{ "EssenceTabController", tab => SetField(tab, "essencePrefab", CellPrefab("EssenceCellController", "Essence")) },
+			// The skill preparation's slot layouts, one per deck length.
+			{ "SkillPrepPositionsController", DeckPositions },
 			{ "PuzzleSceneController", scene => { LayOut(scene, "cardNodes", 9); LayOut(scene, "rewardNodes", 12); } },
 			{ "PuzzleView", view => LayOut(view, "rewardNodes", 12) },
 			{ "InventoryController", LayOutInventory },
@@ -426,7 +431,7 @@ namespace Pulse.Host
 							.Select(ResultPhase).ToList();
 					}
 				} },
-			// The results' drop animation (issue 24): the clip its start trigger plays ends the drop's logic and
+			// The results' drop animation: the clip its start trigger plays ends the drop's logic and
 			// then the animation (its animation events).
 			{ "BattleResultsDropAnimationView", view =>
 				{
@@ -441,7 +446,7 @@ namespace Pulse.Host
 					PrefabHolds(pool, typeof(BridaFen.Common.ObjectPool.Sync.GameObjectSyncPool), "prefab", FindType("BaseCardController"));
 					pool.transform.SetParent(Zenject.GlobalCompositionRoot.Instance.transform, false);
 				} },
-			// PvP (issue 27): a tier view's animator sits on the view; its rise and fall clips show the new tier
+			// PvP: a tier view's animator sits on the view; its rise and fall clips show the new tier
 			// (their animation event calls ChangeTierIcon).
 			{ "PvpAnimatedTierView", view => SetField(view, "animator", ClipAnimator(view.gameObject, new[] { "PvPTierIconAnim", "PvPTierIconDownAnim" }, "ChangeTierIcon")) },
 			// A stage's star conditions: one condition a star.
@@ -468,7 +473,7 @@ namespace Pulse.Host
 			return controller.transform;
 		}
 
-		// World map and battle (issue 24): the result popup's phases of each stage event.
+		// World map and battle: the result popup's phases of each stage event.
 		static readonly Dictionary<string, string[]> ResultPhases = new Dictionary<string, string[]>
 		{
 			{ "CLEAR_STAGE", new[] { "BattleResultRankingPhaseController", "BattleResultXpPhaseController", "BattleResultCurrencyPhaseController" } },
@@ -478,14 +483,14 @@ namespace Pulse.Host
 			{ "CHARACTER_CUTIN", new[] { "BattleResultCharacterPhaseController" } },
 			{ "STAGE_COMPLETE", new[] { "BattleResultPersuadePhaseController" } },
 			{ "STAGE_FINAL_ACTION", new[] { "BattleResultHintPhaseController" } },
-			// PvP (issue 27): a ranked match's gold and tier, an unranked one's gold.
+			// PvP: a ranked match's gold and tier, an unranked one's gold.
 			{ "PVP_WIN", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
 			{ "PVP_FAIL", new[] { "BattleResultCurrencyPhaseController", "BattleResultPvpPhaseController" } },
 			{ "PVP_UNRANKED_WIN", new[] { "BattleResultCurrencyPhaseController" } },
 			{ "PVP_UNRANKED_FAIL", new[] { "BattleResultCurrencyPhaseController" } },
 		};
 
-		// Home (issue 28): what each tab's panel holds, by the tab's key.
+		// Home: what each tab's panel holds, by the tab's key.
 		static readonly Dictionary<string, string[]> MainMenuTabs = new Dictionary<string, string[]>
 		{
 			{ "GIFT", new[] { "GiftsController" } },
@@ -498,41 +503,63 @@ namespace Pulse.Host
 			{ "Daily", new[] { "AchievementController" } },
 		};
 
-		// A hidden panel under the screen holding the tab's components, placeholders given.
+		// A hidden panel under the screen holding the tab's parts, each an object of its own ("Type", or
+		// "Type:BattleType" for a battle-prep button), its fields of the screen's type holding the screen.
 		static GameObject TabPanel(Component screen, string key, Dictionary<string, string[]> contents)
 		{
 			var panel = new GameObject(key);
-			panel.transform.SetParent(screen.transform);
+			panel.transform.SetParent(screen.transform, false);
 			panel.AddComponent<RectTransform>();
 			panel.SetActive(false);
 			string[] parts;
 			foreach (string part in contents.TryGetValue(key, out parts) ? parts : new string[0])
-				Placeholder(FindType(part), part, panel.transform, 1);
+			{
+				string[] typeAndKind = part.Split(':');
+				var holder = new GameObject(typeAndKind[0]);
+				holder.transform.SetParent(panel.transform, false);
+				holder.AddComponent<RectTransform>();
+				Component component = holder.AddComponent(FindType(typeAndKind[0]));
+				for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+					foreach (System.Reflection.FieldInfo field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+						if (field.FieldType == screen.GetType())
+							field.SetValue(component, screen);
+				if (typeAndKind.Length > 1)
+					SetField(component, "battleType", Enum.Parse(FieldOf(component, "battleType").FieldType, typeAndKind[1]));
+				foreach (Component carried in holder.GetComponents<Component>())
+					GivePlaceholders(carried, 1);
+			}
 			return panel;
 		}
 
-		// Tabs listed in a serialized list of entries, each a button that shows its panel and hides the
-		// others, on the screen that is up (a popup's prefab lends its entries to the copies it is shown in).
-		static void MenuTabs(Component screen, string field, Func<object, UnityEngine.Events.UnityEvent> button, Dictionary<string, string[]> contents)
+		// Tabs: the entries of the screen's list field (each an object with an enum key and a button) each
+		// open a panel of their own under the screen, holding the parts named for the key; the screen shows
+		// its first tab until another is chosen. A button shows its panel and hides the others on the
+		// screen that is up (a popup's prefab lends its entries to the copies it is shown in).
+		static void Tabs(Component screen, string listField, Dictionary<string, string[]> parts)
 		{
 			Type type = screen.GetType();
-			foreach (object entry in (System.Collections.IEnumerable)type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen))
+			bool first = true;
+			foreach (object entry in (System.Collections.IEnumerable)Field(screen, listField))
 			{
-				string key = TabPanel(screen, entry.GetType().GetFields().First(f => f.FieldType.IsEnum).GetValue(entry).ToString(), contents).name;
-				button(entry).AddListener(() =>
+				string key = entry.GetType().GetFields().First(f => f.FieldType.IsEnum).GetValue(entry).ToString();
+				if (!parts.ContainsKey(key))
+					continue;
+				TabPanel(screen, key, parts).SetActive(first);
+				first = false;
+				var button = (UnityEngine.UI.Button)entry.GetType().GetFields().First(f => typeof(UnityEngine.UI.Button).IsAssignableFrom(f.FieldType)).GetValue(entry);
+				button.onClick.AddListener(() =>
 				{
 					foreach (Component shown in UnityEngine.Object.FindObjectsOfType(type))
 					{
 						foreach (Transform panel in shown.transform)
 						{
-							if (contents.ContainsKey(panel.name))
+							if (parts.ContainsKey(panel.name))
 								panel.gameObject.SetActive(panel.name == key);
 						}
 					}
 				});
 			}
 		}
-
 
 		// The shown instance of a part (a popup is an instance of its prefab).
 		static T Shown<T>() where T : Component
@@ -552,10 +579,11 @@ namespace Pulse.Host
 			SetField(map, "components", views.Take(keys.Length).Select((view, i) => (Component)CellPrefab(view, keys.GetValue(i).ToString())).ToArray());
 		}
 
-		// A blank cell prefab holding the cell view, laid out by a RectTransform.
+		// A blank cell prefab holding the cell view, laid out by a RectTransform: one per identifier, as
+		// cells of one view may stand under several.
 		static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CellPrefab(string view, string identifier)
 		{
-			var cell = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + view, FindType(view));
+			var cell = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + identifier, FindType(view));
 			cell.cellIdentifier = identifier;
 			if (cell.GetComponent<RectTransform>() == null)
 				cell.gameObject.AddComponent<RectTransform>();
@@ -574,46 +602,6 @@ namespace Pulse.Host
 			Array array = Array.CreateInstance(field.FieldType.GetElementType(), values.Length);
 			Array.Copy(values, array, values.Length);
 			field.SetValue(component, array);
-		}
-
-		// Tabs: the entries of the screen's list field (each an object with an enum key and a button)
-		// each open a panel of their own under the screen, holding the parts named for the key
-		// ("Type" or "Type:BattleType" for a battle-prep button); the panels' fields of the screen's
-		// type hold the screen.
-		static void Tabs(Component screen, string listField, Dictionary<string, string[]> parts)
-		{
-			var panels = new List<GameObject>();
-			foreach (object entry in (System.Collections.IEnumerable)Field(screen, listField))
-			{
-				System.Reflection.FieldInfo key = entry.GetType().GetFields().First(f => f.FieldType.IsEnum);
-				string[] named;
-				if (!parts.TryGetValue(key.GetValue(entry).ToString(), out named))
-					continue;
-				var panel = new GameObject(key.GetValue(entry) + "Panel");
-				panel.SetActive(false);
-				panel.transform.SetParent(screen.transform, false);
-				panel.AddComponent<RectTransform>();
-				foreach (string part in named)
-				{
-					string[] typeAndKind = part.Split(':');
-					Component component = panel.AddComponent(FindType(typeAndKind[0]));
-					for (Type t = component.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-						foreach (System.Reflection.FieldInfo field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-							if (field.FieldType.IsInstanceOfType(screen))
-								field.SetValue(component, screen);
-					if (typeAndKind.Length > 1)
-						component.GetType().GetField("battleType").SetValue(component, Enum.Parse(component.GetType().GetField("battleType").FieldType, typeAndKind[1]));
-					GivePlaceholders(component);
-				}
-				// The scene shows its first tab until another is chosen.
-				panel.SetActive(panels.Count == 0);
-				panels.Add(panel);
-				var button = (UnityEngine.UI.Button)entry.GetType().GetFields().First(f => typeof(UnityEngine.UI.Button).IsAssignableFrom(f.FieldType)).GetValue(entry);
-				button.onClick.AddListener(() =>
-				{
-					panels.ForEach(other => other.SetActive(other == panel));
-				});
-			}
 		}
 
 		// Serialized entries of a plain class, which the prefab always holds, their objects given.
@@ -651,7 +639,7 @@ namespace Pulse.Host
 			return FieldOf(component, name).GetValue(component);
 		}
 
-		static System.Reflection.FieldInfo FieldOf(object component, string name)
+		static System.Reflection.FieldInfo FieldOf(object component, string name, bool required = true)
 		{
 			for (Type t = component.GetType(); t != null; t = t.BaseType)
 			{
@@ -659,9 +647,10 @@ namespace Pulse.Host
 				if (field != null)
 					return field;
 			}
-			throw new MissingFieldException(component.GetType().Name, name);
+			if (required)
+				throw new MissingFieldException(component.GetType().Name, name);
+			return null;
 		}
-
 
 		// The inventory's tabs, in the order of their types (cards, card backs, runes, essences), each with
 		// its button, named for it; the cards tab is the default.
@@ -683,6 +672,26 @@ namespace Pulse.Host
 			((UnityEngine.UI.Button)Field(inventory, "defaultTabButton")).onClick.AddListener(() => inventory.GoToSubmenu(tabs[0]));
 			SetField(inventory, "rootSubmenu", (object)null);
 			SetField(inventory, "assetsResolutionConfiguration", Asset(FieldOf(inventory, "assetsResolutionConfiguration").FieldType));
+		}
+
+		// A positions controller's slot layouts, one per deck length up to the largest deck's, each a parent
+		// holding a slot per card.
+		static void DeckPositions(Component positions)
+		{
+			System.Reflection.FieldInfo field = FieldOf(positions, "cardSlots");
+			var layouts = (System.Collections.IList)Activator.CreateInstance(field.FieldType);
+			for (int length = 1; length <= BridaFen.Pulse.Domain.GamerModule.Constants.DeckConstants.MEDIUM_SIZE_DECK; length++)
+			{
+				object layout = Activator.CreateInstance(field.FieldType.GetGenericArguments()[0]);
+				var parent = new GameObject("Slots" + length);
+				parent.transform.SetParent(positions.transform, false);
+				parent.AddComponent<RectTransform>();
+				SetField(layout, "slotParent", parent.transform);
+				SetField(layout, "deckLength", length);
+				SetField(layout, "slots", Placeholder(FieldOf(layout, "slots").FieldType, "slot", parent.transform, 1, length));
+				layouts.Add(layout);
+			}
+			field.SetValue(positions, layouts);
 		}
 
 		// A list or array the layout holds so many objects in, in place of the few a placeholder has.

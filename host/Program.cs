@@ -214,9 +214,7 @@ namespace Pulse.Host
 		// Types the text into the InputField the field holds and ends the edit, as the player does.
 		static void TypeInto(Component target, string field, string text)
 		{
-			FieldInfo info = null;
-			for (Type t = target.GetType(); t != null && info == null; t = t.BaseType)
-				info = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			FieldInfo info = FieldOf(target, field, false);
 			// No such field: the screen's InputField of that name (a field no script names).
 			var input = info != null ? (InputField)info.GetValue(target) : (InputField)Literal(field, typeof(InputField), target);
 			input.OnSelect(null);
@@ -229,13 +227,7 @@ namespace Pulse.Host
 			var holder = new GameObject("ProjectContext");
 			UnityEngine.Object.DontDestroyOnLoad(holder);
 			foreach (string name in AppInstallers)
-			{
-				Type type = FindType(name);
-				if (type == null)
-					Console.WriteLine("[host] installer not in the build: " + name);
-				else
-					Install(holder, type, container);
-			}
+				Install(holder, FindType(name), container);
 			// Which scene holds the other installers only the scene files tell: their bindings go into
 			// the same container, once each, but for those another installer has made already. Test
 			// installers stay out.
@@ -284,8 +276,7 @@ namespace Pulse.Host
 			string[] path = name.Split('/');
 			string leaf = path[path.Length - 1];
 			string named;
-			Type controller = ScreenControllers.TryGetValue(leaf, out named) ? FindType(named)
-				: FindType(leaf + "Controller") ?? FindType(leaf.Replace("PvP", "Pvp") + "Controller");
+			Type controller = FindType(ScreenControllers.TryGetValue(leaf, out named) ? named : leaf + "Controller");
 			Console.WriteLine("[scene] " + name + (controller == null ? " (no controller)" : ""));
 			lastScene = Now;
 			GameObject root = BuildRoot(leaf, controller);
@@ -358,6 +349,11 @@ namespace Pulse.Host
 				}
 				if (value != null)
 					continue;
+				if (OwnObjectParts.Contains(entry.Key.Name + "." + field.Name))
+				{
+					field.SetValue(component, component.GetComponent(field.FieldType) ?? component.gameObject.AddComponent(field.FieldType));
+					continue;
+				}
 				if (IsList(field.FieldType) && !field.FieldType.IsArray && IsObject(field.FieldType.GetGenericArguments()[0])
 					&& !FilledLists.Contains(entry.Key.Name.Split('`')[0] + "." + field.Name))
 				{
@@ -403,13 +399,7 @@ namespace Pulse.Host
 		{
 			var list = (System.Collections.IList)Activator.CreateInstance(listType);
 			foreach (string[] cell in cells)
-			{
-				var view = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load("Prefabs/Cells/" + cell[0], FindType(cell[1]));
-				view.cellIdentifier = cell[0];
-				if (view.GetComponent<RectTransform>() == null)
-					view.gameObject.AddComponent<RectTransform>();
-				list.Add(view);
-			}
+				list.Add(CellPrefab(cell[1], cell[0]));
 			return list;
 		}
 
@@ -417,6 +407,12 @@ namespace Pulse.Host
 		// at any depth) before it wakes.
 		static object Placeholder(Type type, string name, Transform parent, int depth, int count = 4)
 		{
+			// A prefab held by its transform is the prefab's.
+			if (type == typeof(Transform) && name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0)
+				return ((GameObject)Placeholder(typeof(GameObject), name, parent, depth)).transform;
+			// A state controller that presentation states force is the screen's one of its type, on the screen.
+			if (Forced.Contains(type) && parent != parent.root)
+				return parent.root.gameObject.GetComponentsInChildren(type, true).FirstOrDefault() ?? Placeholder(type, name, parent.root, 1);
 			if (type == typeof(GameObject))
 			{
 				// A prefab (an installer's, or a field named so) is an asset, not an object of the scene.
@@ -514,6 +510,12 @@ namespace Pulse.Host
 			}
 			return null;
 		}
+
+		// The state controllers that presentation states force (a tab, a timer, a highlight).
+		static HashSet<Type> forced;
+		static HashSet<Type> Forced => forced ?? (forced = new HashSet<Type>(Kinds(typeof(BridaFen.PresentationStates.States.BasePresentationState))
+			.Select(kind => kind.BaseType).Where(parent => parent.IsGenericType && parent.GetGenericTypeDefinition() == typeof(BridaFen.PresentationStates.States.ForcePresentationStateControllerPresentationState<,>))
+			.Select(parent => parent.GetGenericArguments()[0])));
 
 		// The concrete kinds of an abstract component type, by name.
 		static IEnumerable<Type> Kinds(Type type)

@@ -444,15 +444,26 @@ namespace UnityEngine
 			return EngineLoop.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
 
+		// As in the engine, every component of the destroyed hierarchy gets its OnDestroy while all of them
+		// still answer; then they all go.
 		internal override void DestroyNow()
 		{
-			if (destroyed)
+			if (destroyed || tearingDown)
 			{
 				return;
 			}
+			TearDown();
+			Remove();
+		}
+
+		bool tearingDown;
+
+		void TearDown()
+		{
+			tearingDown = true;
 			foreach (Transform child in transform.Children.ToArray())
 			{
-				child.gameObject.DestroyNow();
+				child.gameObject.TearDown();
 			}
 			foreach (Component c in ComponentList.ToArray())
 			{
@@ -460,6 +471,14 @@ namespace UnityEngine
 				{
 					mb.Teardown();
 				}
+			}
+		}
+
+		void Remove()
+		{
+			foreach (Transform child in transform.Children.ToArray())
+			{
+				child.gameObject.Remove();
 			}
 			foreach (Component c in ComponentList.ToArray())
 			{

@@ -260,32 +260,57 @@ namespace UnityEngine
 			}
 		}
 
-		static object Remap(object value, Dictionary<Object, Object> map)
+		// A reference into the copied hierarchy points at the copy; a serialized plain class (and a list or
+		// array of them) is copied with its object, as the engine serializes it by value (ten levels deep).
+		static object Remap(object value, Dictionary<Object, Object> map, int depth = 0)
 		{
 			if (value is Object o)
 			{
 				return map.TryGetValue(o, out Object mapped) ? mapped : value;
 			}
-			if (value is Array array && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+			if (value is Array array && CopiedByValue(array.GetType().GetElementType(), depth))
 			{
 				Array copy = (Array)array.Clone();
 				for (int i = 0; i < copy.Length; i++)
 				{
-					copy.SetValue(Remap(copy.GetValue(i), map), i);
+					copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
 				}
 				return copy;
 			}
 			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>)
-				&& typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
+				&& CopiedByValue(value.GetType().GetGenericArguments()[0], depth))
 			{
 				IList copy = (IList)Activator.CreateInstance(value.GetType());
 				foreach (object item in list)
 				{
-					copy.Add(Remap(item, map));
+					copy.Add(Remap(item, map, depth + 1));
+				}
+				return copy;
+			}
+			if (value != null && SerializedClass(value.GetType()) && depth < 10)
+			{
+				object copy = Activator.CreateInstance(value.GetType(), true);
+				for (Type t = value.GetType(); t != null && t != typeof(object); t = t.BaseType)
+				{
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						f.SetValue(copy, Remap(f.GetValue(value), map, depth + 1));
+					}
 				}
 				return copy;
 			}
 			return value;
+		}
+
+		static bool CopiedByValue(Type element, int depth)
+		{
+			return typeof(Object).IsAssignableFrom(element) || (SerializedClass(element) && depth < 10);
+		}
+
+		static bool SerializedClass(Type type)
+		{
+			return type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && !(type.Namespace ?? "").StartsWith("System")
+				&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.UI.InputField, its text, limit, validation and end-of-edit event.
+// Stand-in for the Unity engine: UnityEngine.UI.InputField, its text, limit, validation, change and end-of-edit events.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -12,6 +12,10 @@ namespace UnityEngine.UI
 		{
 		}
 
+		public class OnChangeEvent : UnityEvent<string>
+		{
+		}
+
 		[SerializeField]
 		protected string m_Text = string.Empty;
 
@@ -20,6 +24,9 @@ namespace UnityEngine.UI
 
 		[SerializeField]
 		private SubmitEvent m_OnEndEdit = new SubmitEvent();
+
+		[SerializeField]
+		private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
 		private OnValidateInput m_OnValidateInput;
 
@@ -35,7 +42,12 @@ namespace UnityEngine.UI
 				{
 					newText = newText.Substring(0, m_CharacterLimit);
 				}
+				if (newText == m_Text)
+				{
+					return;
+				}
 				m_Text = newText;
+				m_OnValueChanged.Invoke(m_Text);
 			}
 		}
 
@@ -58,6 +70,12 @@ namespace UnityEngine.UI
 		{
 			get { return m_OnEndEdit; }
 			set { m_OnEndEdit = value; }
+		}
+
+		public OnChangeEvent onValueChanged
+		{
+			get { return m_OnValueChanged; }
+			set { m_OnValueChanged = value; }
 		}
 
 		public OnValidateInput onValidateInput
