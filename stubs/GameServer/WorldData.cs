@@ -52,8 +52,17 @@ namespace Pulse.GameServer
 				Name = "Tutorial", NameLK = Text(texts, "loc_stage_" + TutorialStageId, "First Battle"), UnlockedBy = new List<long>()
 			};
 			Text(texts, "loc_generic_stage", "Stage");
+			// The star conditions the pause menu lists: the clear, then the clear within the stage's two- and three-star rounds.
+			Text(texts, "loc_star_condition_1", "Clear the stage");
+			Text(texts, "loc_star_condition_2", "Clear within {0} rounds");
+			Text(texts, "loc_star_condition_3", "Clear within {0} rounds");
 			// The title of a stage's drop in the results.
 			Text(texts, "loc_battle_result_rewards_loot", "Loot");
+			// The mulligan's messages.
+			Text(texts, "loc_mulligan_player_first", "You play first");
+			Text(texts, "loc_mulligan_enemy_first", "The enemy plays first");
+			Text(texts, "loc_unknown_speed", "?");
+			Text(texts, "loc_mulligan_not_enough_cards", "Cards left to replace: {0}");
 			// No special campaign is running.
 			data.EventGroup = data.EventGroup ?? new List<EventGroup>();
 			data.StageInfo = StageInfos;

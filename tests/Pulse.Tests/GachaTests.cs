@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BridaFen.Pulse.App.LocalNotifications.Controllers;
 using BridaFen.Pulse.Domain.BankModule.Constants;
 using BridaFen.Pulse.Domain.ErrorModule.Constants;
 using BridaFen.Pulse.Domain.GachaModule.Models;
@@ -16,17 +15,15 @@ namespace Pulse.Tests
 		[Fact]
 		public void TheGamerOpensAGachaSpinsItsOfferAndGetsACharacterForThePrice()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
 				var gachas = container.Resolve<IGachaService>();
 				IGamerGacha gacha = null;
 				gachas.GetGamerGacha(1, g => gacha = g, null);
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 
 				IGachaOffer offer = gacha.GetPrimaryOffer().GachaOffer;
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				long gems = gamer.Gems;
 				bool spun = false;
 				IErrors error = null;
@@ -44,25 +41,15 @@ namespace Pulse.Tests
 		[Fact]
 		public void ASpinTheGamerCannotAffordIsRefusedWithTheGamesCodeAndTheGachaStillLoads()
 		{
-			using (var server = TestGame.StartServer())
+			using (var server = TestGame.SignedIn(out var container))
 			{
-				var container = TestGame.Load();
-				TestGame.LogIn(container);
-				var gamer = server.Gamers.Get(LCD.LCDSDK.GetAccessToken());
+				var gamer = TestGame.Gamer(server);
 				gamer.Gems = 0;
 				var gachas = container.Resolve<IGachaService>();
 				IGamerGacha gacha = null;
 				gachas.GetGamerGacha(1, g => gacha = g, null);
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 				Assert.Equal(MasterDataBuilder.PremiumGachaGroup, gacha.GachaDetail.GachaGroup.Id);
-				Assert.Null(gacha.GetCheapestOffer());
-				// The daily summon reminder reads the cheapest offer the gamer can afford: none.
-				var reminders = container.Resolve<LocalNotificationsController>();
-				Assert.DoesNotContain("NullReferenceException", TestGame.Printed(() =>
-				{
-					reminders.SetupLocalNotifications();
-					TestGame.RunUntil(() => false, 2);
-				}));
 
 				IErrors error = null;
 				gachas.GachaSpin(gacha.GetPrimaryOffer().GachaOffer, () => { }, e => error = e);

@@ -4,8 +4,11 @@ using BridaFen.MVP.ResourceLoader.Messages;
 namespace BridaFen.MVP.ResourceLoader
 {
 	/// <summary>
-	/// Loads prefabs by name. A prefab is loaded the way a scene is, and its root is kept under an
-	/// inactive holder, so it stays a template: only its clones come alive.
+	/// Loads prefabs by name. A prefab is loaded the way a scene is, its root saved inactive, and
+	/// its root is kept under an inactive holder. That root was injected as a scene's objects are,
+	/// so it acts on the game's events as a shown popup does (a dialog closes itself at a scene push);
+	/// a prefab asset never does, and never dies. The template is therefore a copy of the root, active
+	/// under the inactive holder, which nothing wakes or injects: only its clones come alive.
 	/// </summary>
 	public class PrefabLoader : SceneLoader
 	{
@@ -31,9 +34,22 @@ namespace BridaFen.MVP.ResourceLoader
 			return request.ResourceType == ResourceType.Prefab;
 		}
 
-		protected override void OnRootLoaded(GameObject root)
+		protected override GameObject OnRootLoaded(GameObject root)
 		{
 			root.transform.SetParent(Holder);
+			root.SetActive(true);
+			GameObject template = (GameObject)Instantiate(root, Holder);
+			template.name = root.name;
+			return template;
+		}
+
+		/// <summary>
+		/// The template goes with the root's scene.
+		/// </summary>
+		protected override void ProcessUnloadNow(ProcessRequest request, UnloadResponse response)
+		{
+			Destroy(GetResource(request.ResourceName));
+			base.ProcessUnloadNow(request, response);
 		}
 	}
 }
