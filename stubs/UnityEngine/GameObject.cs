@@ -444,26 +444,15 @@ namespace UnityEngine
 			return EngineLoop.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
 
-		// As in the engine, every component of the destroyed hierarchy gets its OnDestroy while all of them
-		// still answer; then they all go.
 		internal override void DestroyNow()
 		{
-			if (destroyed || tearingDown)
+			if (destroyed)
 			{
 				return;
 			}
-			TearDown();
-			Remove();
-		}
-
-		bool tearingDown;
-
-		void TearDown()
-		{
-			tearingDown = true;
 			foreach (Transform child in transform.Children.ToArray())
 			{
-				child.gameObject.TearDown();
+				child.gameObject.DestroyNow();
 			}
 			foreach (Component c in ComponentList.ToArray())
 			{
@@ -471,14 +460,6 @@ namespace UnityEngine
 				{
 					mb.Teardown();
 				}
-			}
-		}
-
-		void Remove()
-		{
-			foreach (Transform child in transform.Children.ToArray())
-			{
-				child.gameObject.Remove();
 			}
 			foreach (Component c in ComponentList.ToArray())
 			{
