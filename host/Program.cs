@@ -4,7 +4,6 @@
 // creates the entry scene and runs the frame loop, printing what the screens show.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
