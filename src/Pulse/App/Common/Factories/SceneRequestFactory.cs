@@ -216,7 +216,7 @@ namespace BridaFen.Pulse.App.Common.Factories
             MasteryTreeSceneModel sceneModel = new MasteryTreeSceneModel(
                 research: tree,
                 showHeader: false,
-                showBackButton: true,
+                showBackButton: false,
                 showFooter: false,
                 showMenuButton: false,
                 showQuestButton: false
