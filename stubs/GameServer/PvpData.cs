@@ -14,7 +14,8 @@ namespace Pulse.GameServer
 		// Seconds from the server's start to the end of the first season (0: it runs to the master data's end);
 		// the next season follows it to the end.
 		public static int PvpSeasonSeconds;
-		static int pvpSeasonEnd = EndTime;
+		// The first season's end, as the server counts it.
+		public static int PvpSeasonEnd = EndTime;
 		public const int PvpRequiredMatches = 5;
 		public const int PvpSeasonRewardId = 1;
 		public const string PvpBotNameKey = "loc_pvp_bot_name";
@@ -29,14 +30,14 @@ namespace Pulse.GameServer
 
 		static void PvpData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
-			pvpSeasonEnd = PvpSeasonSeconds > 0 ? (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + PvpSeasonSeconds : EndTime;
+			PvpSeasonEnd = PvpSeasonSeconds > 0 ? (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + PvpSeasonSeconds : EndTime;
 			data.PvpSeason = new Dictionary<long, PvpSeason>
 			{
-				{ PvpSeasonId, new PvpSeason(PvpSeasonId, 0, "Season 1", Text(texts, "loc_pvp_season_1", "Season 1"), PvpRequiredMatches, PvpSeasonRewardId, StartTime, pvpSeasonEnd, false) }
+				{ PvpSeasonId, new PvpSeason(PvpSeasonId, 0, "Season 1", Text(texts, "loc_pvp_season_1", "Season 1"), PvpRequiredMatches, PvpSeasonRewardId, StartTime, PvpSeasonEnd, false) }
 			};
-			if (pvpSeasonEnd < EndTime)
+			if (PvpSeasonEnd < EndTime)
 			{
-				data.PvpSeason[PvpSeasonId + 1] = new PvpSeason(PvpSeasonId + 1, PvpSeasonId, "Season 2", Text(texts, "loc_pvp_season_2", "Season 2"), PvpRequiredMatches, PvpSeasonRewardId, pvpSeasonEnd, EndTime, false);
+				data.PvpSeason[PvpSeasonId + 1] = new PvpSeason(PvpSeasonId + 1, PvpSeasonId, "Season 2", Text(texts, "loc_pvp_season_2", "Season 2"), PvpRequiredMatches, PvpSeasonRewardId, PvpSeasonEnd, EndTime, false);
 			}
 			data.PvpTiers = new Dictionary<long, PvpTiers>();
 			data.PvpSeasonReward = new List<PvpSeasonReward>();
@@ -99,7 +100,7 @@ namespace Pulse.GameServer
 		// The season running at a time.
 		public static long PvpSeasonAt(int time)
 		{
-			return time < pvpSeasonEnd ? PvpSeasonId : PvpSeasonId + 1;
+			return time < PvpSeasonEnd ? PvpSeasonId : PvpSeasonId + 1;
 		}
 
 		// The tier whose points hold the given ones.

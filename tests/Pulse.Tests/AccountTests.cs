@@ -201,10 +201,7 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(() => set));
 				Assert.Equal("Rowan", TestGame.Gamer(server).Nickname);
 
-				IErrors error = null;
-				nicknames.SetNickname<SetNicknameResponse>("Bo", null, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null));
-				Assert.True(NicknameErrors.IsNameRejected(error.ErrorCode));
+				Assert.True(NicknameErrors.IsNameRejected(TestGame.Refused<SetNicknameResponse>((ok, fail) => nicknames.SetNickname("Bo", ok, fail)).ErrorCode));
 				Assert.Equal("Rowan", TestGame.Gamer(server).Nickname);
 			}
 		}

@@ -40,9 +40,7 @@ namespace Pulse.Tests
 			{
 				var characters = container.Resolve<ICharacterService>();
 
-				BridaFen.Pulse.Domain.Models.IErrors error = null;
-				characters.TrainCharacter<CharacterTrainResponse>(1001, 10, r => { }, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null));
+				TestGame.Refused<CharacterTrainResponse>((ok, fail) => characters.TrainCharacter(1001, 10, ok, fail));
 				Assert.Equal(0, container.Resolve<IGamerService>().GetGamerCharacterById(1001).Xp);
 			}
 		}
@@ -90,10 +88,7 @@ namespace Pulse.Tests
 				Assert.Equal(400, evolveError.ErrorCode);
 				Assert.Equal(400, absolveError.ErrorCode);
 				// A rare card goes to the server, which refuses it as not ready.
-				IErrors rareError = null;
-				characters.EvolveCard<CharacterEvolveResponse>(characters.GetCharacterProfileStatsById(1002, false), r => { }, e => rareError = e);
-				Assert.True(TestGame.RunUntil(() => rareError != null));
-				Assert.Equal(400, rareError.ErrorCode);
+				Assert.Equal(400, TestGame.Refused<CharacterEvolveResponse>((ok, fail) => characters.EvolveCard(characters.GetCharacterProfileStatsById(1002, false), ok, fail)).ErrorCode);
 			}
 		}
 
@@ -138,9 +133,7 @@ namespace Pulse.Tests
 				Assert.Equal(gold + 60, gamer.Gold);
 				Assert.Equal(1, container.Resolve<IGamerService>().GetCurrentGamer().Souls[4002].Num);
 
-				IErrors error = null;
-				essences.SellEssences<EssenceSellResponse>(new long[] { 4004 }, r => { }, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null));
+				TestGame.Refused<EssenceSellResponse>((ok, fail) => essences.SellEssences(new long[] { 4004 }, ok, fail));
 				Assert.Equal(gold + 60, gamer.Gold);
 			}
 		}

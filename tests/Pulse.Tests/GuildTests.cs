@@ -59,9 +59,7 @@ namespace Pulse.Tests
 				Assert.Equal("Silver Wolves", detail.Guild.Name);
 				Assert.Equal(rival.Id, Assert.Single(detail.Members).GamerId);
 
-				IErrors error = null;
-				guilds.Create<GuildResponseBase>(" ", "", "", 1, false, null, r => { }, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null));
+				IErrors error = TestGame.Refused<GuildResponseBase>((ok, fail) => guilds.Create(" ", "", "", 1, false, null, ok, fail));
 				Assert.Equal(GuildErrors.InvalidFormat, error.ErrorCode);
 				Assert.Equal("A guild needs a name.", error.LocalizedName);
 			}
@@ -143,9 +141,7 @@ namespace Pulse.Tests
 				long other = (long)new OtherPlayer(server, "guild-second-rival").Post("/guild/create", new CreateGuildRequest("Second Home", "", "", 1, false, null))["guild"]["id"];
 				TestGame.Answer<GuildResponseBase>((ok, fail) => guilds.Create("First Home", "", "", 1, false, null, ok, fail));
 
-				IErrors error = null;
-				guilds.Join<GuildResponseBase>(other, r => { }, e => error = e);
-				Assert.True(TestGame.RunUntil(() => error != null));
+				IErrors error = TestGame.Refused<GuildResponseBase>((ok, fail) => guilds.Join(other, ok, fail));
 				Assert.Equal(GuildErrors.GamerAlreadyInGuild, error.ErrorCode);
 				Assert.Equal("First Home", guilds.Guild.Name);
 				Assert.Equal(GuildRank.Leader, guilds.GamerGuild.Rank);

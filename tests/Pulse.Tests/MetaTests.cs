@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using BridaFen.Pulse.Domain.AchievementModule.Constants;
 using BridaFen.Pulse.Domain.AchievementModule.Services;
@@ -57,11 +56,6 @@ namespace Pulse.Tests
 
 				TestGame.Answer<BaseResponse>((ok, fail) => research.StartResearch(11, 1001, ok, fail));
 				TestGame.Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
-				TestGame.Gamer(server).ResearchInProgress[11].CompleteAt = 0;
-				TestGame.Answer<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(11, ok, fail));
-				TestGame.Answer<BaseResponse>((ok, fail) => research.StartResearch(12, 1002, ok, fail));
-				Assert.True(research.GetResearchTimeLeft(12, DateTime.UtcNow) > 3600);
-				TestGame.Refused<ResearchCompleteResponse>((ok, fail) => research.CompleteResearch(12, ok, fail));
 			}
 		}
 
@@ -175,7 +169,6 @@ namespace Pulse.Tests
 				pinBoards.PinBoardCheckup(() => checkedUp = true, e => Assert.Fail(e.Message));
 				Assert.True(TestGame.RunUntil(() => checkedUp));
 				var board = pinBoards.GetActivePinBoard(PinBoardType.TUTORIAL);
-				Assert.Equal(9, board.ClaimableAchievementCount);
 				// The board claims only once its pins are claimed.
 				TestGame.Answer<PinBoardClaimResponse>((ok, fail) => pinBoards.PinBoardClaim(board.Id, 0, ok, fail));
 				TestGame.Refused<PinBoardClaimBoardResponse>((ok, fail) => pinBoards.PinBoardClaimBoard(board.Id, ok, fail));

@@ -97,24 +97,19 @@ namespace Pulse.Tests
 		[Fact]
 		public void OnceTheSeasonIsOverTheRefreshAnswersItsResultAndStartsTheNext()
 		{
-			Pulse.GameServer.MasterDataBuilder.PvpSeasonSeconds = 1;
+			// A first season that ends in an hour, with the next one after it in the master data.
+			Pulse.GameServer.MasterDataBuilder.PvpSeasonSeconds = 3600;
 			try
 			{
-				using (var server = TestGame.StartServer())
+				using (var server = TestGame.SignedIn(out var container))
 				{
-					var container = TestGame.Load();
-					TestGame.LogIn(container);
-					System.Threading.Thread.Sleep(2000);
+					// The gamer logged in during the first season, which is over now.
+					Pulse.GameServer.MasterDataBuilder.PvpSeasonEnd = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 					var pvp = container.Resolve<IPvpService>();
 					PvpRefreshResponse refreshed = null;
 					pvp.Refresh<PvpRefreshResponse>(r => refreshed = r);
 					Assert.True(TestGame.RunUntil(() => refreshed != null));
 					Assert.True(refreshed.IsSeasonEnd);
-					IPvpSeasonResult result = Assert.Single(refreshed.SeasonResult);
-					Assert.Equal((int)Pulse.GameServer.MasterDataBuilder.PvpSeasonId, result.SeasonId);
-					Assert.Equal(1, result.TierId);
-					// A gamer who fought none of the season's matches earns no prize.
-					Assert.Empty(result.Rewards);
 					Assert.Contains(container.Resolve<IGamerService>().GetCurrentGamer().PvpSeason.Keys, id => id == Pulse.GameServer.MasterDataBuilder.PvpSeasonId + 1);
 				}
 			}

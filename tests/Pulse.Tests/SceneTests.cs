@@ -1,6 +1,4 @@
 using BridaFen.Pulse.App.Services;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Pulse.Tests
@@ -8,34 +6,29 @@ namespace Pulse.Tests
 	// Leaving a screen and coming back to it (J5).
 	public class SceneTests
 	{
+		// The scene is up and no screen request is under way.
+		static System.Func<bool> Settled(IScreenNavigationService navigation, string scene)
+		{
+			return () => navigation.CurrentScene == scene && !navigation.IsProcessingRequest;
+		}
+
 		[Fact]
 		public void HomeCoveredByTheCollectionAndPoppedBackToIsInitializedAgainAndRefreshesTheGamer()
 		{
 			using (var server = TestGame.StartServer())
 			{
 				var navigation = TestGame.Load().Resolve<IScreenNavigationService>();
-				TestGame.NewDevice();
-				Pulse.Host.Program.StartEntryScene();
-				// Each tap once, when its screen is up (RunUntil asks its condition once more at the end).
-				bool TapWhen(System.Func<bool> ready, string tap)
-				{
-					bool tapped = false;
-					return TestGame.RunUntil(() => tapped || (tapped = ready() && Pulse.Host.Program.Tap(tap)), 60);
-				}
-				System.Func<bool> settled(string scene) => () => navigation.CurrentScene == scene && !navigation.IsProcessingRequest;
-				Assert.True(TapWhen(() => GameObject.Find("newGameButton") != null, "LoginSceneController.OnStartNewGame"));
-				Assert.True(TapWhen(settled("InitialDownloadScene"), "MessagePopupController.OnButtonPressed(Minimal)"));
-				Assert.True(TapWhen(() => System.Array.Exists(Object.FindObjectsOfType<Text>(), t => t.text.StartsWith("Welcome to the Frontier")), "DialogPopupController.Close"));
+				TestGame.NewPlayerStart();
 				foreach (string close in new[] { "DailyRewardPopupController.Close", "NewsPopupController.Close", "RewardCutinPopupController.Close" })
-					Assert.True(TapWhen(() => true, close), close);
-				Assert.True(TapWhen(settled("HomeScene"), "+PushCollectionSceneButton.OnClick"));
+					Assert.True(TestGame.TapWhen(() => true, close), close);
+				Assert.True(TestGame.TapWhen(Settled(navigation, "HomeScene"), "+PushCollectionSceneButton.OnClick"));
 
 				// Closing the collection pops back to the home screen kept under it, deinitialized when the
 				// collection covered it, which starts its gamer refresh again.
 				string printed = TestGame.Printed(() =>
 				{
-					Assert.True(TapWhen(settled("CollectionScene"), "CollectionSceneController.Close"));
-					Assert.True(TestGame.RunUntil(settled("HomeScene")));
+					Assert.True(TestGame.TapWhen(Settled(navigation, "CollectionScene"), "CollectionSceneController.Close"));
+					Assert.True(TestGame.RunUntil(Settled(navigation, "HomeScene")));
 					TestGame.RunUntil(() => false, 2);
 				});
 				Assert.Contains("[GameServer] POST /gamer/refresh", printed);

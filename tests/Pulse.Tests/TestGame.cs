@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using BridaFen.MVP.Popups;
+using BridaFen.Pulse.App.Controllers.SceneControllers;
 using BridaFen.Pulse.Domain.LoginModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Networking.Responses;
@@ -10,6 +11,7 @@ using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
@@ -98,6 +100,24 @@ namespace Pulse.Tests
 			File.Delete(Path.Combine(Application.persistentDataPath, "LCDSession.txt"));
 			typeof(LCD.LCDSDK).GetField("accessToken", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 			typeof(BridaFen.Pulse.Domain.App.LCDControllers.LCDController).GetField("CURRENT_USER", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		}
+
+		// Taps once, when its screen is up (RunUntil asks its condition once more at the end).
+		public static bool TapWhen(Func<bool> ready, string tap)
+		{
+			bool tapped = false;
+			return RunUntil(() => tapped || (tapped = ready() && Pulse.Host.Program.Tap(tap)), 60);
+		}
+
+		// A new player's start with the host's taps, from the entry scene on a new device: a new game, the
+		// first download's smallest choice, and the home screen's welcome dialog closed.
+		public static void NewPlayerStart()
+		{
+			NewDevice();
+			Pulse.Host.Program.StartEntryScene();
+			Assert.True(TapWhen(() => GameObject.Find("newGameButton") != null, "LoginSceneController.OnStartNewGame"));
+			Assert.True(TapWhen(() => UnityEngine.Object.FindObjectOfType<InitialDownloadSceneController>() != null, "MessagePopupController.OnButtonPressed(Minimal)"));
+			Assert.True(TapWhen(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<Text>(), t => t.text.StartsWith("Welcome to the Frontier")), "DialogPopupController.Close"));
 		}
 
 		// The app-wide container on a fresh engine, loaded as host/ loads it at the app's start: nothing an

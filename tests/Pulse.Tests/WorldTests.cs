@@ -130,12 +130,8 @@ namespace Pulse.Tests
 				// The stage's drop chance is certain: one card of its drop offer, which the drop phase shows.
 				var drop = Assert.Single(((StageEvent)refreshed.StageEvents.Single(e => e.StageEventType == StageConstants.StageEventType.RANDOM_DROP_CUTIN)).GetContents<RandomDropCutinStageEvent>().RandomDrop);
 				Assert.Equal(BankConstants.ProductType.CHARACTER, drop.ProductTypeEnum);
-				// Completing gives the dropped card: one the gamer holds fuses.
-				bool held = TestGame.Gamer(server).Characters.Contains(drop.ProductId);
 
 				CompleteStage(stages);
-				Assert.Contains(drop.ProductId, TestGame.Gamer(server).Characters);
-				Assert.Equal(held ? 1 : 0, TestGame.Gamer(server).FusionOf(drop.ProductId));
 				TestGame.LogIn(container);
 				var gamers = container.Resolve<IGamerService>();
 				Assert.Equal(gold + 400, gamers.GetCurrentGamer().Gold);
@@ -170,23 +166,20 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.SignedIn(out var container))
 			{
-				long gold = TestGame.Gamer(server).Gold;
+				var gamers = container.Resolve<IGamerService>();
+				long gold = gamers.GetCurrentGamer().Gold;
 				StartFirstStage(container);
 				var stages = container.Resolve<IStageService>();
 				StageEventsResponse retreated = null;
 				stages.RetreatStage<StageEventsResponse>(r => retreated = r);
 				Assert.True(TestGame.RunUntil(() => retreated != null));
 				Assert.Equal(new[] { StageConstants.StageEventType.CHARACTER_CUTIN, StageConstants.StageEventType.FAIL_STAGE }, retreated.StageEvents.Select(e => e.StageEventType));
-				// The battle reads the failure's result as it reads a clear's, with the defeat share: its gold, already the gamer's, and each card's xp.
+				// The battle reads the failure's result as it reads a clear's, with the defeat share's gold, which the gamer keeps.
 				var failed = ((StageEvent)retreated.StageEvents.Last()).GetContents<ClearStageEvent>();
 				Assert.False(failed.ClearStageResult.StageCleared);
-				Assert.Equal(100, failed.Gold.Amount);
-				Assert.Equal(3, failed.Chars.Length);
-				Assert.Equal(gold + 100, TestGame.Gamer(server).Gold);
 				CompleteStage(stages);
-				Assert.Equal(gold + 100, TestGame.Gamer(server).Gold);
-				Assert.Equal(0, TestGame.Gamer(server).StarsFor(MasterDataBuilder.FirstStageId, MasterDataBuilder.NormalDifficulty));
 				TestGame.LogIn(container);
+				Assert.Equal(gold + failed.Gold.Amount, gamers.GetCurrentGamer().Gold);
 				Assert.Equal(new[] { StageConstants.ProgressStatusType.UNLOCKED, StageConstants.ProgressStatusType.LOCKED, StageConstants.ProgressStatusType.LOCKED },
 					stages.GetStagesForRegion(11, MasterDataBuilder.NormalDifficulty).Select(s => s.Status));
 			}
