@@ -551,7 +551,6 @@ namespace Pulse.GameServer
 				gamer.PuzzleClaimed[boardId] = claimed = new HashSet<int>();
 			}
 			claimed.Add(lockId);
-			var puzzle = gamer.PuzzleJson(boardId);
 			return new JObject
 			{
 				["claim"] = new JArray(new JObject
@@ -566,8 +565,20 @@ namespace Pulse.GameServer
 				}),
 				["modelUpdatedPatch"] = ModelPatch(
 					Tuple.Create("Gamer", gamer.Id, new[] { Replace("/items/" + reward.ProductId + "/quantity", gamer.ItemQuantity(reward.ProductId)) }),
-					Tuple.Create("GamerCollection", gamer.Id, new[] { Replace("/puzzle/" + boardId + "/claimable", puzzle["claimable"]), Replace("/puzzle/" + boardId + "/claimed", puzzle["claimed"]) }))
+					CollectionModel(gamer))
 			};
+		}
+
+		// The gamer's collection as a model patch's change: the cards recorded and each board's checked, claimable and claimed cards.
+		static Tuple<string, long, JObject[]> CollectionModel(GamerState gamer)
+		{
+			JObject collection = gamer.CollectionJson();
+			var changes = new List<JObject> { Replace("/records", collection["records"]) };
+			foreach (JProperty board in ((JObject)collection["puzzle"]).Properties())
+			{
+				changes.AddRange(((JObject)board.Value).Properties().Select(p => Replace("/puzzle/" + board.Name + "/" + p.Name, p.Value)));
+			}
+			return Tuple.Create("GamerCollection", gamer.Id, changes.ToArray());
 		}
 	}
 }

@@ -41,7 +41,9 @@ namespace Pulse.GameServer
 				gamer.Grant((BankConstants.ProductType)drawn.ProductType, drawn.ProductId, drawn.Quantity);
 				results.Add(RewardResultJson(drawn));
 			}
-			return MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
+			JObject answer = MetaPatch(new JObject { ["availableGachas"] = AvailableGachas(), ["gachaResult"] = results, ["gachaExtraResult"] = new JArray() }, gamer, true, "items", "chars");
+			((JObject)answer["modelUpdatedPatch"]).Merge(ModelPatch(CollectionModel(gamer)));
+			return answer;
 		}
 
 		// One product of the offer's buckets, each as likely.

@@ -173,7 +173,7 @@ namespace Pulse.GameServer
 		}
 
 		// What a stage run changes in the client's models: the gamer's stage, energy, currencies and cards,
-		// the run itself and the progress.
+		// the run itself, the progress and the collection.
 		static JObject StagePatch(GamerState gamer)
 		{
 			JObject models = gamer.GamerJson();
@@ -182,7 +182,8 @@ namespace Pulse.GameServer
 			return ModelPatch(
 				Tuple.Create("Gamer", gamer.Id, new[] { "stage", "stats", "items", "chars", "highestStage" }.Select(name => Replace("/" + name, models[name])).ToArray()),
 				Tuple.Create("GamerCurrentStage", gamer.Id, run.ToArray()),
-				Tuple.Create("GamerProgress", gamer.Id, progress.ToArray()));
+				Tuple.Create("GamerProgress", gamer.Id, progress.ToArray()),
+				CollectionModel(gamer));
 		}
 
 		// Where the run stands: its battle wave while open, the clear with its rewards once won, the failure once lost.

@@ -5,6 +5,7 @@ using BridaFen.Pulse.Domain.GachaModule.Models;
 using BridaFen.Pulse.Domain.GachaModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.RewardsModule;
+using BridaFen.Pulse.Domain.Services;
 using Pulse.GameServer;
 using Xunit;
 
@@ -22,7 +23,7 @@ namespace Pulse.Tests
 				gachas.GetGamerGacha(1, g => gacha = g, null);
 				Assert.True(TestGame.RunUntil(() => gacha != null));
 
-				IGachaOffer offer = gacha.GetPrimaryOffer().GachaOffer;
+				IGachaOffer offer = gacha.GamerGachaOffers[1].GachaOffer;
 				var gamer = TestGame.Gamer(server);
 				long gems = gamer.Gems;
 				bool spun = false;
@@ -34,6 +35,7 @@ namespace Pulse.Tests
 				List<IRewardResult> results = gachas.GetGachaResult();
 				Assert.Equal(BankConstants.ProductType.CHARACTER, Assert.Single(results).ProductTypeEnum);
 				Assert.Contains(results[0].ProductId, gamer.Characters);
+				Assert.Contains(results[0].ProductId, container.Resolve<IGamerService>().GetGamerCollection().Records);
 				Assert.Equal(gems - offer.Price, gamer.Gems);
 			}
 		}
