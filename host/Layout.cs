@@ -309,7 +309,7 @@ namespace Pulse.Host
 					SetField(holder.GetComponent(FindType("ChatPopupSubmitComponent")), "onSubmit", sent);
 					sent.AddListener(() => Shown<BridaFen.Pulse.Presentation.Popups.Chat.ChatConcretePopupController>().OnSubmit());
 				} },
-			// The chat ticker shows the last message: its Message line, a message model with its text view.
+			// The chat ticker shows the last message: its Message line, a message model with the view that localizes its text.
 			{ "ChatTickerController", ticker =>
 				{
 					var line = new GameObject("Message");
@@ -317,7 +317,7 @@ namespace Pulse.Host
 					line.AddComponent<RectTransform>();
 					Component model = line.AddComponent(FindType("ChatMessageModel"));
 					Text text = line.AddComponent<Text>();
-					Component view = line.AddComponent(FindType("ChatMessageMessageView"));
+					Component view = line.AddComponent(FindType("ChatMessageLocalizeMessageView"));
 					SetField(view, "_model", model);
 					SetField(view, "_uiComponent", text);
 				} },

@@ -50,6 +50,8 @@ namespace Pulse.GameServer
 		{
 			data.KeyValue.Add(new KeyValue { Key = "deck_skill_points_medium", Value = DeckSkillPoints.ToString() });
 			Text(texts, "loc_error_deck_not_saved_title", "The deck is not full");
+			Text(texts, "loc_error_deck_not_saved_message", "A deck needs all its cards to be saved. Leave without saving it?");
+			Text(texts, "ui_fusion_stats", "Fusion");
 
 			data.Rarity[EvolutionRarity] = new Rarity(EvolutionRarity, "Legendary", 3, 3, 1, 1);
 			data.Character[1013] = EvolutionCharacter(texts, 1013, "Mira", 2, 1014);

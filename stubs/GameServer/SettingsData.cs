@@ -17,6 +17,8 @@ namespace Pulse.GameServer
 			Text(texts, "loc_restart_language_description", "The game restarts in the language you picked.", "El juego se reinicia en el idioma elegido.", "Le jeu redémarre dans la langue choisie.");
 			Text(texts, "loc_button_ok", "OK", "Aceptar", "OK");
 			Text(texts, "loc_generic_accept", "Accept", "Aceptar", "Accepter");
+			Text(texts, "loc_generic_cancel", "Cancel", "Cancelar", "Annuler");
+			Text(texts, "loc_ui_no", "No", "No", "Non");
 			Text(texts, "loc_claim_item_expired_title", "Nothing to claim", "Nada que reclamar", "Rien à récupérer");
 			Text(texts, "loc_claim_all_item_expired", "There is nothing left to claim.", "No queda nada por reclamar.", "Il n'y a plus rien à récupérer.");
 			Text(texts, "loc_claim_individual_item_expired", "This gift has expired.", "Este regalo ha caducado.", "Ce cadeau a expiré.");

@@ -23,6 +23,11 @@ namespace Pulse.GameServer
 			Text(texts, "loc_guild_rank_leader", "Leader");
 			Text(texts, "loc_guild_rank_officer", "Officer");
 			Text(texts, "loc_guild_rank_member", "Member");
+			Text(texts, "loc_guild_leave_title", "Leave the guild");
+			Text(texts, "loc_guild_leave_message", "Do you want to leave your guild?");
+			Text(texts, "loc_generic_results", "Results");
+			Text(texts, "guild_war_badge_mgs_started_event", "Guild war ends in");
+			Text(texts, "guild_war_member_event_points", "{0} EP");
 			data.Reward.Add(new Reward(9101, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9102, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 2000, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9103, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 20, false) { DescLK = warPrize });

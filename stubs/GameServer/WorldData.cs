@@ -58,12 +58,15 @@ namespace Pulse.GameServer
 				Name = "Tutorial", NameLK = Text(texts, "loc_stage_" + TutorialStageId, "First Battle"), UnlockedBy = new List<long>()
 			};
 			Text(texts, "loc_generic_stage", "Stage");
+			Text(texts, "loc_generic_wave", "Wave");
 			// The star conditions the pause menu lists: the clear, then the clear within the stage's two- and three-star rounds.
 			Text(texts, "loc_star_condition_1", "Clear the stage");
 			Text(texts, "loc_star_condition_2", "Clear within {0} rounds");
 			Text(texts, "loc_star_condition_3", "Clear within {0} rounds");
 			// The title of a stage's drop in the results.
 			Text(texts, "loc_battle_result_rewards_loot", "Loot");
+			// The first star in the results: the stage cleared.
+			Text(texts, "loc_stage_ranking_complete", "Stage cleared");
 			// The mulligan's messages.
 			Text(texts, "loc_mulligan_player_first", "You play first");
 			Text(texts, "loc_mulligan_enemy_first", "The enemy plays first");
