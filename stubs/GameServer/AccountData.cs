@@ -11,13 +11,14 @@ namespace Pulse.GameServer
 		// Seconds for one point of energy.
 		public const int EnergyRecoverRate = 60;
 		public const int DefaultBattleEnergy = 5;
+		public const int BattleEnergyRecoverRate = 1800;
 
 		static void AccountData(MasterData data, Dictionary<string, LocalizeText> texts)
 		{
 			data.KeyValue.Add(new KeyValue { Key = "default_energy", Value = DefaultEnergy.ToString() });
 			data.KeyValue.Add(new KeyValue { Key = "energy_recover_rate", Value = EnergyRecoverRate.ToString() });
 			data.KeyValue.Add(new KeyValue { Key = "default_battle_energy", Value = DefaultBattleEnergy.ToString() });
-			data.KeyValue.Add(new KeyValue { Key = "battle_energy_recover_rate", Value = "1800" });
+			data.KeyValue.Add(new KeyValue { Key = "battle_energy_recover_rate", Value = BattleEnergyRecoverRate.ToString() });
 			// The errors the server closes with, by their HTTP status code.
 			data.Errors = data.Errors ?? new List<Errors>();
 			data.Errors.Add(new Errors(503, "The server is under maintenance", Text(texts, "loc_error_code_503", "The server is under maintenance"), (int)ErrorConstants.ErrorAction.SHOW_POPUP));

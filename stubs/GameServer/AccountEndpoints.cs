@@ -25,10 +25,24 @@ namespace Pulse.GameServer
 			return Math.Max(0, MasterDataBuilder.DefaultEnergy + ExtraEnergy - missing);
 		}
 
-		/// The battle energy: always full, as no battle takes it (the gamer's pvpRecoverAt is 0).
-		public int BattleEnergy
+		// When the battle energy is full again; a guild war battle takes it.
+		public int BattleEnergyRecoverAt;
+
+		public int MaxBattleEnergy
 		{
 			get { return MasterDataBuilder.DefaultBattleEnergy + ExtraPvp; }
+		}
+
+		/// The battle energy now, counted as the energy is, at the battle energy's recovery rate.
+		public int BattleEnergy(int now)
+		{
+			int missing = BattleEnergyRecoverAt <= now ? 0 : (BattleEnergyRecoverAt - now + MasterDataBuilder.BattleEnergyRecoverRate - 1) / MasterDataBuilder.BattleEnergyRecoverRate;
+			return Math.Max(0, MaxBattleEnergy - missing);
+		}
+
+		public void TakeBattleEnergy(int cost, int now)
+		{
+			BattleEnergyRecoverAt = Math.Max(BattleEnergyRecoverAt, now) + cost * MasterDataBuilder.BattleEnergyRecoverRate;
 		}
 
 		/// Takes energy: the full recovery comes the cost's recovery time later.

@@ -34,7 +34,7 @@ namespace Pulse.GameServer
 				["nickname"] = Nickname,
 				["storeType"] = "android",
 				["stage"] = new JObject { ["stageId"] = CurrentStageId, ["deckId"] = CurrentStageId == 0 ? 0 : StageDeck },
-				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = 0, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = ExtraPvp, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
+				["stats"] = new JObject { ["recoverAt"] = EnergyRecoverAt, ["pvpRecoverAt"] = BattleEnergyRecoverAt, ["extraEnergy"] = ExtraEnergy, ["extraPvp"] = ExtraPvp, ["overCharge"] = 0, ["pvpOverCharge"] = 0 },
 				["cardbacks"] = CardBacksJson(),
 				["primaryBack"] = PrimaryBack,
 				["chars"] = CharsJson(),

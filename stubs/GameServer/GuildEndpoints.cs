@@ -67,6 +67,7 @@ namespace Pulse.GameServer
 		}
 
 		public const long GuildWarEventId = 7001;
+		public const int WarBattleEnergyCost = 1;
 
 		// The events running, as the login answers them, started and running to the master data's end: the
 		// guild war and the special dungeon of the event world.
@@ -79,7 +80,7 @@ namespace Pulse.GameServer
 				["winWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
 				["loseEpMult"] = 1.0,
 				["loseWarRewardStructureId"] = MasterDataBuilder.GuildWarRewardStructureId,
-				["battleEnergyCost"] = 1,
+				["battleEnergyCost"] = WarBattleEnergyCost,
 				["minGuildSize"] = 1,
 				["minActiveMembers"] = 1,
 				["minGuildPlays"] = 0
@@ -387,7 +388,7 @@ namespace Pulse.GameServer
 			return answer;
 		}
 
-		static JObject GuildJson(GuildRecord guild)
+		JObject GuildJson(GuildRecord guild)
 		{
 			return new JObject
 			{
@@ -405,7 +406,7 @@ namespace Pulse.GameServer
 			};
 		}
 
-		static JObject MemberJson(GamerState gamer)
+		JObject MemberJson(GamerState gamer)
 		{
 			return new JObject
 			{
@@ -417,16 +418,16 @@ namespace Pulse.GameServer
 				["cardId"] = gamer.LeaderCard,
 				["pvpTier"] = MasterDataBuilder.PvpTierFor(gamer.PvpPoints),
 				["maxStrength"] = Strength(gamer),
-				["energy"] = gamer.BattleEnergy,
-				["maxEnergy"] = gamer.BattleEnergy,
+				["energy"] = gamer.BattleEnergy(Now()),
+				["maxEnergy"] = gamer.MaxBattleEnergy,
 				["points"] = gamer.GuildWarPoints
 			};
 		}
 
 		// A gamer's strength: the total stats of the deck's cards at their levels, as a battle fields them.
-		static float Strength(GamerState gamer)
+		float Strength(GamerState gamer)
 		{
-			return gamer.Deck.Select(id => Unit(0, id, false, LevelAt(gamer.XpOf(id)))).Sum(u => u.MaxHp + u.Atk + u.Def + u.Speed + u.MagAtk + u.MagDef);
+			return DeckSide(gamer.Deck, gamer, 1).Units.Values.Sum(u => u.MaxHp + u.Atk + u.Def + u.Speed + u.MagAtk + u.MagDef);
 		}
 
 		// The war of the gamer's guild against the other guild nearest to it in members.
@@ -455,7 +456,7 @@ namespace Pulse.GameServer
 			return war;
 		}
 
-		static JObject WarGuildJson(GuildRecord guild)
+		JObject WarGuildJson(GuildRecord guild)
 		{
 			JObject json = GuildJson(guild);
 			json["points"] = guild.Members.Sum(m => m.GuildWarPoints);

@@ -161,11 +161,11 @@ namespace Pulse.GameServer
 		}
 
 		// A character row, its stats grown from a base: hp from five to fifteen times it, the others from once to three times,
-		// speed between its least and its most; skill counter 3, friendliness from 0 by 1 a capture.
+		// speed between its least and its most; skill counter 3, friendliness (0 to 1, as the client reads it) from 0 by 1 a capture.
 		static Character CharacterRow(long id, int familyId, string name, string nameLK, long evolvesInto, long rarity, int affinity, int cardClass, long skillId, int b, int minSpeed, int maxSpeed, int dismissGold)
 		{
 			return new Character(id, familyId, name, nameLK, 0, evolvesInto, 0, 0, 3, rarity, 1, 0, affinity, cardClass, 0, skillId,
-				b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, minSpeed, maxSpeed, 5, 15, dismissGold, 0.0, 100.0, 1.0, 10.0);
+				b * 5, b * 15, b, b * 3, b, b * 3, b, b * 3, b, b * 3, minSpeed, maxSpeed, 5, 15, dismissGold, 0.0, 1.0, 1.0, 0.1);
 		}
 
 		static string Text(Dictionary<string, LocalizeText> texts, string key, string english)

@@ -193,7 +193,13 @@ namespace Pulse.GameServer
 					Thread.Sleep(ConnectionPingMilliseconds);
 				}
 			}) { IsBackground = true, Name = "GameServer pvp " + match.BattleId }.Start();
-			return new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = match.DeckId, ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } };
+			// A guild war battle takes the event's battle energy.
+			bool war = match.BattleType == (int)BattleConstants.BattleType.PVP_GUILDWAR;
+			if (war)
+			{
+				gamer.TakeBattleEnergy(WarBattleEnergyCost, Now());
+			}
+			return MetaPatch(new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = match.DeckId, ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } }, gamer, war, "stats");
 		}
 
 		// A listening gamer is paired with the first other gamer waiting for the same battle type (in a
@@ -588,7 +594,7 @@ namespace Pulse.GameServer
 					["nickname"] = gamer.Nickname,
 					["streak"] = gamer.PvpWinStreak,
 					["point"] = gamer.PvpPoints,
-					["leaderCharId"] = gamer.LeaderCard,
+					["leaderCharId"] = gamer.DeckCards(match.DeckId).FirstOrDefault(),
 					["guildName"] = guild == null ? string.Empty : guild.Name,
 					["guildIcon"] = guild == null ? 0 : guild.IconId
 				}

@@ -150,11 +150,14 @@ namespace Pulse.GameServer
 			{
 				throw new Refusal(DeckUnfit, "deck " + deckId + " does not fit stage " + stageId);
 			}
-			if (gamer.Energy(Now()) < info.EnergyCost)
+			// The world's running event reward scales the cost, as the client's EventRepository.GetEnergyCost does.
+			var reward = MasterDataBuilder.Tables.EventReward.Values.FirstOrDefault(r => r.WorldId == MasterDataBuilder.Tables.Stage[stageId].WorldId && r.IsActive);
+			int cost = reward == null || reward.EnergyMult <= 0 ? info.EnergyCost : (int)Math.Max(1, Math.Floor(info.EnergyCost * reward.EnergyMult));
+			if (gamer.Energy(Now()) < cost)
 			{
 				throw new Refusal(EnergyShort, "not enough energy");
 			}
-			gamer.TakeEnergy(info.EnergyCost, Now());
+			gamer.TakeEnergy(cost, Now());
 			gamer.CurrentStageId = stageId;
 			gamer.LastStartedStageId = stageId;
 			gamer.StageCaptured.Clear();
