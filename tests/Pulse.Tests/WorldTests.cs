@@ -195,6 +195,8 @@ namespace Pulse.Tests
 				TestGame.Gamer(server).StageCaptured.Add(1006);
 				TestGame.Gamer(server).Persuasion[1006] = 1.0;
 				TestGame.Gamer(server).StageState = GamerState.StageWon;
+				// Its results were told with no random drop, which could be the same card.
+				TestGame.Gamer(server).StageDrops = new System.Collections.Generic.List<ThriftMasterData.GachaBucket>();
 				StageCompleteResponse completed = null;
 				container.Resolve<IStageService>().CompleteStage<StageCompleteResponse>(r => completed = r);
 				Assert.True(TestGame.RunUntil(() => completed != null));
