@@ -21,8 +21,13 @@ namespace Pulse.GameServer
 		/// for each recovery period, begun, before it.
 		public int Energy(int now)
 		{
-			int missing = EnergyRecoverAt <= now ? 0 : (EnergyRecoverAt - now + MasterDataBuilder.EnergyRecoverRate - 1) / MasterDataBuilder.EnergyRecoverRate;
-			return Math.Max(0, MasterDataBuilder.DefaultEnergy + ExtraEnergy - missing);
+			return Refilled(MasterDataBuilder.DefaultEnergy + ExtraEnergy, EnergyRecoverAt, now, MasterDataBuilder.EnergyRecoverRate);
+		}
+
+		static int Refilled(int max, int recoverAt, int now, int rate)
+		{
+			int missing = recoverAt <= now ? 0 : (recoverAt - now + rate - 1) / rate;
+			return Math.Max(0, max - missing);
 		}
 
 		// When the battle energy is full again; a guild war battle takes it.
@@ -36,8 +41,7 @@ namespace Pulse.GameServer
 		/// The battle energy now, counted as the energy is, at the battle energy's recovery rate.
 		public int BattleEnergy(int now)
 		{
-			int missing = BattleEnergyRecoverAt <= now ? 0 : (BattleEnergyRecoverAt - now + MasterDataBuilder.BattleEnergyRecoverRate - 1) / MasterDataBuilder.BattleEnergyRecoverRate;
-			return Math.Max(0, MaxBattleEnergy - missing);
+			return Refilled(MaxBattleEnergy, BattleEnergyRecoverAt, now, MasterDataBuilder.BattleEnergyRecoverRate);
 		}
 
 		public void TakeBattleEnergy(int cost, int now)
