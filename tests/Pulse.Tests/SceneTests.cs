@@ -17,10 +17,13 @@ namespace Pulse.Tests
 		{
 			using (var server = TestGame.StartServer())
 			{
-				var navigation = TestGame.Load().Resolve<IScreenNavigationService>();
+				var container = TestGame.Load();
+				var navigation = container.Resolve<IScreenNavigationService>();
+				var loading = container.Resolve<ILoadingService>();
 				TestGame.NewPlayerStart();
+				// Each popup is closed once its spinner is gone, as the spinner's overlay holds the player's taps.
 				foreach (string close in new[] { "DailyRewardPopupController.Close", "NewsPopupController.Close", "RewardCutinPopupController.Close" })
-					Assert.True(TestGame.TapWhen(() => true, close), close);
+					Assert.True(TestGame.TapWhen(() => !loading.IsLoading, close), close);
 				Assert.True(TestGame.TapWhen(Settled(navigation, "HomeScene"), "+PushCollectionSceneButton.OnClick"));
 
 				// Closing the collection pops back to the home screen kept under it, deinitialized when the
