@@ -59,12 +59,9 @@ namespace Pulse.GameServer
 			thread.Start();
 		}
 
+		// Close alone: after a Stop, the listener's Close binds the port again for a moment to let it go.
 		public void Dispose()
 		{
-			if (listener.IsListening)
-			{
-				listener.Stop();
-			}
 			listener.Close();
 		}
 
