@@ -52,6 +52,14 @@ namespace Pulse.GameServer
 			Text(texts, "loc_error_deck_not_saved_title", "The deck is not full");
 			Text(texts, "loc_error_deck_not_saved_message", "A deck needs all its cards to be saved. Leave without saving it?");
 			Text(texts, "ui_fusion_stats", "Fusion");
+			Text(texts, "loc_ui_level_value", "Lv. {0}");
+			Text(texts, "loc_ui_level_max", "Lv. Max");
+			Text(texts, "loc_evolve_confirm_popup_title", "Evolve");
+			Text(texts, "loc_evolve_confirm_popup_message", "Evolve this card? It keeps its training, runes and vessels.");
+			Text(texts, "loc_rebirth_confirm_popup_title", "Absolve");
+			Text(texts, "loc_rebirth_confirm_popup_message", "Absolve this card? Its level cap rises, once only.");
+			Text(texts, "loc_essence_confirm_popup_title", "Fill vessels");
+			Text(texts, "loc_essence_confirm_popup_message", "Fill this card's vessels with the essences chosen ({0})?");
 
 			data.Rarity[EvolutionRarity] = new Rarity(EvolutionRarity, "Legendary", 3, 3, 1, 1);
 			data.Character[1013] = EvolutionCharacter(texts, 1013, "Mira", 2, 1014);
@@ -109,6 +117,9 @@ namespace Pulse.GameServer
 			{
 				data.Purchase[(long)slots] = new Purchase((long)slots, 50, ItemProductType, 0, 10) { Name = "Slots", NameLK = Text(texts, "loc_purchase_" + (int)slots, "10 slots") };
 			}
+			Text(texts, "loc_cardback_slot_title", "Card back slots");
+			Text(texts, "loc_cardback_slot_description", "More slots hold more card backs.");
+			Text(texts, "loc_ui_purchase_refill", "Purchase");
 
 			data.TrainingCost = data.TrainingCost ?? new Dictionary<long, TrainingCost>();
 			foreach (long rarity in data.Rarity.Keys)
