@@ -30,7 +30,7 @@ namespace Pulse.GameServer
 			return Math.Max(0, max - missing);
 		}
 
-		// When the battle energy is full again; a guild war battle takes it.
+		// When the battle energy is full again; a ranked match and a guild war battle take it.
 		public int BattleEnergyRecoverAt;
 
 		public int MaxBattleEnergy
@@ -46,13 +46,18 @@ namespace Pulse.GameServer
 
 		public void TakeBattleEnergy(int cost, int now)
 		{
-			BattleEnergyRecoverAt = Math.Max(BattleEnergyRecoverAt, now) + cost * MasterDataBuilder.BattleEnergyRecoverRate;
+			Take(ref BattleEnergyRecoverAt, cost, now, MasterDataBuilder.BattleEnergyRecoverRate);
 		}
 
 		/// Takes energy: the full recovery comes the cost's recovery time later.
 		public void TakeEnergy(int cost, int now)
 		{
-			EnergyRecoverAt = Math.Max(EnergyRecoverAt, now) + cost * MasterDataBuilder.EnergyRecoverRate;
+			Take(ref EnergyRecoverAt, cost, now, MasterDataBuilder.EnergyRecoverRate);
+		}
+
+		static void Take(ref int recoverAt, int cost, int now, int rate)
+		{
+			recoverAt = Math.Max(recoverAt, now) + cost * rate;
 		}
 	}
 

@@ -193,13 +193,14 @@ namespace Pulse.GameServer
 					Thread.Sleep(ConnectionPingMilliseconds);
 				}
 			}) { IsBackground = true, Name = "GameServer pvp " + match.BattleId }.Start();
-			// A guild war battle takes the event's battle energy.
-			bool war = match.BattleType == (int)BattleConstants.BattleType.PVP_GUILDWAR;
-			if (war)
+			// A ranked match takes the ranked cost in battle energy, a guild war battle the event's; the others none.
+			int cost = match.BattleType == (int)BattleConstants.BattleType.PVP_RANKED ? PvpConstants.RANKED_ENERGY_COST
+				: match.BattleType == (int)BattleConstants.BattleType.PVP_GUILDWAR ? WarBattleEnergyCost : 0;
+			if (cost > 0)
 			{
-				gamer.TakeBattleEnergy(WarBattleEnergyCost, Now());
+				gamer.TakeBattleEnergy(cost, Now());
 			}
-			return MetaPatch(new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = match.DeckId, ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } }, gamer, war, "stats");
+			return MetaPatch(new JObject { ["pvpBattle"] = new JObject { ["sessionId"] = match.BattleId, ["channelId"] = match.Channel, ["battleType"] = match.BattleType, ["deckId"] = match.DeckId, ["seasonId"] = match.SeasonId, ["startedAt"] = Now() } }, gamer, cost > 0, "stats");
 		}
 
 		// A listening gamer is paired with the first other gamer waiting for the same battle type (in a

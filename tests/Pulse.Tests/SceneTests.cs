@@ -1,4 +1,5 @@
 using BridaFen.Pulse.App.Services;
+using BridaFen.Pulse.Domain.GamerModule.Services;
 using Xunit;
 
 namespace Pulse.Tests
@@ -28,11 +29,13 @@ namespace Pulse.Tests
 
 				// Closing the collection pops back to the home screen kept under it, deinitialized when the
 				// collection covered it, which starts its gamer refresh again.
+				bool refreshed = false;
+				container.Resolve<IGamerSyncService>().GamerSyncUpdated += sync => refreshed = true;
 				string printed = TestGame.Printed(() =>
 				{
 					Assert.True(TestGame.TapWhen(Settled(navigation, "CollectionScene"), "CollectionSceneController.Close"));
 					Assert.True(TestGame.RunUntil(Settled(navigation, "HomeScene")));
-					TestGame.RunUntil(() => false, 2);
+					Assert.True(TestGame.RunUntil(() => refreshed));
 				});
 				Assert.Contains("[GameServer] POST /gamer/refresh", printed);
 			}
