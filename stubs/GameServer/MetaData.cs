@@ -33,6 +33,9 @@ namespace Pulse.GameServer
 			data.Research[12] = new Research(12, ResearchTreeId, 2, 1, (int)BridaFen.Pulse.Domain.ResearchModule.Constants.ResearchConstants.EffectType.ENERGY, 10, 0, 0, 2.0) { Requires = new List<long> { 11 }, Name = "Stamina II", NameLK = Text(texts, "loc_research_12", "Stamina II"), Desc = "Stamina II", DescLK = Text(texts, "loc_research_desc_12", "Adds 10 energy.") };
 
 			Text(texts, "loc_mastery_effect_energy", "Energy");
+			// The question before a running research is cancelled.
+			Text(texts, "research_confirm_cancel_title", "Cancel research");
+			Text(texts, "research_confirm_cancel_message", "Cancel this research? The time it has run is lost.");
 			// Other areas may fill the same tables: add to them.
 			data.EventReward = data.EventReward ?? new Dictionary<long, EventReward>();
 			data.EventReward[31] = new EventReward(31, EventWorldId, 1.0, 1.0, 0.5, StartTime, EndTime);

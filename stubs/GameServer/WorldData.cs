@@ -67,11 +67,18 @@ namespace Pulse.GameServer
 			Text(texts, "loc_battle_result_rewards_loot", "Loot");
 			// The first star in the results: the stage cleared.
 			Text(texts, "loc_stage_ranking_complete", "Stage cleared");
+			// The other two stars: the clear within the stage's two- and three-star rounds.
+			Text(texts, "loc_stage_ranking_round", "Cleared within {0} rounds");
+			// The capture's message when the chance changes: raised by a failure, reset by a success.
+			Text(texts, "loc_persuade_increase", "Capture chance raised");
+			Text(texts, "loc_persuade_reset", "Capture chance reset");
 			// The mulligan's messages.
 			Text(texts, "loc_mulligan_player_first", "You play first");
 			Text(texts, "loc_mulligan_enemy_first", "The enemy plays first");
 			Text(texts, "loc_unknown_speed", "?");
 			Text(texts, "loc_mulligan_not_enough_cards", "Cards left to replace: {0}");
+			// A skill's cut-in: its level (coloured) of its maximum.
+			Text(texts, "loc_spell_cut_in_level", "Level {0}/{1}");
 			data.World[EventWorldId] = new World(EventWorldId, 0) { Name = "Arena", NameLK = Text(texts, "loc_world_2", "The Trial Arena"), UnlockedBy = new List<long>(), DefaultRegions = new List<long> { ArenaRegionId } };
 			data.Region[ArenaRegionId] = new Region(ArenaRegionId, EventWorldId, 1, 0, 0) { Name = "Arena", NameLK = Text(texts, "loc_region_21", "Arena Gates"), UnlockedBy = new List<long>(), DefaultStages = new List<long> { ArenaStageId } };
 			data.Stage[ArenaStageId] = new Stage(ArenaStageId, EventWorldId, ArenaRegionId, 1, 1, true, true) { Name = "Arena", NameLK = Text(texts, "loc_stage_" + ArenaStageId, "Arena Trial"), UnlockedBy = new List<long>() };
