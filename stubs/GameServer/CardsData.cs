@@ -43,7 +43,7 @@ namespace Pulse.GameServer
 
 		public static long PuzzleRewardId(long boardId, int lockId)
 		{
-			return 9000 + boardId * 100 + lockId;
+			return 90000 + boardId * 100 + lockId;
 		}
 
 		static void CardsData(MasterData data, Dictionary<string, LocalizeText> texts)

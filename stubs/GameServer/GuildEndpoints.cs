@@ -68,12 +68,14 @@ namespace Pulse.GameServer
 
 		public const long GuildWarEventId = 7001;
 		public const int WarBattleEnergyCost = 1;
+		// The guild war ends a week after the server's start.
+		static readonly int GuildWarEnd = Now() + 7 * 86400;
 
-		// The events running, as the login answers them, started and running to the master data's end: the
-		// guild war and the special dungeon of the event world.
+		// The events running, as the login answers them, started: the guild war, and the special dungeon of the
+		// event world, which runs to the master data's end.
 		static JObject EventStatusJson()
 		{
-			JObject war = EventJson(GuildWarEventId, "Guild War", "GW", new JObject
+			JObject war = EventJson(GuildWarEventId, "Guild War", "GW", GuildWarEnd, new JObject
 			{
 				["eventId"] = GuildWarEventId,
 				["winEpMult"] = 1.5,
@@ -83,13 +85,17 @@ namespace Pulse.GameServer
 				["battleEnergyCost"] = WarBattleEnergyCost,
 				["minGuildSize"] = 1,
 				["minActiveMembers"] = 1,
-				["minGuildPlays"] = 0
+				["minGuildPlays"] = 0,
+				// The bonus bar's goal, the top prize tier's EP, and its bonus (not granted here); the timer warns on the last day.
+				["epThreshold"] = 1000,
+				["epThresholdBonus"] = 100,
+				["warningCountdownTimer"] = 86400
 			});
-			JObject special = EventJson(MasterDataBuilder.SpecialDungeonEventId, "Trial Arena", "SD", new JObject { ["eventId"] = MasterDataBuilder.SpecialDungeonEventId, ["worldId"] = MasterDataBuilder.EventWorldId });
+			JObject special = EventJson(MasterDataBuilder.SpecialDungeonEventId, "Trial Arena", "SD", MasterDataBuilder.EndTime, new JObject { ["eventId"] = MasterDataBuilder.SpecialDungeonEventId, ["worldId"] = MasterDataBuilder.EventWorldId });
 			return new JObject { ["events"] = new JArray(war, special) };
 		}
 
-		static JObject EventJson(long id, string name, string type, JObject contents)
+		static JObject EventJson(long id, string name, string type, int endAt, JObject contents)
 		{
 			return new JObject
 			{
@@ -105,9 +111,9 @@ namespace Pulse.GameServer
 				["days"] = new JArray(),
 				["preStartAt"] = MasterDataBuilder.StartTime - 3600,
 				["startAt"] = MasterDataBuilder.StartTime,
-				["endAt"] = MasterDataBuilder.EndTime,
-				["finalizeAt"] = MasterDataBuilder.EndTime,
-				["destroyAt"] = MasterDataBuilder.EndTime + 86400,
+				["endAt"] = endAt,
+				["finalizeAt"] = endAt,
+				["destroyAt"] = endAt + 86400,
 				["contents"] = contents
 			};
 		}

@@ -14,7 +14,7 @@ namespace Pulse.GameServer
 			// Rank: 1 leader, 2 officer, 3 captain, 4 member.
 			data.GuildPrivilege = new List<GuildPrivilege> { new GuildPrivilege(1, true, true), new GuildPrivilege(2, true, true), new GuildPrivilege(3, false, false), new GuildPrivilege(4, false, false) };
 
-			// Guild war prizes by war points (EP): gold at 100, more gold at 500, gems at 1000.
+			// Guild war prizes by war points (EP): gold from the start, more gold at 500, gems at 1000.
 			if (data.Reward == null)
 			{
 				data.Reward = new List<Reward>();
@@ -43,12 +43,13 @@ namespace Pulse.GameServer
 			Text(texts, "loc_guild_war_ends_in", "Ends in");
 			Text(texts, "loc_guild_war_ep_title", "{0} EP");
 			Text(texts, "loc_guild_war_tier_prize", "Prize of this tier");
+			Text(texts, "loc_guild_war_you", " (you)");
 			data.Reward.Add(new Reward(9101, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 500, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9102, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GoldItemId, 2000, false) { DescLK = warPrize });
 			data.Reward.Add(new Reward(9103, (int)BridaFen.Pulse.Domain.BankModule.Constants.BankConstants.ProductType.ITEM, GemItemId, 20, false) { DescLK = warPrize });
 			data.GuildWarReward = new List<GuildWarReward>
 			{
-				new GuildWarReward(GuildWarRewardStructureId, 100, 9101),
+				new GuildWarReward(GuildWarRewardStructureId, 0, 9101),
 				new GuildWarReward(GuildWarRewardStructureId, 1000, 9103),
 				new GuildWarReward(GuildWarRewardStructureId, 500, 9102)
 			};

@@ -184,13 +184,13 @@ namespace Pulse.Tests
 				var wars = container.Resolve<IGuildWarService>();
 				List<IGuildWarReward> tiers = wars.GetSortedRewards(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId);
 
-				Assert.Equal(new long[] { 1000, 500, 100 }, tiers.ConvertAll(t => t.EpRequired));
+				Assert.Equal(new long[] { 1000, 500, 0 }, tiers.ConvertAll(t => t.EpRequired));
 				Assert.Equal(500, wars.GetCurrentTierEp(tiers, 600));
 				Assert.Equal(400, wars.GetEpForNextTier(tiers, 600));
 				Assert.Equal(0, wars.GetEpForNextTier(tiers, 1000));
-				Assert.Equal(-1, wars.GetEpForNextTier(tiers, 99));
+				Assert.Equal(401, wars.GetEpForNextTier(tiers, 99));
 				Assert.Equal(9102, wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 999).RewardId);
-				Assert.Null(wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 50));
+				Assert.Equal(9101, wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 50).RewardId);
 			}
 		}
 	}
