@@ -355,9 +355,9 @@ namespace Pulse.GameServer
 			return new JObject();
 		}
 
-		// A pick goes to the gamer's next slot (the server's opponent picks beside it); once every side
-		// has picked its three, or has no card left to play and passes, the round is fought: its result, or the
-		// end of the match when a side has no card standing.
+		// A pick goes to the gamer's next slot (the server's opponent picks beside it); once every gamer has
+		// made its three picks, a pass counted, the round is fought: its result, or the end of the match when a
+		// side has no card standing. A side with no card left passes, so each round brings two actions before its result.
 		JObject PvpSelectCard(string token, GamerState gamer, JObject body)
 		{
 			PvpMatch match = CurrentMatch(gamer);
@@ -394,7 +394,7 @@ namespace Pulse.GameServer
 				{
 					EnemyPick(battle.Enemy);
 				}
-				bool done = new[] { battle.Player, battle.Enemy }.All(side => side.Slots.Count == BattlePicksPerRound || !side.Playable.Any());
+				bool done = game.Matches.All(m => m.Side.Slots.Count + m.Passed == BattlePicksPerRound);
 				if (!done)
 				{
 					// The action goes out once both sides have made this pick, a pass counted: each game reads the
