@@ -372,7 +372,7 @@ namespace Pulse.GameServer
 				battle.ClearResolvedRound();
 				int selected = body != null && body["selected"] != null ? (int)body["selected"] : 0;
 				bool skill = body != null && body["skill"] != null && (bool)body["skill"];
-				// A gamer with no card left to play passes (card 0) while the other side still picks.
+				// A gamer with no card left to play passes (card 0) for each of its own picks left in the round.
 				bool pass = selected == 0 && !match.Side.Playable.Any();
 				if (!pass && (!match.Side.Playable.Contains(selected) || match.Side.Slots.Count >= BattlePicksPerRound))
 				{

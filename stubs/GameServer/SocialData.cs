@@ -37,6 +37,7 @@ namespace Pulse.GameServer
 			Text(texts, "guild_war_member_event_points", "{0} EP");
 			Text(texts, "guild_war_points_bar_first_to_reach", "First guild to reach {0} EP");
 			Text(texts, "guild_war_points_bar_bonus_active_label", "Bonus: +{0} EP");
+			Text(texts, "guild_war_points_bar_no_guild_default_name", "No guild yet");
 			Text(texts, "guild_wars_battle_prep_title", "Guild War");
 			Text(texts, "loc_guild_war_winner", "Winning");
 			Text(texts, "loc_guild_war_current_reward_type", "Current prize");

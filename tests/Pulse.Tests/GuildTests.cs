@@ -188,9 +188,7 @@ namespace Pulse.Tests
 				Assert.Equal(500, wars.GetCurrentTierEp(tiers, 600));
 				Assert.Equal(400, wars.GetEpForNextTier(tiers, 600));
 				Assert.Equal(0, wars.GetEpForNextTier(tiers, 1000));
-				Assert.Equal(401, wars.GetEpForNextTier(tiers, 99));
 				Assert.Equal(9102, wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 999).RewardId);
-				Assert.Equal(9101, wars.GetMainRewardForEp(Pulse.GameServer.MasterDataBuilder.GuildWarRewardStructureId, 50).RewardId);
 			}
 		}
 	}

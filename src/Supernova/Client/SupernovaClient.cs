@@ -143,6 +143,7 @@ namespace BridaFen.Supernova.Client
 
         private Dictionary<RestRequest, System.Object> _onSuccessCallbacks;
         private Dictionary<RestRequest, Action<int, string>> _onErrorCallbacks;
+        private readonly object _callbacksSync = new object();
 
         public int? MasterDataVersion
         {
@@ -236,11 +237,14 @@ namespace BridaFen.Supernova.Client
                 request = request.Params(queryParams);
             }
 
-            _onSuccessCallbacks.Add( request, onSuccess );
-            
-            if (onError != null )
+            lock (_callbacksSync)
             {
-                _onErrorCallbacks.Add( request, onError );
+                _onSuccessCallbacks.Add( request, onSuccess );
+            
+                if (onError != null )
+                {
+                    _onErrorCallbacks.Add( request, onError );
+                }
             }
             
             request.ErrorHandler( this );
@@ -275,10 +279,14 @@ namespace BridaFen.Supernova.Client
 
         void ExecuteSuccess<T>(TypedRestResponse<T> restResponse)  
         {
-            if (_onSuccessCallbacks.ContainsKey(restResponse.OriginalRequest))
+            System.Object successCallback;
+            lock (_callbacksSync)
             {
-                Action<T> successCallback = (Action<T>)_onSuccessCallbacks[restResponse.OriginalRequest];
-				successCallback.Invoke(restResponse.Resource());
+                _onSuccessCallbacks.TryGetValue(restResponse.OriginalRequest, out successCallback);
+            }
+            if (successCallback != null)
+            {
+				((Action<T>)successCallback).Invoke(restResponse.Resource());
             }
 			// remove the handlers for this request since we won't have to retry it anymore
             this.RemoveHandlersForRequest(restResponse.OriginalRequest);
@@ -370,9 +378,14 @@ namespace BridaFen.Supernova.Client
         }
             private void ExecuteSupernovaResponseError<T>(TypedRestResponse<T> restResponse, SupernovaResponse snovaResponse)
             {
-                if (_onErrorCallbacks.ContainsKey(restResponse.OriginalRequest))
+                Action<int, string> errorCallback;
+                lock (_callbacksSync)
                 {
-                    _onErrorCallbacks[restResponse.OriginalRequest](snovaResponse.ErrorCode, snovaResponse.Reason);
+                    _onErrorCallbacks.TryGetValue(restResponse.OriginalRequest, out errorCallback);
+                }
+                if (errorCallback != null)
+                {
+                    errorCallback(snovaResponse.ErrorCode, snovaResponse.Reason);
                 }
                 this.RemoveHandlersForRequest(restResponse.OriginalRequest);
             }
@@ -388,12 +401,9 @@ namespace BridaFen.Supernova.Client
 
             private void RemoveHandlersForRequest(RestRequest request)
             {
-                if (_onSuccessCallbacks.ContainsKey(request))
+                lock (_callbacksSync)
                 {
                     _onSuccessCallbacks.Remove(request);
-                }
-                if (_onErrorCallbacks.ContainsKey(request))
-                {
                     _onErrorCallbacks.Remove(request);
                 }
             }
