@@ -157,11 +157,11 @@ namespace BridaFen.ABLib
                 }   
             }
 
-            // The definition override argument is not used here; definitions always come from the
+            // A non-null definition override is used as given; otherwise definitions come from the
             // downloaded manifest.
             var platformAssetBundleDefinitionRepository = new AssetBundleDefinitionRepository(manifest, platform);
 
-            assetBundleDefinitionRepository = platformAssetBundleDefinitionRepository;
+            assetBundleDefinitionRepository = assetBundleDefinitionRepositoryOverride ?? platformAssetBundleDefinitionRepository;
 
             try
             {
