@@ -82,10 +82,11 @@ namespace BridaFen.ABLib.Example
             // empty checksums are sent instead.
             AssetBundleServiceFactory.Create(this, downloadService, baseUrl, default(Checksum), default(Checksum), cache, 10, (e, s) => 
             {
-                // On failure _initializing stays true, so Initialize can never be called again on
+                // On failure _initializing is cleared, so Initialize can be called again on
                 // this instance.
                 if(e != null)
                 {
+                    _initializing = false;
                     if(callback != null)
                     {
                         callback(e);
@@ -98,6 +99,11 @@ namespace BridaFen.ABLib.Example
 
                 Initialized = true;
                 _initializing = false;
+
+                if(callback != null)
+                {
+                    callback(null);
+                }
             });
         }
 
