@@ -52,14 +52,17 @@ namespace BridaFen.ABLib.Example
             }
 
             _bundles = AssetBundleManager.Instance.GetAllNames().Where(a => a.Contains(_assetType) && !a.Contains("shared")).ToList();
+            if(_index < 0)
+            {
+                _index = 0;
+            }
 
             LoadCurrent();
         }
 
         private void LoadCurrent()
         {
-            // _index starts at -1, so it must be set to a valid position before Start runs or this
-            // throws.
+            // _index starts at -1; Start moves it to the first bundle before the first load.
             string bundle = _bundles[_index];
             string asset = _assetName;
 
