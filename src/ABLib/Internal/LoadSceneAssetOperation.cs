@@ -96,8 +96,8 @@ namespace BridaFen.ABLib.Internal {
 				}
 				return false;
 			}
-			// A cancelled load disposes the reference silently, without the completion callback.
-			if (_cancelled) {
+			// A load cancelled before the scene load starts disposes the reference silently, without the completion callback.
+			if (_cancelled && _loadSceneAsyncOp == null) {
 				_done = true;
 				_reference.Dispose ();
 				_reference = null;
