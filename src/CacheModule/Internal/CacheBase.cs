@@ -81,6 +81,11 @@ where E : CacheBaseEntry<N, R>, new () {
         if (weight < 1 || (_capacity > 0 && weight > _capacity)) {
             throw new ArgumentOutOfRangeException("weight");
         }
+        // An entry already cached under this name is removed first; it must not be in use.
+        E existing;
+        if (_nameIndex.TryGetValue(name, out existing) && !TryRemoveEntry(existing)) {
+            throw new InvalidOperationException("Resource name already in use!");
+        }
         // First tries a forced Free of the overflow. For example, capacity 10, total 8, weight 4
         // asks to free 2, and the add throws if that much cannot be released.
         if (_capacity > 0 && TotalWeight + weight > _capacity) {
