@@ -50,7 +50,6 @@ public class CardAnimationHelper : MonoBehaviour
                 .SetEase(inEase));
             // Intervals only lengthen the sequence; the inserted tweens already run from zero for
             // the in-duration, so the card then waits for the stay time.
-            unitAnimationSequence.AppendInterval(inAnimationDuration);
             unitAnimationSequence.AppendInterval(stayAnimationDuration);
             duration += inAnimationDuration + stayAnimationDuration;
             // The extra 0.01s keeps the reparenting to the reference slot strictly after the
@@ -71,7 +70,6 @@ public class CardAnimationHelper : MonoBehaviour
             .SetEase(outEase));
         unitAnimationSequence.Insert(duration, unitTransform.DORotate(referenceTransform.rotation.eulerAngles, 0f)
             .SetEase(outEase));
-        unitAnimationSequence.AppendInterval(outAnimationDuration);
         // Clears any leftover local rotation once the out phase ends, so the card is left square
         // in its slot.
         unitAnimationSequence.InsertCallback(duration + outAnimationDuration, () =>
