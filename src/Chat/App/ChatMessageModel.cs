@@ -68,8 +68,8 @@ namespace BridaFen.Chat.App
 		{
 			get
 			{
-				// Flags are OR-ed into the stored field and are only reset when there is no
-				// payload, so bits set for an earlier payload remain set.
+				// Flags are rebuilt from the current payload each time they are read.
+				_extraDataType = MessageExtraDataType.NONE;
 				if (HasExtraData)
 				{
 					// ACTION_SCENE is never added here, even when SceneExtraData is set;
