@@ -11,8 +11,8 @@ namespace BridaFen.Chat.Domain
 
 		public void SetFloodControlActive(bool floodProtectionStatus)
 		{
-			// Invoked with no null check; throws if no handler is attached.
-			FloodControlActivationDelegate(floodProtectionStatus);
+			// Invoked only when a handler is attached.
+			FloodControlActivationDelegate?.Invoke(floodProtectionStatus);
 		}
 	}
 }
