@@ -229,7 +229,8 @@ namespace BridaFen.Chat.Domain.Repositories
             var currentCh = CurrentChannel;
             // Asking again for the current channel keeps the subscription. Connect handling is
             // replayed, which reloads history. Recovery always resubscribes.
-            if (recoveringConnection == false && currentCh != null && currentCh.pubNubChannelName == channelName)
+            if (recoveringConnection == false && currentCh != null && currentCh.pubNubChannelName == channelName
+                && currentStatus != ChatProviderStatus.Disconnected)
             {
                 chatHandler.OnConnectAttempt ();
                 
@@ -289,7 +290,7 @@ namespace BridaFen.Chat.Domain.Repositories
             {
                 return;
             }
-            PubnubManager.Unsubscribe (CurrentChannel.pubNubChannelName, null);
+            PubnubManager.Unsubscribe (CurrentChannel != null ? CurrentChannel.pubNubChannelName : lastConnectionUrl, null);
             currentStatus = ChatProviderStatus.Disconnected;
         }
 
@@ -317,7 +318,8 @@ namespace BridaFen.Chat.Domain.Repositories
             
             // Sending is allowed while Connecting as well as Connected.
             if (currentStatus < ChatProviderStatus.Connecting
-                || currentStatus == ChatProviderStatus.Disconnected) 
+                || currentStatus == ChatProviderStatus.Disconnected
+                || CurrentChannel == null) 
             {
                 return false;
             }
@@ -432,6 +434,7 @@ namespace BridaFen.Chat.Domain.Repositories
                 chatHandler.OnInternetConnectionErrorRecovery ();
                 connectionRecovery = false;
                 supressJoinedMessage = true;
+                currentStatus = ChatProviderStatus.Connected;
             }
             else
             {
