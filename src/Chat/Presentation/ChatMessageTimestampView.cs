@@ -18,11 +18,12 @@ namespace BridaFen.Chat.Presentation
 
 		protected override void OnModelChecked (App.ChatMessageModel model)
 		{
-            // A zero timestamp means no time; the label is blanked, but an earlier msgeDateTime is
-            // not reset and will keep refreshing.
+            // A zero timestamp means no time; the label is blanked and an earlier msgeDateTime is
+            // reset so it stops refreshing.
             if(model.TimeStamp == 0)
             {
                 _uiComponent.text = string.Empty;
+                msgeDateTime = null;
             }
             else
             {
