@@ -130,6 +130,8 @@ namespace BridaFen.Collections
         /// </summary>
         public T Peek()
         {
+            if(_heap.IsEmpty)
+                return default(T);
             var item = _heap.FindMax();
             if(item == null)
                 return default(T);
