@@ -29,13 +29,17 @@ namespace BridaFen.Concurrency.Thread
 
 		public void RegisterContext(Internal.ThreadConcurrencyContext context)
 		{
-			_contexes.AddLast(context);
+			lock( _locker ) {
+				_contexes.AddLast(context);
+			}
 		}
 
 
 		public void UnregisterContext(Internal.ThreadConcurrencyContext context)
 		{
-			_contexes.Remove(context);
+			lock( _locker ) {
+				_contexes.Remove(context);
+			}
 		}
 
 
@@ -45,7 +49,7 @@ namespace BridaFen.Concurrency.Thread
 		/// </summary>
 		private void Tick()
 		{
-			while( !_cancel ) {
+			while( true ) {
 				lock( _locker ) {
 					// Disposing a context can remove it from the list through its Disposed
 					// handler, so the loop walks a copy instead of the live list.
