@@ -185,6 +185,7 @@ public class DailyRewardPopupView : MonoBehaviour
         if (prevReward != null)
         {
             _rewardInfoFactory.ReturnObject(prevReward);
+            prevReward = null;
         }
         foreach (Transform cell in featuredRewardContainer)
         {
