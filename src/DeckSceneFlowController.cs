@@ -362,7 +362,7 @@ public class DeckSceneFlowController : MonoBehaviour
     {
         // Removed on every release so the next press is judged afresh.
         allowTapAction.Remove(target);
-        if (selectedCard != null)
+        if (selectedCard != null && target == selectedCard)
         {
             CardDraggableController impl = selectedCard.GetComponent<CardDraggableController>();
             //get the currently hovering object
