@@ -205,12 +205,15 @@ namespace BridaFen.DownloadModule.UnityWebRequest.Internal
                 // events.
                 if (IsCancelled)
                 {
-                    request.Dispose();
+                    if (request != null)
+                        request.Dispose();
                     yield break;
                 }
 
-                error = request.error != null ? new System.Exception(string.Format("Unable to download {0}: {1}", request.url, request.error)) : null;
+                if (request != null)
+                    error = request.error != null ? new System.Exception(string.Format("Unable to download {0}: {1}", request.url, request.error)) : null;
 
+                if (request != null)
                 switch (Type)
                 {
                     case DownloadRequestType.Undefined:
@@ -235,7 +238,8 @@ namespace BridaFen.DownloadModule.UnityWebRequest.Internal
 
                 if (accepted)
                 {
-                    request.Dispose();
+                    if (request != null)
+                        request.Dispose();
                     _request = null;
 
                     // Waits one frame before the next attempt.
@@ -253,14 +257,15 @@ namespace BridaFen.DownloadModule.UnityWebRequest.Internal
                 string cdn = null;
                 int index = 0;
                 // Takes the first CDN header that has a value; if none has one, CDN stays null.
-                while (index < CDNHeaders.all.Length && cdn == null)
+                while (request != null && index < CDNHeaders.all.Length && cdn == null)
                 {
                     cdn = request.GetResponseHeader(CDNHeaders.all[index]);
                     ++index;
                 }
 
                 CDN = cdn;
-                DownloadedBytes = request.downloadedBytes;
+                if (request != null)
+                    DownloadedBytes = request.downloadedBytes;
 
                 // The request is disposed even if a Completed handler throws, so payloads must be
                 // read inside the handler.
@@ -271,7 +276,8 @@ namespace BridaFen.DownloadModule.UnityWebRequest.Internal
                 }
                 finally
                 {
-                    request.Dispose();
+                    if (request != null)
+                        request.Dispose();
                     _request = null;
                 }
             } while (accepted);
