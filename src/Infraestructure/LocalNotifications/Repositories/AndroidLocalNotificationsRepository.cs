@@ -25,7 +25,7 @@ namespace BridaFen.Infraestructure.LocalNotifications.Repositories
                 AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
                 AndroidJavaObject notification = jo.CallStatic<AndroidJavaObject>("instance");
 
-                notification.Call("getTitle",
+                notification.Call("buildNotification",
                     currentActivity,
                     id,
                     title,
