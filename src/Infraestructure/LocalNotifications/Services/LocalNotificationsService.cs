@@ -75,20 +75,14 @@ namespace BridaFen.Infraestructure.LocalNotifications.Services
         }
         
         /// <summary>
-        /// The first registration under a name wins; later calls with the same name are ignored,
-        /// not merged. The unlocked check is repeated inside the lock to avoid a duplicate-key Add.
+        /// A later registration under the same name replaces the earlier set; sets are not merged.
+        /// The list is updated inside the lock.
         /// </summary>
         public void RegisterNotificationProvider(string name, IEnumerable<ILocalNotification> notifications)
         {
-            if (!this.notificationProviders.ContainsKey(name))
+            lock (this.notificationSync)
             {
-                lock (this.notificationSync)
-                {
-                    if (!this.notificationProviders.ContainsKey(name))
-                    {
-                        this.notificationProviders.Add(name, notifications);
-                    }
-                }
+                this.notificationProviders[name] = notifications;
             }
         }
         
