@@ -101,6 +101,8 @@ namespace BridaFen.Infrastructure.AssetBundles
 			}
 			catch(Exception error)
 			{
+				_initializing = false;
+
 				if(error != null)
 					if (callback != null)
 						callback(error);
@@ -448,6 +450,8 @@ namespace BridaFen.Infrastructure.AssetBundles
 			_assetBundleService = null;
 
 			StopAllCoroutines();
+
+			_cleaningUp = false;
 
 			Cleanup();
 		}
