@@ -180,8 +180,8 @@ namespace BridaFen.Infrastructure.LocalStorage.Repositories
         }
 
         /// <summary>
-        /// Only IOException is caught here; other exceptions, such as access denied, propagate to
-        /// SaveFile.
+        /// Any exception, such as access denied or an empty path, is swallowed and reported as
+        /// false.
         /// </summary>
         private bool CreateDirectory(string path)
         {
@@ -197,6 +197,7 @@ namespace BridaFen.Infrastructure.LocalStorage.Repositories
                 return true;
             }
             catch (IOException) { }
+            catch (Exception) { }
 
             return false;
         }
