@@ -23,6 +23,8 @@ namespace BridaFen.Infrastructure.ProductionEnvironmentModule.Models
 
             #if UNITY_ANDROID
                 clientVersionURL = Android;
+            #else
+                clientVersionURL = Ios;
             #endif
 
             if (clientVersionURL == null)
