@@ -99,11 +99,11 @@ namespace BridaFen.Infrastructure.ProductionEnvironmentModule.Services
             Dictionary<string, string> clientVersionUrl = urlConfig.GetClientURL();
 
             // An exact client-version key wins; otherwise the "default" entry is used. A missing
-            // "default" key throws KeyNotFoundException, and a null platform dictionary throws
+            // "default" key gives null, and a null platform dictionary throws
             // before that.
             if (!clientVersionUrl.ContainsKey(GetClientVersion()))
             {
-                return clientVersionUrl[ClientUrlConfig.DEFAULT];
+                return clientVersionUrl.ContainsKey(ClientUrlConfig.DEFAULT) ? clientVersionUrl[ClientUrlConfig.DEFAULT] : null;
             }
 
             return clientVersionUrl[GetClientVersion()];
