@@ -87,8 +87,7 @@ namespace BridaFen.Infrastructure.SerializationModule
 
         public bool Equals(DataRef<T> other)
         {
-            // The == operator compares hash codes, so a match there short-circuits before the id
-            // and value check.
+            // The == operator compares id and resolved value, the same check that follows it.
             return this == other || string.Equals(_id, other._id) && object.Equals(this.value, other.value);
         }
 
@@ -144,17 +143,16 @@ namespace BridaFen.Infrastructure.SerializationModule
         }
 
         /// <summary>
-        /// Equality here is by hash code only, so two references whose hashes collide compare
-        /// equal.
+        /// Equality here is by id and resolved value.
         /// </summary>
         public static bool operator ==(DataRef<T> a, DataRef<T> b)
         {
-            return a.GetHashCode() == b.GetHashCode();
+            return string.Equals(a._id, b._id) && object.Equals(a.value, b.value);
         }
 
         public static bool operator !=(DataRef<T> a, DataRef<T> b)
         {
-            return a.GetHashCode() != b.GetHashCode();
+            return !(a == b);
         }
 
         /// <summary>
