@@ -156,9 +156,8 @@ namespace BridaFen.PerfLib.Profiling
 			_analytics[KEY_CONTEXT_ID] = _context != null ? _context.Id : null;
 			_analytics[KEY_PREVIOUS] = previous != null ? previous.Name : null;
 			_analytics[KEY_PREVIOUS_ID] = previous != null ? previous.Id : null;
-			// Unlike the lines above, this dereferences current without a null check, so a switch
-			// to a null context throws here.
-			_analytics[KEY_PAYLOAD] = current.Payload;
+			// Like the lines above, a switch to a null context leaves the payload null.
+			_analytics[KEY_PAYLOAD] = current != null ? (object)current.Payload : null;
 
 			// Event and timer counts are nested dictionaries inside the record. Later mutations
 			// therefore show up in the published record.
