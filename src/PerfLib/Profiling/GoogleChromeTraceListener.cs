@@ -140,34 +140,43 @@ namespace BridaFen.PerfLib.Profiling
 		}
 
 		/// <summary>
-		/// The socket writes happen while the queue lock is held, so a slow client also blocks
-		/// every Notify call.
+		/// The socket writes happen outside the queue lock, so a slow client does not block
+		/// Notify calls.
 		/// </summary>
 		private void ThreadFunc ()
 		{
-			using (var client = _listener.AcceptTcpClient())
-			using (var writer = new System.IO.StreamWriter(client.GetStream())) {
-				Recorder.RecorderStarted += HandleRecorderStarted;
+			try {
+				using (var client = _listener.AcceptTcpClient())
+				using (var writer = new System.IO.StreamWriter(client.GetStream())) {
+					Recorder.RecorderStarted += HandleRecorderStarted;
 
-				if (Recorder.CurrentState != null) {
-					HandleRecorderStarted(Recorder.CurrentState);
-				}
+					if (Recorder.CurrentState != null) {
+						HandleRecorderStarted(Recorder.CurrentState);
+					}
 
-				while (true) {
-					lock (_eventQueue) {
-						// The wait sits in a loop to guard against spurious wakeups.
-						while (!_eventQueue.Any()) {
-							Monitor.Wait(_eventQueue);
+					while (true) {
+						string line = null;
+						lock (_eventQueue) {
+							// The wait sits in a loop to guard against spurious wakeups.
+							while (!_eventQueue.Any()) {
+								Monitor.Wait(_eventQueue);
+							}
+
+							var first = _eventQueue.First;
+							if (first != null) {
+								_eventQueue.RemoveFirst();
+								line = first.Value;
+							}
 						}
-
-						var first = _eventQueue.First;
-						if (first != null) {
-							_eventQueue.RemoveFirst();
-							writer.WriteLine(first.Value);
+						if (line != null) {
+							writer.WriteLine(line);
 							writer.Flush();
 						}
 					}
 				}
+			} catch (System.IO.IOException) {
+			} finally {
+				Recorder.RecorderStarted -= HandleRecorderStarted;
 			}
 		}
 	}
