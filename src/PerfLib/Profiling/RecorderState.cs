@@ -204,6 +204,10 @@ namespace BridaFen.PerfLib.Profiling
 
             timer.Start();
 
+            // A timer started while the session is paused starts paused, like the context.
+            if (IsPaused)
+                timer.Pause();
+
             if (TimerStarted != null)
                 TimerStarted(timer);
         }
