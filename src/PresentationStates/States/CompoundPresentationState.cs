@@ -3,7 +3,7 @@ using System.Collections;
 namespace BridaFen.PresentationStates.States
 {
 	/// <summary>
-	/// Drives a group of child states together; null children are skipped in the sync path.
+	/// Drives a group of child states together; null children are skipped.
 	/// </summary>
 	public class CompoundPresentationState : BasePresentationState
 	{
@@ -67,7 +67,8 @@ namespace BridaFen.PresentationStates.States
 
 		IEnumerator EnterSingleStateRoutine(BasePresentationState stateToEnter, BasePresentationState prevState = null)
 		{
-			yield return StartCoroutine(stateToEnter.EnterStateRoutine(prevState));
+			if (stateToEnter != null)
+				yield return StartCoroutine(stateToEnter.EnterStateRoutine(prevState));
 			enteringRoutineCount--;
 		}
 		
@@ -90,7 +91,8 @@ namespace BridaFen.PresentationStates.States
 
 		IEnumerator ExitSingleStateRoutine(BasePresentationState stateToExit, BasePresentationState nextState = null)
 		{
-			yield return StartCoroutine(stateToExit.ExitStateRoutine(nextState));
+			if (stateToExit != null)
+				yield return StartCoroutine(stateToExit.ExitStateRoutine(nextState));
 			exitingRoutineCount--;
 		}
 	}
