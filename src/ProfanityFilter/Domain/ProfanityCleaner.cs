@@ -30,7 +30,10 @@ namespace BridaFen.ProfanityFilter.Domain
             string cleanedText = string.Join(" ", CleanWords(originalWords, replacement));
 
             // Check if the text without any whitespace is nothing but a profanity word
-            return MatchesProfanityWord(MatchWhitespace.Replace(cleanedText, string.Empty)) ? "***" : cleanedText;
+            var joinedText = MatchWhitespace.Replace(cleanedText, string.Empty);
+            return DefaultProfanity.WholeWordSet.Contains(joinedText)
+                || Array.Exists(DefaultProfanity.PartialWordList, word => string.Equals(word, joinedText, StringComparison.OrdinalIgnoreCase))
+                ? "***" : cleanedText;
         }
 
         static string[] CleanWords(string[] words, string replacement)
