@@ -21,7 +21,7 @@ namespace PubNubMessaging.Core
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return d.GetEnumerator();
+			return GetEnumerator();
 		}
 
 		public void Add(TKey key, TValue value) 
@@ -76,7 +76,7 @@ namespace PubNubMessaging.Core
 
 		public bool ContainsKey(TKey key) 
 		{
-            return d.ContainsKey(key); 
+            lock (syncRoot) { return d.ContainsKey(key); }
         }
 		
 		public ICollection<TKey> Keys
@@ -139,7 +139,7 @@ namespace PubNubMessaging.Core
 		{
 			get
 			{
-				return d[key];
+				lock (syncRoot) { return d[key]; }
 			}
 			set
 			{
@@ -205,7 +205,7 @@ namespace PubNubMessaging.Core
 		}
 	    public IEnumerator<KeyValuePair<TKey,TValue>> GetEnumerator ()
 		{
-			return (d as IDictionary<TKey, TValue>).GetEnumerator ();
+			lock (syncRoot) { return new List<KeyValuePair<TKey, TValue>>(d).GetEnumerator (); }
 		}
 	}
 }
