@@ -24,18 +24,18 @@ namespace BridaFen.Pulse.App.Battle
 
         public void MoveCameraToPlayerSelectionPosition(Action cb = null)
         {
-            // The cb argument is not passed to Move here, so it is never called.
-            Move(selectionPhaseTransform, AnimationTimes.BattleAnimationTimes.Instance.PlayerSelection_CameraToPlayerSelectionPhasePosition_AnimationDuration, AnimationTimes.BattleAnimationTimes.Instance.PlayerSelection_CameraToPlayerSelectionPhasePosition_Ease);
+            // The cb argument is passed to Move and called when the move completes.
+            Move(selectionPhaseTransform, AnimationTimes.BattleAnimationTimes.Instance.PlayerSelection_CameraToPlayerSelectionPhasePosition_AnimationDuration, AnimationTimes.BattleAnimationTimes.Instance.PlayerSelection_CameraToPlayerSelectionPhasePosition_Ease, cb);
         }
         
         public void MoveCameraToSlotPosition(SlotController slotController, int characterIndexInBoard, int teamType, Action cb = null)
         {
 	        var slotData = slotController.GetSlotByIndex(characterIndexInBoard);
 	        
-			// Looks up the slot a second time through the index stored in the first result. cb and
-			// teamType are not used.
+			// Looks up the slot a second time through the index stored in the first result.
+			// teamType is not used.
 			var referenceTransform = slotController.GetSlotByIndex(slotData.Index).SlotTransform;
-			Move(referenceTransform, AnimationTimes.BattleAnimationTimes.Instance.Battle_CameraToBattleSlotPosition_AnimationDuration, AnimationTimes.BattleAnimationTimes.Instance.Battle_CameraToBattleSlotPosition_Ease);
+			Move(referenceTransform, AnimationTimes.BattleAnimationTimes.Instance.Battle_CameraToBattleSlotPosition_AnimationDuration, AnimationTimes.BattleAnimationTimes.Instance.Battle_CameraToBattleSlotPosition_Ease, cb);
         }
 
         /// <summary>
