@@ -325,6 +325,16 @@ namespace UnityEngine
 		public bool blocksRaycasts { get; set; } = true;
 	}
 
+	public sealed class CanvasRenderer : Component
+	{
+		private float alpha = 1f;
+
+		public void SetAlpha(float value)
+		{
+			alpha = value;
+		}
+	}
+
 	public sealed class AudioClip : Object
 	{
 	}

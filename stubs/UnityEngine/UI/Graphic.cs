@@ -53,6 +53,15 @@ namespace UnityEngine.UI
 
 		public bool raycastTarget { get; set; } = true;
 
+		public CanvasRenderer canvasRenderer
+		{
+			get
+			{
+				CanvasRenderer renderer = GetComponent<CanvasRenderer>();
+				return renderer != null ? renderer : gameObject.AddComponent<CanvasRenderer>();
+			}
+		}
+
 		public RectTransform rectTransform
 		{
 			get { return GetComponent<RectTransform>(); }
@@ -88,11 +97,13 @@ namespace UnityEngine.UI
 				targetColor.a = m_CrossFadeColor.a;
 			}
 			m_CrossFadeColor = targetColor;
+			canvasRenderer.SetAlpha(targetColor.a);
 		}
 
 		public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
 		{
 			m_CrossFadeColor.a = alpha;
+			canvasRenderer.SetAlpha(alpha);
 		}
 	}
 

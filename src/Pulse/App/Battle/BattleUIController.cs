@@ -258,6 +258,7 @@ namespace BridaFen.Pulse.App.Battle
             // and the next SetOverlayVisible(true) shows it fully opaque.
             SetOverlayVisible(false);
             overlay.SetAlpha(1f);
+            overlay.canvasRenderer.SetAlpha(1f);
         }
 
         public void SetWaveText(string waveKey)
