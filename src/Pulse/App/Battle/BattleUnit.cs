@@ -409,14 +409,18 @@ namespace BridaFen.Pulse.App.Battle
         public void UpdateBattleUnitWithCharacter(int battleCharacterId, IGamerBattleCharacter battleCharacter,
             bool updateSkill = true, bool isLeader = false)
         {
-            // battleCharacter is dereferenced on the next line, so a null character throws there
-            // and the SetActive(false) path below is never reached.
+            // A null character hides the unit and skips the rest of the update.
             BattleCharacterId = battleCharacterId;
             this.battleCharacter = battleCharacter;
 
-            characterModel = deckController.GetCharacterById(this.battleCharacter.CharId);
+            characterModel = this.battleCharacter != null ? deckController.GetCharacterById(this.battleCharacter.CharId) : null;
 
             gameObject.SetActive(this.battleCharacter != null);
+
+            if (this.battleCharacter == null)
+            {
+                return;
+            }
 
             // Any armed skill is cleared whenever the character changes.
             SkillArmed = false;
