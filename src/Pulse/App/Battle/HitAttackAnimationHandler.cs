@@ -40,9 +40,12 @@ namespace BridaFen.Pulse.App.Battle
                 Actor.SubscribeToUnitAttack(showParticlesAction);
                 Actor.PlayAttackAnimation();
             }
+            else
+            {
+                showParticlesAction();
+            }
 
-            // With no actor, nothing here sets the flag, so this loop relies on it being set
-            // already.
+            // With no actor, the effect is played directly above, so the flag is already set.
             while (!IsPlayingEffect)
             {
                 yield return null;
