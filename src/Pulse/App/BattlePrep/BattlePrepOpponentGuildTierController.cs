@@ -102,9 +102,12 @@ namespace BridaFen.Pulse.App.BattlePrep
                 enemyPoints = enemyChannel.Stats.Point;
             }
 
-            // This still reads Stats.Nickname, so a null Stats fails here even though the points
-            // above allowed it.
-            string nickname = enemyChannel.UseLocalizedName ? _localizationService.GetStringForKey(enemyChannel.Stats.Nickname) : enemyChannel.Stats.Nickname;
+            // Missing stats leave the nickname empty, in line with the 0 points above.
+            string nickname = string.Empty;
+            if (enemyChannel.Stats != null)
+            {
+                nickname = enemyChannel.UseLocalizedName ? _localizationService.GetStringForKey(enemyChannel.Stats.Nickname) : enemyChannel.Stats.Nickname;
+            }
             IPvpTiers enemyTier = _pvpService.GetTierForPoints(enemyPoints);
             battlePrepGuildTierView.UpdateView(nickname, enemyTier);
         }
