@@ -242,9 +242,9 @@ namespace BridaFen.Pulse.App.Common.Factories
       data.Message = message;
       data.AddButton(this._localizationService.GetStringForKey("loc_button_ok"), buttonAction, true);
       data.CloseOnAnyAction = true;
-      // No onClose or blocker is passed, so the model's own defaults apply, unlike the simple OK
+      // No blocker is passed, so the model's default blocker applies, unlike the simple OK
       // popup, which uses BlockerType.None.
-      return (PopupRequestModel) new PopupRequestModel<MessagePopupRequestData>(popupName, data);
+      return (PopupRequestModel) new PopupRequestModel<MessagePopupRequestData>(popupName, data, onClose);
     }
 
     public PopupRequestModel GetStageInfoPopup(
