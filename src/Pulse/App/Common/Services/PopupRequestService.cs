@@ -499,12 +499,12 @@ namespace BridaFen.Pulse.App.Common.Services
         }
 
         /// <summary>
-        /// onClose is accepted but never forwarded; null is passed to the repository instead.
+        /// onClose is forwarded to the repository with the request.
         /// </summary>
         public PopupRequestModel GetActiveSkillDescriptorsPopupData(string popupName, IActiveSkillDescriptors[] descriptors,
             Action onClose = null)
         {
-            return _popupRequestRepository.GetActiveSkillDescriptorsPopupData(popupName, descriptors, null);
+            return _popupRequestRepository.GetActiveSkillDescriptorsPopupData(popupName, descriptors, onClose);
         }
 
         public PopupRequestModel GetResearchTreeUnlockHintPopup(string title, string message)
