@@ -81,9 +81,9 @@ namespace BridaFen.Pulse.App.Controllers.Card
                 this.currentState = nextState;
             }
 
-            // The switch reads the stored state, so the Mulligan case only runs when Mulligan was
-            // stored earlier, never for a new Mulligan request.
-            switch (this.currentState)
+            // The switch reads the requested state, so a Mulligan request runs the Mulligan case
+            // even though it is not stored.
+            switch (nextState)
             {
                 case BattleConstants.BattleSkillStates.None:
                     yield return StartCoroutine(ProcessNoneState());
