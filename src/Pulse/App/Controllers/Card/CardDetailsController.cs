@@ -159,8 +159,8 @@ namespace BridaFen.Pulse.App.Controllers.Card
 				tabsInitialized = true;
 			}
 
-			// Null when the model is not an ICharacterProfileStats, and the class boost check
-			// below then reads through null.
+			// Null when the model is not an ICharacterProfileStats; the class boost check below
+			// then clears the boost.
 			characterProfileStats = cardControllerModel.characterModel as ICharacterProfileStats;
 
 			if (trainCharacterController != null)
@@ -182,7 +182,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
 
 			if (classBoostColorChanger != null)
 			{
-				if (characterProfileStats.ClassBoosted)
+				if (characterProfileStats != null && characterProfileStats.ClassBoosted)
 				{
 					classBoostColorChanger.ShowClassBoost();
 				}
