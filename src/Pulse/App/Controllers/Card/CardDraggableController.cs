@@ -191,6 +191,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
         public void OnPointerDown(PointerEventData eventData)
         {
             // Each press starts a new timer. timeTapping is reset inside the coroutine, not here.
+            receivingDrag = false;
             coroutine = CheckLongTap();
             StartCoroutine(coroutine);
             if (onPointerDown != null)
