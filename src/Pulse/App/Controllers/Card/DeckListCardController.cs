@@ -56,6 +56,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
         
         private bool initialized = false;
         private Vector3 defaultScale;
+        private Coroutine evovableVFXRoutine;
 
         void Awake()
         {
@@ -111,6 +112,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
         /// </summary>
         private IEnumerator SetEvovableVFXEnable(bool enable)
         {
+            evovableAnimator.enabled = true;
             while (!evovableAnimator.isInitialized)
             { 
                 yield return 0;
@@ -181,7 +183,9 @@ namespace BridaFen.Pulse.App.Controllers.Card
 
         public void UpdateVFX()
         {
-            StartCoroutine(SetEvovableVFXEnable(CharacterCellData.Character.IsMaxFused));
+            if (evovableVFXRoutine != null)
+                StopCoroutine(evovableVFXRoutine);
+            evovableVFXRoutine = StartCoroutine(SetEvovableVFXEnable(CharacterCellData.Character.IsMaxFused));
         }
 
         public Action<DeckListCardController> onItemClickedEvent;
