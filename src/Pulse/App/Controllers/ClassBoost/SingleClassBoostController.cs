@@ -71,9 +71,10 @@ namespace BridaFen.Pulse.App.Controllers.ClassBoost {
         }
 
         private void UpdateClassBoostStats(KeyValuePair<string, double> classBoostPair, ClassBoostItemStatView classBoostItemStatView) {
-            // Once all-stats has been seen, later entries are skipped, so their views keep
-            // whatever state they had before.
+            // Once all-stats has been seen, later entries are skipped and their views are
+            // hidden.
             if(allStatsBoosted) {
+                classBoostItemStatView.EnableView(false);
                 return;
             }
 
