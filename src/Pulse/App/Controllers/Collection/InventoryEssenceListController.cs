@@ -226,9 +226,9 @@ namespace BridaFen.Pulse.App.Controllers.Collection
 				slotsAndPlusButtonDataList.Add(CreateItemData(CellType.SLOT));
 			}
 
-			// TotalItemCount here still holds the filtered count from the previous
-			// ApplyFiltersAndSort. On the first pass it holds whatever value it had before.
-			if (TotalItemCount + slotsAndPlusButtonDataList.Count < inventoryController.Gamer.FinalMaxSoulCapacity)
+			// The unfiltered essence count is used here, so active filters do not affect the
+			// add cell.
+			if (unfilteredItemDataList.Count + slotsAndPlusButtonDataList.Count < inventoryController.Gamer.FinalMaxSoulCapacity)
 			{
 				slotsAndPlusButtonDataList.Add(CreateItemData(CellType.ADD));
 			}
