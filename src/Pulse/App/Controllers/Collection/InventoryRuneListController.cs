@@ -248,9 +248,8 @@ namespace BridaFen.Pulse.App.Controllers.Collection
                 slotsAndPlusButtonDataList.Add(CreateItemData(CellType.SLOT, null));
             }
 
-            // TotalItemCount here is still the count from the previous ApplyFiltersAndSort, not
-            // this rebuild.
-            if (TotalItemCount + slotsAndPlusButtonDataList.Count < inventoryController.Gamer.FinalMaxGearCapacity)
+            // Counts every rune from this rebuild, whatever the current filters hide.
+            if (unfilteredItemDataList.Count + slotsAndPlusButtonDataList.Count < inventoryController.Gamer.FinalMaxGearCapacity)
             {
                 slotsAndPlusButtonDataList.Add(CreateItemData(CellType.ADD, null));
             }
