@@ -113,8 +113,8 @@ namespace BridaFen.Pulse.App.Controllers.Collection
         }
 
         /// <summary>
-        /// Skips the first enable, before injection has run; later enables rebind the listener and
-        /// scroll to the top.
+        /// Skips the first enable, before injection has run; later enables rebind the listener,
+        /// rebuild the list once initialized and scroll to the top.
         /// </summary>
         private void OnEnable()
         {
@@ -124,6 +124,10 @@ namespace BridaFen.Pulse.App.Controllers.Collection
             }
 
             SetupListeners();
+            if (initialized)
+            {
+                RefreshList();
+            }
             GoToTheTop();
         }
 
