@@ -11,12 +11,12 @@ namespace BridaFen.Pulse.App.Controllers.Common
         protected abstract void ActOnNewChildren();
 
         /// <summary>
-        /// Calls ActOnNewChildren once per change in child count, then waits one frame with an
-        /// unchanged count before it reacts again.
+        /// Calls ActOnNewChildren once per change in child count, then waits one frame
+        /// before it reacts again.
         /// </summary>
         protected virtual void Update()
         {
-            if (hasActedOnNewChild && childCount == transform.childCount)
+            if (hasActedOnNewChild)
             {
                 hasActedOnNewChild = false;
             }
