@@ -34,9 +34,6 @@ namespace BridaFen.Pulse.App.Controllers.Common
       {
         DestroyGameObject();
       }
-
-      // Runs whatever the flag says, so the object is destroyed in edit mode and in play.
-      DestroyGameObject();
     }
 
     private void DestroyGameObject()
