@@ -43,7 +43,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
             }
 
             // The longer side is the one driven: a 100x200 sprite gives WidthControlsHeight with
-            // ratio 0.5, and a 200x100 sprite gives HeightControlsWidth, also with ratio 0.5.
+            // ratio 0.5, and a 200x100 sprite gives HeightControlsWidth with ratio 2.
             if (sprite.rect.height >= sprite.rect.width)
             {
                 aspectMode = AspectMode.WidthControlsHeight;
@@ -52,7 +52,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
             else
             {
                 aspectMode = AspectMode.HeightControlsWidth;
-                aspectRatio = sprite.rect.height / sprite.rect.width;
+                aspectRatio = sprite.rect.width / sprite.rect.height;
             }
 
             SetDirty();
