@@ -88,8 +88,8 @@ namespace BridaFen.Pulse.App.Controllers.Common
             {
                 float visualHeight = Screen.height - KeyboardHeight;
                 // Centre of the area left above the keyboard, e.g. 1920 px screen with a 960 px
-                // keyboard gives 1920 - (960 + 480) = 480.
-                float visualCenter = Screen.height - (KeyboardHeight + visualHeight * 0.5f);
+                // keyboard gives 960 + 480 = 1440.
+                float visualCenter = KeyboardHeight + visualHeight * 0.5f;
                 centerVisualPosition = new Vector3(Screen.width * 0.5f, visualCenter);
 
                 return centerVisualPosition;
@@ -101,10 +101,11 @@ namespace BridaFen.Pulse.App.Controllers.Common
             get
             {
                 referenceScreenPos = Camera.WorldToScreenPoint(referencePosition.position);
-                Vector3 differencePoint = referenceScreenPos - CenterVisualPosition;
-                // The screen-space offset is converted back with the camera, and only its y is
-                // used.
-                return Camera.ScreenToWorldPoint(differencePoint).y;
+                Vector3 centerScreenPoint = CenterVisualPosition;
+                centerScreenPoint.z = referenceScreenPos.z;
+                // The visible centre is converted to world space at the reference depth, and only
+                // the y of the world offset is used.
+                return referencePosition.position.y - Camera.ScreenToWorldPoint(centerScreenPoint).y;
             }
         }
 
