@@ -33,9 +33,9 @@ namespace BridaFen.Pulse.App.Controllers.Common
 
         public void SetItemPrice(IItemPrice itemPrice)
         {
-            // Stores the caller's object itself, so the int overload later writes into that same
-            // object.
-            localItemPrice = itemPrice;
+            // Does not keep the caller's object, so the int overload allocates its own instead of
+            // writing into it.
+            localItemPrice = null;
             ConfigureControllerWithItemPrice(itemPrice);
         }
 
