@@ -168,11 +168,11 @@ namespace BridaFen.Pulse.App.Controllers.Common
                     triggerName = transition.animationTriggers.disabledTrigger;
                     break;
 
-                // Any other state, such as Selected, gets a black tint, no sprite and no trigger.
+                // Any other state, such as Selected, uses the normal look.
                 default:
-                    tintColor = Color.black;
-                    transitionSprite = null;
-                    triggerName = string.Empty;
+                    tintColor = transition.colors.normalColor;
+                    transitionSprite = transition.normalSpriteOverride;
+                    triggerName = transition.animationTriggers.normalTrigger;
                     break;
             }
 
