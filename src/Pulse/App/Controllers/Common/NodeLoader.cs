@@ -19,6 +19,38 @@ namespace BridaFen.Pulse.App.Controllers.Common
       Reset();
     }
 
+    protected override void CreateNodes()
+    {
+      if (nodeFactory == null)
+      {
+        base.CreateNodes();
+        return;
+      }
+
+      singleNode = rootTransform.childCount == 0;
+
+      if (singleNode)
+      {
+        PlaceNode(nodeFactory.Create(), rootTransform);
+      }
+      else
+      {
+        foreach (Transform nodeRoot in rootTransform)
+        {
+          PlaceNode(nodeFactory.Create(), nodeRoot);
+        }
+      }
+
+      loaded = true;
+    }
+
+    private void PlaceNode(NODE_TYPE node, Transform parent)
+    {
+      node.transform.SetParent(parent, false);
+      node.transform.localScale = startingScale;
+      node.transform.localPosition = Vector3.zero;
+    }
+
     public new NODE_TYPE GetNode(int idx = 0)
     {
       // Throws if the node has no NODE_TYPE component, including on inactive children.
