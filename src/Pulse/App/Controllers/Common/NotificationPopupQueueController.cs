@@ -65,7 +65,10 @@ namespace BridaFen.Pulse.App.Controllers.Common
       {
         // Each one-time popup waits waitTime seconds before contending for the screen.
         yield return new WaitForSeconds(waitTime);
-        yield return WaitForAvailableNotification();
+        while (showingNotification)
+        {
+          yield return WaitForAvailableNotification();
+        }
         UseNotification();
         // The flag is held for the full popup coroutine, which keeps loop popups out meanwhile.
         yield return StartCoroutine(_notificationPopupQueue[i].ShowOneTimeNotification());
@@ -82,7 +85,10 @@ namespace BridaFen.Pulse.App.Controllers.Common
         {
           if (_notificationPopupQueue[i].ShouldShowLoopNotification())
           {
-            yield return WaitForAvailableNotification();
+            while (showingNotification)
+            {
+              yield return WaitForAvailableNotification();
+            }
             UseNotification();
             yield return StartCoroutine(_notificationPopupQueue[i].ShowLoopNotification());
             ReleaseNotification();
