@@ -48,7 +48,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
                     platform = theId;
                     foreach (var state in states)
                     {
-                        state.target.SetActive((state.platform & platform) == state.platform);
+                        state.target.SetActive((state.platform & platform) != 0);
                     }
                 }
             }
