@@ -62,6 +62,11 @@ namespace UnityEngine
 		{
 			Write("Exception", exception);
 		}
+
+		public static void LogException(Exception exception, Object context)
+		{
+			Write("Exception", exception);
+		}
 	}
 
 	// No profiler runs here: the setting is only kept.

@@ -83,14 +83,22 @@ namespace BridaFen.Pulse.App.Controllers.Common
                     // are skipped.
                     if (callback != null && callback.Target != null)
                     {
-                        // Exceptions from callbacks are caught below and discarded, so one failure
-                        // stops the rest for this enable.
-                        callback(gameObject);
+                        // Exceptions from a callback are logged, and the remaining callbacks
+                        // still run for this enable.
+                        try
+                        {
+                            callback(gameObject);
+                        }
+                        catch (Exception ex)
+                        {
+                            Debug.LogException(ex, this);
+                        }
                     }
                 }
             }
             catch(Exception e)
             {
+                Debug.LogException(e, this);
             }
         }
 
