@@ -313,5 +313,10 @@ namespace UnityEngine
 		{
 			properties[name] = value;
 		}
+
+		public Color GetColor(string name)
+		{
+			return properties.TryGetValue(name, out object c) ? (Color)c : Color.white;
+		}
 	}
 }

@@ -35,12 +35,12 @@ namespace BridaFen.Pulse.App.Controllers.Common.ShaderEffects {
                     continue;
                 }
 				var mat = CreateTemporaryMaterial(m);
-				Color origC = mat.color;
+				Color origC = mat.GetColor(colorId);
 				originalColors[idx].Add(origC);
 				// RGB only: with 0.5, a colour of (1, 0.8, 0.4, 0.9) becomes (0.5, 0.4, 0.2, 0.9).
 				Color c = origC * dimPercent;
 				c.a = origC.a;
-				mat.color = c;
+				mat.SetColor(colorId, c);
                 render.materials[i] = mat;
 			}
 		}
@@ -57,7 +57,7 @@ namespace BridaFen.Pulse.App.Controllers.Common.ShaderEffects {
                     continue;
 				}
 				var mat = CreateTemporaryMaterial(m);
-				mat.color = originalColors[idx][i];
+				mat.SetColor(colorId, originalColors[idx][i]);
                 render.materials[i] = mat;
 			}
 		}
