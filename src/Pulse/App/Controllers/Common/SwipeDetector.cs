@@ -45,6 +45,10 @@ namespace BridaFen.Pulse.App.Controllers.Common
         public void OnBeginDrag(PointerEventData eventData)
         {
             dragging = true;
+            foreach (var button in buttons)
+            {
+                button.OnPointerUp(eventData);
+            }
         }
 
         /// <summary>
