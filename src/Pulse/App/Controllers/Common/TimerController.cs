@@ -175,7 +175,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
 
     private string HoursAndMinutesFormat(TimeSpan time)
     {
-      if (time.Minutes > 0)
+      if (time.TotalMinutes >= 1)
       {
         if (_showColon)
         {
@@ -261,11 +261,10 @@ namespace BridaFen.Pulse.App.Controllers.Common
       // server time after a pause or disable.
       startingDateTime = ServerTime.CurrentServerTimeUTC;
       originalDuration = duration;
-      Duration = duration;
-      // Stopping hides the active display, but the coroutine started next turns it back on through
-      // later Duration updates only when blinkColon is off; the display state from line 368 is
-      // overwritten here.
+      // Any running countdown is stopped before the new duration is applied, so the active display
+      // state set by Duration is kept.
       StopTimer();
+      Duration = duration;
       _timerRoutine = CoroutineRunner.instance.StartCoroutine(TimerRoutine());
     }
 
@@ -314,6 +313,9 @@ namespace BridaFen.Pulse.App.Controllers.Common
         }
       }
 
+      _timerRoutine = null;
+      originalDuration = 0;
+
       // Also fires when the coroutine is started with a zero duration, since the loop is then
       // skipped.
       if (TimerFinished != null)
@@ -347,7 +349,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
 
     private void OnEnable()
     {
-      // Only timers that have been started are resumed on enable.
+      // Only timers that have been started and not yet finished are resumed on enable.
       if (originalDuration > 0)
       {
         StopTimer();
