@@ -47,7 +47,7 @@ namespace BridaFen.Pulse.App.Controllers.DeckControllers
         /// </summary>
         public void Show()
         {
-            if (showing && !tweening)
+            if (showing != tweening)
             {
                 return;
             }
@@ -64,7 +64,7 @@ namespace BridaFen.Pulse.App.Controllers.DeckControllers
 
         public void Hide()
         {
-            if (!showing && !tweening)
+            if (showing == tweening)
             {
                 return;
             }
