@@ -27,21 +27,26 @@ namespace BridaFen.Pulse.App.Controllers.Gacha
 
         /// <summary>
         /// Coroutine that yields every frame until the banner list arrives. If the request fails,
-        /// OnError runs but the flag never becomes true, so the wait never ends.
+        /// OnError runs and the wait ends.
         /// </summary>
         public IEnumerator InitializeShop()
         {
             availableGachasLoaded = false;
+            bool requestFailed = false;
             _gachaService.GetAvailableGachas(
                 delegate (GamerGacha[] availableGacha)
                 {
                     SetAvailableGacha(availableGacha);
                     availableGachasLoaded = true;
                 },
-                OnError,
+                delegate (IErrors error)
+                {
+                    OnError(error);
+                    requestFailed = true;
+                },
                 false);
 
-            while (!availableGachasLoaded)
+            while (!availableGachasLoaded && !requestFailed)
             {
                 yield return 0;
             }
