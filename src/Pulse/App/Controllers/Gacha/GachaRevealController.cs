@@ -240,7 +240,7 @@ namespace BridaFen.Pulse.App.Controllers.Gacha
         {
             List<long> listOfAllCards = new List<long>(_gamerService.GetGamerCollection().Records);
             int numberOfNewCards = listOfAllCards.Count - gamerCharactersWithoutGacha.Count;
-            _storeAchievementDataService.CheckCardCollectionAchievements(gamerCharactersWithoutGacha.Count, numberOfNewCards);
+            _storeAchievementDataService.CheckCardCollectionAchievements(listOfAllCards.Count, numberOfNewCards);
         }
     }
 }
