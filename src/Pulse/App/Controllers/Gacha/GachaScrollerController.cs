@@ -191,7 +191,7 @@ namespace BridaFen.Pulse.App.Controllers.Gacha
 
         public int GetNumberOfCells(EnhancedScroller scroller)
         {
-            return itemDataList.Count;
+            return null != itemDataList ? itemDataList.Count : 0;
         }
 
 
