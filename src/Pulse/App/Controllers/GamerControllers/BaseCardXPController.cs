@@ -35,10 +35,9 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
         #region Unity callbacks
         private void Awake()
         {
-            // Both positions come from world position but are later applied as localPosition, so
-            // they match only while the parent has no offset or scale.
-            initialLevelUpPosition = levelUpText.position;
-            finalLevelUpPosition = levelUpText.position;
+            // Both positions come from localPosition and are later applied as localPosition.
+            initialLevelUpPosition = levelUpText.localPosition;
+            finalLevelUpPosition = levelUpText.localPosition;
             // The level-up text rises 190 units over levelUpDuration (1 second) before hiding.
             finalLevelUpPosition.y += 190f;
 
