@@ -330,7 +330,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
 					// If the character has no controller, index is -1 and nothing is cleared.
 					this.deckCardControllers[index] = null;
 				}
-				if (destroyController)
+				if (destroyController && controller != null)
 				{
 					Destroy(controller.gameObject);
 					RefreshDeckView();
