@@ -63,6 +63,7 @@ namespace BridaFen.Pulse.App.Controllers.GamerControllers
                 Init(maxSkill);
                 maxSkillCooldown = maxSkill;
                 localSkillCooldown = -1;
+                EnableForegroundBarItems(localSkillCooldown);
             }
 
             // Only a change in value repaints the foreground, so repeated updates with the same
