@@ -32,7 +32,11 @@ namespace BridaFen.Pulse.App.Controllers.GamerInfo
       // Turning this off lets the Gamer setter supply another player's tag instead.
       if (userGamerTag)
       {
-        Gamer = _gamerService.GetCurrentGamer();
+        var gamer = _gamerService.GetCurrentGamer();
+        if (gamer != null)
+        {
+          Gamer = gamer;
+        }
       }
     }
   }
