@@ -311,9 +311,8 @@ namespace BridaFen.Pulse.App.Controllers.Gift
 
         public void ShowPopup(string title, string message)
         {
-            // The incoming message is passed through localization a second time, even though
-            // callers have already localized it.
-            var postPopup = new MessagePopupRequestData(MessageType.Information) { Title = title, Message = _localizationService.GetStringForKey(message) };
+            // The incoming message is used as given, since callers have already localized it.
+            var postPopup = new MessagePopupRequestData(MessageType.Information) { Title = title, Message = message };
 
             // Closing the popup reloads the gift list.
             _popupService.Push(new PopupRequestModel<MessagePopupRequestData>("StandardPopup", postPopup, LoadContent, BlockerType.CloseOnClick), LoadingType.TimeBasedSpinnerOverlay);
