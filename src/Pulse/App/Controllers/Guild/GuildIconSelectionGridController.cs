@@ -71,7 +71,7 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         void ConfigureCell(int dataIdx, IGuildIcon iconData, GuildIconSelectCellView cellView)
         {
             base.ConfigureCell(dataIdx, cellView);
-            cellView.bannerProxy.ChangeAsset(iconData.AssetBundleLoadInfo);
+            StartCoroutine(LoadCellRoutine(iconData, cellView));
         }
 
         /// <summary>
