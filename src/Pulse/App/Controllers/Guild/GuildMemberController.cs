@@ -61,7 +61,7 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         /// </summary>
         public override void Refresh()
         {
-            self = _guildService.GamerGuild.GuildMember;
+            self = (_guildService.GamerGuild != null) ? _guildService.GamerGuild.GuildMember : null;
             Refresh(0, false);
         }
 
