@@ -104,7 +104,7 @@ namespace BridaFen.Pulse.App.Controllers.GuildWar
                         IEventGuildWarContents guildWarContent = currentGuildWarEvent.GuildWarContents;
                         // Caution look once less time remains than the warning window, e.g. window
                         // 3600 and 1200 seconds left shows caution.
-                        if (guildWarContent.WarningCountdownTimer > currentGuildWarEvent.ActiveRemainingTime)
+                        if (guildWarContent != null && guildWarContent.WarningCountdownTimer > currentGuildWarEvent.ActiveRemainingTime)
                         {
                             ActivateTimer(currentGuildWarEvent.ActiveRemainingTime, GuildWarConstants.GuildWarTimerStates.STARTED_CAUTION);
                         }
