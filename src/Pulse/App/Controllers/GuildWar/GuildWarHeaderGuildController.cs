@@ -86,8 +86,12 @@ namespace BridaFen.Pulse.App.Controllers.GuildWar
         {
             if (guildPowerText != null && guild != null)
             {
-                // E.g. strength 12500 with denominator 100 shows 125. SetGuild before Start still
-                // divides by 0 here, as the field is not yet read.
+                // E.g. strength 12500 with denominator 100 shows 125. SetGuild before Start reads
+                // the denominator here, as the field is not yet read.
+                if (deckPowerDenominator <= 0)
+                {
+                    Start();
+                }
                 int displayPower = Mathf.RoundToInt(guild.TotalStrength / deckPowerDenominator);
                 guildPowerText.text = displayPower.ToString();
             }
