@@ -47,6 +47,7 @@ namespace BridaFen.Pulse.App.Controllers.GuildWar
             if (rewardInfo != null)
             {
                 _rewardInfoFactory.ReturnObject(rewardInfo);
+                rewardInfo = null;
             }
 
             rewardCountText.text = string.Empty;
