@@ -268,6 +268,7 @@ namespace BridaFen.Pulse.App.Controllers
             {
                 var battleUnit = currentTeamHandBattleUnitIterator.Current;
                 var avalaibleSlot = playerTeamDeckController.UseHandSlotByPosition(battleUnit.IndexInHand);
+                speedTeamUnits[team].Add(battleUnit);
 
                 // Every dealt card starts from the first animation position and flies to the slot
                 // it was just parented under.
@@ -747,8 +748,8 @@ namespace BridaFen.Pulse.App.Controllers
                     yield break;
 
                 classBoostCutinController.SetDataObject(classBoost);
+                yield return StartCoroutine(classBoostCutinController.PlayAnimation());
             }
-            yield return StartCoroutine(classBoostCutinController.PlayAnimation());
         }
 
         private IEnumerator ShowLeaderSkill(Sequence leaderCardAnimationSequence)
@@ -766,9 +767,8 @@ namespace BridaFen.Pulse.App.Controllers
             {
                 leaderSkill.SetDataObject(leaderSkillModel);
                 leaderSkill.AppendSequence(leaderCardAnimationSequence);
+                yield return StartCoroutine(leaderSkill.PlayAnimation());
             }
-
-            yield return StartCoroutine(leaderSkill.PlayAnimation());
         }
 
         private IEnumerator ShowTurnIndicator()
