@@ -37,14 +37,14 @@ namespace BridaFen.Pulse.App.Controllers.NotificationBadges
         public void Init(IGamerGachaOffer gachaOffer)
         {
             this.gachaOffer = gachaOffer;
-            currency = currencyBalanceControllerFactory.Create(gachaOffer.ProductType, gachaOffer.ProductId);
-            // The listener is registered only on the first Init; later Init calls replace the
-            // currency without registering on it.
-            if (!registered)
+            if (currency != null && registered)
             {
-                currency.RegisterCurrencyUpdatedListener(OnCurrencyAmountUpdated);
-                registered = true;
+                currency.UnregisterCurrencyUpdatedListener(OnCurrencyAmountUpdated);
             }
+            currency = currencyBalanceControllerFactory.Create(gachaOffer.ProductType, gachaOffer.ProductId);
+            // The listener moves to the currency of the current offer on every Init.
+            currency.RegisterCurrencyUpdatedListener(OnCurrencyAmountUpdated);
+            registered = true;
             Refresh();
         }
 
