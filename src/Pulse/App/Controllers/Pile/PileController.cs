@@ -197,13 +197,12 @@ namespace BridaFen.Pulse.App.Controllers.Pile
         /// <summary>
         /// Every back animates: the one at index 0 plays the draw and then refreshes visibility,
         /// and the rest step one slot forward. The wait counts the real pile size, while callbacks
-        /// come from all cardsToCreate backs. The counter therefore usually reaches the target, but
-        /// with more than 7 cards it waits for callbacks that never arrive.
+        /// come from all cardsToCreate backs, so the target is capped at cardsToCreate.
         /// </summary>
         private IEnumerator DrawCardSequence(Action cb = null)
         {
             int completedAnimationsCount = 0;
-            int totalAnimations = this.currentCardsInPile;
+            int totalAnimations = Mathf.Min(this.currentCardsInPile, cardsToCreate);
            
             if (this.currentCardsInPile > 0)
             {
@@ -288,20 +287,20 @@ namespace BridaFen.Pulse.App.Controllers.Pile
         }
 
         /// <summary>
-        /// Only an add that fills a visible slot animates a back in from the hide position. Past
-        /// cardsToCreate the count still rises, but the callback fires at once so the caller's
+        /// Only an add whose new count is below cardsToCreate animates a back in from the hide
+        /// position, as no back has an index of cardsToCreate. From cardsToCreate on the count still rises, but the callback fires at once so the caller's
         /// counter is not stalled.
         /// </summary>
         private void AddCard(Action cb)
         {
             this.currentCardsInPile++;
 
-            if (this.currentCardsInPile <= cardsToCreate)
+            if (this.currentCardsInPile < cardsToCreate)
             {
                 for (int a = 0; a < cardsToCreate; a++)
                 {
-                    // The back whose index equals the new count, not count minus one, is moved in,
-                    // so slot numbering here runs one ahead of UpdateView.
+                    // The back whose index equals the new count is moved in; MoveToNextPosition
+                    // steps it down into slot count minus one, the slot UpdateView shows.
                     if (pileCards[a].CurrentIndex == this.currentCardsInPile)
                     {
                         pileCards[a].transform.position = this.hidePosition.position;
