@@ -141,6 +141,11 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers.Dialog
 		{
 			_screenNavigationService.UnsubscribeOnSceneEvent(SceneOperation.Push, HandleScenePush);
 
+			if (!string.IsNullOrEmpty(pointerTargetTag))
+			{
+				ReferenceTag.UnregisterForCreation(pointerTargetTag, HandlePointerTargetCreation);
+			}
+
 			// Resume the game if it isn't paused for a manual battle pause
 			if (!PauseBattleActionController.BattlePaused)
 			{
