@@ -77,6 +77,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers.Loading
 
 		private IEnumerator SetBackground()
 		{
+			yield return new WaitForEndOfFrame();
 			if (background != null)
 			{
 				int width = Screen.width;
