@@ -38,7 +38,7 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
                     _closeButton.onClick.RemoveAllListeners();
                     _closeButton.onClick.AddListener(() =>
                     {
-                        _model.Data.OnClose.Invoke();
+                        Close();
                     });
                 }
 
@@ -51,9 +51,10 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
                         var currentButton = _buttons[index];
                         if (currentButton == null)
                         {
-                            // A null slot is skipped without advancing index, so the next key
-                            // reuses a later slot count; the label is lost but its slot position
+                            // A null slot is skipped and index still advances, so the next key
+                            // uses the next slot; the label is lost but its slot position
                             // stays.
+                            index++;
                             continue;
                         }
 
