@@ -192,6 +192,12 @@ namespace BridaFen.Pulse.App.Controllers.PopupControllers
             {
                 bool isCardInUse = false;
 
+                if (characterToUse == null)
+                {
+                    Close();
+                    return;
+                }
+
                 // Check if fusion card was in use
                 for (int i = 0; i < _deckService.GamerDecks.Length; i++)
                 {
