@@ -92,6 +92,7 @@ namespace BridaFen.Pulse.App.Controllers.Quest
                 },
                 error =>
                 {
+                    StopLoadingPopup();
                     _errorController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
                 });
         }
@@ -247,6 +248,7 @@ namespace BridaFen.Pulse.App.Controllers.Quest
         private void ProcessError(IErrors error)
         {
             // Clears the busy flag so the player can retry.
+            StopLoadingPopup();
             proccessingQuest = false;
             _errorController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
         }
@@ -279,7 +281,8 @@ namespace BridaFen.Pulse.App.Controllers.Quest
                 error =>
                 {
                     // As after a failed checkup, the loading overlay started for this request
-                    // stays up.
+                    // is stopped.
+                    StopLoadingPopup();
                     _errorController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
                     proccessingQuest = false;
                 });
