@@ -42,6 +42,8 @@ namespace BridaFen.Pulse.App.Controllers {
             if (roundResolutionCoroutine != null) {
                 Controller.StopCoroutine(roundResolutionCoroutine);
                 roundResolutionCoroutine = null;
+                UnsubscribeFromUnitDead(BattleConstants.Team.Enemy);
+                UnsubscribeFromUnitDead(BattleConstants.Team.Player);
             }
             Controller.TutorialBattlePhaseDispatchService.ExitPhase(Domain.TutorialModule.Enums.TutorialBattlePhase.CARD_RESOLUTION);
         }
@@ -52,6 +54,7 @@ namespace BridaFen.Pulse.App.Controllers {
             // processed here.
             UnsubscribeFromUnitDead(BattleConstants.Team.Enemy);
             UnsubscribeFromUnitDead(BattleConstants.Team.Player);
+            roundResolutionCoroutine = null;
             Controller.FinishPhase();
         }
 
