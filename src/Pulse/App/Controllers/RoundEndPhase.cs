@@ -119,8 +119,10 @@ namespace BridaFen.Pulse.App.Controllers
                     spellPointsIncrease = gamerBattleSkillPoints.currentSkillPointsPerRound;
                 }
 
+                replacementDict = Controller.BattleService.GetCardsReplacements(BattleConstants.Team.Enemy);
                 yield return StartCoroutine(IncreaseSkillCounterSequenceWithBattleUnits(
                     opponentDeckController.HandBattleUnits, spellPointsIncrease));
+                replacementDict = Controller.BattleService.GetCardsReplacements(BattleConstants.Team.Player);
                 yield return StartCoroutine(IncreaseSkillCounterSequenceWithBattleUnits(
                     playerDeckController.HandBattleUnits, spellPointsIncrease));
             }
@@ -147,8 +149,8 @@ namespace BridaFen.Pulse.App.Controllers
 
         /// <summary>
         /// replacementDict is reassigned here and in each step below, so after both teams run it
-        /// holds the player team's replacements. The skill step later filters against those, and
-        /// the enemy units are checked against them as well.
+        /// holds the player team's replacements. The skill step later reloads each team's
+        /// replacements before checking that team's units.
         /// </summary>
         private IEnumerator RoundEndSequenceWithTeam(BattleConstants.Team team)
         {
