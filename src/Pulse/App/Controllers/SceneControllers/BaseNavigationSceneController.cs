@@ -155,19 +155,17 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 
         public override void Initialize()
         {
-            // The model is optional (see ExpectData), so a null model ends Initialize early: the
-            // flags keep their defaults, the canvas stays as Awake left it and Show is not called.
+            // The model is optional (see ExpectData), so a null model leaves the flags at their
+            // defaults.
             BaseNavigationSceneModel sceneModel = (BaseNavigationSceneModel)_modelData;
-            if (sceneModel == null)
+            if (sceneModel != null)
             {
-                return;
+                _showHeader = sceneModel.showHeader;
+                _showBackButton = sceneModel.showBackButton;
+                _showMenuButton = sceneModel.showMenuButton;
+                _showQuestButton = sceneModel.showQuestButton;
+                _showFooter = sceneModel.showFooter;
             }
-
-            _showHeader = sceneModel.showHeader;
-            _showBackButton = sceneModel.showBackButton;
-            _showMenuButton = sceneModel.showMenuButton;
-            _showQuestButton = sceneModel.showQuestButton;
-            _showFooter = sceneModel.showFooter;
 
             // Re-enables a canvas hidden by hideTillInitialized, only after the flags are in
             // place.
