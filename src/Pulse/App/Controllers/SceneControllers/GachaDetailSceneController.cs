@@ -58,12 +58,13 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         }
 
         /// <summary>
-        /// OnGachaExpire is not unsubscribed here, only the spin success event.
+        /// Both the spin success event and OnGachaExpire are unsubscribed here.
         /// </summary>
         public override void Deinitialize()
         {
             base.Deinitialize();
             gachaDetailController.OnGachaSpinSuccessEvent -= OnGachaSpinSuccessEventHandler;
+            gachaDetailController.OnGachaExpire -= GachaExpireHandler;
         }
 
         /// <summary>
