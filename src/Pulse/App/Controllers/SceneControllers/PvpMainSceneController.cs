@@ -71,8 +71,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         private ISessionStorageService _sessionStorageService;
 
         /// <summary>
-        /// Load() waits on this flag. It is set only by a successful refresh, so an error leaves
-        /// the scene loading.
+        /// Load() waits on this flag. It is set when the refresh request succeeds or fails.
         /// </summary>
         public bool Ready { get; private set; }
 
@@ -112,7 +111,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         public override IEnumerator Load()
         {
             yield return StartCoroutine(base.Load());
-            // Polls once per frame until OnStartRequestSuccess sets Ready.
+            // Polls once per frame until a refresh callback sets Ready.
             while (!Ready)
             {
                 yield return 0;
@@ -179,6 +178,8 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 
         private void ProcessError(IErrors error)
         {
+            StopLoading();
+            Ready = true;
             _errorController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
         }
 
