@@ -166,7 +166,8 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
 
         private void HandleErrors(IErrors errors) {
             // Errors also end the wait in Load, so the scene does not hang. The spinner started by
-            // the checkup is not stopped here.
+            // the checkup is stopped here as well.
+            _loadingService.StopLoading(LoadingType.SpinnerOverlay);
             loading = false;
             _errorController.ProcessError(errors);
         }
