@@ -266,6 +266,7 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
         private void OnEventRewardFinish(EventRewardBadgeView eventRewardBadgeView)
         {
             this.eventRewardView.Reset();
+            this.isEventRewardActive = false;
             this.eventRewardView.gameObject.SetActive(false);
         }
 
