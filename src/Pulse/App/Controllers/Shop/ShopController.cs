@@ -32,7 +32,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 
 		/// <summary>
 		/// The coroutine yields every frame until the list arrives. If the request fails, OnError
-		/// does not set the flag, so the coroutine keeps waiting.
+		/// sets the flag, so the coroutine stops waiting.
 		/// </summary>
 		public IEnumerator InitializeShop() {
 			availableGachasLoaded = false;
@@ -55,6 +55,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 		private void OnError(IErrors error)
 		{
 			_restartController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
+			availableGachasLoaded = true;
 		}
 
 		private void SetAvailableGacha(GamerGacha[] availableGacha) {
