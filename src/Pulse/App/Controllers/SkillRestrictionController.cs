@@ -82,14 +82,14 @@ namespace BridaFen.Pulse.App.Controllers
 
             ProcessGameObjectStates(restrictionAffinity, restrictionCardClass, defenderAffinity, defenderCardClass);
 
-            // isActiveAndEnabled reflects the show/hide choice just made, so an icon that does not
+            // activeSelf reflects the show/hide choice just made, so an icon that does not
             // match gets no sprite update and no tween.
-            if (classIconSpriteChanger != null && classIconSpriteChanger.isActiveAndEnabled)
+            if (classIconSpriteChanger != null && classIconSpriteChanger.gameObject.activeSelf)
             {
                 classIconSpriteChanger.UpdateView(restrictionCardClass.ToString());
             }
 
-            if (affinityView != null && affinityView.isActiveAndEnabled)
+            if (affinityView != null && affinityView.gameObject.activeSelf)
             {
                 affinityView.UpdateView(restrictionAffinity);
             }
@@ -102,7 +102,7 @@ namespace BridaFen.Pulse.App.Controllers
 
             // Move and scale start from the reset transform: a rest scale of 1 becomes 2.5 for the
             // class icon and 2 for the affinity icon.
-            if (classIconSpriteChanger != null && classIconSpriteChanger.isActiveAndEnabled)
+            if (classIconSpriteChanger != null && classIconSpriteChanger.gameObject.activeSelf)
             {
                 currentSequence
                     .Append(classIconSpriteChangerTransform
@@ -117,7 +117,7 @@ namespace BridaFen.Pulse.App.Controllers
                         .SetEase(BattleAnimationTimes.Instance.TakeDamage_SkillRestrictionEase));
             }
 
-            if (affinityView != null && affinityView.isActiveAndEnabled)
+            if (affinityView != null && affinityView.gameObject.activeSelf)
             {
                 // Join rather than Append, so the affinity icon animates alongside the class icon;
                 // with no class icon it joins the activation step instead.
