@@ -41,6 +41,7 @@ namespace BridaFen.Pulse.App.Controllers.StageInfo
                 for (i = 0; i < value.Count && i < this.cardLoaders.Length; i++)
                 {
                     CardNodeLoader cardLoader = this.cardLoaders[i];
+                    cardLoader.transform.parent.gameObject.SetActive(true);
                     IStageWaves stageWaves = value[i];
                     ICharacter character = stageWaves.Character;
                     cardLoader.GetNode(0).Initialize(new ControllerModels.BaseCardControllerModel(character));
@@ -54,9 +55,8 @@ namespace BridaFen.Pulse.App.Controllers.StageInfo
                     waveInfoCard.CharacterLevel = stageWaves.CardLevel;
                     waveInfoCard.EnemyCharacterStats = stageWaves.EnemyCharacterStats;
                 }
-                // Slots left unused are hidden by deactivating the loader's parent. Slots are
-                // never reactivated here, so a reused controller given a longer list keeps earlier
-                // hidden slots hidden.
+                // Slots left unused are hidden by deactivating the loader's parent. Used slots are
+                // reactivated above, so a reused controller given a longer list shows them again.
                 for (; i < this.cardLoaders.Length; i++)
                 {
                     GameObject cardLoaderParent = this.cardLoaders[i].transform.parent.gameObject;
