@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using BridaFen.Pulse.App.LoadingModule;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.TutorialModule.Enums;
@@ -23,7 +24,7 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial.Actions.WaitActions
 			get => time.ToString();
 			// float.Parse throws on null, empty or malformed text, unlike the guarded setters in
 			// the other controllers.
-			set => time = float.Parse(value);
+			set => time = float.Parse(value, CultureInfo.InvariantCulture);
 		}
 
 		public override IEnumerator PerformAction()
