@@ -17,8 +17,8 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial.Conditions
 		public override string Param
 		{
 			get => cardId.ToString();
-			// long.Parse throws on empty or malformed text.
-			set => cardId = long.Parse(value);
+			// Empty or malformed text sets cardId to 0.
+			set => long.TryParse(value, out cardId);
 		}
 		
 		protected override string referenceTag => "active_skill_button";
