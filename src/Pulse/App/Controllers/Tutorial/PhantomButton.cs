@@ -117,7 +117,9 @@ namespace BridaFen.Pulse.App.Controllers.Tutorial
                 // into the overlay's camera. This lets the two buttons line up even when their
                 // canvases use different cameras.
                 Vector3 screenPos = AnchorCam.WorldToScreenPoint(value.position);
-                Vector3 worldPos = PhantomCam.ScreenToWorldPoint(screenPos);
+                Vector3 worldPos = PhantomCam != null
+                    ? PhantomCam.ScreenToWorldPoint(screenPos)
+                    : new Vector3(screenPos.x, screenPos.y, transform.position.z);
                 transform.position = worldPos;
 
                 // The offsets are written after the position, and both are recomputed every frame.
