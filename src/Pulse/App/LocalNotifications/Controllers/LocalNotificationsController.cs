@@ -265,9 +265,8 @@ namespace BridaFen.Pulse.App.LocalNotifications.Controllers
 		private IEnumerable<ILocalNotification> GetDailyGachaNotification()
 		{
 			var date = ServerTime.UnixTimeStampToDateTime(dailyGachaTimeLeft);
-			// Only the time-of-day part of the offer start is used as the delay: a start at
-			// 06:30:00 gives 23400 s from now, whatever its date.
-			double secondsUntilRecovery = date.TimeOfDay.TotalSeconds;
+			// Server-side delta from now until the offer start, added to the local clock.
+			double secondsUntilRecovery = dailyGachaTimeLeft - ServerTime.CurrentServerUnixTime;
 
 			var notificationData = _localNotificationsDataService.GetLocalNotificationDataById(3L);
 			if (!notificationData.IsLocalizationSetup) { notificationData.SetLocalizationService(_localizationService); }
