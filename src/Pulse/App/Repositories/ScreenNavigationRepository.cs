@@ -347,7 +347,6 @@ namespace BridaFen.Pulse.App.Repositories {
       isProcessingLastSceneRequest = true;
       currentSceneOperation = SceneOperation.Pop;
       lastSceneController = SingletonUnit<SceneSystemController>.instance.CurrentController;
-      CleanLastSceneResources();
       processingSceneName = SingletonUnit<SceneSystemController>.instance.CurrentController.SceneName;
       // Check for Controller Back process
       INavigationSceneController navSceneController = lastSceneController as INavigationSceneController;
@@ -368,6 +367,7 @@ namespace BridaFen.Pulse.App.Repositories {
         }
       }
       // Standard Pop //
+      CleanLastSceneResources();
       currentLoadingType = loadingType;
       StartLoading(loadingType);
       currentSceneRequestModel = SingletonUnit<SceneSystemController>.instance.Pop();
@@ -587,6 +587,9 @@ namespace BridaFen.Pulse.App.Repositories {
       if( loadSceneCoroutine != null ) {
         _routineRunner.StopCoroutine(loadSceneCoroutine);
         loadSceneCoroutine = null;
+      }
+      if( currentSceneRequestModel != null ) {
+        currentSceneRequestModel.Unsubscribe(HandleSceneRequestEvents);
       }
       currentSceneRequestModel = null;
       currentSceneOperation = SceneOperation.None;
