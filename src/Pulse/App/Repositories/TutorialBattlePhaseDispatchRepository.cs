@@ -139,11 +139,11 @@ namespace BridaFen.Pulse.App.Repositories
             }
             PhaseDispatchState state = DispatchStateForPhase(phaseType);
             state.phaseStartCallbacks.Add(callback);
-            // A listener added during an active phase is caught up at once, but every start
-            // listener already registered runs again too.
+            // A listener added during an active phase is caught up at once; only the new
+            // listener runs.
             if (state.inPhase)
             {
-                state.PhaseStart();
+                callback();
             }
         }
 
@@ -169,11 +169,11 @@ namespace BridaFen.Pulse.App.Repositories
             }
             PhaseDispatchState state = DispatchStateForPhase(phaseType);
             state.phaseEndCallbacks.Add(callback);
-            // Caught up only if this phase was the last one entered and has already ended; again
-            // all end listeners run, not just the new one.
+            // Caught up only if this phase was the last one entered and has already ended; only
+            // the new listener runs.
             if (state.hasEntered && !state.inPhase)
             {
-                state.PhaseEnd();
+                callback();
             }
         }
 
