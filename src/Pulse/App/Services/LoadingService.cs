@@ -56,6 +56,7 @@ namespace BridaFen.Pulse.App.Services
 
             // Starts on the default repository until RefreshLoadingSystem switches it.
             loadingRepository = _loadingRepositoryFactory.CreateDefault();
+            UsingDefaultSystem = true;
         }
 
         public void RefreshLoadingSystem()
@@ -70,6 +71,7 @@ namespace BridaFen.Pulse.App.Services
             }
 
             loadingRepository = _loadingRepositoryFactory.Create();
+            UsingDefaultSystem = CurrentLoadingSystemType == LoadingSystemType.Default;
             loadingRepository.OnCloseAll = onCloseAll;
         }
 
