@@ -65,6 +65,10 @@ namespace BridaFen.Pulse.App.UI
                             text.text = cell.GetStringRepresentation();
                         }
                     }
+                    else
+                    {
+                        cell.ChangeColor(defaultColor);
+                    }
 
                     cells.Add(cell);
                 }
