@@ -34,7 +34,7 @@ namespace BridaFen.Pulse.App.UI
         {
             if (currentTweener != null)
             {
-                currentTweener.Kill();
+                currentTweener.Kill(true);
                 currentTweener = null;
             }
         }
