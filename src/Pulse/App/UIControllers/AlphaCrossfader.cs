@@ -76,9 +76,7 @@ namespace BridaFen.Pulse.App.UIControllers
 		{
 			if (graphicRenderer)
 			{
-				Color newStartColor = graphicRenderer.color;
-				newStartColor.a = fromAlpha;
-				targetGraphic.color = newStartColor;
+				graphicRenderer.canvasRenderer.SetAlpha(fromAlpha);
 				targetGraphic.CrossFadeAlpha(toAlpha, duration, false);				
 			}
 		}
