@@ -121,7 +121,7 @@ namespace BridaFen.Pulse.App.UIControllers
         public void UpdateValues(int playerSpeed, int enemySpeed)
         {
             this.FinishWiningAndLosingCoroutines();
-            this.wasPlayerWinning = this.isPlayerWinning;
+            this.wasPlayerWinning = this.isWinnerDefined ? this.isPlayerWinning : playerSpeed < enemySpeed;
             // Ties go to the player, because a speed equal to the enemy's counts as winning.
             this.isPlayerWinning = playerSpeed >= enemySpeed;
             this.isWinnerDefined = true;
