@@ -48,6 +48,11 @@ namespace BridaFen.Pulse.App.UIControllers
             // Each enable starts a new loop. Disabling the component stops the running coroutines.
             StartCoroutine(CrossFadeAlphaLoop());
         }
+
+        private void OnDisable()
+        {
+            StopAllCoroutines();
+        }
         #endregion
 
         private void SetAlphaToZero()
@@ -56,9 +61,7 @@ namespace BridaFen.Pulse.App.UIControllers
 
             if (this.targetGraphic != false)
             {
-                color = this.targetGraphic.color;
-                color.a = 0f;
-                this.targetGraphic.color = color;
+                this.targetGraphic.canvasRenderer.SetAlpha(0f);
             }
 
             if (this.targetSpriteGraphic != false)
