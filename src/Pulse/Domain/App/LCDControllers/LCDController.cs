@@ -269,12 +269,14 @@ namespace BridaFen.Pulse.Domain.App.LCDControllers
             if( CURRENT_USER != null && CURRENT_USER.userId != user.userId ) {
                 Debug.Log ("=============================================== LCD OnSessionUpdate 2");
                 CURRENT_USER = user;
-                // When no load is running, a switch still does not fire OnTokenUpdated; only the
-                // first session or the same user does.
+                // When no load is running, a switch forwards the new token through OnTokenUpdated.
                 if( EXECUTING_LOAD_ACCOUNT ) {
                     return;
                 }
                 Debug.Log ("=============================================== LCD OnSessionUpdate 3");
+                if ( OnTokenUpdated != null ) {
+                    OnTokenUpdated ( accessToken );
+                }
             } else {
                 Debug.Log ("=============================================== LCD OnSessionUpdate 4");
                 CURRENT_USER = user;
