@@ -104,7 +104,7 @@ namespace BridaFen.Pulse.Domain.BattleModule.Aggregates
 			// slots are copied only when the session sends some.
 			foreach (KeyValuePair<string, IGamerBattleTeam> keyValuePair in gamerBattleSession.BattleTeams)
 			{
-				this.UpdateFromGamerBattleTeam(this.BattleTeams[keyValuePair.Key], keyValuePair.Value, keyValuePair.Value.Slots.Length > 0);
+				this.UpdateFromGamerBattleTeam(this.BattleTeams[keyValuePair.Key], keyValuePair.Value, keyValuePair.Value != null && keyValuePair.Value.Slots.Length > 0);
 			}
 		}
 
