@@ -92,7 +92,7 @@ namespace BridaFen.Pulse.Domain.BattleModule
 
         public bool BattleInitialized
         {
-            get { return (initialTeams != null); }
+            get { return (initialTeams != null && teamNames.Count > 0); }
         }
 
         public IGamerBattleTeam InitialPlayerTeam
@@ -267,8 +267,7 @@ namespace BridaFen.Pulse.Domain.BattleModule
             if (BattleInitialized)
             {
                 var teamName = GetTeamNameWithType(team);
-                // Throws if the name is not a key. The same happens with the empty name returned
-                // before team names are set.
+                // Throws if the name is not a key.
                 return initialTeams[teamName];
             }
             return null;
