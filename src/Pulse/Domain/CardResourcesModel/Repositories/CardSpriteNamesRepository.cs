@@ -105,7 +105,7 @@ namespace BridaFen.Pulse.Domain.CardResourcesModel.Repositories
         }
 
         /// <summary>
-        /// Returns the class icon sprite name. Warrior, God and any undefined class all give
+        /// Returns the class icon sprite name. Warrior and any undefined class both give
         /// "Icon_Warrior". Every other class has its own icon.
         /// </summary>
         public string GetClassIconName(CharacterConstants.CardClass cardClass)
@@ -148,7 +148,7 @@ namespace BridaFen.Pulse.Domain.CardResourcesModel.Repositories
                     iconName = ICON_DEMON_NAME;
                     break;
                 case CharacterConstants.CardClass.God:
-                    iconName = ICON_WARRIOR_NAME;
+                    iconName = ICON_GOD_NAME;
                     break;
                 default:
                     iconName = ICON_WARRIOR_NAME;
