@@ -23,14 +23,20 @@ namespace BridaFen.Pulse.Domain.DataStreamModule.Services
             // properties read through to the wrapped error on every access.
             this.Severity = GetSeverity(pubnubError.Severity);
             this.MessageSource = GetMessageSource(pubnubError.MessageSource);
-            this.WebRequest = new DataStreamRequest(
-                pubnubError.PubnubWebRequest.RequestUri,
-                pubnubError.PubnubWebRequest.Headers
-                );
-            this.WebResponse = new DataStreamResponse(
-                pubnubError.PubnubWebResponse.ResponseUri,
-                pubnubError.PubnubWebResponse.Headers
-                );
+            if (pubnubError.PubnubWebRequest != null)
+            {
+                this.WebRequest = new DataStreamRequest(
+                    pubnubError.PubnubWebRequest.RequestUri,
+                    pubnubError.PubnubWebRequest.Headers
+                    );
+            }
+            if (pubnubError.PubnubWebResponse != null)
+            {
+                this.WebResponse = new DataStreamResponse(
+                    pubnubError.PubnubWebResponse.ResponseUri,
+                    pubnubError.PubnubWebResponse.Headers
+                    );
+            }
         }
 
         /// <summary>
