@@ -134,14 +134,14 @@ namespace BridaFen.Pulse.Domain.DeckModule.Factories
 				{
 					comp = 0;
 				}
-				//Character 1 with choice or Character 1 with 1st choice, Character 2 with second choice 
-				else if (c1.AffinityEnum == firstAffinityChoice || (c1.AffinityEnum == secondAffinityChoice && c2.AffinityEnum == thirdAffinityChoice))
+				//Character 1 ranks before Character 2 in the order of choices
+				else if (AffinityRank(c1.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) < AffinityRank(c2.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice))
 				{
 					comp = -1;
 				}
-				else //Character 2 with choice or Character 2 with 1st choice, Character 1 with second choice 
+				else //Character 2 ranks before Character 1, or both rank the same
 				{
-					comp = 1;
+					comp = AffinityRank(c1.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) > AffinityRank(c2.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) ? 1 : 0;
 				}
 
 				return PostCompare(comp, c1, c2);
@@ -160,6 +160,23 @@ namespace BridaFen.Pulse.Domain.DeckModule.Factories
 			}
 
 			return prevComp;
+		}
+
+		private static int AffinityRank(CharacterConstants.Affinity affinity, CharacterConstants.Affinity first, CharacterConstants.Affinity second, CharacterConstants.Affinity third)
+		{
+			if (affinity == first)
+			{
+				return 0;
+			}
+			if (second != CharacterConstants.Affinity.None && (affinity == second || affinity == CharacterConstants.Affinity.None))
+			{
+				return 1;
+			}
+			if (third != CharacterConstants.Affinity.None && affinity == third)
+			{
+				return 2;
+			}
+			return 3;
 		}
 	}
 }
