@@ -560,9 +560,9 @@ namespace BridaFen.Pulse.Domain.GamerModule
 			if (isAvaiable == false)
 				return StageConstants.ProgressStatusType.LOCKED;
 
-			// Null when the region is not a normal region, which then throws on .Region.
+			// Null when the region is not a normal region; the master region is used then.
 			var gamerRegion = GetRegion(stage.RegionId, difficultyId);
-			var region = gamerRegion.Region;
+			IRegion region = gamerRegion != null ? (IRegion)gamerRegion.Region : DataModelService.GetMasterDataModelEntryById<IRegion>(stage.RegionId);
 			if (region.DefaultStages.Contains(stage.Id))
 				return gamerStage.Status;
 
