@@ -69,7 +69,7 @@ namespace BridaFen.Pulse.Domain.GamerModule
         public int SkillLevel {
             get {
                 long skillLevel = 1;
-                SkillState.TryGetValue("level", out skillLevel);
+                if (!SkillState.TryGetValue("level", out skillLevel)) skillLevel = 1;
                 return (int)skillLevel;
             }
         }
