@@ -37,7 +37,7 @@ namespace BridaFen.Pulse.Domain.GamerModule
                     return i;
                 }
             }
-            return 0;
+            return -1;
         }
 
         public override string ToString ()
