@@ -24,7 +24,7 @@ namespace BridaFen.Pulse.Domain.GuildModule.Repositories
 	/// <summary>
 	/// Wraps the guild service so every server call runs through the server thread pool, and
 	/// mirrors guild and member updates onto the current gamer. Each successful call also becomes
-	/// the single cached response that Detail can reuse.
+	/// the single cached response; Detail reuses it only when it came from Detail for the same guild.
 	/// </summary>
 	public class PulseGuildRepository : IPulseGuildRepository
 	{
@@ -43,10 +43,12 @@ namespace BridaFen.Pulse.Domain.GuildModule.Repositories
 		private DateTime lastRequest;
 
 		/// <summary>
-		/// Holds only the most recent successful response of any kind, not just Detail responses,
-		/// and it is not keyed by guild id.
+		/// Holds only the most recent successful response of any kind, not just Detail responses;
+		/// cachedDetailGuildId tells which guild's Detail it is, if any.
 		/// </summary>
 		private GuildResponseBase cachedGuildResponse;
+
+		private long? cachedDetailGuildId;
 
 		public PulseGuildRepository(IGuildService guildService, IPulseGuildFactory guildFactory,
 			IServerThreadPoolService serverThreadPoolService,
@@ -326,13 +328,14 @@ namespace BridaFen.Pulse.Domain.GuildModule.Repositories
 
 		/// <summary>
 		/// Returns the cached response without a server call only when allowed, something was
-		/// cached and it is no older than the configured life span. The cached response can come
-		/// from any guild or any request type.
+		/// cached and it is no older than the configured life span. The cached response must come
+		/// from a Detail request for the same guild.
 		/// </summary>
 		public void Detail<T>(long guildId, bool allowCachedResponse, Action<T> successCallback,
 			Action<IErrors> errorCallback) where T : GuildResponseBase, new()
 		{
-			if(allowCachedResponse && lastRequest != DateTime.MinValue && cachedGuildResponse != null)
+			if(allowCachedResponse && lastRequest != DateTime.MinValue && cachedGuildResponse != null
+				&& cachedDetailGuildId == guildId)
 			{
 				// Age is measured in server time, the same clock that set lastRequest. For
 				// example, with a 30 second life span, a cache set 12 s ago is reused.
@@ -348,9 +351,15 @@ namespace BridaFen.Pulse.Domain.GuildModule.Repositories
 				}
 			}
 
+			Action<T> detailCallback = successCallback == null ? null : (Action<T>)delegate(T response)
+			{
+				cachedDetailGuildId = guildId;
+				successCallback(response);
+			};
+
 			_serverThreadPoolService.Run(delegate(Action doneCb)
 			{
-				_guildService.Detail<T>(guildId, CreateGuildSuccessCallback(successCallback, doneCb),
+				_guildService.Detail<T>(guildId, CreateGuildSuccessCallback(detailCallback, doneCb),
 					_errorService.CreateSupernovaErrorCallback(errorCallback, doneCb));
 			});
 		}
@@ -364,6 +373,7 @@ namespace BridaFen.Pulse.Domain.GuildModule.Repositories
 				if(onSuccessCallback != null)
 				{
 					lastRequest = ServerTime.CurrentServerTimeUTC;
+					cachedDetailGuildId = null;
 					cachedGuildResponse = (GuildResponseBase) response;
 
 					onSuccessCallback(response);
