@@ -39,6 +39,7 @@ namespace BridaFen.Pulse.Domain.GuildWarModule.Aggregates
 				} else {
 					GuildWarGuilds = null;
 				}
+				UpdateBonusState();
 			}
 		}
 
@@ -50,7 +51,7 @@ namespace BridaFen.Pulse.Domain.GuildWarModule.Aggregates
 			set {
 				epBonusClaimedBy = value;
 				// The claim flags are recomputed from the guilds known at this moment. If JSON
-				// sets this before "guilds", both flags stay false until the value is set again.
+				// sets this before "guilds", the guilds setter recomputes them.
 				UpdateBonusState();
 			}
 		}
