@@ -332,11 +332,11 @@ namespace BridaFen.Pulse.Domain.MasterDataModule.Repositories
 
             if (data != null)
             {
-                // A decode failure gives null here, and that null is still passed to OnSuccess:
-                // only a null buffer leads to OnError.
+                // A decode failure gives null here, and that null leads to OnError just like a
+                // null buffer.
                 object masterData = CreateAndReturnMasterDataObjectFromBinary(data);
 
-                if (OnSuccess != null)
+                if (OnSuccess != null && masterData != null)
                 {
                     // The return is inside the callback check, so with data but no OnSuccess the
                     // code goes on and calls OnError.
@@ -409,6 +409,7 @@ namespace BridaFen.Pulse.Domain.MasterDataModule.Repositories
 
             // The container is keyed by T, the entry type, not by the dictionary's own type.
             modelDictionariesByType[typeof(T)] = container;
+            modelCacheByType.Remove(typeof(T));
 
             Type type = typeof(T);
 
@@ -460,9 +461,8 @@ namespace BridaFen.Pulse.Domain.MasterDataModule.Repositories
             // different key type T after the cache is filled gives an invalid cast exception.
             if (DoesCacheContainModel(typeof(U)) == true)
             {
-                // Cached copies are only cleared when new master data is decoded, not when
-                // Set…MasterDataModel replaces a container, so they can lag behind the stored
-                // collection.
+                // Cached copies are cleared when new master data is decoded and when
+                // Set…MasterDataModel replaces the container for that type.
                 info = (Dictionary<T, U>)GetCacheModelByType(typeof(U));
             }
             else
@@ -513,6 +513,7 @@ namespace BridaFen.Pulse.Domain.MasterDataModule.Repositories
             ModelListContainer container = new ModelListContainer(model as IList);
 
             modelListsByType[typeof(T)] = container;
+            modelCacheByType.Remove(typeof(T));
 
             Type type = typeof(T);
 
