@@ -250,8 +250,9 @@ namespace BridaFen.Pulse.Domain.PvpModule.Repositories
 
         private void ProcessPvpStart(PvpStartResponse response)
         {
-            // Stream subscription errors are ignored here.
-            DoMatch(response, ProcessPvpResponse, (message, statusCode) => { });
+            // Stream subscription errors are reported to the handler as a timeout.
+            DoMatch(response, ProcessPvpResponse,
+                (message, statusCode) => _threadExecutionService.ExecuteOnMainThread(ProcessTimeout));
         }
 
         private void ProcessPvpResponse(IPvpMessage pvpMessage)
@@ -580,8 +581,8 @@ namespace BridaFen.Pulse.Domain.PvpModule.Repositories
             // two channels never feed this repository together. The state goes back to
             // DISCONNECTED so that the next "connection" event is accepted.
             CloseDataStreamSession();
-            ResetTimer(true);
             UpdatePvpStateWithState(PvpConstants.PvpState.DISCONNECTED);
+            ResetTimer(true);
             dataStreamTracker = _dataStreamService.Subscribe<PvpMessage>(pvpStartResponse.PvpBattle.ChannelId,
                 (channel, pvpMessage) => { onCompleteSuccess(pvpMessage); }, errorHandler);
         }
