@@ -224,7 +224,11 @@ namespace BridaFen.Pulse.Domain.ResearchModule.Repositories
             var assignedResearch = 0L;
             var currentGamer = _gamerService.GetCurrentGamer();
             var progressingItems = currentGamer.Research.ProgressingItems;
-            // ProgressingItems is not null-checked here, unlike GetResearchInProgress.
+            // A missing ProgressingItems map means nothing is paused, as in GetResearchInProgress.
+            if (progressingItems == null) {
+                return 0;
+            }
+
             foreach (var researchId in progressingItems.Keys) {
                 var researchItems = progressingItems[researchId];
 
@@ -391,8 +395,8 @@ namespace BridaFen.Pulse.Domain.ResearchModule.Repositories
             var currentGamer = _gamerService.GetCurrentGamer();
             var progressingItems = currentGamer.Research.ProgressingItems;
 
-            // ProgressingItems is dereferenced without a null check.
-            if (progressingItems.TryGetValue(researchId, out researchItem)) {
+            // A missing ProgressingItems map leaves the result at INVALID_TIME_LEFT.
+            if (progressingItems != null && progressingItems.TryGetValue(researchId, out researchItem)) {
                 var researchFinishTime = GetResearchFinishTime(researchId);
                 var timeDiff = researchFinishTime - now;
                 timeLeft = timeDiff.TotalSeconds;
