@@ -241,8 +241,8 @@ namespace BridaFen.Pulse.Domain.RuneModule.Repositories
                 }
     	    }
 
-            // When no compatible rune exists, nothing is sent and neither callback is ever
-            // invoked.
+            // When no compatible rune exists, nothing is sent and success is reported at once
+            // with a null response.
             if (requestRuneUUIDs.Count > 0)
           	{
                 var request = new RuneRefreshRequest(requestRuneUUIDs.ToArray(),characterStats.Id,1);
@@ -251,6 +251,10 @@ namespace BridaFen.Pulse.Domain.RuneModule.Repositories
                     InitializePlayerRunes();
                     onSuccessCallback.Invoke(response);
                 }, onErrorCallback);
+            }
+            else
+            {
+                onSuccessCallback(null);
             }
     	}
 
