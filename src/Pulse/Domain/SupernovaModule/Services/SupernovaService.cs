@@ -264,7 +264,7 @@ namespace BridaFen.Pulse.Domain.SupernovaModule.Services
             var request = response.OriginalRequest;
 
             // The indexer throws KeyNotFoundException if no success callback is stored for this
-            // request; the error callback is left in its dictionary here.
+            // request; both callbacks are removed once it has run.
             var marshalledOnSuccessCallback = (Action<T>)_onSuccessCallbacks[request];
             var marshalledResponse = response.Resource();
 
@@ -274,6 +274,7 @@ namespace BridaFen.Pulse.Domain.SupernovaModule.Services
             }
 
             _onSuccessCallbacks.Remove(request);
+            _onErrorCallbacks.Remove(request);
         }
 
         public void ExecuteError<T>(RestResponse response, INetworkError error) where T: class, new()
