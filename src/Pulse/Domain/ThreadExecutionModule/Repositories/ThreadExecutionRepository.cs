@@ -56,7 +56,9 @@ namespace BridaFen.Pulse.Domain.ThreadExecutionModule.Repositories
 
             if (currentAction != null)
             {
-                currentAction();
+                Action action = currentAction;
+                currentAction = null;
+                action();
             }
 
             // Reset so the same action is not run again on a tick that finds the queue empty.
