@@ -65,9 +65,15 @@ namespace BridaFen.Pulse.Infrastructure.Services.GeneralThreadPoolModule
         public void RunAndBackToMainThread(Action action, Action mainThreadAction)
         {
             _threadPoolManager.Run (doneCb => {
-               action();
-               _threadPoolManager.RunOnMainThread(mainThreadAction);
-               doneCb();
+               try
+               {
+                   action();
+                   _threadPoolManager.RunOnMainThread(mainThreadAction);
+               }
+               finally
+               {
+                   doneCb();
+               }
             });
         }
 
