@@ -70,9 +70,8 @@ namespace BridaFen.Pulse.Presentation.Popups.BattleResult
             this.stars = stars;
             this.goldMulti = goldMulti;
             this.starsTexts = starsTexts;
-            // The altModeUnlocked argument is ignored here, so ShowRewardAchievements adds nothing
-            // while this stays false.
-            this.altModeUnlocked = false;
+            // ShowRewardAchievements adds nothing while this is false.
+            this.altModeUnlocked = altModeUnlocked;
             rewardMultiplierText.text = string.Empty;
             rankingTypeText.text = string.Empty;
             rewardMultiplierInfoText.gameObject.SetActive(false);
