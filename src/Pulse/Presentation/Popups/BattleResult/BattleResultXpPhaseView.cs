@@ -48,7 +48,7 @@ namespace BridaFen.Pulse.Presentation.Popups.BattleResult
             if (currentSequence.IsPlaying())
             {
                 battleResultPopupView.SetFinishPhaseButtonActive(false);
-                currentSequence.Complete();
+                currentSequence.Complete(true);
                 return false;
             }
 
