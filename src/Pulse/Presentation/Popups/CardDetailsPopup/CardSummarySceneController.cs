@@ -70,10 +70,12 @@ namespace BridaFen.Pulse.Presentation.Popups.CardDetailsPopup
         private bool callingServer = false;
         
         /// <summary>
-        /// The card is built in Start; Initialize checks it for null since it may run before Start.
+        /// The card is built in Start, or earlier by SetupCharacter when Initialize runs before Start.
         /// </summary>
         void Start()
         {
+            if (cardController != null)
+                return;
             cardController = _cardDetailFactory.Create();
             var cardRectTransform = cardController.transform as RectTransform;
             cardRectTransform.SetParent(cardDestination);
@@ -179,6 +181,8 @@ namespace BridaFen.Pulse.Presentation.Popups.CardDetailsPopup
 
         public void SetupCharacter(ICharacterProfileStats character)
         {
+            if (cardController == null)
+                Start();
             // Old data is cleared before reinitialising so nothing from the previous card remains.
             cardController.ClearData();
             characterProfileStats = character;
