@@ -38,6 +38,8 @@ namespace BridaFen.Pulse.Presentation.Popups.Chat
             {
                 e.SetActive(active);
             }
+
+            onDisplayChanged.Invoke(active);
         }
 
     }
