@@ -45,10 +45,10 @@ namespace BridaFen.Pulse.Presentation.Popups.PauseMenu
             // Without a container nothing is shown or hidden, even when the class is known.
             if (classBoostContainer != null)
             {
-                // The container is never reactivated here, so once hidden for None it stays hidden
-                // on later calls.
+                // The container is shown for a known class and hidden for None.
                 if (classBoost != CharacterConstants.CardClass.None.ToString())
                 {
+                    classBoostContainer.SetActive(true);
                     if (classBoostIcon != null)
                     {
                         classBoostIcon.UpdateView(classBoost);
