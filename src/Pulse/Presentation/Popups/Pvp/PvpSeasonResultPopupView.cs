@@ -55,11 +55,10 @@ namespace BridaFen.Pulse.Presentation.Popups.Pvp
             else
                 bonusContainer.SetActive(false);
 
-            // In both branches the badge ends up inactive; with a season it is also set up from
-            // it.
+            // With a season the badge is shown and set up from it; otherwise it is hidden.
             if (pvpSeason != null)
             {
-				pvpEventRewardView.gameObject.SetActive(false);
+				pvpEventRewardView.gameObject.SetActive(true);
                 pvpEventRewardView.Setup(pvpSeason, null);
             }
             else
