@@ -162,11 +162,11 @@ namespace BridaFen.Pulse.Presentation.Views.CardDetails
             baseAttribute += baseAttributeIncrease;
 
             Color statIconColor = baseIconColor;
-            if (baseAttribute < boostedAttribute)
+            if (baseAttribute < boostedAttribute + baseAttributeIncrease)
             {
                 statIconColor = iconColor;
             }
-            else if (baseAttribute > boostedAttribute)
+            else if (baseAttribute > boostedAttribute + baseAttributeIncrease)
             {
                 statIconColor = debuffIconColor;
             }
