@@ -40,8 +40,8 @@ namespace BridaFen.Pulse.Presentation.Views.CardDetails
                 }
             }
             
-            // A null leader skill leaves the leader view in whatever state it was already in.
-            if (leaderSkillDisplayView && leaderSkill != null)
+            // The leader skill view is hidden whenever no leader skill is given.
+            if (leaderSkillDisplayView)
             {
                 state = leaderSkill != null;
                 leaderSkillDisplayView.gameObject.SetActive(state);
