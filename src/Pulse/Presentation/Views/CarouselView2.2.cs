@@ -273,9 +273,9 @@ namespace BridaFen.Pulse.Presentation.Views
                 nextItemIndex = (nextItemIndex + 1) % itemCount;
 
                 // The card whose facing came out up is reported as the middle one.
-                if (carouselItems[index].FacedUp)
+                if (carouselItems[i].FacedUp)
                 {
-                    currentMiddleItem = carouselItems[index];
+                    currentMiddleItem = carouselItems[i];
                 }
             }
 
