@@ -25,36 +25,37 @@ namespace BridaFen.Pulse.Presentation.Views.Common
             defaultSpritesForRenderers = new List<Sprite>();
             for(int i = 0, size = spriteRenderer.Length; i < size; i++)
             {
+                defaultSpritesForRenderers.Add(spriteRenderer[i] ? spriteRenderer[i].sprite : null);
                 if (spriteRenderer[i])
                 {
-                    defaultSpritesForRenderers.Add(spriteRenderer[i].sprite);
                     spriteRenderer[i].sprite = dynamicSprite;
                 }
             }
             for (int i = 0, size = imageRenderer.Length; i < size; i++)
             {
+                defaultSpritesForImages.Add(imageRenderer[i] ? imageRenderer[i].sprite : null);
                 if (imageRenderer[i])
                 {
-                    defaultSpritesForImages.Add(imageRenderer[i].sprite);
                     imageRenderer[i].sprite = dynamicSprite;
                 }
             }
         }
 
         /// <summary>
-        /// The restore assumes the list index matches the renderer index. That holds only when no
-        /// renderer entry was null during Init, because null entries were skipped without adding to
-        /// the list.
+        /// The restore assumes the list index matches the renderer index. Init records one entry per
+        /// renderer, null or not, and null renderers are skipped here.
         /// </summary>
         public void Clear()
         {
             for (int i = 0; i < defaultSpritesForRenderers.Count; i++)
             {
-                spriteRenderer[i].sprite = defaultSpritesForRenderers[i];
+                if (spriteRenderer[i])
+                    spriteRenderer[i].sprite = defaultSpritesForRenderers[i];
             }
             for (int i = 0; i < defaultSpritesForImages.Count; i++)
             {
-                imageRenderer[i].sprite = defaultSpritesForImages[i];
+                if (imageRenderer[i])
+                    imageRenderer[i].sprite = defaultSpritesForImages[i];
             }
             defaultSpritesForRenderers.Clear();
             defaultSpritesForImages.Clear();
