@@ -31,6 +31,7 @@ namespace BridaFen.Pulse.Presentation.Views
         {
             initilized = true;
             _gameObject = gameObject;
+            objectEnabled = _gameObject.activeSelf;
             Off();
             normalScale = PointOn.transform.localScale;
         }
