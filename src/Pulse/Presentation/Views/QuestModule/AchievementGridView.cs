@@ -96,6 +96,7 @@ namespace BridaFen.Pulse.Presentation.Views.QuestModule
 				descriptionText.text = achievement.LocalizedDesc;
 				claimButton.SetActive (questItemData.GamerAchievement.StatType == AchievementConstants.AchievementStatus.COMPLETED);
 				closeButton.SetActive (questItemData.GamerAchievement.StatType == AchievementConstants.AchievementStatus.OPEN);
+				claimedImage.SetActive (questItemData.GamerAchievement.StatType == AchievementConstants.AchievementStatus.CLAIMED);
 
 				SetReward (achievement.Reward);
 
