@@ -206,9 +206,9 @@ namespace BridaFen.Pulse.Presentation.Views.Rewards
         {
             if (currentSequence != null)
             {
-                // Passing false jumps to the end values without firing callbacks, so the
-                // SetRewardValues and sound callbacks still waiting are skipped.
-                currentSequence.Complete(false);
+                // Passing true jumps to the end values and also fires the internal callbacks, so
+                // the SetRewardValues, alpha and sound callbacks still waiting are run.
+                currentSequence.Complete(true);
             }
         }
 
