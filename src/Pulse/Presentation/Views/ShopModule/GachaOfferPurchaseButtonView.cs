@@ -134,6 +134,10 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
 		private void SetupUI()
 		{
 			buttonEnabled = true;
+			if (button != null)
+			{
+				button.enabled = true;
+			}
 			SetButtonGraphics();
 			if (priceButtonController != null)
 			{
@@ -168,6 +172,13 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
 				for (int i = 0; i < disabledStatusGraphics.Length; i++)
 				{
 					disabledStatusGraphics[i].color = gachaUnspinnableColor;
+				}
+			}
+			else
+			{
+				for (int i = 0; i < disabledStatusGraphics.Length; i++)
+				{
+					disabledStatusGraphics[i].color = gachaSpinnableColor;
 				}
 			}
 		}
