@@ -118,6 +118,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
         public void StartAnimation()
         {
             IsPlaying = true;
+            animator.enabled = true;
             animator.SetTrigger("StartAnimation");
         }
 
@@ -125,8 +126,8 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule
         {
             if (IsPlaying)
             {
-                // Disables the Animator, freezing it in place; StartAnimation does not re-enable
-                // it, so a later play only sets the trigger.
+                // Disables the Animator, freezing it in place; StartAnimation re-enables
+                // it before setting the trigger on a later play.
                 animator.enabled = false;
                 IsPlaying = false;
             }
