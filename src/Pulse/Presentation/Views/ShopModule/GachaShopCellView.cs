@@ -184,6 +184,7 @@ namespace BridaFen.Pulse.Presentation.Views.ShopModule {
         public void SetBonusIcon() {
             var extras = this.gamerGacha.GetPrimaryOffer().Extras.ToList();
             if (extras != null && extras.Count > 0) {
+                this.bonusGroup.SetActive(true);
                 this.bonusIcon.gameObject.SetActive(true);
                 extras = extras.Where(x => x.ShowIcon).ToList();
                 if (extras.Count == 1 && extras[0].ProductType != 1) {
