@@ -101,6 +101,7 @@ namespace BridaFen.Pulse.Presentation.Views.WorldMap
             {
                 // Reuses or adds the prep button behaviour and refreshes its stage and difficulty
                 // on every Init.
+                battleButton.onClick.RemoveListener(GoToBattleScene);
                 var pushButtonBehaviour = battleButton.gameObject.GetOrAddComponentWithZenject<PushBattlePrepSceneButton>();
                 pushButtonBehaviour.stageId = (int)currentStage.StageId;
                 pushButtonBehaviour.difficulty = _worldMapService.CurrentDifficulty;
