@@ -57,10 +57,10 @@ namespace BridaFen.Pulse.StoreAchievementDataModule.Repositories
                 {
                     if (achievementsData[i].AchievementTypeEnum == StoneAchievementEnum.Collect_Cards)
                     {
-                        // The new total is compared against the target. For example, 48 owned plus
-                        // 3 gained against a target of 50 unlocks the achievement; against a
-                        // target of 60 it advances it by 3.
-                        if (cardAmount + cardIncrement >= achievementsData[i].Value)
+                        // The new total is compared against the target. For example, a new total
+                        // of 51 after gaining 3 against a target of 50 unlocks the achievement;
+                        // against a target of 60 it advances it by 3.
+                        if (cardAmount >= achievementsData[i].Value)
                         {
                             ShowAchievement(achievementsData[i]);
                         }
