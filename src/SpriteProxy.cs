@@ -129,7 +129,7 @@ public class SpriteProxy : InstanceProxy<Sprite> {
 	/// </summary>
 	protected override void ProcessAsset(Object asset,
 	                                     bool wasImmediate) {
-		if (this != null && asset != null && image != null) {
+		if (this != null && asset != null && ImageComponent != null) {
 			// This avoids showing the last sprite from another widget.
 			ImageComponent.SetAlpha(0);
 			base.ProcessAsset(asset, wasImmediate);
