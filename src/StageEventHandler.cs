@@ -88,9 +88,11 @@ public class StageEventHandler : MonoBehaviour
 				throw new ArgumentOutOfRangeException();
 		}
 
-		// With no subscriber, EventExecuted is null and this call throws, leaving the event at the
-		// head of the queue.
-		this.EventExecuted(stageEvent.StageEventType);
+		// With no subscriber, EventExecuted is null and the callback is skipped.
+		var handler = this.EventExecuted;
+		if (handler != null) {
+			handler(stageEvent.StageEventType);
+		}
 
         yield break;
 	}
