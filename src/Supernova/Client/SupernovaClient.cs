@@ -431,7 +431,14 @@ namespace BridaFen.Supernova.Client
                 SupernovaError error = null;
                 if (restResponse.Body != null)
                 {
-                    error = JsonConvert.DeserializeObject<SupernovaError>((string)restResponse.Body);
+                    try
+                    {
+                        error = JsonConvert.DeserializeObject<SupernovaError>((string)restResponse.Body);
+                    }
+                    catch (JsonException)
+                    {
+                        error = null;
+                    }
                 }
                 else if (restResponse.Exception != null)
                 {
