@@ -1129,6 +1129,8 @@ namespace ThriftMasterData
 				return GetStatValueForLevel (MinDefense, MaxDefense, level);
 			case CharacterConstants.StatsType.MAGIC_ATTACK:       
 				return GetStatValueForLevel (MinMagicAttack, MaxMagicAttack, level);
+			case CharacterConstants.StatsType.MAGIC_DEFENSE:
+				return GetStatValueForLevel (MinMagicDefense, MaxMagicDefense, level);
 			case CharacterConstants.StatsType.SPEED:       
 				return GetStatValueForLevel (MinSpeed, MaxSpeed, level);
 			default:
