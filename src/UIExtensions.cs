@@ -30,11 +30,11 @@ public static class UIExtensions
 			//The viewport will not be moving along the z axis
 			deltaPosition.z = 0;
 
-			//Get the position in the content's parent space where content should move to
-			Vector3 posWorld = content.parent.InverseTransformPoint((content.position + deltaPosition));
+			//Get the world position where content should move to
+			Vector3 posWorld = content.position + trans.TransformVector(deltaPosition);
 					
 			//Move the content
-			content.anchoredPosition = posWorld;
+			content.position = posWorld;
 		}
 	}
 
@@ -136,14 +136,14 @@ public static class UIExtensions
 	}
 
 	/// <summary>
-	/// The second Rect argument is a size, but here it is a transformed point, so width and height
-	/// are that point's world position.
+	/// The second Rect argument is a size, taken as the distance between the transformed min and
+	/// max corners.
 	/// </summary>
 	public static Rect GetWorldRect(this RectTransform rectTransform)
 	{
-		return new Rect(
-			rectTransform.TransformPoint(rectTransform.rect.min),
-			rectTransform.TransformPoint(rectTransform.rect.size));
+		Vector3 worldMin = rectTransform.TransformPoint(rectTransform.rect.min);
+		Vector3 worldMax = rectTransform.TransformPoint(rectTransform.rect.max);
+		return new Rect(worldMin, worldMax - worldMin);
 	}
 
 	public static Vector3 GetWorldCenter(this RectTransform rectTransform)

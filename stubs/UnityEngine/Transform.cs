@@ -101,6 +101,12 @@ namespace UnityEngine
 			return parentTransform == null ? p : parentTransform.TransformPoint(p);
 		}
 
+		public Vector3 TransformVector(Vector3 vector)
+		{
+			Vector3 v = localRot * Vector3.Scale(localScl, vector);
+			return parentTransform == null ? v : parentTransform.TransformVector(v);
+		}
+
 		public Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 p = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
