@@ -33,11 +33,11 @@ public class UniWebViewEdgeInsets {
     }
 
     public static bool operator ==(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-        // Delegates to Equals on the left operand.
-        return inset1.Equals (inset2);
+        // Delegates to Equals on the left operand when both are non-null.
+        return object.Equals (inset1, inset2);
     }
 
     public static bool operator !=(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-        return !inset1.Equals (inset2);
+        return !object.Equals (inset1, inset2);
     }
 }
