@@ -18,7 +18,7 @@ public struct UniWebViewMessage {
             scheme = splitUrl[0];
             string content = string.Empty;
             for (int i = 1; i < splitUrl.Length; i++) {
-                content += splitUrl[i];
+                content += (i > 1 ? "://" : string.Empty) + splitUrl[i];
             }
             string[] contentParts = content.Split ('?');
             // In the same example, the path is "open": the query is cut at '?' and any trailing
