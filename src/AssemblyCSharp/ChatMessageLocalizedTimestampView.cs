@@ -46,11 +46,12 @@ namespace AssemblyCSharp
 
         protected override void OnModelChecked(ChatMessageModel model)
         {
-            // A timestamp of zero means there is no time, so the label is left empty and no
-            // per-frame update is started.
+            // A timestamp of zero means there is no time, so the label is left empty and an
+            // earlier time is cleared so the per-frame update stops.
             if (model.TimeStamp == 0L)
             {
                 _uiComponent.text = string.Empty;
+                msgeDateTime = null;
                 return;
             }
 
