@@ -211,14 +211,18 @@ namespace BridaFen.DownloadModule.WWW.Internal
 					yield break;
 				}
 
-				error = (_request.error != null) ? new System.Exception(string.Format("Unable to download {0}: {1}", _request.url, _request.error)) : null;
+				if(_request != null){
+					error = (_request.error != null) ? new System.Exception(string.Format("Unable to download {0}: {1}", _request.url, _request.error)) : null;
 
-				payload = new Payload(_request);
+					payload = new Payload(_request);
+				}
 				// With no CompleteAction, the first result is final.
 				retry = CompleteAction != null && CompleteAction(error, payload);
 				if(retry)
 				{
-					_request.Dispose();
+					if(_request != null){
+						_request.Dispose();
+					}
 					_request = null;
 
 					yield return null;
@@ -233,7 +237,7 @@ namespace BridaFen.DownloadModule.WWW.Internal
 			string cdn = null;
 			// CDNHeaders.all is checked in order, and the first header present gives the CDN name.
 			// If none is present, CDN is null.
-			if(_request.responseHeaders != null)
+			if(_request != null && _request.responseHeaders != null)
 			{
 				// Look for CDN respond header
 				for(int i = 0; i < CDNHeaders.all.Length; ++i){
@@ -245,7 +249,7 @@ namespace BridaFen.DownloadModule.WWW.Internal
 
 			CDN = cdn;
 
-			if(Type != DownloadRequestType.AssetBundle){
+			if(_request != null && Type != DownloadRequestType.AssetBundle){
 				DownloadedBytes = (ulong)_request.bytesDownloaded;
 			}
 
@@ -274,7 +278,9 @@ namespace BridaFen.DownloadModule.WWW.Internal
 
 		private void DestroyRequest()
 		{
-			_request.Dispose();
+			if(_request != null){
+				_request.Dispose();
+			}
 			_request = null;
 		}
 	}
