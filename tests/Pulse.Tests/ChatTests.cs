@@ -89,5 +89,31 @@ namespace Pulse.Tests
 				Assert.False(chat.Submit("after leaving"));
 			});
 		}
+
+		[Fact]
+		public void TheChatReadsMessagesAgainAfterAPauseAndAfterTheNetworkComesBack()
+		{
+			WithChat(chat =>
+			{
+				var otherPlayer = new Pubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, string.Empty, false) { JsonPluggableLibrary = new JsonDotNetPubnubLibrary() };
+				chat.Pause(true);
+				chat.Pause(false);
+				chat.ConnectToChannel("global_1");
+				Assert.True(TestGame.RunUntil(chat.IsUserConnected));
+				otherPlayer.Publish<string>("global_1", new ChatMessage("Rival", "back again?", null), r => { }, e => { });
+				Assert.True(TestGame.RunUntil(() => Last(chat).Message == "back again?"));
+
+				Application.internetReachability = NetworkReachability.NotReachable;
+				try
+				{
+					Assert.True(TestGame.RunUntil(() => !chat.IsUserConnected()));
+				}
+				finally
+				{
+					Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+				}
+				Assert.True(TestGame.RunUntil(chat.IsUserConnected, 30));
+			});
+		}
 	}
 }
