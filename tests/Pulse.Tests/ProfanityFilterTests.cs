@@ -17,5 +17,11 @@ namespace Pulse.Tests
 		{
 			Assert.Equal("***", ProfanityCleaner.Clean("a s s", "#"));
 		}
+
+		[Fact]
+		public void CleanWordsThatOnlyJoinedHoldAPartialProfanityAreKept()
+		{
+			Assert.Equal("half a cup", ProfanityCleaner.Clean("half a cup", "#"));
+		}
 	}
 }
