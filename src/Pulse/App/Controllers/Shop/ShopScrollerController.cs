@@ -137,7 +137,7 @@ namespace BridaFen.Pulse.App.Controllers.Shop {
 
 		//------------------- IEnhancedScrollerDelegateMethods----------------
 		public int GetNumberOfCells(EnhancedScroller scroller) {
-			return itemDataList.Count;
+			return itemDataList != null ? itemDataList.Count : 0;
 		}
 
 		public float GetCellViewSize(EnhancedScroller scroller, int dataIndex) {
