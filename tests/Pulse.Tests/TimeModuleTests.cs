@@ -1,4 +1,6 @@
+using BridaFen.Pulse.App.Controllers.Common;
 using BridaFen.TimeModule;
+using UnityEngine;
 using Xunit;
 
 namespace Pulse.Tests
@@ -24,6 +26,25 @@ namespace Pulse.Tests
 
 				Assert.True(TestGame.RunUntil(() => elapsed));
 				Assert.False(timer.enabled);
+			}
+		}
+
+		[Fact]
+		public void AFinishedCountdownDoesNotFinishAgainWhenItsObjectIsShownAgain()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				TestGame.Load();
+				var timer = new GameObject().AddComponent<TimerController>();
+				int finished = 0;
+				timer.TimerFinished += () => finished++;
+				timer.StartTimer(0.05);
+				Assert.True(TestGame.RunUntil(() => finished > 0));
+
+				timer.gameObject.SetActive(false);
+				timer.gameObject.SetActive(true);
+				TestGame.RunUntil(() => finished > 1, 1);
+				Assert.Equal(1, finished);
 			}
 		}
 
