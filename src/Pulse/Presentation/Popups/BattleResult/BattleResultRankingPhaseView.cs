@@ -87,7 +87,7 @@ namespace BridaFen.Pulse.Presentation.Popups.BattleResult
         {
             if (currentSequence.IsPlaying())
             {
-                currentSequence.Complete();
+                currentSequence.Complete(true);
                 return false;
             }
 
