@@ -47,6 +47,24 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void FillDeckTakesTheStrongestCardOfTheNextAffinityBeforeANeutralOne()
+		{
+			using (var server = TestGame.SignedIn(out var container))
+			{
+				var decks = container.Resolve<IDeckService>();
+				decks.SetupDecksFromGamer();
+				// No earth or water card is left out of the deck, so the earth option takes the
+				// strongest fire card (Mira or Orin) before Dorian (neutral) and the weaker Ayla.
+				decks.GamerDecks[decks.GetCurrentDeckIndex()].RemoveCharacter(1001);
+
+				decks.FillDeck(DeckConstants.AutoDeckOptions.Earth, null);
+
+				var deck = decks.GamerDecks[decks.GetCurrentDeckIndex()];
+				Assert.True(deck.HasCharacter(1013) || deck.HasCharacter(1015));
+			}
+		}
+
+		[Fact]
 		public void ADeckIndexPastTheGamesDecksIsIgnored()
 		{
 			using (var server = TestGame.SignedIn(out var container))
