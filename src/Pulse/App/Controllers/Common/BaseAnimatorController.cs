@@ -20,6 +20,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
         {
             IsPlaying = true;
             IsLogicFinished = false;
+            animator.enabled = true;
             if (!string.IsNullOrEmpty(triggerStartAnimation))
             {
                 animator.SetTrigger(triggerStartAnimation);
@@ -27,7 +28,7 @@ namespace BridaFen.Pulse.App.Controllers.Common
         }
 
         /// <summary>
-        /// Disables the Animator itself, so a later StartAnimation does not re-enable it.
+        /// Disables the Animator itself; a later StartAnimation re-enables it.
         /// </summary>
         public void StopAnimation()
         {
