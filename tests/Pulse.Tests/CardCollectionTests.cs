@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BridaFen.Pulse.Domain.EssenceModule.Service;
+using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.Networking.Responses;
 using BridaFen.Pulse.Domain.RuneModule.Services;
@@ -71,6 +72,18 @@ namespace Pulse.Tests
 				Assert.DoesNotContain(1013L, gamer.Characters);
 				Assert.Equal(1, gamer.Souls[4004]);
 				Assert.Equal(1, container.Resolve<IGamerService>().GetGamerCharacterById(1014).Fusion);
+			}
+		}
+
+		[Fact]
+		public void ACardsMagicDefenseGrowsFromItsOwnRangeAndCountsInItsTotalStats()
+		{
+			using (var server = TestGame.SignedIn(out var container))
+			{
+				// The served cards give magic defense the same range as magic attack.
+				ICharacter ayla = container.Resolve<IDataModelService>().GetMasterDataModelEntryById<ICharacter>(1001);
+				Assert.Equal(ayla.MagicAttack, ayla.MagicDefense);
+				Assert.Equal(ayla.Hp + ayla.Attack + ayla.Defense + 2 * ayla.MagicAttack + ayla.Agility, ayla.TotalStats);
 			}
 		}
 
