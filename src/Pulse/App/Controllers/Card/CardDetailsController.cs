@@ -429,7 +429,7 @@ namespace BridaFen.Pulse.App.Controllers.Card
 		{
 			// Views are refreshed first so the level-up animation plays over the new stats.
 			UpdateData();
-			//DEP-6164: Play the animation when training ended.
+			//Play the animation when training ended.
 			levelUpEffect.SetTrigger("PlayAnimation");
 		}
 
