@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// J11, card collection and details: training, fusing, evolving a card, its runes and essences,
+	// Card collection and details: training, fusing, evolving a card, its runes and essences,
 	// through the game's services.
 	public class CardCollectionTests
 	{

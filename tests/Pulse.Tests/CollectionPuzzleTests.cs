@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// J12, collection puzzle and checklist: the gamer's boards from login, and claiming a reward.
+	// Collection puzzle and checklist: the gamer's boards from login, and claiming a reward.
 	public class CollectionPuzzleTests
 	{
 		[Fact]

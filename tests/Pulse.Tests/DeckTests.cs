@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// J10, deck building: the deck service as the program binds it, syncing to the game server.
+	// Deck building: the deck service as the program binds it, syncing to the game server.
 	public class DeckTests
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// Leaving a screen and coming back to it (J5).
+	// Leaving a screen and coming back to it.
 	public class SceneTests
 	{
 		// The scene is up and no screen request is under way.

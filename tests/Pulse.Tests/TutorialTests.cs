@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Pulse.Tests
 {
-	// The tutorial past its first step (J25): its battle's stage.
+	// The tutorial past its first step: its battle's stage.
 	public class TutorialTests
 	{
 		[Fact]

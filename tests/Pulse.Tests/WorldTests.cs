@@ -14,7 +14,7 @@ using Zenject;
 
 namespace Pulse.Tests
 {
-	// World map and stage selection (J6), battle preparation (J7) and the stage's results and rewards (J9).
+	// World map and stage selection, battle preparation and the stage's results and rewards.
 	public class WorldTests
 	{
 		// Starts the stage as battle preparation does: the current deck's number is its index plus 1.
