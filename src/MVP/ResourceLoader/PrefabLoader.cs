@@ -38,7 +38,7 @@ namespace BridaFen.MVP.ResourceLoader
 		{
 			root.transform.SetParent(Holder);
 			root.SetActive(true);
-			GameObject template = (GameObject)Instantiate(root, Holder);
+			GameObject template = Instantiate(root, Holder);
 			template.name = root.name;
 			return template;
 		}

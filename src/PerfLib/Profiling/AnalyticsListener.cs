@@ -157,7 +157,7 @@ namespace BridaFen.PerfLib.Profiling
 			_analytics[KEY_PREVIOUS] = previous != null ? previous.Name : null;
 			_analytics[KEY_PREVIOUS_ID] = previous != null ? previous.Id : null;
 			// Like the lines above, a switch to a null context leaves the payload null.
-			_analytics[KEY_PAYLOAD] = current != null ? (object)current.Payload : null;
+			_analytics[KEY_PAYLOAD] = current != null ? current.Payload : null;
 
 			// Event and timer counts are nested dictionaries inside the record. Later mutations
 			// therefore show up in the published record.

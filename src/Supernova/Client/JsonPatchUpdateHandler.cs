@@ -291,7 +291,7 @@ namespace BridaFen.Supernova.Client {
         return model;
       }
 
-      string property = (string)path[index];
+      string property = path[index];
       object propertyValue = GetPropertyValue(model, property, ref reassign);
 
       if (propertyValue == null) {

@@ -562,7 +562,7 @@ namespace BridaFen.Pulse.Domain.GamerModule
 
 			// Null when the region is not a normal region; the master region is used then.
 			var gamerRegion = GetRegion(stage.RegionId, difficultyId);
-			IRegion region = gamerRegion != null ? (IRegion)gamerRegion.Region : DataModelService.GetMasterDataModelEntryById<IRegion>(stage.RegionId);
+			IRegion region = gamerRegion != null ? gamerRegion.Region : DataModelService.GetMasterDataModelEntryById<IRegion>(stage.RegionId);
 			if (region.DefaultStages.Contains(stage.Id))
 				return gamerStage.Status;
 

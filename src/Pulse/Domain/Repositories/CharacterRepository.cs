@@ -93,7 +93,7 @@ namespace BridaFen.Pulse.Domain.Repositories
 				return null;
 			}
 
-			var characterModel = _dataModelService.GetMasterDataModelEntryById<ICharacter>((long) characterId);
+			var characterModel = _dataModelService.GetMasterDataModelEntryById<ICharacter>(characterId);
 			return characterModel;
 		}
 
@@ -107,7 +107,7 @@ namespace BridaFen.Pulse.Domain.Repositories
 
 		public IRarity GetRarityById(long rarity)
 		{
-			var characterRarityModel = _dataModelService.GetMasterDataModelEntryById<IRarity>((long) rarity);
+			var characterRarityModel = _dataModelService.GetMasterDataModelEntryById<IRarity>(rarity);
 			return characterRarityModel;
 		}
 

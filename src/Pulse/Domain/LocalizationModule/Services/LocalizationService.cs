@@ -84,7 +84,7 @@ namespace BridaFen.Pulse.Domain.LocalizationModule.Services
 
             for (int i = 0; i < list.Count; i++)
             {
-                T obj = (T)list[i];
+                T obj = list[i];
                 obj.SetLocalizationService(this);
             }
         }
