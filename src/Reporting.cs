@@ -102,8 +102,7 @@ public class Reporting : MonoBehaviour
 
 
     public static string flattenIntAttay(string tag , int[] param){
-		string value = string.Empty;
-		return value;
+		return string.Empty;
 
 
 	}

@@ -244,8 +244,7 @@ namespace ThriftMasterData
 
         private static List<IEpRewards> GetRewardListByEventId(int eventId, GamerConstants.EventPointType type)
         {
-            var list = new List<BridaFen.Pulse.Domain.Models.IEpRewards> ();
-            return list;
+            return new List<BridaFen.Pulse.Domain.Models.IEpRewards> ();
         }
 
         private static EpRewards GetNextReward(int eventId, int score, GamerConstants.EventPointType type)

@@ -61,14 +61,12 @@ namespace BridaFen.Pulse.Domain.BattleModule
         /// </summary>
         public static double GetStatsBoost(BuffEffectWrapper effect, CharacterConstants.StatsType stats)
         {
-            var r = 0.0;
-            return r;
+            return 0.0;
         }
 
         public static double GetStatsBoost(Dictionary<long, BuffEffectWrapper> allEffects, CharacterConstants.StatsType stats)
         {
-            var r = 0.0;
-            return r;
+            return 0.0;
         }
 
         /// <summary>
@@ -81,8 +79,7 @@ namespace BridaFen.Pulse.Domain.BattleModule
 
         static string StatsToEffectKey(CharacterConstants.StatsType stats)
         {
-            var r = string.Empty;
-            return r;
+            return string.Empty;
         }
     }
 }
