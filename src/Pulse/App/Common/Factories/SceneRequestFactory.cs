@@ -361,7 +361,7 @@ namespace BridaFen.Pulse.App.Common.Factories
                 return null;
             }
             
-            int currentDeckIndex = 0;
+            int characterToShow = 0;
             bool hasTootip = false;
             bool hasPowerup = false;
             bool showDeckHeader = false;
@@ -369,7 +369,7 @@ namespace BridaFen.Pulse.App.Common.Factories
             bool enableNavButton = false;
             // Uses ToString and TryParse, so an int, a long or a numeric string all work. A null
             // args[0] throws, and unparsable text returns null.
-            if(!int.TryParse(args[0].ToString(), out currentDeckIndex))
+            if(!int.TryParse(args[0].ToString(), out characterToShow))
             {
                 return null;
             }
@@ -390,8 +390,8 @@ namespace BridaFen.Pulse.App.Common.Factories
 
             // An index of -1 with no characters keeps the list empty or null. Any other index with
             // no list shows the current deck's characters. The deck is chosen by the deck
-            // service's own current index, not by currentDeckIndex.
-            if (currentDeckIndex != -1 && characterList.IsNullOrEmpty())
+            // service's own current index, not by characterToShow.
+            if (characterToShow != -1 && characterList.IsNullOrEmpty())
             {
                 // Cloning keeps later changes to the shown list from reaching the gamer's stored
                 // deck.
@@ -400,7 +400,7 @@ namespace BridaFen.Pulse.App.Common.Factories
                 characterList = deckToShow.Characters;
             }
             
-            CardSummaryModel requestModel = new CardSummaryModel(characterList, currentDeckIndex, classBoost, hasTootip, hasPowerup, showDeckHeader, enableNavButton, showBonusCardIcons);
+            CardSummaryModel requestModel = new CardSummaryModel(characterList, characterToShow, classBoost, hasTootip, hasPowerup, showDeckHeader, enableNavButton, showBonusCardIcons);
             CardSummaryRequestModel cardSummaryRequestModel = new CardSummaryRequestModel(sceneName, type, requestModel);
 
             return cardSummaryRequestModel;
