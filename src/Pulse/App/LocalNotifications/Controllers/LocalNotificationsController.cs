@@ -264,7 +264,6 @@ namespace BridaFen.Pulse.App.LocalNotifications.Controllers
 
 		private IEnumerable<ILocalNotification> GetDailyGachaNotification()
 		{
-			var date = ServerTime.UnixTimeStampToDateTime(dailyGachaTimeLeft);
 			// Server-side delta from now until the offer start, added to the local clock.
 			double secondsUntilRecovery = dailyGachaTimeLeft - ServerTime.CurrentServerUnixTime;
 
