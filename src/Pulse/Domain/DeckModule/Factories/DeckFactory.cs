@@ -122,6 +122,8 @@ namespace BridaFen.Pulse.Domain.DeckModule.Factories
 			characters.Sort((c1, c2) =>
 			{
 				var comp = 0;
+				var rank1 = AffinityRank(c1.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice);
+				var rank2 = AffinityRank(c2.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice);
 
 				//Character have the same affinity
 				if (c1.AffinityEnum == c2.AffinityEnum ||
@@ -135,13 +137,13 @@ namespace BridaFen.Pulse.Domain.DeckModule.Factories
 					comp = 0;
 				}
 				//Character 1 ranks before Character 2 in the order of choices
-				else if (AffinityRank(c1.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) < AffinityRank(c2.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice))
+				else if (rank1 < rank2)
 				{
 					comp = -1;
 				}
 				else //Character 2 ranks before Character 1, or both rank the same
 				{
-					comp = AffinityRank(c1.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) > AffinityRank(c2.AffinityEnum, firstAffinityChoice, secondAffinityChoice, thirdAffinityChoice) ? 1 : 0;
+					comp = rank1 > rank2 ? 1 : 0;
 				}
 
 				return PostCompare(comp, c1, c2);
