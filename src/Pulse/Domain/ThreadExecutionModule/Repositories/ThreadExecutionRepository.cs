@@ -60,9 +60,6 @@ namespace BridaFen.Pulse.Domain.ThreadExecutionModule.Repositories
                 currentAction = null;
                 action();
             }
-
-            // Reset so the same action is not run again on a tick that finds the queue empty.
-            currentAction = null;
         }
 
         /// <summary>
