@@ -27,26 +27,21 @@ namespace BridaFen.Pulse.App.Controllers.Gacha
 
         /// <summary>
         /// Coroutine that yields every frame until the banner list arrives. If the request fails,
-        /// OnError runs and the wait ends.
+        /// OnError sets the flag, so the wait ends.
         /// </summary>
         public IEnumerator InitializeShop()
         {
             availableGachasLoaded = false;
-            bool requestFailed = false;
             _gachaService.GetAvailableGachas(
                 delegate (GamerGacha[] availableGacha)
                 {
                     SetAvailableGacha(availableGacha);
                     availableGachasLoaded = true;
                 },
-                delegate (IErrors error)
-                {
-                    OnError(error);
-                    requestFailed = true;
-                },
+                OnError,
                 false);
 
-            while (!availableGachasLoaded && !requestFailed)
+            while (!availableGachasLoaded)
             {
                 yield return 0;
             }
@@ -89,6 +84,7 @@ namespace BridaFen.Pulse.App.Controllers.Gacha
         private void OnError(IErrors error)
         {
             _errorController.ProcessError(error, null, ErrorConstants.ErrorAction.NONE);
+            availableGachasLoaded = true;
         }
 
         private void SetAvailableGacha(GamerGacha[] availableGacha)
