@@ -104,7 +104,7 @@ namespace BridaFen.Pulse.App.Controllers.World {
 
 			// Atualiza o banner
 			if (buttonBanner != null) {
-				buttonBanner.ChangeAsset("world~buttonbanners", "NoArenaEventBanner_ab", "NoSDEventBanner_ab");
+				buttonBanner.ChangeAsset("world~buttonbanners", "NoArenaEventBanner_ab", "full");
 			}
 
 			// Volta ao local default !
