@@ -147,6 +147,32 @@ namespace Pulse.Tests
 				Assert.Equal(GuildRank.Leader, guilds.GamerGuild.Rank);
 			}
 		}
+
+		[Fact]
+		public void ASearchMadeBeforeTheLastIsAnsweredListsOnlyItsOwnResults()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				var loading = container.Resolve<BridaFen.Pulse.App.Services.ILoadingService>();
+				new OtherPlayer(server, "search-rival").Post("/guild/create", new CreateGuildRequest("Silver Wolves", "", "", 1, false, null));
+				TestGame.NewPlayerStart();
+				foreach (string close in new[] { "DailyRewardPopupController.Close", "NewsPopupController.Close", "RewardCutinPopupController.Close" })
+					Assert.True(TestGame.TapWhen(() => !loading.IsLoading, close), close);
+				Assert.True(TestGame.TapWhen(() => !loading.IsLoading, "+PushGuildSceneButton.OnClick"));
+				Assert.True(TestGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<BridaFen.Pulse.App.Controllers.Guild.GuildSearchController>() != null && !loading.IsLoading));
+
+				// The second search is made while the first is still unanswered.
+				foreach (string tap in new[] { "GuildSearchController.searchInput=wolves", "GuildSearchController.OnSearchClicked", "GuildSearchController.searchInput=ravens", "GuildSearchController.OnSearchClicked" })
+					Assert.True(Pulse.Host.Program.Tap(tap), tap);
+				Assert.True(TestGame.RunUntil(() => !loading.IsLoading));
+				TestGame.RunUntil(() => false, 2);
+
+				string[] shown = System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text);
+				Assert.Contains("No results", shown);
+				Assert.DoesNotContain("Silver Wolves", shown);
+			}
+		}
 	}
 
 	public class GuildWarTests

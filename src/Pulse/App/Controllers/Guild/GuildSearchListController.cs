@@ -99,6 +99,11 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         /// WaitOnRequest ends on either outcome.
         /// </summary>
         private bool waitingOnRequest;
+        /// <summary>
+        /// Counts the service calls; an answer to any but the latest is dropped, so an older
+        /// refresh's response cannot add to the list or end the newer refresh's wait.
+        /// </summary>
+        private int requestCount;
 
         public void CleanResources() {
             scrollDelegate.Clear();
@@ -157,7 +162,10 @@ namespace BridaFen.Pulse.App.Controllers.Guild
                 yield break;
 
             waitingOnRequest = true;
-            _guildService.Refresh<GuildResponses.GuildResponseBase>(HandleRefreshResponse, HandleServerError);
+            int request = ++requestCount;
+            _guildService.Refresh<GuildResponses.GuildResponseBase>(
+                response => { if (request == requestCount) HandleRefreshResponse(response); },
+                error => { if (request == requestCount) HandleServerError(error); });
             yield return StartCoroutine(WaitOnRequest());
         }
 
@@ -169,7 +177,10 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         private IEnumerator RecommendCall()
         {
             waitingOnRequest = true;
-            _guildService.Recommend<GuildResponses.GuildResponseBase>(HandleRecommendResponse, HandleServerError);
+            int request = ++requestCount;
+            _guildService.Recommend<GuildResponses.GuildResponseBase>(
+                response => { if (request == requestCount) HandleRecommendResponse(response); },
+                error => { if (request == requestCount) HandleServerError(error); });
             yield return StartCoroutine(WaitOnRequest());
         }
 
@@ -181,7 +192,10 @@ namespace BridaFen.Pulse.App.Controllers.Guild
         private IEnumerator SearchCall()
         {
             waitingOnRequest = true;
-            _guildService.Search<GuildResponses.GuildResponseBase>(searchString, HandleSearchResponse, HandleServerError);
+            int request = ++requestCount;
+            _guildService.Search<GuildResponses.GuildResponseBase>(searchString,
+                response => { if (request == requestCount) HandleSearchResponse(response); },
+                error => { if (request == requestCount) HandleServerError(error); });
             yield return StartCoroutine(WaitOnRequest());
         }
 
