@@ -1,3 +1,6 @@
+using BridaFen.Pulse.App.Common.Services;
+using BridaFen.Pulse.App.LoadingModule;
+using BridaFen.Pulse.App.Repositories;
 using BridaFen.Pulse.App.Services;
 using BridaFen.Pulse.Domain.GamerModule.Services;
 using Xunit;
@@ -38,6 +41,21 @@ namespace Pulse.Tests
 					Assert.True(TestGame.RunUntil(() => refreshed));
 				});
 				Assert.Contains("[GameServer] POST /gamer/refresh", printed);
+			}
+		}
+
+		[Fact]
+		public void TurningLoadingOffClosesTheLoadingStillOpen()
+		{
+			using (var server = TestGame.StartServer())
+			{
+				var container = TestGame.Load();
+				var loading = new LoadingRepository(container.Resolve<IPopupRequestService>());
+				loading.StartLoading(LoadingType.FullScreen, null, null);
+				Assert.True(loading.IsLoading);
+
+				loading.SetLoadingActive(false);
+				Assert.Equal(0, loading.LoadingCount);
 			}
 		}
 	}

@@ -83,11 +83,11 @@ namespace BridaFen.Pulse.App.Repositories
 
 		public void SetLoadingActive(bool active)
 		{
-			loadingActive = active;
 			if (!active)
 			{
 				CloseAll();
 			}
+			loadingActive = active;
 		}
 
 
