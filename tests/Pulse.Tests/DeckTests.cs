@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BridaFen.Pulse.Domain.DeckModule.Services;
 using BridaFen.Pulse.Domain.GamerModule.Constants;
+using BridaFen.Pulse.Domain.Services;
 using Xunit;
 
 namespace Pulse.Tests
@@ -76,6 +77,24 @@ namespace Pulse.Tests
 				int index = decks.GetCurrentDeckIndex();
 				decks.SetCurrentDeckIndex(0, false);
 				Assert.Equal(DeckConstants.MAX_NUMBER_OF_DECKS - 1, index);
+			}
+		}
+
+		[Fact]
+		public void AStoredDeckIndexPastTheGamersDecksEditsTheLastDeck()
+		{
+			using (var server = TestGame.SignedIn(out var container))
+			{
+				var gamer = container.Resolve<IGamerService>().GetCurrentGamer();
+				gamer.Decks = gamer.Decks.Take(1).ToArray();
+				var decks = container.Resolve<IDeckService>();
+				decks.SetupDecksFromGamer();
+				decks.SetCurrentDeckIndex(DeckConstants.MAX_NUMBER_OF_DECKS - 1, false);
+
+				decks.ClearDeck();
+				Assert.Empty(decks.GamerDecks[0].Characters);
+				decks.ResetCurrentDeck();
+				Assert.Equal(new long[] { 1001, 1002, 1003 }, decks.GamerDecks[0].Characters);
 			}
 		}
 	}

@@ -167,7 +167,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
         public void ResetCurrentDeck()
         {
             // A new clone of the deck is made to make sure we're not keeping a reference to CurrentDeck.
-            gamerDecks[currentDeckIndex] = CloneDeck<GamerDeck>(CurrentDeck);
+            gamerDecks[GetCurrentDeckIndex()] = CloneDeck<GamerDeck>(CurrentDeck);
         }
 
         public void SaveDecks(Action onSuccessCallback = null, Action<IErrors> onErrorCallback = null)
@@ -187,8 +187,8 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
 
         public void ClearDeck()
         {
-            var originalDeck = gamerDecks[currentDeckIndex];
-            gamerDecks[currentDeckIndex] = _deckFactory.ClearDeck(originalDeck);
+            var originalDeck = gamerDecks[GetCurrentDeckIndex()];
+            gamerDecks[GetCurrentDeckIndex()] = _deckFactory.ClearDeck(originalDeck);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
         /// </summary>
         public void ResizeDeck<T>(int newSize) where T : BaseResponse, new()
         {
-            var originalDeck = gamerDecks[currentDeckIndex];
+            var originalDeck = gamerDecks[GetCurrentDeckIndex()];
             var resizedDeck = new GamerDeck(newSize);
             for (int i = 0; i < newSize && i < originalDeck.DeckLength; i++)
             {
@@ -205,7 +205,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
                 if (characterId != 0)
                     resizedDeck.AddCharacter(characterId, i);
             }
-            gamerDecks[currentDeckIndex] = resizedDeck;
+            gamerDecks[GetCurrentDeckIndex()] = resizedDeck;
             _serverCommunicationService.SupernovaPostRequest<T>(new SetDeckRequest(gamerDecks), null, null);
         }
 
@@ -222,8 +222,8 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
             }
 
             var autoDeck = _deckFactory.FillDeck(new GamerDeck(deckSize), characters, DeckConstants.AutoDeckOptions.Any);
-            if (!CompareDecks(gamerDecks[currentDeckIndex], autoDeck))
-                gamerDecks[currentDeckIndex] = autoDeck;
+            if (!CompareDecks(gamerDecks[GetCurrentDeckIndex()], autoDeck))
+                gamerDecks[GetCurrentDeckIndex()] = autoDeck;
         }
 
         public void AutoDeck(DeckConstants.AutoDeckOptions option, IClassBoost classBoost)
@@ -231,14 +231,14 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
             var gamerCharacterIds = _gamerService.GetGamerCharacterIdsList();
             var autoDeck = CreateAutoDeck(gamerCharacterIds, classBoost, option);
             
-            var originalDeck = gamerDecks[currentDeckIndex];
+            var originalDeck = gamerDecks[GetCurrentDeckIndex()];
             // CompareDecks returns true when slot ids match, so the generated deck replaces the
             // current one only when it differs. A null auto deck counts as "same" and leaves the
             // deck untouched.
             var isNewDeck = CompareDecks(originalDeck, autoDeck);
 
             if(!isNewDeck)
-                gamerDecks[currentDeckIndex] = autoDeck;
+                gamerDecks[GetCurrentDeckIndex()] = autoDeck;
         }
 
         public IGamerDeck CreateAutoDeck(List<long> gamerCharacterIds, IClassBoost classBoost, DeckConstants.AutoDeckOptions option)
@@ -273,7 +273,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
                 characters.Add(_characterService.GetCharacterProfileStatsById(availableCards[i], false, false, classBoost));
             }
 
-            var originalDeck = gamerDecks[currentDeckIndex];
+            var originalDeck = gamerDecks[GetCurrentDeckIndex()];
             // Filling works on a clone so the original stays intact for the comparison below.
             var fillDeckModel = (IGamerDeck)originalDeck.Clone();
             fillDeckModel = _deckFactory.FillDeck(fillDeckModel, characters, option);
@@ -281,7 +281,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
             var isNewDeck = CompareDecks(originalDeck, fillDeckModel);
 
             if(!isNewDeck)
-                gamerDecks[currentDeckIndex] = fillDeckModel;
+                gamerDecks[GetCurrentDeckIndex()] = fillDeckModel;
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
 
         public void ClearSkillPoints()
         {
-            foreach(var deckSlot in gamerDecks[currentDeckIndex].Slots.Values)
+            foreach(var deckSlot in gamerDecks[GetCurrentDeckIndex()].Slots.Values)
             {
                 deckSlot.SkillPoints = 0;
             }
@@ -341,15 +341,15 @@ namespace BridaFen.Pulse.Domain.DeckModule.Repositories
             switch (option)
             {
                 case DeckConstants.AutoSkillPointsOptions.Distribute_Evenly:
-                    AutoAssignSkillPointsEvenly(gamerDecks[currentDeckIndex]);
+                    AutoAssignSkillPointsEvenly(gamerDecks[GetCurrentDeckIndex()]);
                     break;
 
                 case DeckConstants.AutoSkillPointsOptions.Fill_Short_First:
-                    AutoAssignSkillPointsShortFirst(gamerDecks[currentDeckIndex]);
+                    AutoAssignSkillPointsShortFirst(gamerDecks[GetCurrentDeckIndex()]);
                     break;
 
                 case DeckConstants.AutoSkillPointsOptions.Fill_Long_First:
-                    AutoAssignSkillPointsLongFirst(gamerDecks[currentDeckIndex]);
+                    AutoAssignSkillPointsLongFirst(gamerDecks[GetCurrentDeckIndex()]);
                     break;
             }
         }
