@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
+using BridaFen.Pulse.Domain.KeyValueModule.Repositories;
+using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
 using BridaFen.Pulse.Domain.ModuleTest;
@@ -41,5 +44,28 @@ namespace Pulse.Tests
 			Assert.Equal(250, rewards[0].Quantity);
 			Assert.True(rewards[1].Repeat);
 		}
+
+		[Fact]
+		public void AFloatKeyValueReadsItsDotAsTheDecimalPointUnderACommaLocale()
+		{
+			var masterData = new MasterData();
+			masterData.KeyValue = new List<KeyValue> { new KeyValue { Key = "energy_recover_rate", Value = "1.5" } };
+			var buffer = new TMemoryBuffer();
+			masterData.Write(new TCompactProtocol(buffer));
+			IDataModelService service = DataModelTestUtils.CreateMockService();
+			service.LoadMasterDataWithContents(1, buffer.GetBuffer(), () => { }, null);
+
+			var culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(1.5f, new KeyValueService(new KeyValueRepository(service)).GetFloatValue("energy_recover_rate"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
 	}
 }

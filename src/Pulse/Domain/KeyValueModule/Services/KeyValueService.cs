@@ -40,7 +40,7 @@ namespace BridaFen.Pulse.Domain.KeyValueModule.Services
 		}
 
 		/// <summary>
-		/// Convert.ToSingle parses with the current culture, so the decimal separator depends on
+		/// Parses with the invariant culture, as the stored values use a dot for decimals whatever
 		/// the device locale.
 		/// </summary>
 		public float GetFloatValue(string key)
@@ -50,7 +50,7 @@ namespace BridaFen.Pulse.Domain.KeyValueModule.Services
 			{
 				value = "0.0";
 			}
-			return Convert.ToSingle(value);
+			return Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
