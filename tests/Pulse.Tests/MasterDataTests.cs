@@ -4,6 +4,7 @@ using BridaFen.Pulse.Domain.KeyValueModule.Repositories;
 using BridaFen.Pulse.Domain.KeyValueModule.Services;
 using BridaFen.Pulse.Domain.MasterDataModule.Services;
 using BridaFen.Pulse.Domain.Models;
+using BridaFen.Pulse.Domain.Network.Services;
 using BridaFen.Pulse.Domain.ModuleTest;
 using Thrift.Protocol;
 using Thrift.Transport;
@@ -67,5 +68,14 @@ namespace Pulse.Tests
 			}
 		}
 
+		[Fact]
+		public void ClearingTheGameServersHostKeepsTheMasterDataHostSetUp()
+		{
+			var network = new NetworkService(new MockTimerFactory());
+			network.SetHost("http://127.0.0.1/");
+			network.SetHost("http://127.0.0.1/masterdata");
+			network.Clear("http://127.0.0.1/");
+			Assert.NotNull(network.GetRestRequest("http://127.0.0.1/masterdata", string.Empty));
+		}
 	}
 }

@@ -108,11 +108,11 @@ namespace BridaFen.Pulse.Domain.Network.Services
         }
 
         /// <summary>
-        /// Drops every host's client, not only this one, then restores only the given host.
+        /// Drops only this host's client, then sets the host up again with a new one.
         /// </summary>
         public void Clear(string host)
         {
-            Reset();
+            _restClients.Remove(host);
             SetHost(host);
         }
 
