@@ -104,7 +104,8 @@ namespace BridaFen.Pulse.Domain.Services
         }
 
         /// <summary>
-        /// Gets the character with level, skill level and fusion set to max values.
+        /// Gets the character raised to its level cap before fusion; fusion and skill level stay
+        /// at their base values, and callers that show a skill level pass their own.
         /// </summary>
         /// <returns>The max level character.</returns>
         /// <param name="characterId">Character identifier.</param>
