@@ -83,13 +83,13 @@ namespace BridaFen.Pulse.Domain.BattleModule
         }
 
         /// <summary>
-        /// Returns before the base propagation when there are no buffs, so the base dependencies
-        /// are then never propagated.
+        /// Propagates the base dependencies, then clones this character's into each buff effect,
+        /// when there are any.
         /// </summary>
         public override void PropagateDependencies()
         {
-            if (battleBuffs == null) return;
             base.PropagateDependencies();
+            if (battleBuffs == null) return;
 
             foreach (var dep in battleBuffs)
             {
