@@ -358,13 +358,13 @@ namespace BridaFen.Pulse.Domain.BattleModule
         }
 
         /// <summary>
-        /// Any existing current round makes this report OnGoing, even if Winner is already set. A
-        /// winner is only reported once the current index has no round state.
+        /// OnGoing until a Winner is set, whether or not a current round exists; then the winning
+        /// side.
         /// </summary>
         public BattleConstants.BattleProgress GetBattleProgress()
         {
             IBattleRoundState roundState = GetCurrentRoundState();
-            if (roundState != null)
+            if (roundState != null && !IsBattleFinished)
             {
                 return BattleConstants.BattleProgress.OnGoing;
             }
