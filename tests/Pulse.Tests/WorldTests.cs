@@ -76,6 +76,18 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void OnHardWithNoRegionMasteredNoRegionIsTheFurthestUnlocked()
+		{
+			using (var server = TestGame.SignedIn(out var container))
+			{
+				var map = container.Resolve<IWorldMapService>();
+				map.CurrentWorld = 1;
+				map.CurrentDifficulty = MasterDataBuilder.HardDifficulty;
+				Assert.False(map.IsCurrentFurthestUnlockedRegion(11));
+			}
+		}
+
+		[Fact]
 		public void BattlePreparationStartsTheStageWithTheCurrentDeckAndPaysItsEnergy()
 		{
 			using (var server = TestGame.SignedIn(out var container))

@@ -246,8 +246,9 @@ namespace BridaFen.Pulse.App.Repositories
 
         public bool IsCurrentFurthestUnlockedRegion(long regionId)
         {
-            // Throws if the service returns no furthest region.
-            return _regionService.FurthestUnlockedRegion((int)CurrentWorld, CurrentDifficulty).RegionId == regionId;
+            // False when the service finds no unlocked region.
+            var furthestRegion = _regionService.FurthestUnlockedRegion((int)CurrentWorld, CurrentDifficulty);
+            return furthestRegion != null && furthestRegion.RegionId == regionId;
         }
 
         public bool IsCurrentFurthestUnlockedStage(long stageId)

@@ -325,12 +325,12 @@ namespace BridaFen.Pulse.Domain.GamerModule
 
 
 		/// <summary>
-		/// Last throws when no region in the world is unlocked or the world has no regions.
+		/// Null when no region in the world is unlocked or the world has no regions.
 		/// </summary>
 		public IGamerRegion FurthestUnlockedRegion(int worldId, long difficulty)
 		{
 			var gamerRegions = this.GetAvailableRegionsByWorld(worldId, difficulty);
-			var gamerRegion = gamerRegions.Last(gamerRegion => gamerRegion.Status != StageConstants.ProgressStatusType.LOCKED);
+			var gamerRegion = gamerRegions.LastOrDefault(gamerRegion => gamerRegion.Status != StageConstants.ProgressStatusType.LOCKED);
 			return gamerRegion;
 		}
 
