@@ -212,16 +212,14 @@ namespace BridaFen.Pulse.Domain.SupernovaModule.Services
         
         private void OnSuccess<T>(TypedRestResponse<T> response) where T : class, new()
         {
-            // A null response has no OriginalRequest, so any handler that reads
-            // response.OriginalRequest will throw on this path.
+            // A null response has no OriginalRequest to resend or to find callbacks by, so the
+            // restart prompt reports it.
             if (response == null)
             {
                 var emptyError = new SupernovaError();
                 emptyError.Message = "Invalid server response";
-                // With no status code set, ExecuteError takes the retry prompt path for this
-                // error.
                 emptyError.ErrorCode = 666;
-                ExecuteError<T>(response, new NetworkError(emptyError));
+                ExecuteStatusCodeError(response, new NetworkError(emptyError), OnAskForRestart);
                 return;
             }
 
@@ -373,7 +371,10 @@ namespace BridaFen.Pulse.Domain.SupernovaModule.Services
                     var errorModel = _errorService.GetErrorByCode(error, true);
                     errorModel.DataVersion = error.DataVersion;
 
-                    _onErrorCallbacks.Remove(response.OriginalRequest);
+                    if (response != null)
+                    {
+                        _onErrorCallbacks.Remove(response.OriginalRequest);
+                    }
 
                     if (errorCallback != null)
                     {
