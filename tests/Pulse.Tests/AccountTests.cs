@@ -18,6 +18,9 @@ using BridaFen.Pulse.Domain.NicknameModule.Constants;
 using BridaFen.Pulse.Domain.NicknameModule.Services;
 using BridaFen.Pulse.Domain.Services;
 using BridaFen.Pulse.Presentation.Popups.MessagePopup;
+using BridaFen.Supernova.Client;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -26,6 +29,11 @@ namespace Pulse.Tests
 {
 	public class AccountTests
 	{
+		public class Profile
+		{
+			[JsonProperty("nickname")] public string Nickname { get; set; }
+		}
+
 		static string Token(DiContainer container)
 		{
 			if (LCD.LCDSDK.GetAccessToken() == null)
@@ -204,6 +212,14 @@ namespace Pulse.Tests
 				Assert.True(NicknameErrors.IsNameRejected(TestGame.Refused<SetNicknameResponse>((ok, fail) => nicknames.SetNickname("Bo", ok, fail)).ErrorCode));
 				Assert.Equal("Rowan", TestGame.Gamer(server).Nickname);
 			}
+		}
+
+		[Fact]
+		public void AServerUpdateSetsAPropertyToNull()
+		{
+			var profile = new Profile { Nickname = "Rowan" };
+			UpdateHandler.UpdateModel(profile, JObject.Parse("{\"nickname\":null}"));
+			Assert.Null(profile.Nickname);
 		}
 	}
 }

@@ -169,8 +169,9 @@ namespace BridaFen.Supernova.Client
             {
                 JValue castJTokenToPrimitive = propertyValue as JValue;
                 // Json.NET hands integers over as long and reals as double, so an exact type match
-                // is only taken when the property has that same type.
-                if (castJTokenToPrimitive != null && property.PropertyType == castJTokenToPrimitive.Value.GetType()) {
+                // is only taken when the property has that same type. JSON null sets the property
+                // to null, or to its type's default.
+                if (castJTokenToPrimitive != null && (castJTokenToPrimitive.Value == null || property.PropertyType == castJTokenToPrimitive.Value.GetType())) {
                     property.SetValue(model, castJTokenToPrimitive.Value, null);    
                 } else if (castJTokenToPrimitive != null && castJTokenToPrimitive.Value.GetType() == typeof(double)){
                     float floatVal = (float)(double)castJTokenToPrimitive.Value;
