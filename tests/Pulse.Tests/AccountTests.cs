@@ -32,6 +32,7 @@ namespace Pulse.Tests
 		public class Profile
 		{
 			[JsonProperty("nickname")] public string Nickname { get; set; }
+			[JsonProperty("titles")] public Dictionary<int, string> Titles { get; set; }
 		}
 
 		static string Token(DiContainer container)
@@ -220,6 +221,14 @@ namespace Pulse.Tests
 			var profile = new Profile { Nickname = "Rowan" };
 			UpdateHandler.UpdateModel(profile, JObject.Parse("{\"nickname\":null}"));
 			Assert.Null(profile.Nickname);
+		}
+
+		[Fact]
+		public void AServerUpdateAddsAKeyToADictionaryOfStrings()
+		{
+			var profile = new Profile();
+			UpdateHandler.UpdateModel(profile, JObject.Parse("{\"titles\":{\"3\":\"Knight\"}}"));
+			Assert.Equal("Knight", profile.Titles[3]);
 		}
 	}
 }

@@ -239,15 +239,15 @@ namespace BridaFen.Supernova.Client
                 } else 
                 {
                     if (!propertyDictionary.Contains(key)) {
-                        object newValue = System.Activator.CreateInstance(valueType);
+                        object newValue = valueType == typeof(string) ? string.Empty : System.Activator.CreateInstance(valueType);
                         propertyDictionary.Add(key, newValue);
                     }
 
                     object dictValue = propertyDictionary[key];
                     System.Type dictValueType = dictValue.GetType();
-                    // For primitive values, only an exact type or a long-to-int change is applied;
-                    // any other type leaves the old value unchanged.
-                    if (dictValueType.IsPrimitive)
+                    // For primitive and string values, only an exact type or a long-to-int change is
+                    // applied; any other type leaves the old value unchanged.
+                    if (dictValueType.IsPrimitive || dictValueType == typeof(string))
                     {
                         JValue updateValue = keyValue.Value as JValue;
                         if (updateValue.Value.GetType() == dictValueType )
