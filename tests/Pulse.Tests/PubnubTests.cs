@@ -41,5 +41,19 @@ namespace Pulse.Tests
 				GamePubnub.Stop();
 			}
 		}
+
+		[Fact]
+		public void TheKeysOfASafeDictionaryStayAsTheyWereWhileItGrows()
+		{
+			var channels = new SafeDictionary<string, int> { { "global_1", 1 }, { "global_2", 2 } };
+			var walked = new List<string>();
+			foreach (string channel in channels.Keys)
+			{
+				walked.Add(channel);
+				channels.Add("guild_" + walked.Count, 0);
+			}
+			Assert.Equal(new[] { "global_1", "global_2" }, walked);
+			Assert.Equal(4, channels.Count);
+		}
 	}
 }

@@ -85,7 +85,7 @@ namespace PubNubMessaging.Core
 			{
                 lock (syncRoot)
                 {
-                    return d.Keys;
+                    return new List<TKey>(d.Keys);
                 }
 			}
 		}
@@ -130,7 +130,7 @@ namespace PubNubMessaging.Core
 			{
 				lock (syncRoot)
 				{
-					return d.Values;
+					return new List<TValue>(d.Values);
 				}
 			}
 		}
@@ -172,7 +172,7 @@ namespace PubNubMessaging.Core
 
 		public bool Contains(KeyValuePair<TKey, TValue> item)
 		{
-			return (d as IDictionary<TKey, TValue>).Contains(item);
+			lock (syncRoot) { return (d as IDictionary<TKey, TValue>).Contains(item); }
 		}
 		
 		public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
