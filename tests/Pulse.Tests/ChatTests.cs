@@ -115,5 +115,26 @@ namespace Pulse.Tests
 				Assert.True(TestGame.RunUntil(chat.IsUserConnected, 30));
 			});
 		}
+
+		[Fact]
+		public void TheChatConnectsAgainAfterItsChannelFailedWhileTheNetworkStayedUp()
+		{
+			var server = TestGame.SignedIn(out var container);
+			try
+			{
+				// The game's settings that give up on a channel after twelve failed reads.
+				PubnubManager.InstantiatePubnub(AppConfig.PubnubPublishKey, AppConfig.PubnubSubscribeKey, string.Empty, AppConfig.PubnubUUID, new PulsePubnubConfig(), new DefaultPubnubHandler());
+				var chat = Connect(container);
+				server.Dispose();
+				Assert.True(TestGame.RunUntil(() => !chat.IsUserConnected(), 30));
+				server = TestGame.StartServer();
+				Assert.True(TestGame.RunUntil(chat.IsUserConnected, 30));
+			}
+			finally
+			{
+				GamePubnub.Stop();
+				server.Dispose();
+			}
+		}
 	}
 }

@@ -499,6 +499,7 @@ namespace BridaFen.Chat.Domain.Repositories
 
         private void HandleSubscribeError (string channel, PubnubClientError error)
         {
+            currentStatus = ChatProviderStatus.Disconnected;
             chatHandler.OnConnectionError ();
         }
 
