@@ -89,6 +89,23 @@ namespace Pulse.Tests
 		}
 
 		[Fact]
+		public void ADraggerAxisThatStopsFirstStaysWhereItStopped()
+		{
+			var dragger = new UnityEngine.GameObject("dragger").AddComponent<BridaFen.Pulse.Presentation.Views.Dragger>();
+			// Inertia on both axes, y carried twice as far as x, so x stops first.
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			dragger.GetType().GetField("acceleration", flags).SetValue(dragger, new UnityEngine.Vector2(14f, 14f));
+			dragger.GetType().GetField("normalVelocity", flags).SetValue(dragger, new UnityEngine.Vector2(4f, 8f));
+			int finished = 0;
+			dragger.OnFinishMovement += () => finished++;
+
+			dragger.MoveToLastDirection();
+			Assert.True(TestGame.RunUntil(() => finished == 1));
+			Assert.Equal(1f, dragger.Position.x, 1);
+			Assert.Equal(2f, dragger.Position.y, 1);
+		}
+
+		[Fact]
 		public void TheGiftBoxListsTheWelcomeGiftsAndClaimingOneAddsItsGems()
 		{
 			using (var server = TestGame.SignedIn(out var container))

@@ -187,16 +187,18 @@ namespace BridaFen.Pulse.Presentation.Views
             float velocityX = dragVelocity.x + currentAcceleration.x * elapsedTime;
             float velocityY = dragVelocity.y + currentAcceleration.y * elapsedTime;
 
-            // Velocity has crossed zero, so that axis stops. This keeps deceleration from
-            // reversing the motion.
+            // Velocity has crossed zero, so that axis stops where it is. This keeps deceleration
+            // from reversing the motion.
             if (dragVelocity.x > 0 && velocityX <= 0 || dragVelocity.x < 0 && velocityX >= 0)
             {
+                initialDragPosition.x = dragPosition.x;
                 dragVelocity.x = 0;
                 currentAcceleration.x = 0;
             }
 
             if (dragVelocity.y > 0 && velocityY <= 0 || dragVelocity.y < 0 && velocityY >= 0)
             {
+                initialDragPosition.y = dragPosition.y;
                 dragVelocity.y = 0;
                 currentAcceleration.y = 0;
             }
