@@ -159,8 +159,8 @@ namespace BridaFen.Pulse.App.Controllers.SceneControllers
                     // collection list, and the index points at the tapped card's position in it.
                     if (characterIdIndex == -1)
                     {
-                        // This rewrites the list obtained from the deck service in place, so the
-                        // current deck's character list itself is replaced by the collection ids.
+                        // Characters builds a new list on each read, so refilling it leaves the
+                        // current deck as it is.
                         characterIds.Clear();
 
                         for (var i = 0; i < collectionController.ItemDataList.Count; i++)
